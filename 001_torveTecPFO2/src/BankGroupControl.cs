@@ -1,0 +1,228 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+
+namespace torveTec.PFO2
+{
+	public class BankGroupControl : UserControl
+	{
+		private IContainer components;
+		private AccountListControl accountList;
+		private AccountBar accountBar;
+		private AccountDetailControl accountDetail;
+		private Ledger db;
+
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing && components != null)
+			{
+				components.Dispose();
+			}
+
+			base.Dispose(disposing );
+		}
+
+		private void InitializeComponent()
+		{
+			this.accountBar = new AccountBar();
+			this.accountDetail = new AccountDetailControl();
+			this.accountList = new AccountListControl();
+			this.accountBar.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// wdXPInline1
+			// 
+			this.accountBar.Border = false;
+			this.accountBar.CaptionBackColor = System.Drawing.Color.SteelBlue;
+			this.accountBar.CaptionText = "Bank Group";
+			this.accountBar.CaptionTextHeight = 27;
+			this.accountBar.CaptionTextHoverForeColor = System.Drawing.Color.LightSlateGray;
+			this.accountBar.Controls.Add(this.accountDetail);
+			this.accountBar.ForeColor = System.Drawing.Color.Gainsboro;
+			this.accountBar.ImageListHeight = 120;
+			this.accountBar.OmitDrawMethod = true;
+			this.accountBar.Path = null;
+			this.accountBar.Font = new System.Drawing.Font("Tahoma", 8.25F);
+			this.accountBar.HighlightBackColor = System.Drawing.Color.Silver;
+			this.accountBar.HighlightForeColor = System.Drawing.Color.White;
+			this.accountBar.Location = new System.Drawing.Point(12, 0);
+			this.accountBar.Name = "wdXPInline1";
+			this.accountBar.Padding = new System.Windows.Forms.Padding(3);
+			this.accountBar.TabFillColor = System.Drawing.Color.Transparent;
+			this.accountBar.TabHoverForeColor = System.Drawing.Color.LightSlateGray;
+			this.accountBar.TabNonExpandedFillColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+			this.accountBar.Size = new System.Drawing.Size(510, 173);
+			this.accountBar.TabIndex = 2;
+			this.accountBar.TabStop = true;
+			this.accountBar.TextColor = System.Drawing.Color.Gray;
+			// 
+			// cfAccountDetailCtrl1
+			// 
+			this.accountDetail.BackColor = System.Drawing.SystemColors.ControlLight;
+			this.accountDetail.Dock = System.Windows.Forms.DockStyle.Top;
+			this.accountDetail.InfoMode = false;
+			this.accountDetail.Location = new System.Drawing.Point(3, 40);
+			this.accountDetail.Name = "cfAccountDetailCtrl1";
+			this.accountDetail.ReconciliationVisible = false;
+			this.accountDetail.Size = new System.Drawing.Size(504, 130);
+			this.accountDetail.TabIndex = 1;
+			// 
+			// cfSummaryCtrl1
+			// 
+			this.accountList.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
+				| AnchorStyles.Left)
+				| AnchorStyles.Right));
+			this.accountList.Total = new decimal(new int[] {
+				0,
+				0,
+				0,
+				0});
+			this.accountList.Location = new System.Drawing.Point(10, 183);
+			this.accountList.Name = "cfSummaryCtrl1";
+			this.accountList.Size = new System.Drawing.Size(574, 322);
+			this.accountList.TabIndex = 1;
+			// 
+			// BankGroupCtrl
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.accountBar);
+			this.Controls.Add(this.accountList);
+			this.Name = "BankGroupCtrl";
+			this.Size = new System.Drawing.Size(594, 514);
+			this.accountBar.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+
+        int selectedAccountId = -1;
+
+		internal int SelectedAccountId
+		{
+			get
+			{
+				return selectedAccountId;
+			}
+
+			set
+			{
+				selectedAccountId = value;
+			}
+		}
+
+		public BankGroupControl()
+		{
+			InitializeComponent();
+			accountBar.wdXPInline1Event += new EventHandler(this.AccountBar_wdXPInline1Event);
+			accountBar.wdXPInline3Event += new EventHandler(this.AccountBar_wdXPInline3Event);
+		}
+
+		private void AccountBar_wdXPInline3Event(object sender, EventArgs e)
+		{
+			this.LayoutChildren();
+		}
+
+		private void AccountBar_wdXPInline1Event(object sender, EventArgs e)
+		{
+			this.LayoutChildren();
+		}
+
+		private void Db_ColumnChanged(object sender, DataColumnChangeEventArgs e)
+		{
+			Ledger.AccountRow r = (Ledger.AccountRow)e.Row;
+
+			// Only name changes on the shown account update the caption; other rows and columns
+			// are ignored.
+			if (r.ID != SelectedAccountId)
+				return;
+
+			if (e.Column.ColumnName.Equals("NAME"))
+				this.SetCaption(r.Name, ((AccountKind)r.AccountType).ToString());
+		}
+
+		/// <summary> reloads the shown account when accounts are added or deleted </summary>
+		private void DataTable_EventHandler(object sender, Ledger.LedgerRowChangedEventArgs e)
+		{
+			if (!this.Enabled)
+				return;
+
+			// Only rows with AccountType 0 reload the view, and only when the control is enabled.
+			if (e.Row.AccountType != 0)
+				return;
+
+			if (e.Action == DataRowAction.Add || e.Action == DataRowAction.Delete)
+				ShowAccount(SelectedAccountId);
+		}
+
+		protected override void OnLayout(LayoutEventArgs c)
+		{
+			base.OnLayout (c);
+			LayoutChildren();
+		}
+
+		void SetCaption(string name, string text)
+		{
+			accountBar.CaptionText = name.ToUpper();
+			accountBar.Path = text;
+		}
+	
+		/// <summary> set the account data </summary>
+		/// <param name="ledger">The ledger we are using to draw this control.</param>
+		internal void SetLedger(ref Ledger ledger)
+		{
+			this.db = ledger;
+		}
+
+		/// <summary>
+		/// SetLedger must run first, because every step here uses db.
+		/// </summary>
+		internal void InitializeBindings()
+		{
+			// Link in the column-changed area in the datatable
+			db.Account.ColumnChanged += new DataColumnChangeEventHandler(Db_ColumnChanged);
+			db.Account.AddRowChangedHandler(new Ledger.LedgerRowChangedHandler(this.DataTable_EventHandler));
+			accountList.BindLedger(ref db);
+			accountDetail.SetAccounts(ref db);
+		}
+
+		internal void UpdateMainFormHeader()
+		{
+			((FinanceForm)TopLevelControl).Header.Expanded = accountBar.Expanded;
+		}
+
+		internal void RefreshHeaderIfVisible()
+		{
+			if (!((FinanceForm)TopLevelControl).Header.Expanded)
+				accountBar.RefreshCaption();
+		}
+
+		/// <summary> shows the given account and its sub accounts </summary>
+		internal void ShowAccount(int position)
+		{
+			SelectedAccountId = position;
+			accountList.ShowAccounts(position);
+			
+			// The row is looked up after the list is filled; an id with no row gives null, and
+			// reading i.Name then throws.
+			Ledger.AccountRow i = db.Account.FindByID(position);
+			// The detail control is positioned by the row's index in the table, not by its id.
+			int start = db.Account.Rows.IndexOf(i);
+			SetCaption(i.Name, ((FinanceForm)TopLevelControl).GetGroupName((AccountKind)i.AccountType));
+			accountDetail.SetPosition(start);
+
+			BringToFront();
+			Visible = true;
+		}
+
+		void LayoutChildren()
+		{
+			accountBar.Location = new Point(Math.Max(0,(Width - accountBar.Width)/2), 0);
+
+			accountList.Location = new Point(Math.Max(0, (Width - accountList.Width) / 2), accountBar.Bottom + 10);
+			// The list fills the height below the bar, leaving a 10 pixel gap above and 10 below.
+			accountList.Size = new Size(accountList.Width, Height - accountBar.Bottom - 10 - 10);
+		}
+	}
+}

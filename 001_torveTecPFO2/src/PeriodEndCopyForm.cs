@@ -1,0 +1,251 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.Data;
+using System.Globalization;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace torveTec.PFO2 {
+	public partial class PeriodEndCopyForm : OptionsFormBase {
+
+		private System.ComponentModel.IContainer		components = null;
+		private DateTimePicker							dateTimePicker1;
+		private TextBox									tbName;
+		private Label									label1;
+
+		private Ledger						mpf;
+		private FinanceForm				owner;
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		private void InitializeComponent(){
+
+			this.dateTimePicker1	= new DateTimePicker();
+			this.tbName	= new TextBox();
+			this.wdGroupBox1	= new global::BaseForm.GroupPanel();
+			this.wdGroupBox2	= new global::BaseForm.GroupPanel();
+			this.label1 = new System.Windows.Forms.Label();
+			this.wdGroupBox1.SuspendLayout();
+			this.wdGroupBox2.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// bdOK
+			// 
+			this.bdOK.Location=new System.Drawing.Point(41, 165);
+			// 
+			// bdCancel
+			// 
+			this.bdCancel.Location=new System.Drawing.Point(122, 165);
+			// 
+			// dateTimePicker1
+			// 
+			this.dateTimePicker1.Format = DateTimePickerFormat.Short;
+			this.dateTimePicker1.Location=new System.Drawing.Point(62, 25);
+			this.dateTimePicker1.Name="dateTimePicker1";
+			this.dateTimePicker1.Size=new System.Drawing.Size(84, 21);
+			this.dateTimePicker1.TabIndex=0;
+			// 
+			// tbName
+			// 
+			this.tbName.Location=new System.Drawing.Point(14, 24);
+			this.tbName.Name="tbName";
+			this.tbName.Size=new System.Drawing.Size(180, 21);
+			this.tbName.TabIndex=0;
+			this.tbName.WordWrap = false;
+			// 
+			// wdGroupBox1
+			// 
+			this.wdGroupBox1.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.wdGroupBox1.BorderColor = System.Drawing.SystemColors.ActiveBorder;
+			this.wdGroupBox1.BorderText = "Period End Date";
+			this.wdGroupBox1.Controls.Add(this.dateTimePicker1);
+			this.wdGroupBox1.CornerRadius = global::DateComparer.GroupBoxStyle.All;
+			this.wdGroupBox1.GradientAngle = 0F;
+			this.wdGroupBox1.LineColor1 = System.Drawing.Color.Empty;
+			this.wdGroupBox1.LineColor2 = System.Drawing.Color.Empty;
+			this.wdGroupBox1.LineGradient = false;
+			this.wdGroupBox1.Location = new System.Drawing.Point(12, 11);
+			this.wdGroupBox1.Name = "wdGroupBox1";
+			this.wdGroupBox1.Size = new System.Drawing.Size(208, 58);
+			this.wdGroupBox1.TabIndex = 0;
+			this.wdGroupBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+			this.wdGroupBox1.TextReplace = false;
+			// 
+			// wdGroupBox2
+			// 
+			this.wdGroupBox2.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.wdGroupBox2.BorderColor = System.Drawing.SystemColors.ActiveBorder;
+			this.wdGroupBox2.BorderText = "Copy File Name";
+			this.wdGroupBox2.Controls.Add(this.label1);
+			this.wdGroupBox2.Controls.Add(this.tbName);
+			this.wdGroupBox2.CornerRadius = global::DateComparer.GroupBoxStyle.All;
+			this.wdGroupBox2.GradientAngle = 0F;
+			this.wdGroupBox2.LineColor1 = System.Drawing.Color.Empty;
+			this.wdGroupBox2.LineColor2 = System.Drawing.Color.Empty;
+			this.wdGroupBox2.LineGradient = false;
+			this.wdGroupBox2.Location = new System.Drawing.Point(12, 75);
+			this.wdGroupBox2.Name = "wdGroupBox2";
+			this.wdGroupBox2.Size = new System.Drawing.Size(208, 74);
+			this.wdGroupBox2.TabIndex = 1;
+			this.wdGroupBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+			this.wdGroupBox2.TextReplace = false;
+			// 
+			// label1
+			// 
+			this.label1.Location = new System.Drawing.Point(6, 48);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(196, 18);
+			this.label1.TabIndex = 7;
+			this.label1.Text = "Located in Data Folder";
+			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			// 
+			// PeriodEndCopyForm
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.ClientSize = new System.Drawing.Size(233, 193);
+			this.Controls.Add(this.wdGroupBox2);
+			this.Controls.Add(this.wdGroupBox1);
+			this.Name = "PeriodEndCopyForm";
+			this.Text = "Period End Copy";
+			this.Controls.SetChildIndex(this.bdCancel, 0);
+			this.Controls.SetChildIndex(this.bdOK, 0);
+			this.Controls.SetChildIndex(this.wdGroupBox1, 0);
+			this.Controls.SetChildIndex(this.wdGroupBox2, 0);
+			this.wdGroupBox1.ResumeLayout(false);
+			this.wdGroupBox2.ResumeLayout(false);
+			this.wdGroupBox2.PerformLayout();
+			this.ResumeLayout(false);
+		}
+
+		public PeriodEndCopyForm(ref Ledger pf, FinanceForm owner){
+			
+			this.InitializeComponent();
+
+			this.mpf = pf;
+			this.owner = owner;
+
+			this.dateTimePicker1.ValueChanged	+= new EventHandler(cbDate_ValueChanged);
+			this.tbName.TextChanged				+= new EventHandler(tbName_TextChanged);
+			this.bdOK.Click						+= new EventHandler(btOkay_Click);
+
+			// The handlers are wired first so this assignment fills in the default name, which in
+			// turn enables OK.
+			this.dateTimePicker1.Value			= DateTime.Today;
+		}
+
+		private void cbDate_ValueChanged(object sender, System.EventArgs e){
+			this.UpdateName();
+		}
+
+		private void tbName_TextChanged(object sender, System.EventArgs e){
+			this.bdOK.Enabled = (this.tbName.TextLength > 0);
+		}
+
+		private void btOkay_Click(object sender, System.EventArgs e){
+			this.Process();
+		}
+
+		private void UpdateName(){
+			// The file name without folder or extension, plus yyMMdd. Home.pfo becomes "Home
+			// Ending " followed by six date digits.
+			this.tbName.Text = string.Format("{0} Ending {1}",
+				Path.GetFileNameWithoutExtension(this.owner.Document.FilePath),
+				this.dateTimePicker1.Value.ToString("yyMMdd"));
+		}
+
+		private void Process(){
+
+			int			indx;
+			DateTime	dt			= this.dateTimePicker1.Value;
+			// A fixed culture, so the #date# literal in the filters doesn't follow the user's
+			// regional format.
+			IFormatProvider		format		= new CultureInfo(1033, true);
+			DateTime	nextDate	= dt.AddDays(1);
+
+			this.owner.SetProgressStatus("Making Period End Copy ...", true, true);
+			this.owner.ProgressBar.Maximum = 6;
+
+			Ledger		npf	= (this.mpf.Copy() as Ledger);
+			this.owner.ProgressBar.PerformStep();
+
+			npf.Recurring.Clear();
+
+			// Both filters use one boundary, dt + 1 at midnight. The copy keeps rows on or before
+			// it and the live ledger keeps rows after it.
+			string	filter		= string.Format("TRDATE > #{0}#", nextDate.Date.ToString(format));
+			DataView	vwAfter		= new DataView(npf.Transactions, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
+			indx = vwAfter.Count - 1;
+			// Deletes from the end because each delete shrinks the view and shifts later indexes.
+			for(; indx >= 0; indx--){
+				vwAfter.Delete(indx);
+			}
+
+			// Commits the deletions so the saved copy holds no rows in the Deleted state.
+			npf.AcceptChanges();
+			this.owner.ProgressBar.PerformStep();
+
+			filter = string.Format("TRDATE <= #{0}#", nextDate.Date.ToString(format));
+			DataView	vwBefore	= new DataView(this.mpf.Transactions, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
+			indx = vwBefore.Count - 1;
+			for(; indx >= 0; indx--){
+				vwBefore.Delete(indx);
+			}
+			vwBefore.Dispose();
+			
+			this.owner.ProgressBar.PerformStep();
+
+			decimal balance;
+			Ledger.TransactionRow2	row;
+
+			foreach(Ledger.AccountRow ac in npf.Accounts){
+				
+				// This replaces the date filter, so each account's whole copied history is summed.
+				vwAfter.RowFilter = string.Format("AC_ID = {0}", ac.ID);
+				balance = this.ComputeBalance(vwAfter);
+
+				// The brought-forward row goes into the live ledger, dated at the period end.
+				row = this.mpf.Transactions.NewTransactionRow();
+				row.AccountId = ac.ID;
+				row.Amount = balance;
+				row.Description = "Balance Brought Forward";
+				row.Date = dt;
+				this.mpf.Transactions.Rows.Add(row);
+			}
+
+			this.owner.ProgressBar.PerformStep();
+
+			this.owner.Document.SaveCopy(npf, this.tbName.Text, this.owner.Document.DataFolder, dt.ToString("s"));
+			
+			this.owner.ProgressBar.PerformStep();
+
+			vwAfter.Dispose();
+			npf.Dispose();
+
+			this.owner.ClearProgress();
+		}
+
+		/// <summary>
+		/// An empty view gives 0, so an account without rows still gets a zero brought-forward row.
+		/// </summary>
+		private decimal ComputeBalance(DataView vw){
+			decimal	balance	= 0;
+			Ledger.TransactionRow2	row;
+			foreach(DataRowView rv in vw){
+				row = rv.Row as Ledger.TransactionRow2;
+				balance += row.Amount;
+			}
+			return balance;
+		}
+	}
+}

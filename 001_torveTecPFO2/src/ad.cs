@@ -1,0 +1,890 @@
+namespace torveTec.PFO2
+{
+	using System;
+	using System.Windows.Forms;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Data;
+	using System.Drawing;
+	using System.IO;
+	using System.Text.RegularExpressions;
+	using System.Xml;
+	using Support;
+
+	/// <summary>
+	/// Report listing income and expenditure per category for the selected account and period.
+	/// Running totals are drawn below the grid and in the printed footer.
+	/// </summary>
+	public class CashFlowSummaryView : GridReport
+	{
+		private decimal totalExpenditure;
+
+		// Fields
+		private decimal totalIncome;
+		private PeriodPreset period;
+		private DateTime startDate;
+		private DateTime endDate;
+
+		// Methods
+		public CashFlowSummaryView(CategorySelection selection, ReportHost host) : base(selection, host)
+		{
+		}
+
+		protected override void ConfigureGrid()
+		{
+			base.ConfigureGrid();
+			base.I().A().A(false);
+			((ReportPickerBase) base.I().A().A()).c(true);
+			base.I().A().A().c(false);
+			((ReportPickerBase) base.I().A().A()).c(true);
+			base.I().A().A().c(true);
+			base.I().A().A().c(false);
+			base.I().A().A().A(false);
+			base.I().A().A().c(false);
+		}
+
+		protected override void PrepareRows()
+		{
+			this.ApplyToolbarState(true);
+			base.I().k();
+			if (!base.titleSet)
+			{
+				base.I().J().Clear();
+				base.I().J().A(new ColumnDefinition[] { new ColumnDefinition("+CAT", "Category", false, true, false, 0xaf, StringAlignment.Near), new ColumnDefinition("AMOUNT", "Income", false, true, false, -1, StringAlignment.Far), new ColumnDefinition("AMOUNT DESC", "Expenditure", false, true, false, -1, StringAlignment.Far) });
+				// The column set and view are built once. Later calls only reapply the criteria
+				// filter.
+				this.View = new DataView(base.Grid.A(), base.Criteria, "TRDATE", DataViewRowState.CurrentRows);
+				base.titleSet = true;
+			}
+			base.I().A().a("");
+			// Setting RowFilter throws on a malformed expression. The error is shown in place of
+			// the rows rather than propagated.
+			try
+			{
+				base.View.RowFilter = base.Criteria;
+				return;
+			}
+			catch
+			{
+				base.I().A().a("Error : Please check your criteria");
+				return;
+			}
+		}
+
+		protected override void RefreshRows()
+		{
+			base.RefreshRows();
+			this.period = base.I().A().A().c();
+			this.startDate = base.I().A().A().c();
+			this.endDate = base.I().A().A().D();
+			// Both totals must start at zero here because SumViewRows and the split sums only ever
+			// add to them.
+			this.totalExpenditure = this.totalIncome = 0M;
+			this.LoadCategoryTotals();
+			base.I().Refresh();
+		}
+
+		private void LoadCategoryTotals()
+		{
+			ArrayList codes = this.BuildGroupItems();
+			base.I().A().A().Maximum = codes.Count;
+			foreach (SortItem c in codes)
+			{
+				string str;
+				decimal spent;
+				decimal earned;
+				decimal splitSpent;
+				decimal splitEarned;
+				// Order -2 stands for transactions with no category, so it is matched with CAT IS
+				// NULL rather than by number.
+				if (c.Order == -2)
+				{
+					str = string.Format("CAT IS NULL AND {0}", base.Criteria);
+				}
+				else
+				{
+					str = string.Format("CAT = {0} AND {1}", c.Order, base.Criteria);
+				}
+				base.View.RowFilter = str;
+				decimal num = 0M;
+				earned = spent = num;
+				this.SumSplits(c.Order, out splitSpent, out splitEarned);
+				// A category gets a line when it has matching transactions or split amounts. One
+				// whose transactions sum to zero still appears.
+				if ((base.View.Count > 0) || (splitSpent > 0M) || (splitEarned > 0M))
+				{
+					// For order -1 only split amounts count toward the totals, and no line is
+					// added for it.
+					if (c.Order != -1)
+					{
+						this.SumViewRows(out spent, out earned);
+					}
+					this.totalExpenditure += splitSpent;
+					spent += splitSpent;
+					this.totalIncome += splitEarned;
+					earned += splitEarned;
+					if (c.Order != -1)
+					{
+						base.I().A().a(c.Order);
+						string str2 = (c.Order == -2) ? Localizer.UncategorisedLabel : ((c.Order == -1) ? Localizer.SplitLabel : c.Text);
+						AmountCategory b = new AmountCategory(-2, str2, spent, earned);
+						base.I().J().A(b);
+					}
+				}
+				base.I().A().A().PerformStep();
+			}
+		}
+
+		private void SumSplits(int category, out decimal spent, out decimal earned)
+		{
+			spent = earned = 0M;
+			foreach (CategorySelection.TransSplitRow row in base.Grid.A())
+			{
+				CategorySelection.SummaryRow parentRow = row.GetParentRow("FK_TRANS_TRANS_SPLIT") as CategorySelection.SummaryRow;
+				// Split rows count only when their parent transaction is in the selected category
+				// and has Flags -1. The parent's sign decides the column, so a zero parent counts
+				// in neither.
+				if (((parentRow != null) && (parentRow.Category == base.selectedRow)) && (parentRow.Flags == -1))
+				{
+					if ((!row.IsCategoryNull() && (row.B() == category)) || (row.IsCategoryNull() && (category == -2)))
+					{
+						if (parentRow.A() < 0M)
+						{
+							spent += row.A();
+						}
+						else if (parentRow.A() > 0M)
+						{
+							earned += row.A();
+						}
+					}
+				}
+			}
+		}
+
+		private void SumViewRows(out decimal spent, out decimal earned)
+		{
+			decimal num = 0M;
+			decimal num2 = 0M;
+			foreach (DataRowView view in base.View)
+			{
+				CategorySelection.SummaryRow row = (CategorySelection.SummaryRow) view.Row;
+				if (row.A() > 0M)
+				{
+					this.totalIncome += row.A();
+					num2 += row.A();
+				}
+				else
+				{
+					// Non-positive amounts count as expenditure in absolute form, so -25.50 adds
+					// 25.50. Zero amounts land here but add nothing.
+					this.totalExpenditure += Math.Abs(row.A());
+					num += Math.Abs(row.A());
+				}
+			}
+			spent = num;
+			earned = num2;
+		}
+
+		protected override void SaveToFile(string path)
+		{
+			using (StreamWriter writer = new StreamWriter(path))
+			{
+				// Writes 2 followed by the three group-by values. ApplyGroupBy reads the same
+				// values back in the same order.
+				writer.WriteLine(2);
+				writer.WriteLine(base.I().A().A().GetValueText());
+				writer.WriteLine(base.I().A().A().GetValueText());
+				writer.WriteLine(base.I().A().A().GetValueText());
+			}
+		}
+
+		protected override void ApplyGroupBy(ArrayList values)
+		{
+			// values must hold at least one entry. A non-string entry arrives as null.
+			base.I().A().A().D(values[0] as string);
+			if (values.Count > 1)
+			{
+				base.I().A().A().D(values[1] as string);
+			}
+			if (values.Count > 2)
+			{
+				base.I().A().A().D(values[2] as string);
+			}
+		}
+
+		protected override void DrawItem(DrawItemEventArgs e)
+		{
+			Rectangle empty = Rectangle.Empty;
+			Color foreColor;
+			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
+			{
+				foreColor = base.I().O();
+				base.TextBrush.Color = base.I().n();
+				e.Graphics.FillRectangle(base.TextBrush, e.Bounds);
+			}
+			else
+			{
+				foreColor = base.I().ForeColor;
+				e.Graphics.FillRectangle(Brushes.White, e.Bounds);
+			}
+			AmountCategory item = base.I().J().A(e.Index) as AmountCategory;
+			base.TextBrush.Color = foreColor;
+			base.CellFormat.Alignment = StringAlignment.Near;
+			empty = base.I().j(0, e.Bounds);
+			e.Graphics.DrawString(((IGridRow) item).A().ToUpper(), base.I().Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
+			base.CellFormat.Alignment = StringAlignment.Far;
+			empty = base.I().j(base.I().J().A("Expenditure"), e.Bounds);
+			decimal num = item.GetBaseAmount();
+			// Zero amounts are drawn as an empty cell rather than 0.00.
+			string s = string.Format("{0}", (num != 0M) ? num.ToString("F") : "");
+			e.Graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
+			empty = base.I().j(base.I().J().A("Income"), e.Bounds);
+			num = item.GetAmount();
+			s = string.Format("{0}", (num != 0M) ? num.ToString("F") : "");
+			e.Graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
+		}
+
+		protected override void PaintGrid(PaintEventArgs e)
+		{
+			e.Graphics.Clear(base.I().J().BackColor);
+			this.DrawTotals(e.Graphics, base.I().J().ClientRectangle);
+			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, base.I().Width, 0);
+		}
+
+		private void DrawTotals(Graphics graphics, Rectangle area)
+		{
+			base.CellFormat.Alignment = StringAlignment.Far;
+			base.TextBrush.Color = base.I().ForeColor;
+			Rectangle bounds2 = base.I().j(base.I().J().A("Expenditure"), area);
+			// AutoScrollPosition.X is zero or negative, so adding it moves the totals left with
+			// the scrolled columns.
+			bounds2.X += base.I().J().AutoScrollPosition.X;
+			decimal d = Math.Abs(this.totalExpenditure);
+			string s = (d != 0M) ? d.ToString("F") : "";
+			graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) bounds2, base.CellFormat);
+			bounds2 = base.I().j(base.I().J().A("Income"), area);
+			bounds2.X += base.I().J().AutoScrollPosition.X;
+			d = Math.Abs(this.totalIncome);
+			s = (d != 0M) ? d.ToString("F") : "";
+			graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) bounds2, base.CellFormat);
+		}
+
+		protected override string GetReportTitle()
+		{
+			string s = string.Format("Cash Flow Summary for {0}", base.selectedName);
+			// The date range line is added only when a period other than All is chosen.
+			if (this.period != PeriodPreset.All)
+			{
+				s = string.Format("{0}\n{1} - {2}", new object[] { s, this.startDate.ToShortDateString(), this.endDate.ToShortDateString() });
+			}
+			return s;
+		}
+
+		protected override void PrintFooterNote(Graphics graphics, Rectangle area)
+		{
+			this.DrawTotals(graphics, area);
+		}
+	}
+
+	public partial class ReconcileForm : OptionsFormBase
+	{
+		private IContainer components;
+		private ColumnDefinition paymentColumn1;
+		private ColumnDefinition paymentColumn2;
+		private ColumnDefinition paymentColumn3;
+		private ColumnDefinition paymentColumn4;
+		private ColumnDefinition paymentColumn5;
+		private ColumnDefinition depositColumn1;
+		private Label label1;
+		private Label label2;
+		private Label clearedBalanceLabel;
+		private Label label3;
+		private Label differenceLabel;
+		private Label statementBalanceLabel;
+		private Label label4;
+		private Label label5;
+		private Button selectAllPaymentsButton;
+		private Button clearPaymentsButton;
+		private Button selectAllDepositsButton;
+		private Button clearDepositsButton;
+		private CategorySelection ledger;
+		private int accountId;
+		private DataView paymentsView;
+		private DataView depositsView;
+		private ColumnDefinition depositColumn2;
+		private ColumnDefinition depositColumn3;
+		private ColumnDefinition depositColumn4;
+		private ColumnDefinition depositColumn5;
+		private decimal openingBalance;
+		private decimal clearedBalance;
+		private decimal statementBalance;
+		private decimal depositsTotal;
+		private decimal paymentsTotal;
+		private DateTime statementDate;
+		private decimal clearedPayments;
+		private decimal clearedDeposits;
+		private Panel panel1;
+		private Panel panel2;
+		private ToolTip toolTip;
+		private SolidBrush textBrush;
+		private SolidBrush highlightBrush;
+		private StringFormat cellFormat;
+		private ImageList imageList;
+		private System.Globalization.CultureInfo culture;
+
+		// Methods
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (this.components != null))
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		public ReconcileForm(ref CategorySelection ledger, int accountId)
+		{
+			// DataView filter date literals between # are read month-first, so the date is
+			// formatted with a fixed US English culture rather than the user's regional settings.
+			this.culture = new System.Globalization.CultureInfo(0x409);
+			this.InitializeComponent();
+			this.ledger = ledger;
+			this.accountId = accountId;
+			this.paymentsView = new DataView(this.ledger.A(), "", "TRDATE", DataViewRowState.CurrentRows);
+			this.depositsView = new DataView(this.ledger.A(), "", "TRDATE", DataViewRowState.CurrentRows);
+			this.paymentsGrid.J(new GridDrawHandler(this.OnGridDraw));
+			this.depositsGrid.J(new GridDrawHandler(this.OnGridDraw));
+			this.paymentsGrid.J(new PaintEventHandler(this.OnGridPaint));
+			this.depositsGrid.J(new PaintEventHandler(this.OnGridPaint));
+			this.paymentsGrid.J(new GridMeasureHandler(this.OnGridMeasure));
+			this.depositsGrid.J(new GridMeasureHandler(this.OnGridMeasure));
+			this.paymentsGrid.J(new ListClickHandler(this.OnGridClick));
+			this.depositsGrid.J(new ListClickHandler(this.OnGridClick));
+			this.paymentsGrid.J(new GridLayoutHandler(this.OnGridLayout));
+			this.depositsGrid.J(new GridLayoutHandler(this.OnGridLayout));
+			this.selectAllPaymentsButton.Click += new EventHandler(this.OnSelectAllPayments);
+			this.clearPaymentsButton.Click += new EventHandler(this.OnClearPayments);
+			this.selectAllDepositsButton.Click += new EventHandler(this.OnSelectAllDeposits);
+			this.clearDepositsButton.Click += new EventHandler(this.OnClearDeposits);
+			this.OkButton.Click += new EventHandler(this.OnOk);
+		}
+
+		private SolidBrush TextBrush
+		{
+			get
+			{
+				if (this.textBrush == null)
+				{
+					this.textBrush = new SolidBrush(Color.Black);
+				}
+				return this.textBrush;
+			}
+			set
+			{
+				// Only null is acted on. It disposes the brush, and the next get creates a new
+				// black one. Non-null values are ignored.
+				if ((value == null) && (this.textBrush != null))
+				{
+					this.textBrush.Dispose();
+					this.textBrush = value;
+				}
+			}
+		}
+
+		private SolidBrush HighlightBrush
+		{
+			get
+			{
+				if (this.highlightBrush == null)
+				{
+					this.highlightBrush = new SolidBrush(Color.Black);
+				}
+				return this.highlightBrush;
+			}
+			set
+			{
+				// Only null is acted on. It disposes the brush, and the next get creates a new
+				// black one. Non-null values are ignored.
+				if ((value == null) && (this.highlightBrush != null))
+				{
+					this.highlightBrush.Dispose();
+					this.highlightBrush = value;
+				}
+			}
+		}
+
+		internal decimal ClearedBalance
+		{
+			get
+			{
+				return this.clearedBalance;
+			}
+			set
+			{
+				this.clearedBalance = value;
+				this.clearedBalanceLabel.Text = value.ToString("F");
+			}
+		}
+
+		internal decimal OpeningBalance
+		{
+			get
+			{
+				return this.openingBalance;
+			}
+			set
+			{
+				this.openingBalance = value;
+				this.clearedBalanceLabel.Text = value.ToString("F");
+			}
+		}
+
+		internal decimal StatementBalance
+		{
+			get
+			{
+				return this.statementBalance;
+			}
+			set
+			{
+				this.statementBalance = value;
+				this.statementBalanceLabel.Text = value.ToString("F");
+			}
+		}
+
+		public DateTime StatementDate
+		{
+			get
+			{
+				// Filters use "TRDATE < #date#", so the extra day keeps transactions dated on the
+				// statement day itself. For example, a statement date of 31 March filters on
+				// TRDATE before 1 April.
+				return this.statementDate.AddDays(1.0);
+			}
+			set
+			{
+				this.statementDate = value;
+			}
+		}
+
+		private void OnClearPayments(object sender, EventArgs e)
+		{
+			this.SetAllChecked(this.paymentsGrid, false);
+		}
+
+		private void OnSelectAllPayments(object sender, EventArgs e)
+		{
+			this.SetAllChecked(this.paymentsGrid, true);
+		}
+
+		private void OnClearDeposits(object sender, EventArgs e)
+		{
+			this.SetAllChecked(this.depositsGrid, false);
+		}
+
+		private void OnSelectAllDeposits(object sender, EventArgs e)
+		{
+			this.SetAllChecked(this.depositsGrid, true);
+		}
+
+		private void OnOk(object sender, EventArgs e)
+		{
+			this.SaveClearedFlags();
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			// Both lists must load before UpdateBalances. The cleared totals stay at zero until
+			// RecalculateCleared runs, so the first difference shown is the statement balance
+			// minus the opening balance.
+			this.LoadDeposits();
+			this.LoadPayments();
+			this.UpdateBalances();
+		}
+
+		private void LoadPayments()
+		{
+			this.paymentsGrid.k();
+			this.paymentsTotal = 0M;
+			// Only this account's payments (negative AMOUNT) up to the statement date are listed.
+			// Rows whose CLR flag is 2 are left out; SaveClearedFlags writes 2 for checked rows,
+			// so reconciled items do not return on the next run.
+			string rowFilter = string.Format("AC_ID = {0} AND TRDATE < #{1}# AND CLR <> 2 AND AMOUNT < 0", this.accountId, this.StatementDate.ToString(this.culture));
+			int rowIndex = 0;
+			this.paymentsView.RowFilter = rowFilter;
+			foreach (DataRowView drv in this.paymentsView)
+			{
+				CategorySelection.SummaryRow row = drv.Row as CategorySelection.SummaryRow;
+				this.paymentsTotal += Math.Abs(row.A());
+				this.AddGridRow(row.A(), rowIndex++, this.paymentsGrid);
+			}
+			this.paymentsGrid.J().Refresh();
+		}
+
+		private void LoadDeposits()
+		{
+			this.depositsGrid.k();
+			this.depositsTotal = 0M;
+			string rowFilter = string.Format("AC_ID = {0} AND TRDATE < #{1}# AND CLR <> 2 AND AMOUNT > 0", this.accountId, this.StatementDate.ToString(this.culture));
+			int rowIndex = 0;
+			this.depositsView.RowFilter = rowFilter;
+			foreach (DataRowView drv in this.depositsView)
+			{
+				CategorySelection.SummaryRow row = drv.Row as CategorySelection.SummaryRow;
+				this.depositsTotal += Math.Abs(row.A());
+				this.AddGridRow(row.A(), rowIndex++, this.depositsGrid);
+			}
+			this.depositsGrid.J().Refresh();
+		}
+
+		private void UpdateBalances()
+		{
+			// For example, opening 100.00 plus cleared deposits 50.00 minus cleared payments 30.00
+			// gives 120.00. Against a statement balance of 125.00 the difference shows 5.00.
+			this.ClearedBalance = (this.OpeningBalance + this.clearedDeposits) - this.clearedPayments;
+			decimal d = this.StatementBalance - this.ClearedBalance;
+			this.differenceLabel.Text = d.ToString("F");
+		}
+
+		private void RecalculateCleared()
+		{
+			this.clearedPayments = 0M;
+			for (int i = 0; i < this.paymentsGrid.J().Count; i++)
+			{
+				CategoryBase item = this.paymentsGrid.J().A(i) as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
+				CheckBox box = (CheckBox) this.paymentsGrid.J(i, 0);
+				if (box.Checked)
+				{
+					// Payments are stored as negative amounts, so the absolute value is summed and
+					// then subtracted in UpdateBalances.
+					this.clearedPayments += Math.Abs(row.A());
+				}
+			}
+			this.clearedDeposits = 0M;
+			for (int i = 0; i < this.depositsGrid.J().Count; i++)
+			{
+				CategoryBase item = this.depositsGrid.J().A(i) as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
+				CheckBox box = (CheckBox) this.depositsGrid.J(i, 0);
+				if (box.Checked)
+				{
+					this.clearedDeposits += Math.Abs(row.A());
+				}
+			}
+			this.UpdateBalances();
+		}
+
+		private void SaveClearedFlags()
+		{
+			for (int i = 0; i < this.paymentsGrid.J().Count; i++)
+			{
+				CategoryBase item = this.paymentsGrid.J().A(i) as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
+				CheckBox box = (CheckBox) this.paymentsGrid.J(i, 0);
+				// A checked row is stored as cleared (2) and an unchecked row is reset to 0. The
+				// grid's row order must still match the one built in LoadPayments and
+				// LoadDeposits.
+				row.A(box.Checked ? ((byte) 2) : ((byte) 0));
+			}
+			for (int i = 0; i < this.depositsGrid.J().Count; i++)
+			{
+				CategoryBase item = this.depositsGrid.J().A(i) as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
+				CheckBox box = (CheckBox) this.depositsGrid.J(i, 0);
+				row.A(box.Checked ? ((byte) 2) : ((byte) 0));
+			}
+		}
+
+		private StringFormat CellFormat
+		{
+			get
+			{
+				if (this.cellFormat == null)
+				{
+					this.cellFormat = new StringFormat();
+					this.cellFormat.LineAlignment = StringAlignment.Center;
+					this.cellFormat.Alignment = StringAlignment.Near;
+					this.cellFormat.Trimming = StringTrimming.EllipsisCharacter;
+					this.cellFormat.FormatFlags = StringFormatFlags.NoWrap;
+				}
+				return this.cellFormat;
+			}
+			set
+			{
+				this.cellFormat = value;
+			}
+		}
+	}
+
+	public partial class RegistrationForm : Form
+	{
+		private IContainer components;
+		private TextBox emailTextBox;
+		private Label emailLabel;
+		private TextBox nameTextBox;
+		private Label nameLabel;
+		private Label infoLabel;
+		private RichTextBox requestTextBox;
+		private Button sendButton;
+		private string requestPath;
+		private string userName;
+		private string userEmail;
+		private string productId;
+		private string registeredOwner;
+
+		private const string RegistrationAddress = "register@vendor.example";
+		private const string RegistrationSubject = "PFO Registration Request";
+
+		// Methods
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (this.components != null))
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		public RegistrationForm()
+		{
+			this.InitializeComponent();
+			this.registeredOwner = Localizer.Store.a("RegisteredOwner");
+			this.productId = Localizer.Store.a("ProductID");
+			base.CancelButton = this.wizard.c();
+			this.nameTextBox.TextChanged += new EventHandler(this.OnInputChanged);
+			this.emailTextBox.TextChanged += new EventHandler(this.OnInputChanged);
+			this.wizard.c(new PageChangedHandler(this.OnPageChanged));
+			this.wizard.c(new StepChangedHandler(this.OnStepChanged));
+			this.sendButton.Click += new EventHandler(this.OnSendClicked);
+		}
+
+		private void OnInputChanged(object sender, EventArgs e)
+		{
+			// Requires a name of at least three characters and an e-mail address accepted by
+			// IsValidEmail.
+			this.wizard.E((this.nameTextBox.TextLength >= 3) && this.IsValidEmail(this.emailTextBox.Text));
+		}
+
+		private void OnSendClicked(object sender, EventArgs e)
+		{
+			// Sends the file at requestPath, which is set only once WriteRequest has run.
+			CategoryGroup.ConfigArchive.A(RegistrationAddress, RegistrationSubject, "", this.requestPath);
+			this.wizard.E(true);
+		}
+
+		private void OnPageChanged(object sender, PageEventArgs e)
+		{
+			// WriteRequest sets requestPath, so it must run before ShowRequest and before the
+			// request is sent.
+			if (((StepEventArgs) e).A() == 0)
+			{
+				this.userName = this.nameTextBox.Text;
+				this.userEmail = this.emailTextBox.Text;
+				this.WriteRequest();
+				this.ShowRequest();
+			}
+		}
+
+		private void OnStepChanged(object sender, StepEventArgs e)
+		{
+			if (e.a() == 1)
+			{
+				this.wizard.E(false);
+			}
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			this.wizard.E(false);
+		}
+
+		private bool IsValidEmail(string address)
+		{
+			// Local part: letters, digits, underscores, dots or hyphens. Domain: dot-ended labels
+			// or a bracketed numeric prefix. It must end in two to four letters or one to three
+			// digits, so a five-letter ending is rejected.
+			return Regex.IsMatch(address, @"^([\w-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
+		}
+
+		private void WriteRequest()
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml("<PFO_Licence/>");
+			XmlNode documentElement = document.DocumentElement;
+			XmlElement newChild = document.CreateElement("name");
+			newChild.InnerText = this.userName;
+			documentElement.AppendChild(newChild);
+			newChild = document.CreateElement("email");
+			newChild.InnerText = this.userEmail;
+			documentElement.AppendChild(newChild);
+			newChild = document.CreateElement("requestDate");
+			// The "s" format writes local time as yyyy-MM-ddTHH:mm:ss with no offset.
+			newChild.InnerText = DateTime.Now.ToString("s");
+			documentElement.AppendChild(newChild);
+			newChild = document.CreateElement("version");
+			newChild.InnerText = Application.ProductVersion;
+			documentElement.AppendChild(newChild);
+			newChild = document.CreateElement("wru");
+			newChild.InnerText = this.registeredOwner;
+			documentElement.AppendChild(newChild);
+			newChild = document.CreateElement("wid");
+			newChild.InnerText = Localizer.Store.bkv(this.productId);
+			documentElement.AppendChild(newChild);
+			// Saved in the user's Personal folder under the e-mail address, so a second request
+			// with the same address overwrites the first.
+			this.requestPath = string.Format(@"{0}\{1}.PFO.Request", Environment.GetFolderPath(Environment.SpecialFolder.Personal), this.userEmail);
+			document.Save(this.requestPath);
+		}
+
+		private void ShowRequest()
+		{
+			StreamReader reader = null;
+			try
+			{
+				reader = new StreamReader(this.requestPath);
+				this.requestTextBox.Text = reader.ReadToEnd();
+			}
+			finally
+			{
+				reader.Close();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Dialog for editing one split line: its description, category and amount.
+	/// </summary>
+	public class SplitTransactionForm : OptionsFormBase
+	{
+		private IContainer components;
+		private CategoryPicker2 catPickerCtrl1;
+		private NumericInputBox tbAmount;
+		private Label label5;
+		private Label label4;
+		private TextBox tbDescription;
+		private Label label3;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (this.components != null))
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.catPickerCtrl1 = new CategoryPicker2();
+			this.tbAmount = new NumericInputBox();
+			this.label5 = new Label();
+			this.label4 = new Label();
+			this.tbDescription = new TextBox();
+			this.label3 = new Label();
+			base.SuspendLayout();
+			this.OkButton.TabIndex = 0;
+			this.CancelButton.TabIndex = 1;
+			this.catPickerCtrl1.BackColor = Color.Transparent;
+			this.catPickerCtrl1.CatID = -2;
+			this.catPickerCtrl1.Location = new Point(0x4c, 0x26);
+			this.catPickerCtrl1.Name = "catPickerCtrl1";
+			this.catPickerCtrl1.Size = new Size(0x68, 0x15);
+			this.catPickerCtrl1.TabIndex = 2;
+			this.tbAmount.Location = new Point(0x4c, 0x42);
+			this.tbAmount.Name = "tbAmount";
+			this.tbAmount.Size = new Size(0x68, 0x15);
+			this.tbAmount.TabIndex = 3;
+			NumericInputBox amountBox = this.tbAmount;
+			int[] bits = new int[] { 0, 0, 0, 0x20000 };
+			amountBox.Value = new decimal(bits);
+			this.label5.AutoSize = true;
+			this.label5.Location = new Point(12, 70);
+			this.label5.Name = "label5";
+			this.label5.Size = new Size(0x2b, 13);
+			this.label5.TabIndex = 4;
+			this.label5.Text = "&Amount";
+			this.label4.AutoSize = true;
+			this.label4.Location = new Point(12, 0x2a);
+			this.label4.Name = "label4";
+			this.label4.Size = new Size(0x31, 13);
+			this.label4.TabIndex = 2;
+			this.label4.Text = "&Category";
+			this.tbDescription.Location = new Point(0x4c, 12);
+			this.tbDescription.Name = "tbDescription";
+			this.tbDescription.Size = new Size(0xed, 20);
+			this.tbDescription.TabIndex = 1;
+			this.tbDescription.WordWrap = false;
+			this.label3.AutoSize = true;
+			this.label3.Location = new Point(12, 0x10);
+			this.label3.Name = "label3";
+			this.label3.Size = new Size(60, 13);
+			this.label3.TabIndex = 0;
+			this.label3.Text = "&Description";
+			base.AutoScaleDimensions = new SizeF(6f, 13f);
+			this.ClientSize = new Size(0x14b, 0x80);
+			base.Controls.Add(this.catPickerCtrl1);
+			base.Controls.Add(this.tbAmount);
+			base.Controls.Add(this.label5);
+			base.Controls.Add(this.label4);
+			base.Controls.Add(this.tbDescription);
+			base.Controls.Add(this.label3);
+			base.Name = "CFEditTransSplitForm";
+			this.Text = "Split Transaction";
+			base.Controls.SetChildIndex(this.label3, 0);
+			base.Controls.SetChildIndex(this.tbDescription, 0);
+			base.Controls.SetChildIndex(this.label4, 0);
+			base.Controls.SetChildIndex(this.label5, 0);
+			base.Controls.SetChildIndex(this.tbAmount, 0);
+			base.Controls.SetChildIndex(this.catPickerCtrl1, 0);
+			base.ResumeLayout(false);
+			base.PerformLayout();
+		}
+
+		internal string Description
+		{
+			get
+			{
+				return this.tbDescription.Text;
+			}
+			set
+			{
+				this.tbDescription.Text = value;
+			}
+		}
+
+		internal decimal Amount
+		{
+			get
+			{
+				return this.tbAmount.Value;
+			}
+			set
+			{
+				this.tbAmount.Value = value;
+			}
+		}
+
+		internal int CategoryId
+		{
+			get
+			{
+				return this.catPickerCtrl1.CatID;
+			}
+			set
+			{
+				this.catPickerCtrl1.CatID = value;
+			}
+		}
+
+		public SplitTransactionForm(ref CategorySelection ledger)
+		{
+			this.InitializeComponent();
+			this.catPickerCtrl1.BindLedger(ref ledger);
+			// Starts every split at a zero amount regardless of the designer value.
+			this.tbAmount.Value = 0M;
+		}
+	}
+}

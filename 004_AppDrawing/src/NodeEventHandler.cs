@@ -1,0 +1,6 @@
+namespace App.Drawing
+{
+	/// <param name="sender">The sender object that originated the event.</param>
+	/// <param name="e">Extra arguments passed to the event.</param>
+	public delegate void NodeEventHandler(object sender, RenderEventArgs e);
+}

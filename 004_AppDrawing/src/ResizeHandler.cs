@@ -1,0 +1,8 @@
+using System;
+
+namespace App.Drawing
+{
+	/// <param name="sender">The sender object that originated the event.</param>
+	/// <param name="e">Extra arguments passed to the event.</param>
+	public delegate void ResizeHandler(object sender, System.EventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace App.Drawing
+{
+	/// <param name="sender">The sender object that originated the event.</param>
+	/// <param name="e">Extra arguments passed to the event.</param>
+	public delegate void RowDeleteHandler(object sender, IndexEventArgs e);
+	
+}

@@ -1,0 +1,5 @@
+namespace App.Drawing
+{
+	/// <param name="sender">The sender object that originated the event.</param>
+	public delegate void RowEventHandler(object sender, TargetMouseEventArgs e);
+}

@@ -1,0 +1,219 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using App.Drawing;
+
+namespace App.Controls
+{
+	/// <summary>
+	/// Docks on the left: TagBarPanel holds the tab buttons in a column at x 0, and TabBarPanel
+	/// slides horizontally out from behind it.
+	/// </summary>
+	public class LeftDockPanel : TabStrip
+	{
+		protected override Rectangle BodyBounds
+		{
+			get
+			{
+				// Rebuilt on every read so the header band tracks the current TabBarPanel width;
+				// the base field is overwritten each time.
+				bodyBounds = new Rectangle(0, 0, TabBarPanel.Width - 1, Inset);
+				return bodyBounds;
+			}
+		}
+
+		protected override Rectangle GripBounds
+		{
+			// A 4-pixel strip ending one pixel inside TabBarPanel's right edge; for a width of 200
+			// it spans x 195 to 198.
+			get { return new Rectangle(TabBarPanel.Width - 5, 0, 4, Height); }
+		}
+
+		private System.ComponentModel.IContainer components;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			// 
+			// syriLiaLeft
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Name = "syriLiaLeft";
+			this.Size = new System.Drawing.Size(282, 254);
+			this.ResumeLayout(false);
+
+		}
+
+		public LeftDockPanel()
+		{
+			// This call is required by the Windows.Forms Designer.
+			InitializeComponent();
+			// Starts pinned, so the page shows without a slide.
+			Pinned = true;
+			TabBarPanel.Paint += new PaintEventHandler(OnSlidePanelPaint);
+			TabBarPanel.MouseMove += new MouseEventHandler(OnSlidePanelMouseMove);
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+		}
+
+		protected override void UpdateLayout()
+		{
+			base.UpdateLayout();
+
+			// The tag bar is laid out first because the TabBarPanel and TargetPanel positions are
+			// measured from its width.
+			TagBarPanel.Location = new Point(0, 0);
+			TagBarPanel.Size = new Size(TagBarPanel.Width, Height);
+
+			// Expanded puts the TabBarPanel's right edge at the tag bar's right edge, so it sits
+			// hidden behind the bar; collapsed puts its left edge there, so it shows beside it.
+			TabBarPanel.Location = new Point
+				(Expanded ? TagBarPanel.Width - TabBarPanel.Width : TagBarPanel.Width,
+				0);
+			TabBarPanel.Size = new Size(TabBarPanel.Width, Height);
+
+			if (TargetPanel != null)
+			{
+				// When the page shows, the target area starts right of TabBarPanel and keeps
+				// whatever width is left.
+				TargetPanel.Location = new Point(TargetVisible ? TabBarPanel.Right : TagBarPanel.Width, 0);
+				TargetPanel.Size = new Size(TargetVisible ? Width - TabBarPanel.Right : Width - TagBarPanel.Width,
+					Height);
+			}
+		}
+
+		protected override void LayoutSections()
+		{
+			// Buttons stack down from FirstTop, each as tall as its own text and icon need, with
+			// Spacing pixels between them.
+			int gm = FirstTop;
+
+			foreach (Control c in TagBarPanel.Controls)
+			{
+				if (c is DockTabButton)
+				{
+					c.Location = new Point(0, gm);
+					c.Size = new Size(BarWidth, ((DockTabButton)c).GetPreferredExtent());
+					gm += c.Height + Spacing;
+				}
+			}
+		}
+
+		private void OnSlidePanelPaint(object sender, PaintEventArgs e)
+		{
+			using (HatchBrush hb = new HatchBrush
+					   (HatchStyle.SmallCheckerBoard, ColorUtil.Blend(HeaderColor, 0.7f), HeaderColor))
+			{
+				Rectangle rc = GripBounds;
+				// The hatching starts below the header band, so the grip does not paint over it.
+				rc.Y = Inset;
+				rc.Height -= Inset;
+				e.Graphics.FillRectangle(hb, rc);
+			}
+			if (IsDragging)
+			{
+				BorderPen.Color = BorderColor;
+				e.Graphics.DrawLine(BorderPen, TabBarPanel.Width - 1, TabBarPanel.Top
+					, TabBarPanel.Width - 1, TabBarPanel.Bottom);
+				e.Graphics.DrawLine(Pens.DarkGray, TabBarPanel.Width - GripBounds.Width - 1, BodyBounds.Bottom
+					, TabBarPanel.Width - GripBounds.Width - 1, TabBarPanel.Bottom);
+			}
+		}
+
+		protected override void ApplyExpanded()
+		{
+			Expanded = true;
+			TabBarPanel.Location = new Point(TagBarPanel.Width - TabBarPanel.Width, 0);
+		}
+
+		protected override void StepSlideIn()
+		{
+			// Moves Slide pixels per tick; the second test then clamps any overshoot, so the final
+			// position is exact even when Slide does not divide the distance.
+			if (TabBarPanel.Right > TagBarPanel.Width)
+			{
+				TabBarPanel.Location = new Point
+					(TabBarPanel.Location.X - Slide,
+					 TabBarPanel.Location.Y);
+			}
+			if (TabBarPanel.Right <= TagBarPanel.Width)
+			{
+				TabBarPanel.Location = new Point(TagBarPanel.Width - TabBarPanel.Width, 0);
+				slideInTimer.Stop();
+				Expanded = true;
+			}
+		}
+
+		protected override void StepSlideOut()
+		{
+			Point pt = TabBarPanel.Location;
+			if (pt.X < TagBarPanel.Width)
+			{
+				TabBarPanel.Location = new Point(TabBarPanel.Location.X + Slide, 0);
+			}
+			if (TabBarPanel.Location.X >= TagBarPanel.Width)
+			{
+				TabBarPanel.Location = new Point(TagBarPanel.Width, 0);
+				slideOutTimer.Stop();
+				// Starts collapseTimer once the panel has fully slid out.
+				collapseTimer.Start();
+				Expanded = false;
+			}
+		}
+
+		private void OnSlidePanelMouseMove(object sender, MouseEventArgs e)
+		{
+			if ((!Expanded && GripBounds.Contains(e.X, e.Y)) || dragging)
+			{
+				Cursor = TabBarPanel.Cursor = Cursors.VSplit;
+			}
+			else
+			{
+				Cursor = TabBarPanel.Cursor = Cursors.Default;
+			}
+			// The drag line only moves while the pointer is strictly between MinWidth and
+			// MaxWidth; beyond them it stays at its last spot.
+			if (dragging && e.X > MinWidth && e.X < MaxWidth)
+			{
+				// The first call erases the old frame and the second draws the new one, so the two
+				// calls must stay paired.
+				DrawDragFrame();
+
+				Point p = this.Parent.PointToScreen(this.Location);
+				Point p2 = TabBarPanel.PointToScreen
+					(new Point(e.X, e.Y));
+				dragRect = new Rectangle(p2.X, p.Y, 3, this.Size.Height);
+				DrawDragFrame();
+			}
+		}
+
+		protected override void EndDrag(Point e)
+		{
+			base.EndDrag(e);
+			// The +2 takes in the width of the drag line; the result is clamped to
+			// MinWidth..MaxWidth.
+			TabBarPanel.Width = Math.Max(MinWidth, e.X + 2);
+			TabBarPanel.Width = Math.Min(MaxWidth, TabBarPanel.Width);
+			OnPinChanged();
+			UpdateLayout();
+			// Cleared so the gradient is rebuilt at the new size.
+			GradientBrush = null;
+			Refresh();
+		}
+	}
+}
