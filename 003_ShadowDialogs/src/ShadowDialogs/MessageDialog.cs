@@ -84,15 +84,15 @@ namespace ShadowDialogs
 			}
 			else if(dialogIcon==MessageIcon.Question)
 			{
-				pictureIcon.Image=(Image)ImageResources.QuestionImage();
+				pictureIcon.Image=(Image)ImageResources.QuestionImage;
 			}
 			else if(dialogIcon==MessageIcon.Info)
 			{
-				pictureIcon.Image=(Image)ImageResources.InfoImage();
+				pictureIcon.Image=(Image)ImageResources.InfoImage;
 			}
 			else if(dialogIcon==MessageIcon.Sad)
 			{
-				pictureIcon.Image=(Image)ImageResources.SadImage();
+				pictureIcon.Image=(Image)ImageResources.SadImage;
 			}
 		}
 

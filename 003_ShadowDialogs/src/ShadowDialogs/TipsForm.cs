@@ -243,21 +243,21 @@ namespace ShadowDialogs
             this.wdGroupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.wdGroupBox1.ImageAlign = ContentAlignment.MiddleCenter;
-            this.wdGroupBox1.BorderColor = SystemColors.ActiveBorder;
-            this.wdGroupBox1.Caption = "";
+            this.wdGroupBox1.SetImageAlignment(ContentAlignment.MiddleCenter);
+            this.wdGroupBox1.SetBorderColor(SystemColors.ActiveBorder);
+            this.wdGroupBox1.SetCaption("");
             this.wdGroupBox1.Controls.Add(this.richTextBox1);
-            this.wdGroupBox1.RoundedEdges = Borders.BorderEdges.None;
-            this.wdGroupBox1.GradientAngle = 0F;
-            this.wdGroupBox1.GradientStartColor = System.Drawing.Color.Empty;
-            this.wdGroupBox1.GradientEndColor = System.Drawing.Color.Empty;
-            this.wdGroupBox1.UseGradient = false;
+            this.wdGroupBox1.SetEdges(Borders.BorderEdges.None);
+            this.wdGroupBox1.SetGradientAngle(0F);
+            this.wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.wdGroupBox1.SetFillBackground(false);
             this.wdGroupBox1.Location = new System.Drawing.Point(12, 48);
             this.wdGroupBox1.Name = "wdGroupBox1";
             this.wdGroupBox1.Size = new System.Drawing.Size(248, 101);
             this.wdGroupBox1.TabIndex = 3;
-            this.wdGroupBox1.CaptionAlignment = HorizontalAlignment.Left;
-            this.wdGroupBox1.ShowCaption = false;
+            this.wdGroupBox1.SetCaptionAlignment(HorizontalAlignment.Left);
+            this.wdGroupBox1.SetRoundCorners(false);
             // 
             // richTextBox1
             // 
@@ -292,20 +292,20 @@ namespace ShadowDialogs
             this.wdGroupBox2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.wdGroupBox2.ImageAlign = ContentAlignment.MiddleCenter;
-            this.wdGroupBox2.BorderColor = SystemColors.ActiveBorder;
-            this.wdGroupBox2.Caption = "";
-            this.wdGroupBox2.RoundedEdges = Borders.BorderEdges.None;
-            this.wdGroupBox2.GradientAngle = 0F;
-            this.wdGroupBox2.GradientStartColor = System.Drawing.Color.Empty;
-            this.wdGroupBox2.GradientEndColor = System.Drawing.Color.Empty;
-            this.wdGroupBox2.UseGradient = false;
+            this.wdGroupBox2.SetImageAlignment(ContentAlignment.MiddleCenter);
+            this.wdGroupBox2.SetBorderColor(SystemColors.ActiveBorder);
+            this.wdGroupBox2.SetCaption("");
+            this.wdGroupBox2.SetEdges(Borders.BorderEdges.None);
+            this.wdGroupBox2.SetGradientAngle(0F);
+            this.wdGroupBox2.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.wdGroupBox2.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.wdGroupBox2.SetFillBackground(false);
             this.wdGroupBox2.Location = new System.Drawing.Point(12, 48);
             this.wdGroupBox2.Name = "wdGroupBox2";
             this.wdGroupBox2.Size = new System.Drawing.Size(248, 63);
             this.wdGroupBox2.TabIndex = 13;
-            this.wdGroupBox2.CaptionAlignment = HorizontalAlignment.Left;
-            this.wdGroupBox2.ShowCaption = false;
+            this.wdGroupBox2.SetCaptionAlignment(HorizontalAlignment.Left);
+            this.wdGroupBox2.SetRoundCorners(false);
             // 
             // TipsForm
             // 
