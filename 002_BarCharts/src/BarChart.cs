@@ -119,8 +119,6 @@ namespace BarCharts
 
         public BarChart()
         {
-            InitializeComponent();
-
             SetStyle(
                 ControlStyles.UserPaint |
                 ControlStyles.ResizeRedraw |
@@ -132,6 +130,8 @@ namespace BarCharts
             ChartPadding = defaultPadding;
 
             Init();
+            // Font scaling in InitializeComponent resizes the chart, and OnResize moves the legend.
+            InitializeComponent();
         }      
         #endregion
 
@@ -204,9 +204,9 @@ namespace BarCharts
 
         private void Floater_Click(object sender, EventArgs e)
         {
-            // A click ends with the panel hidden.
-            this.Floater.Visible = true;
+            // Hiding and then showing the panel redraws it where a drag left it.
             this.Floater.Visible = false;
+            this.Floater.Visible = true;
         }
 
         #endregion ;

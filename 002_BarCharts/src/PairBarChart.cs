@@ -90,12 +90,12 @@ namespace BarCharts
         {
             RectangleF rBar = RectangleF.Empty;
             int i = Series.Count - 1;
-            float x = PlotArea.Width - BarWidth;
+            float x = ChartArea.Width - BarWidth;
 
             while (i >= 0)
             {
                 DataPoint bp = Series[i] as DataPoint;
-                float height = (float)Math.Abs(bp.Value * ValueScale);
+                float height = (float)Math.Abs(bp.Value * VerticalUnitSeparation);
                 
                 rBar.Height = height;
 
@@ -155,7 +155,7 @@ namespace BarCharts
         {
             RectangleF rText = RectangleF.Empty;
             int i = Series.Count - 1;
-            float x = PlotArea.Width - BarWidth + ChartPadding.Left;
+            float x = ChartArea.Width - BarWidth + ChartPadding.Left;
             string s;
             
             while (x > ChartPadding.Left && i >= 0)
@@ -191,7 +191,7 @@ namespace BarCharts
 
             string sToolText;
 
-            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)TickExponent);
+            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)ZeroLevel);
 
             int i;
             DataPoint bp;

@@ -138,7 +138,7 @@ namespace BarCharts
         {
             RectangleF rBar = RectangleF.Empty;
             int i = Series.Count - 1;
-            float x = PlotArea.Width - BarWidth;
+            float x = ChartArea.Width - BarWidth;
             while (i >= 0)
             {
                 BarItem	td = Series[i] as BarItem;
@@ -176,9 +176,9 @@ namespace BarCharts
             }
 
             // Bars go up from the zero line (Y = -height) for positive values and down from it
-            // otherwise. For example, a value of 50 at a ValueScale of 2 gives a 100-pixel bar at
+            // otherwise. For example, a value of 50 at a VerticalUnitSeparation of 2 gives a 100-pixel bar at
             // Y = -100.
-            float height = (float)Math.Abs(val * ValueScale);
+            float height = (float)Math.Abs(val * VerticalUnitSeparation);
             rBar.Height = height;
 
             if (val > 0)
@@ -279,12 +279,12 @@ namespace BarCharts
         {
             RectangleF rText = RectangleF.Empty;
             int i = Series.Count - 1;
-            float x = PlotArea.Width - BarWidth + ChartPadding.Left;
+            float x = ChartArea.Width - BarWidth + ChartPadding.Left;
             string s;
             
             while (x > ChartPadding.Left && i >= 0)
             {
-                s = ((BarItem)Series[i]).GroupLabel;
+                s = ((BarItem)Series[i]).Label;
                 SizeF sz = g.MeasureString(s, LabelFont);
                 // A label that would run past the right edge is moved left to 80% of its width
                 // instead of being centred.
@@ -321,8 +321,8 @@ namespace BarCharts
             double nMouseValue = 0;
             bool bFound = false;
             // Turns the mouse position into plot coordinates: x from the left padding and y from
-            // the zero line (TickExponent), matching the stored bar rectangles.
-            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)TickExponent);
+            // the zero line (ZeroLevel), matching the stored bar rectangles.
+            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)ZeroLevel);
 
             foreach (BarItem b in Series)
             {
@@ -357,7 +357,7 @@ namespace BarCharts
             BarItem btHit = null;
             bool bTopBar = false;
 
-            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)TickExponent);
+            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)ZeroLevel);
 
             foreach (BarItem b in Series)
             {

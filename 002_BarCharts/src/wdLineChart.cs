@@ -81,7 +81,7 @@ namespace BarCharts
         {
             get
             {
-                decimal spacing = decimal.Divide((decimal)PlotArea.Width, (decimal)Math.Max(1, ((ArrayList)Series[0]).Count - 1));
+                decimal spacing = decimal.Divide((decimal)ChartArea.Width, (decimal)Math.Max(1, ((ArrayList)Series[0]).Count - 1));
                 return (float)spacing;
             }
         }
@@ -214,15 +214,15 @@ namespace BarCharts
             float nPointWidth = PointSpacing;
             PointF ptLast = PointF.Empty;
             PointF ptCurrent = PointF.Empty;
-            Color cPen = ColorPalette.Palette().BarColor(PaletteOffset + nStaggerIndex);
+            Color cPen = ColorCycling.ColorPalette.Instance.ColorAt(PaletteOffset + nStaggerIndex);
 
             int i = 0;
             float x = 0;
             
-            while (x < PlotArea.Right && i < dataLine.Count)
+            while (x < ChartArea.Right && i < dataLine.Count)
             {
                 VisibleDataPoint sc = dataLine[i] as VisibleDataPoint;
-                float Value = (float)(sc.Value * ValueScale) * -1;
+                float Value = (float)(sc.Value * VerticalUnitSeparation) * -1;
 
                 ptCurrent = new PointF(x, Value);
                 // Points left of x = 0 only move ptLast forward.
@@ -298,7 +298,7 @@ namespace BarCharts
 
             float x = ChartPadding.Left;
 
-            while (x < PlotArea.Right + 1 && i < ((ArrayList)Series[0]).Count)
+            while (x < ChartArea.Right + 1 && i < ((ArrayList)Series[0]).Count)
             {
                 string s = ((DataPoint)((ArrayList)Series[0])[i]).Label;
                 SizeF sz = g.MeasureString(s, LabelFont);
@@ -314,7 +314,7 @@ namespace BarCharts
                 }
                 g.DrawString(s, LabelFont, Brushes.Black, rText, drawFormat);
 
-                g.DrawLine(LinePen, x, TickExponent + 1, x, TickExponent - 1);
+                g.DrawLine(LinePen, x, ZeroLevel + 1, x, ZeroLevel - 1);
                 x += width;
                 ++i;
             }
@@ -330,7 +330,7 @@ namespace BarCharts
 
             // The labels come from the first line. While printing, the labels use the page height,
             // and the clamp to the control width is skipped.
-            while (x <= PlotArea.Right + ChartPadding.Left && i < ((ArrayList)Series[0]).Count)
+            while (x <= ChartArea.Right + ChartPadding.Left && i < ((ArrayList)Series[0]).Count)
             {
                 string s = ((DataPoint)((ArrayList)Series[0])[i]).Label;
                 SizeF sz = g.MeasureString(s, LabelFont);
@@ -361,9 +361,9 @@ namespace BarCharts
                 g.DrawString(s, LabelFont, Brushes.Black, rText);
 
                 // Tick marks are only drawn while the zero line lies above the bottom padding.
-                if (TickExponent < Height - ChartPadding.Bottom)
+                if (ZeroLevel < Height - ChartPadding.Bottom)
                 {
-                    g.DrawLine(LinePen, x, TickExponent + 1, x, TickExponent - 1);
+                    g.DrawLine(LinePen, x, ZeroLevel + 1, x, ZeroLevel - 1);
                 }
                 x += width;
                 ++i;
@@ -371,45 +371,45 @@ namespace BarCharts
         }
 
         /// <summary>
-        /// Draws horizontal grid lines every 10^ValueExponent value units, upward and downward from
-        /// the zero line (TickExponent), then labels the top and bottom of the axis and draws the y
+        /// Draws horizontal grid lines every 10^TickExponent value units, upward and downward from
+        /// the zero line (ZeroLevel), then labels the top and bottom of the axis and draws the y
         /// axis.
         /// </summary>
         protected override void DrawGridLines(Graphics g)
         {
-            if (ValueScale <= 0)
+            if (VerticalUnitSeparation <= 0)
                 return;
 
-            float intervalStep = (float)Math.Pow(10, ValueExponent);
+            float intervalStep = (float)Math.Pow(10, TickExponent);
 
-            float f = Math.Abs(MaxValue - MinValue) * ValueScale;
+            float f = Math.Abs(MaxValue - MinValue) * VerticalUnitSeparation;
 
             if (f == 0) f = 1;
 
-            // outStep works out to intervalStep * ValueScale pixels per grid step. For example, an
+            // outStep works out to intervalStep * VerticalUnitSeparation pixels per grid step. For example, an
             // exponent of 1 with a scale of 2 gives a line every 20 pixels.
-            float outPixels = f / ValueScale / intervalStep;
+            float outPixels = f / VerticalUnitSeparation / intervalStep;
             float outStep = f / outPixels;
 
             int UpperSlots = 0;
             if (MaxValue > 0)
-                UpperSlots = (int)decimal.Round((decimal)(float)(MaxValue * ValueScale / outStep), 1);
+                UpperSlots = (int)decimal.Round((decimal)(float)(MaxValue * VerticalUnitSeparation / outStep), 1);
 
 
-            float line = TickExponent - outStep;
+            float line = ZeroLevel - outStep;
 
             int i;
 
             for (i = 0; i < UpperSlots; i++)
             {
                 // Upper lines are only drawn while they stay inside the plot area.
-                if (line < ChartPadding.Top + PlotArea.Height)
+                if (line < ChartPadding.Top + ChartArea.Height)
                 {
                     if (decimal.Ceiling((decimal)(float)line) >= ChartPadding.Top)
                     {
                         if (ShowGrid)
                         {
-                            g.DrawLine(GridPen, ChartPadding.Left, line, ChartPadding.Left + PlotArea.Width, line);
+                            g.DrawLine(GridPen, ChartPadding.Left, line, ChartPadding.Left + ChartArea.Width, line);
                         }
                     }
                 }
@@ -426,33 +426,33 @@ namespace BarCharts
 
             int LowerSlots = 0;
             if (MinValue < 0)
-                LowerSlots = (int)decimal.Round((decimal)(float)Math.Abs(MinValue * ValueScale / outStep), 1);
+                LowerSlots = (int)decimal.Round((decimal)(float)Math.Abs(MinValue * VerticalUnitSeparation / outStep), 1);
 
 
-            line = TickExponent + outStep;
+            line = ZeroLevel + outStep;
 
             for (i = 0; i < LowerSlots; i++)
             {
                 if (ShowGrid)
                 {
-                    g.DrawLine(GridPen, ChartPadding.Left, line, ChartPadding.Left + PlotArea.Width, line);
+                    g.DrawLine(GridPen, ChartPadding.Left, line, ChartPadding.Left + ChartArea.Width, line);
                 }
                 line += outStep;
             }
             s = ((double)MinValue).ToString(Title);
             sz = g.MeasureString(s, LabelFont);
-            y = ChartPadding.Top + PlotArea.Height - sz.Height / 2;
+            y = ChartPadding.Top + ChartArea.Height - sz.Height / 2;
             g.DrawString(s, LabelFont, TextBrush, ChartPadding.Left - sz.Width, y);
 
             //	Draw y-axis
             LinePen.Color = LabelColor;
 
             //	Vertical Line
-            g.DrawLine(LinePen, ChartPadding.Left, ChartPadding.Top + PlotArea.Height, ChartPadding.Left, ChartPadding.Top);
+            g.DrawLine(LinePen, ChartPadding.Left, ChartPadding.Top + ChartArea.Height, ChartPadding.Left, ChartPadding.Top);
             //	Upper Marker
             g.DrawLine(LinePen, ChartPadding.Left, ChartPadding.Top, ChartPadding.Left + 2, ChartPadding.Top);
             //	Lower Marker
-            g.DrawLine(LinePen, ChartPadding.Left, ChartPadding.Top + PlotArea.Height, ChartPadding.Left + 2, ChartPadding.Top + PlotArea.Height);
+            g.DrawLine(LinePen, ChartPadding.Left, ChartPadding.Top + ChartArea.Height, ChartPadding.Left + 2, ChartPadding.Top + ChartArea.Height);
         }
         #endregion
 
@@ -467,7 +467,7 @@ namespace BarCharts
 
             string sToolText;
 
-            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)TickExponent);
+            Point p = new Point(e.X - ChartPadding.Left, e.Y - (int)ZeroLevel);
 
             RectangleF r;
 
