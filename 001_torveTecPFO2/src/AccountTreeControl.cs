@@ -5,7 +5,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using torveTec.Tabs;
+using App.Drawing;
+using TreeNode = App.Drawing.TreeNode;
 using torveTec;
 
 	public partial class AccountTreeControl : System.Windows.Forms.UserControl
@@ -89,8 +90,8 @@ using torveTec;
 
         private Button btnAdd;
 		private System.ComponentModel.IContainer components;
-        private global::BaseForm.ColumnDefinition m_nameColumn;
-        private global::BaseForm.ColumnDefinition m_totalColumn;
+        private ColumnHeaderButton m_nameColumn;
+        private ColumnHeaderButton m_totalColumn;
         private ContextMenuStrip m_menu;
         private ToolStripMenuItem m_openMenu;
         private ToolStripMenuItem m_closeMenu;
@@ -106,10 +107,10 @@ using torveTec;
 
         private void ShowAddAccountDialog()
         {
-            global::BaseForm.TreeItem selected = GetSelectedItem();
+            TreeNode selected = GetSelectedItem();
             // Node values below zero are the group roots: -1 for the account set and -2 for the
             // investment set. Every other value is an account ID.
-            int parentID = (int)selected.Node;
+            int parentID = (int)selected.Tag;
             AddAccountForm.AccountFormMode mode;
             if (parentID < 0)
             {
@@ -120,10 +121,10 @@ using torveTec;
             }
             else
             {
-                CategorySelection.TransactionRow parentRow = m_pfo.Accounts.FindByAM_ID(parentID);
+                CategorySelection.TransactionRow parentRow = m_pfo.Accounts.FindById(parentID);
                 // ACTIVETYPE values of 10 and above mark the investment side; the same threshold
                 // is used in the tree filters.
-                mode = (parentRow.ACTIVETYPE < 10) ? AddAccountForm.AccountFormMode.Bank : AddAccountForm.AccountFormMode.Investment;
+                mode = (parentRow.AccountType < 10) ? AddAccountForm.AccountFormMode.Bank : AddAccountForm.AccountFormMode.Investment;
             }
 
             AddAccountForm addAccount = new AddAccountForm((FinanceForm)TopLevelControl, mode);
@@ -153,8 +154,8 @@ using torveTec;
                     newAccID = AddNewAccount(addAccount.AcName, parentID, acType, addAccount);
 
                 // The tree node is added by hand; the tree is not refilled.
-                Tree.AddNode(addAccount.AcName, newAccID, false);
-                Tree.SelectNode(newAccID);
+                Tree.AddNodeCore(addAccount.AcName, newAccID, false);
+                Tree.SelectByValue(newAccID);
             }
         }
 
@@ -162,66 +163,62 @@ using torveTec;
             AddAccountForm addAccount)
         {
             CategorySelection.TransactionRow acRow = m_pfo.Accounts.NewAccountsRow();
-            acRow.PARENT_ID = parentID;
-            acRow.NAME = name;
-            acRow.ACTIVETYPE = acType;
-            acRow.ADDTO = DateTime.Today;
-            acRow.OPENDATE = addAccount.OpenDate;
-            acRow.OPEN = addAccount.SelectedOpenStatus;
-            acRow.CheckTransType = addAccount.TransType;
-            acRow.OVERDRAFT = addAccount.Overdraft;
+            acRow.ParentId = parentID;
+            acRow.Name = name;
+            acRow.AccountType = acType;
+            acRow.LastTrans = DateTime.Today;
+            acRow.Flags = addAccount.SelectedOpenStatus;
             acRow.EndEdit();
             m_pfo.Accounts.Rows.Add(acRow);
 
             // Only type 1 gets an opening balance. The account row must already be in the table so
-            // that AM_ID is set before the balance row refers to it.
+            // that Id is set before the balance row refers to it.
             if (acType == 1)
             {
-                CategorySelection.SummaryRow prevABal = m_pfo.AccBalance.NewAccBalanceRow();
-                prevABal.AC_ID = acRow.AM_ID;
-                acRow.BALANCE = prevABal.AMOUNT = addAccount.StartingBalance;
-                prevABal.DESCRIPTION = "Opening Balance";
-                prevABal.TRDATE = DateTime.Today;
-                prevABal.TYPE = 2;
-                m_pfo.AccBalance.Rows.Add(prevABal);
+                CategorySelection.SummaryRow prevABal = m_pfo.Trans.NewTransRow();
+                prevABal.AccountId = acRow.Id;
+                acRow.Balance = prevABal.Amount = addAccount.StartingBalance;
+                prevABal.Description = "Opening Balance";
+                prevABal.TrDate = DateTime.Today;
+                prevABal.Flags = 2;
+                m_pfo.Trans.Rows.Add(prevABal);
             }
 
-            return acRow.AM_ID;
+            return acRow.Id;
         }
 
         private int AddBudgetAccount(string name, int parentID, int acType,
             AddAccountForm addAccount)
         {
             CategorySelection.TransactionRow acRow = m_pfo.Accounts.NewAccountsRow();
-            acRow.PARENT_ID = parentID;
-            acRow.NAME = name;
-            acRow.ACTIVETYPE = acType;
-            acRow.LASTUPDATE = acRow.ADDTO = DateTime.Today;
-            // Budget accounts always get OPEN = 3, which sets bit 1, so ComputeBalance and
+            acRow.ParentId = parentID;
+            acRow.Name = name;
+            acRow.AccountType = acType;
+            acRow.LastRecon = acRow.LastTrans = DateTime.Today;
+            // Budget accounts always get FLAGS = 3, which sets bit 1, so ComputeBalance and
             // GetNetWorth skip their balances.
-            acRow.OPEN = 3;
+            acRow.Flags = 3;
             acRow.EndEdit();
             m_pfo.Accounts.Rows.Add(acRow);
 
             if (acType == 2)
             {
-                CategorySelection.BudgetRow budgetRow = m_pfo.Budgets.NewBudgetsRow();
-                budgetRow.AC_ID = acRow.AM_ID;
-                budgetRow.STARTDATE = addAccount.OpenDate;
-                budgetRow.PERIOD = addAccount.TransType;
-                budgetRow.AMOUNT = addAccount.StartingBalance;
-                budgetRow.NEXTDATE = addAccount.OpenDate;
+                CategorySelection.BudgetRow budgetRow = m_pfo.Budget.NewBudgetRow();
+                budgetRow.AccountId = acRow.Id;
+                budgetRow.StartDate = addAccount.OpenDate;
+                budgetRow.Period = addAccount.TransType;
+                budgetRow.Goal = addAccount.StartingBalance;
                 budgetRow.EndEdit();
-                m_pfo.Budgets.Rows.Add(budgetRow);
+                m_pfo.Budget.Rows.Add(budgetRow);
                 // The new budget row is marked unchanged at once, so it does not show up as a
                 // pending addition.
                 budgetRow.AcceptChanges();
             }
 
-            return acRow.AM_ID;
+            return acRow.Id;
         }
 
-        internal global::BaseForm.AccountTree Tree
+        internal TreeListView Tree
         {
             get { return m_accountTree; }
         }
@@ -232,7 +229,7 @@ using torveTec;
             m_pfo.Accounts.ColumnChanged += new DataColumnChangeEventHandler(Accounts_ColumnChanged);
         }
 
-        private void FillTree(int parentID, global::BaseForm.TreeItem parentItem, bool forAccs)
+        private void FillTree(int parentID, TreeNode parentItem, bool forAccs)
         {
             // Lists the children of parentID on one side only: ACTYPE of 10 or more for
             // investments, below 10 for the rest. The list is sorted by name and walked
@@ -243,20 +240,20 @@ using torveTec;
             if (dv.Count > 0)
             {
                 CategorySelection.TransactionRow acRow;
-                global::BaseForm.TreeItem item;
+                TreeNode item;
                 foreach (DataRowView v in dv)
                 {
                     acRow = v.Row as CategorySelection.TransactionRow;
-                    item = AddTreeItem(acRow.AM_ID, acRow.NAME, parentItem);
-                    FillTree(acRow.AM_ID, item, forAccs);
+                    item = AddTreeItem(acRow.Id, acRow.Name, parentItem);
+                    FillTree(acRow.Id, item, forAccs);
                 }
             }
             dv.Dispose();
         }
 
-        private void m_tree_NodeSelected(object sender, global::BaseForm.GridEventArgs e)
+        private void m_tree_NodeSelected(object sender, NodeEventArgs e)
         {
-            SetFocusedNode(((global::BaseForm.HorizontalLine)e).ID);
+            SetFocusedNode((int)e.Node.Tag);
             OnNodeSelected(e);
         }
 
@@ -284,12 +281,12 @@ using torveTec;
             {
                 // Types 0 and 10 are groups and carry no balance of their own; accounts with OPEN
                 // bit 1 set are left out.
-                if (acRow.ACTIVETYPE != 0 && acRow.ACTIVETYPE != 10 && (acRow.OPEN & 1) != 1) m_netWorth += acRow.BALANCE;
+                if (acRow.AccountType != 0 && acRow.AccountType != 10 && (acRow.Flags & 1) != 1) m_netWorth += acRow.Balance;
             }
         }
 
         /// <summary>
-        /// Sums recursively. When an account has bit 1 of OPEN set, both its own balance and its
+        /// Sums recursively. When an account has bit 1 of FLAGS set, both its own balance and its
         /// whole subtree are left out, even though the subtree total is computed first.
         /// </summary>
         internal decimal ComputeBalance(int accID, bool forAccs)
@@ -305,9 +302,9 @@ using torveTec;
                 foreach (DataRowView v in dv)
                 {
                     acRow = (CategorySelection.TransactionRow)v.Row;
-                    subsum = ComputeBalance(acRow.AM_ID, forAccs);
-                    if ((acRow.OPEN & 1) != 1) sum += acRow.BALANCE;
-                    if ((acRow.OPEN & 1) != 1) sum += subsum;
+                    subsum = ComputeBalance(acRow.Id, forAccs);
+                    if ((acRow.Flags & 1) != 1) sum += acRow.Balance;
+                    if ((acRow.Flags & 1) != 1) sum += subsum;
                 }
             }
             dv.Dispose();
@@ -319,25 +316,25 @@ using torveTec;
             OpenCategoriesWindow();
         }
 
-        private void m_tree_DragOver(object sender, global::BaseForm.DayClickArgs e)
+        private void m_tree_DragOver(object sender, NodeDragEventArgs e)
         {
             // The drop effect starts as None, so every early return refuses the drop.
             e.DragArgs.Effect = DragDropEffects.None;
-            if (Tree.DraggedItem == null) return;
+            if (Tree.GetFirstSelectedNode() == null) return;
 
-            CategorySelection.TransactionRow dragged = m_pfo.Accounts.FindByAM_ID((int)Tree.DraggedItem.Node);
-            AccountKind kind = (AccountKind)dragged.ACTIVETYPE;
-            global::BaseForm.TreeItem target = Tree.DropTarget;
+            CategorySelection.TransactionRow dragged = m_pfo.Accounts.FindById((int)Tree.GetFirstSelectedNode().Tag);
+            AccountKind kind = (AccountKind)dragged.AccountType;
+            TreeNode target = Tree.GetFocusedNode();
             // Groups of kind 0 and investment groups cannot be dragged.
             if (target == null || kind == 0 || kind == AccountKind.InvestmentGroup) return;
 
-            int targetID = (int)target.Node;
-            if (dragged.PARENT_ID == targetID) return;
+            int targetID = (int)target.Tag;
+            if (dragged.ParentId == targetID) return;
 
             if (targetID >= 0)
             {
-                CategorySelection.TransactionRow targetRow = m_pfo.Accounts.FindByAM_ID(targetID);
-                AccountKind targetKind = (AccountKind)targetRow.ACTIVETYPE;
+                CategorySelection.TransactionRow targetRow = m_pfo.Accounts.FindById(targetID);
+                AccountKind targetKind = (AccountKind)targetRow.AccountType;
                 // Cash-flow and budget accounts may go under a kind-0 group, and investments under
                 // an investment group; a drop onto the current parent was refused above.
                 if (targetKind == 0 && (kind == AccountKind.CashFlowAccount || kind == AccountKind.Budget)
