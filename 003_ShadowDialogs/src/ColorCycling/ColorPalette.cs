@@ -80,10 +80,10 @@ namespace ColorCycling
         /// <returns>Colour instance addressed by the passed index.</returns>
         public Color ColorAt(int index)
         {
-            // Wraps only once. With 28 colours, index 30 becomes 2, but index 60 or a negative
-            // index still falls outside the array.
+            // Wraps round the pool: with 28 colours, index 30 and index 58 both give colour 2. A
+            // negative index still falls outside the array.
             if (index >= Palette.Length)
-                index = index - Palette.Length;
+                index = index % Palette.Length;
             return Palette[index]; 
         } // ColorAt
 

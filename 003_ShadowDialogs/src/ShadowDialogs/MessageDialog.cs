@@ -202,7 +202,7 @@ namespace ShadowDialogs
 				buttonNo.Location=new Point(buttonOK.Right+6,buttonNo.Location.Y);
 		
 			if(buttonCancel.Visible)
-				buttonCancel.Location=new Point((buttonNo.Visible?buttonNo.Right+6:buttonOK.Right)+6,buttonCancel.Location.Y);
+				buttonCancel.Location=new Point((buttonNo.Visible?buttonNo.Right:buttonOK.Right)+6,buttonCancel.Location.Y);
 
 			// Center pic
 			pictureIcon.Location=new Point(pictureIcon.Location.X,groupMessage.Top+(groupMessage.Height-pictureIcon.Height)/2);

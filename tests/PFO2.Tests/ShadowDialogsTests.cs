@@ -1,0 +1,161 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ColorCycling;
+using MapiMail;
+using ShadowDialogs;
+using Xunit;
+
+namespace PFO2.Tests
+{
+    /// <summary>Reaches the private parts and protected handlers of the controls under test.</summary>
+    static class Ui
+    {
+        public static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public static void Raise(Control c, string handler, EventArgs e)
+        {
+            c.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        public static Form Host(Control c)
+        {
+            Form f = new Form();
+            f.Controls.Add(c);
+            f.Show();
+            return f;
+        }
+    }
+
+    public class ShadowDialogsTests
+    {
+        [Fact]
+        public void TipsFormShowsATipFromTipsRtfAndNextMovesOn()
+        {
+            // TipsForm reads Tips.rtf beside the program, so it runs in a process started from this
+            // folder: this assembly's Main below.
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Ui).Assembly.Location + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (Process tips = Process.Start(start))
+            {
+                string[] shown = tips.StandardOutput.ReadToEnd().Split('\n');
+                tips.WaitForExit();
+                Assert.StartsWith("Accounts - Keep one account", shown[0]);
+                Assert.StartsWith("Reconcile - ", shown[1]);
+            }
+        }
+
+        /// <summary>Prints the tip TipsForm shows first, then the one Next moves on to.</summary>
+        static void Main()
+        {
+            using (TipsForm tips = new TipsForm("Tips", 0))
+            {
+                tips.Show();
+                RichTextBox text = Ui.Field<RichTextBox>(tips, "richTextBox1");
+                Console.WriteLine(text.Text);
+                Ui.Field<Button>(tips, "btnNext").PerformClick();
+                Console.WriteLine(text.Text);
+            }
+        }
+
+        [Fact]
+        public void NumericTextBoxRefusesBadAndUnallowedNegativeEntries()
+        {
+            NumericTextBox box = new NumericTextBox();
+            foreach (string text in new[] { "12a", "1.2.3", "-5" })
+            {
+                box.Text = text;
+                CancelEventArgs e = new CancelEventArgs();
+                Ui.Raise(box, "OnValidating", e);
+                Assert.True(e.Cancel && box.GetHasError(), text);
+            }
+            box.SetAllowNegative(true);
+            Assert.True(box.IsValid());
+            box.Text = "-";
+            Assert.False(box.IsValid());
+        }
+
+        [Fact]
+        public void NumericTextBoxEntryZeroesItsLinkedBoxAndIsFormatted()
+        {
+            NumericTextBox debit = new NumericTextBox(), credit = new NumericTextBox { Text = "7.50" };
+            debit.SetLinkedBox(credit);
+            debit.Text = "12.5";
+            Ui.Raise(debit, "OnValidated", EventArgs.Empty);
+            Assert.Equal("12.50", debit.Text);
+            Assert.Equal(12.5m, debit.Value);
+            Assert.Equal("0.00", credit.Text);
+        }
+
+        [Fact]
+        public void PaletteHandsOutItsColoursInTurnAndWraps()
+        {
+            ColorPalette palette = new ColorPalette();
+            foreach (System.Drawing.Color c in ColorPalette.Palette)
+                Assert.Equal(c, palette.NextColour);
+            Assert.Equal(ColorPalette.Palette[0], palette.NextColour);
+            Assert.Equal(ColorPalette.Palette[2], palette.ColorAt(2 + 2 * ColorPalette.Palette.Length));
+        }
+
+        [Fact]
+        public void MessageDialogReturnsTheClickedButtonsResult()
+        {
+            using (MessageDialog dialog = new MessageDialog())
+            {
+                Button[] buttons = null;
+                System.Drawing.Image icon = null;
+                dialog.Shown += delegate
+                {
+                    buttons = dialog.Controls.OfType<Button>().Where(b => b.Visible).OrderBy(b => b.Left).ToArray();
+                    icon = dialog.Controls.OfType<PictureBox>().Single().Image;
+                    buttons[1].PerformClick();
+                };
+                Assert.Equal(DialogResult.No, dialog.Show("Save changes?", "PFO2", MessageButtons.YesNoCancel, MessageIcon.Question));
+                Assert.Equal(new[] { "Yes", "No", "Cancel" }, buttons.Select(b => b.Text));
+                Assert.Equal(6, buttons[2].Left - buttons[1].Right);
+                Assert.NotNull(icon);
+            }
+        }
+
+        [Fact]
+        public void MailWithAttachmentReachesTheOutbox()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "pfo2-outbox-" + Guid.NewGuid().ToString("N"));
+            string attachment = Path.Combine(Path.GetTempPath(), "pfo2-request.txt");
+            File.WriteAllText(attachment, "licence request");
+            Environment.SetEnvironmentVariable("PFO2_OUTBOX", dir);
+            try
+            {
+                Assert.Equal(0, MailSender.SendMail("register@vendor.example", "Request", "Hello", attachment));
+                string mail = File.ReadAllText(Directory.GetFiles(dir, "*.eml").Single());
+                Assert.Contains("To: register@vendor.example\r\n", mail);
+                Assert.Contains("Subject: Request\r\n", mail);
+                Assert.Contains("filename=\"pfo2-request.txt\"", mail);
+                Assert.Contains(Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("licence request")), mail);
+
+                Assert.Equal(11, MailSender.SendMail("a@b.example", "Request", "", attachment + ".missing"));
+                Environment.SetEnvironmentVariable("PFO2_OUTBOX", Path.Combine(attachment, "outbox"));
+                Assert.Equal(2, MailSender.SendMail("a@b.example", "Request", "", attachment));
+                Assert.Single(Directory.GetFiles(dir));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PFO2_OUTBOX", null);
+                File.Delete(attachment);
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Forms;
+using TabControls;
+using Xunit;
+
+namespace PFO2.Tests
+{
+    public class TabControlsTests
+    {
+        [Fact]
+        public void TabHostSelectsTheClickedTabAndArrowsWrap()
+        {
+            TabHost host = new TabHost { Size = new System.Drawing.Size(300, 200) };
+            TabItem first = new TabItem { Name = "first", Caption = "Accounts" }, second = new TabItem { Name = "second", Caption = "Reports" };
+            Label body = new Label();
+            first.Controls.Add(body);
+            host.TabPages.AddRange(new[] { first, second });
+            int selected = 0;
+            host.TabSelected += delegate { selected++; };
+            using (Ui.Host(host))
+            {
+                Assert.Equal(0, host.SelectedIndex);
+                Ui.Raise(second, "OnClick", EventArgs.Empty);
+                Assert.Equal(1, host.SelectedIndex);
+                Assert.Equal(0, host.Controls.GetChildIndex(second));
+                Assert.False(body.Visible);
+                Assert.Equal(2, selected);
+
+                Assert.True((bool)typeof(TabItem).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(second, new object[] { Keys.Right }));
+                Assert.Equal(0, host.SelectedIndex);
+                Assert.True(body.Visible);
+            }
+        }
+    }
+}
