@@ -25,9 +25,9 @@ namespace PFO2.Tests
             throw new MissingFieldException(name);
         }
 
-        public static void Raise(Control c, string handler, EventArgs e)
+        public static object Call(object o, string method, params object[] args)
         {
-            c.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(o, args);
         }
 
         public static Form Host(Control c)
@@ -79,7 +79,7 @@ namespace PFO2.Tests
             {
                 box.Text = text;
                 CancelEventArgs e = new CancelEventArgs();
-                Ui.Raise(box, "OnValidating", e);
+                Ui.Call(box, "OnValidating", e);
                 Assert.True(e.Cancel && box.GetHasError(), text);
             }
             box.SetAllowNegative(true);
@@ -94,7 +94,7 @@ namespace PFO2.Tests
             NumericTextBox debit = new NumericTextBox(), credit = new NumericTextBox { Text = "7.50" };
             debit.SetLinkedBox(credit);
             debit.Text = "12.5";
-            Ui.Raise(debit, "OnValidated", EventArgs.Empty);
+            Ui.Call(debit, "OnValidated", EventArgs.Empty);
             Assert.Equal("12.50", debit.Text);
             Assert.Equal(12.5m, debit.Value);
             Assert.Equal("0.00", credit.Text);
@@ -128,6 +128,17 @@ namespace PFO2.Tests
                 Assert.Equal(6, buttons[2].Left - buttons[1].Right);
                 Assert.NotNull(icon);
             }
+        }
+
+        [Fact]
+        public void ShadowFormLeavesRoomForItsShadowAndClosesOnEscape()
+        {
+            ShadowForm form = new ShadowForm();
+            form.Show();
+            Panel content = Ui.Field<Panel>(form, "MainPanel");
+            Assert.Equal(new System.Drawing.Size(form.Width - form.ShadowSize, form.Height - form.ShadowSize), content.Size);
+            Assert.True((bool)Ui.Call(form, "ProcessDialogKey", Keys.Escape));
+            Assert.True(form.IsDisposed);
         }
 
         [Fact]

@@ -20,13 +20,13 @@ namespace PFO2.Tests
             using (Ui.Host(host))
             {
                 Assert.Equal(0, host.SelectedIndex);
-                Ui.Raise(second, "OnClick", EventArgs.Empty);
+                Ui.Call(second, "OnClick", EventArgs.Empty);
                 Assert.Equal(1, host.SelectedIndex);
                 Assert.Equal(0, host.Controls.GetChildIndex(second));
                 Assert.False(body.Visible);
                 Assert.Equal(2, selected);
 
-                Assert.True((bool)typeof(TabItem).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(second, new object[] { Keys.Right }));
+                Assert.True((bool)Ui.Call(second, "ProcessDialogKey", Keys.Right));
                 Assert.Equal(0, host.SelectedIndex);
                 Assert.True(body.Visible);
             }

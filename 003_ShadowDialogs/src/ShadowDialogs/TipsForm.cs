@@ -130,7 +130,7 @@ namespace ShadowDialogs
             RTF.Append(RTF_Start);
             if (error)
             {
-                RTF.Append(@"\I\b Oops \b0\I0 - Tips file missing.");
+                RTF.Append(@"\i\b Oops \b0\i0 - Tips file missing.");
             }
             else
             {
