@@ -8,46 +8,50 @@ typedef struct { int size, mask, min, max, page, pos, trackpos; } SCROLLINFO;
 enum { SIF_RANGE = 1, SIF_PAGE = 2, SIF_POS = 4, SIF_DISABLENOSCROLL = 8, SIF_TRACKPOS = 16 };
 
 #define SLOTS 1024
-static struct { void *hwnd; int bar; int used; SCROLLINFO info; } bars[SLOTS];
+static struct { void *hwnd; int bar; int used; int ranged; SCROLLINFO info; } bars[SLOTS];
 static struct { void *hwnd; int index; int used; int64_t value; } longs[SLOTS];
 
-static SCROLLINFO *bar_of(void *hwnd, int bar, int create)
+static int bar_slot(void *hwnd, int bar, int create)
 {
     int i, free_slot = -1;
     for (i = 0; i < SLOTS; i++) {
-        if (bars[i].used && bars[i].hwnd == hwnd && bars[i].bar == bar) return &bars[i].info;
+        if (bars[i].used && bars[i].hwnd == hwnd && bars[i].bar == bar) return i;
         if (!bars[i].used && free_slot < 0) free_slot = i;
     }
-    if (!create) return NULL;
+    if (!create) return -1;
     if (free_slot < 0) free_slot = (int)((uintptr_t)hwnd % SLOTS); /* table full: reuse a slot */
     bars[free_slot].used = 1; bars[free_slot].hwnd = hwnd; bars[free_slot].bar = bar;
+    bars[free_slot].ranged = 0;
     memset(&bars[free_slot].info, 0, sizeof(SCROLLINFO));
-    return &bars[free_slot].info;
+    return free_slot;
 }
 
-/* Keeps the position inside the range that one page leaves, as Windows does. */
-static void clamp(SCROLLINFO *s)
+/* Keeps the position inside the range that one page leaves, as Windows does. Mono's scroll bars
+   never give this stand-in a range; until a caller sets one, only the minimum holds. */
+static void clamp(SCROLLINFO *s, int ranged)
 {
     int last = s->max - (s->page > 0 ? s->page - 1 : 0);
-    if (s->pos > last) s->pos = last;
+    if (ranged && s->pos > last) s->pos = last;
     if (s->pos < s->min) s->pos = s->min;
 }
 
 int SetScrollInfo(void *hwnd, int bar, SCROLLINFO *in, int redraw)
 {
-    SCROLLINFO *s = bar_of(hwnd, bar, 1);
+    int slot = bar_slot(hwnd, bar, 1);
+    SCROLLINFO *s = &bars[slot].info;
     (void)redraw;
-    if (in->mask & SIF_RANGE) { s->min = in->min; s->max = in->max; }
+    if (in->mask & SIF_RANGE) { s->min = in->min; s->max = in->max; bars[slot].ranged = 1; }
     if (in->mask & SIF_PAGE) s->page = in->page;
     if (in->mask & SIF_POS) s->pos = in->pos;
-    clamp(s);
+    clamp(s, bars[slot].ranged);
     s->trackpos = s->pos;
     return s->pos;
 }
 
 int GetScrollInfo(void *hwnd, int bar, SCROLLINFO *out)
 {
-    SCROLLINFO *s = bar_of(hwnd, bar, 0);
+    int slot = bar_slot(hwnd, bar, 0);
+    SCROLLINFO *s = slot < 0 ? NULL : &bars[slot].info;
     if (s == NULL) return 0;
     if (out->mask & SIF_RANGE) { out->min = s->min; out->max = s->max; }
     if (out->mask & SIF_PAGE) out->page = s->page;

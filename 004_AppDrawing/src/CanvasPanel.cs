@@ -30,7 +30,7 @@ namespace App.Drawing
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs pe)
 		{
-			if (!DesignMode && Source.Paint(pe))
+			if (!DesignMode && Source.FireCustomPaint(pe))
 			    return;
             pe.Graphics.Clear(SystemColors.Window);
             pe.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, Width, 0);			

@@ -117,20 +117,37 @@ namespace App.Drawing
 			return -1;
 		}
 
+		/// <summary>
+		/// Summed width of the visible columns.
+		/// </summary>
+		public int TotalWidth
+		{
+			get
+			{
+				int width = 0;
+				foreach (ColumnHeaderButton col in List)
+				{
+					if (col.Visible)
+						width += col.Width;
+				}
+				return width;
+			}
+		}
+
 		protected override void OnInsertComplete(int index_,	object value_)
 		{
 			base.OnInsertComplete (index_, value_);
 			// Adding the button to Header.Controls gives it the parent chain that the
 			// ColumnHeaderButton.Listing property expects.
 			listing.Header.Controls.Add((ColumnHeaderButton)value_);
-			listing.LayoutColumns();
+			listing.PackHeaderControls();
 		}
 
 		protected override void OnRemoveComplete(int index_,object value_)
 		{
 			base.OnRemoveComplete (index_, value_);
 			listing.Header.Controls.Remove((ColumnHeaderButton)value_);
-			listing.LayoutColumns();
+			listing.PackHeaderControls();
 		}
 
 		/// <summary>

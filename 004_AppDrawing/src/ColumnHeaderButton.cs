@@ -142,7 +142,7 @@ namespace App.Drawing
 		/// </summary>
 		private Color ControlColor
 		{
-			get { return ((StyledControl)Parent).ControlColor; }
+			get { return ((StyledControl)Parent).BackgroundColor; }
 		}
 		private Color BorderColor
 		{
@@ -263,13 +263,13 @@ namespace App.Drawing
 						return; 
 					// The resize line is drawn twice, before and after the bounds change, so the
 					// first draw erases the old line and the second draws the new one.
-					Listing.DrawResizeLine();
+					Listing.DrawReversibleDropTarget();
 					Point pt	= PointToScreen(new Point(e.X, Listing.Header.Bottom));
-					Listing.ResizeLineBounds = new Rectangle(pt.X,pt.Y,4,Listing.Header.Height);
-					Listing.DrawResizeLine();
-					if (Listing.Header.ResizingColumn!=null)
+					Listing.DropTargetRectangle = new Rectangle(pt.X,pt.Y,4,Listing.Header.Height);
+					Listing.DrawReversibleDropTarget();
+					if (Listing.Header.HeaderButton!=null)
 					{
-						Listing.Header.ResizingColumn.ResizeToMouse();
+						Listing.Header.HeaderButton.ResizeToMouse();
 					}
 				}
 			}
@@ -294,7 +294,7 @@ namespace App.Drawing
 			{
 				this.resizeStartX				= e.X;
 				this.resizeStartWidth				= Width;
-				Listing.Header.ResizingColumn = this;
+				Listing.Header.HeaderButton = this;
 				// Capture keeps mouse moves coming to this button even after the pointer leaves it
 				// during the drag.
 				Capture		= resizing		= true;
@@ -302,7 +302,7 @@ namespace App.Drawing
 			}
             else if( e.Button==MouseButtons.Left && allowSelect )
                 {
-                    Listing.SelectedColumnIndex = this.Index;
+                    Listing.ColMouseOver = this.Index;
                     Listing.Header.Invalidate(true);
 					Listing.OnColumnClick(Index);
 				}
@@ -312,10 +312,10 @@ namespace App.Drawing
 		{
 			// Erases the last resize line before the bounds are cleared; after that the old
 			// position is no longer known.
-			Listing.DrawResizeLine();
+			Listing.DrawReversibleDropTarget();
 			Capture				= resizing		= false;
-			Listing.Header.ResizingColumn = null;
-			Listing.ResizeLineBounds = Rectangle.Empty;
+			Listing.Header.HeaderButton = null;
+			Listing.DropTargetRectangle = Rectangle.Empty;
 			Listing.Refresh();
 			base.OnMouseUp (e);
 		}
@@ -352,7 +352,7 @@ namespace App.Drawing
 				Update();
 				// Columns to the right are laid out again starting from the new right edge in
 				// header coordinates.
-				Listing.LayoutColumnsFrom(Index+1,pt.X+Location.X);
+				Listing.RedrawAfterCol(Index+1,pt.X+Location.X);
 			}
 		}
 	}

@@ -76,12 +76,12 @@ namespace App.Drawing
 			if ((state & DrawItemState.Selected) == DrawItemState.Selected) 
 			{
 				g.FillRectangle(SystemBrushes.Highlight, bounds);
-				g.DrawString(this.Columns[index].Title, font, SystemBrushes.HighlightText, bounds, format);
+				g.DrawString(this.Items[index].Text, font, SystemBrushes.HighlightText, bounds, format);
 			}
 			else 
 			{
 				g.FillRectangle(Brushes.White, bounds);
-				g.DrawString(this.Columns[index].Title, font, Brushes.Black, bounds, format);
+				g.DrawString(this.Items[index].Text, font, Brushes.Black, bounds, format);
 			}
 			format.Dispose();
 		}
@@ -410,10 +410,10 @@ namespace App.Drawing
 			DragDropState props = new DragDropState();
 			props.Control = ctrl;
 			props.DragIndex = iRow;
-			props.ColumnNumber = iColumn;
-			props.Location = location;
-			props.Resizable = bResizable;
-			props.Movable = bMovable;
+			props.InnerIndex = iColumn;
+			props.Alignment = location;
+			props.Expanded = bResizable;
+			props.ForExpansion = bMovable;
 			// The returned index is a position in AvailableControls. It shifts when an earlier
 			// entry is removed, so it is only valid until the next RemoveControl.
 			int widthIndex = m_arrayControls.Add (props);
@@ -463,7 +463,7 @@ namespace App.Drawing
 			foreach (DragDropState ctrlProps in m_arrayControls) 
 			{
 				// When several entries share a cell, the first one added is returned.
-				if (ctrlProps.ColumnNumber == column && ctrlProps.DragIndex == row) 
+				if (ctrlProps.InnerIndex == column && ctrlProps.DragIndex == row) 
 				{
 					ctrl = ctrlProps.Control;
 					break;
@@ -513,7 +513,7 @@ namespace App.Drawing
 			{
                 // Focus goes back to the list only for controls that cannot be resized, so a
                 // resizable control keeps focus while the user works with it.
-                if (props.Control.Equals(sender) && !props.Resizable) 
+                if (props.Control.Equals(sender) && !props.Expanded) 
 				{
 					this.List.Focus() ;
 				}
@@ -529,7 +529,7 @@ namespace App.Drawing
 			{
 				if (props.Control.Equals(sender)) 
 				{
-					currCol = props.ColumnNumber;
+					currCol = props.InnerIndex;
 					currRow = props.DragIndex;
 					break;
 				}
@@ -611,7 +611,7 @@ namespace App.Drawing
 			// 
 			this.ctrlHeader.ContextMenuStrip = this.rightMouseMenu;
 			this.ctrlHeader.Dock = System.Windows.Forms.DockStyle.Top;
-			this.ctrlHeader.FillColor = System.Drawing.Color.White;
+			this.ctrlHeader.BackgroundColor = System.Drawing.Color.White;
 			this.ctrlHeader.BorderColor = System.Drawing.Color.Silver;
 			this.ctrlHeader.Location = new System.Drawing.Point(0, 0);
 			this.ctrlHeader.Name = "_wdHeader";
@@ -622,7 +622,7 @@ namespace App.Drawing
 			this.ctrlHeader.TabIndex = 0;
 			this.ctrlHeader.TabStop = false;
 			this.ctrlHeader.LineTextColor = System.Drawing.Color.MediumBlue;
-			this.ctrlHeader.ActiveColumn = null;
+			this.ctrlHeader.HeaderButton = null;
 			// 
 			// ListingControl
 			// 
@@ -701,7 +701,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.Items;
+				return ctrlList.Items();
 			}
 		}
 		/// <summary>
@@ -833,11 +833,11 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return Header.FillColor;
+				return Header.BackgroundColor;
 			}
 			set 
 			{
-				Header.FillColor = value;
+				Header.BackgroundColor = value;
 			}
 		}
 		/// <summary>
@@ -974,7 +974,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.ShowColumnLines;
+				return ctrlList.ShowColumnLines();
 			}
 			set 
 			{
@@ -988,7 +988,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.ShowRowLines;
+				return ctrlList.ShowRowLines();
 			}
 			set 
 			{
@@ -1002,7 +1002,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.ItemHeight;
+				return ctrlList.ItemHeight();
 			}
 			set 
 			{
@@ -1016,7 +1016,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.GridColor;
+				return ctrlList.GridColor();
 			}
 			set 
 			{
@@ -1030,7 +1030,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.SelectedRowColor;
+				return ctrlList.SelectedRowColor();
 			}
 			set 
 			{
@@ -1044,7 +1044,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.HeaderColor;
+				return ctrlList.HeaderColor();
 			}
 			set 
 			{
@@ -1058,7 +1058,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.OddRowColor;
+				return ctrlList.OddRowColor();
 			}
 			set 
 			{
@@ -1072,7 +1072,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.EvenRowColor;
+				return ctrlList.EvenRowColor();
 			}
 			set 
 			{
@@ -1086,7 +1086,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.AllowSelection;
+				return ctrlList.AllowSelection();
 			}
 			set 
 			{
@@ -1116,7 +1116,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.RedrawOnResize;
+				return ctrlList.RedrawOnResize();
 			}
 			set 
 			{
@@ -1133,7 +1133,7 @@ namespace App.Drawing
 		{
 			get 
 			{
-				return ctrlList.DragAllowed;
+				return ctrlList.DragAllowed();
 			}
 			set 
 			{
@@ -1202,6 +1202,18 @@ namespace App.Drawing
 			base.OnLoad (e);
 		}
 
+		/// <summary>
+		/// With AutoScaleColumns on, the columns share out the new width.
+		/// </summary>
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			if (AutoScaleColumns)
+			{
+				PackHeaderControls();
+			}
+		}
+
 		protected override void OnPaint (PaintEventArgs e) 
 		{
 			base.OnPaint (e);
@@ -1237,7 +1249,7 @@ namespace App.Drawing
 			iSizedWidth = this.Width - this.m_columns.TotalWidth;
 
 			// Check the vscrollbar now (size may have changed from above...)
-			if (this.ctrlList.TotalItemHeight > this.Height) 
+			if (this.ctrlList.TotalItemHeight() > this.Height) 
 			{
 				iSizedWidth -= SystemInformation.VerticalScrollBarWidth;
 			}
@@ -1549,16 +1561,92 @@ namespace App.Drawing
 		#endregion
 		internal void GetHeaderColumnImageList() 
 		{
-			this.ctrlList.ItemImages.Images.Clear();
+			this.ctrlList.ItemImages().Images.Clear();
 			// Subscribers may put an image into the holder. If none is supplied, the item image
 			// list is left empty.
 			BitmapHolder g= new BitmapHolder(null);
 			OnGetMenuImageList (g);
 			if (g.Image != null) 
 			{
-				this.ctrlList.ItemImages.Images.Add (g.Image);
+				this.ctrlList.ItemImages().Images.Add (g.Image);
 			}
 		}
+		#region Selection, update and header calls
+		/// <summary>
+		/// Occurs whenever the list changes its selected rows.
+		/// </summary>
+		public event EventHandler SelectionChanged;
+		internal virtual void OnSelectionChanged()
+		{
+			if (SelectionChanged != null)
+			{
+				SelectionChanged(this, EventArgs.Empty);
+			}
+		}
+		/// <summary>
+		/// The selected row indices, in the order they were selected.
+		/// </summary>
+		public ArrayList SelectedIndices
+		{
+			get
+			{
+				return ctrlList.SelectedIndices();
+			}
+		}
+		/// <summary>
+		/// The first selected row, or -1. Setting it selects and focuses that row alone.
+		/// </summary>
+		public int SelectedIndex
+		{
+			get
+			{
+				return SelectedIndices.Count > 0 ? (int)SelectedIndices[0] : -1;
+			}
+			set
+			{
+				SetFocusIndex(value);
+			}
+		}
+		/// <summary>
+		/// Layout of the cell controls waits while selection handlers run.
+		/// </summary>
+		internal void BeginUpdate()
+		{
+			this.ctrlList.SuspendLayout();
+		}
+		internal void EndUpdate()
+		{
+			this.ctrlList.ResumeLayout();
+		}
+		/// <summary>
+		/// Hook for a mouse release over the list; the list resets its own drag state.
+		/// </summary>
+		protected internal virtual void DoMouseUp(int x, int y, MouseButtons buttons)
+		{
+		}
+		/// <summary>
+		/// Occurs when the user clicks a column header, with the column index.
+		/// </summary>
+		public event RowSelectHandler ColumnClick;
+		internal void OnColumnClick(int index)
+		{
+			if (ColumnClick != null)
+			{
+				ColumnClick(this, new IndexEventArgs(index));
+			}
+		}
+		/// <summary>
+		/// Draws the first resize line at the right edge of the header's resizing column; each
+		/// later move erases it and draws it again.
+		/// </summary>
+		internal void BeginColumnResize()
+		{
+			ColumnHeaderButton column = this.Header.HeaderButton;
+			Point pt = column.PointToScreen(new Point(column.Width, this.Header.Bottom));
+			this.DropTargetRectangle = new Rectangle(pt.X, pt.Y, 4, this.Header.Height);
+			this.DrawReversibleDropTarget();
+		}
+		#endregion
 		#region ListingControlDesigner goes here...
 		/// <summary>
 		/// ListingControl control Designer class.

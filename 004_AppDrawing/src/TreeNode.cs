@@ -35,7 +35,7 @@ namespace App.Drawing
 			set { this.expanded = value; }
 		}
 		
-		public NodeCollection Nodes
+		public NodeCollection Childs
 		{
 			get
 			{
@@ -66,7 +66,7 @@ namespace App.Drawing
 		/// </summary>
 		public bool HasChildren()
 		{
-			return Nodes.Count>0;
+			return Childs.Count>0;
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace App.Drawing
           OffsetSelectedItem(ScrollEventType.Last,0);
           // With Shift in multiple mode the range runs from the pivot to the last row. Without
           // Shift the last row becomes the new pivot.
-          if(Manager().Mode() ==SelectionMode.Multiple && (e.Shift))
+          if(Manager().ListSelectionMode ==SelectionMode.Multiple && (e.Shift))
             SetItems(Items().Count-1);
           else
             selectFrom = Items().Count-1;
@@ -44,7 +44,7 @@ namespace App.Drawing
           //--------------------
         case Keys.Home:
           OffsetSelectedItem(ScrollEventType.First,0);
-          if(Manager().Mode() ==SelectionMode.Multiple && (e.Shift))
+          if(Manager().ListSelectionMode ==SelectionMode.Multiple && (e.Shift))
             SetItems(0);
           else
             selectFrom=0;
@@ -55,7 +55,7 @@ namespace App.Drawing
           // Page Down moves focus a page first, so itemfrom is the page's end row for the Shift
           // range or the new pivot.
           OffsetSelectedItem(ScrollEventType.LargeIncrement,0);
-          if(Manager().Mode() ==SelectionMode.Multiple && (e.Shift))
+          if(Manager().ListSelectionMode ==SelectionMode.Multiple && (e.Shift))
             SetItems(itemfrom);
           else
             selectFrom=itemfrom;
@@ -64,7 +64,7 @@ namespace App.Drawing
           //--------------------
         case Keys.Prior: //PgUp
           OffsetSelectedItem(ScrollEventType.LargeDecrement,0);
-          if(Manager().Mode() ==SelectionMode.Multiple && (e.Shift))
+          if(Manager().ListSelectionMode ==SelectionMode.Multiple && (e.Shift))
             SetItems(itemfrom);
           else
             selectFrom=itemfrom;
@@ -110,7 +110,7 @@ namespace App.Drawing
         // SelectItem moves itemfrom past skip rows. Every later step in this method uses the new
         // value.
         SelectItem(itemfrom);
-        if (Manager().Mode() ==SelectionMode.Multiple) 
+        if (Manager().ListSelectionMode ==SelectionMode.Multiple) 
         {
           // Ctrl moves focus without changing the selection. Only the row is repainted to show the
           // moved focus.
@@ -151,7 +151,7 @@ namespace App.Drawing
       if (itemfrom > 0)		
       {
         LastSelectItem(itemfrom);
-        if (Manager().Mode() ==SelectionMode.Multiple)
+        if (Manager().ListSelectionMode ==SelectionMode.Multiple)
         {
           if((Control.ModifierKeys & Keys.Control) ==Keys.Control)
           {
@@ -188,7 +188,7 @@ namespace App.Drawing
       // The post-increment tests d and then advances it, so the first row checked is itm+1. If no
       // non-skip row is found, the loop leaves d equal to Count.
       while ((d++)<Items().Count-1)  {
-        if ((Items().GetItem(d).State() & RowFlags.SkipItem) !=RowFlags.SkipItem)
+        if ((Items()[d].Kind & RowFlags.SkipItem) !=RowFlags.SkipItem)
           break;// go forward to find a non-skip item
         
       }
@@ -213,7 +213,7 @@ namespace App.Drawing
       // The post-decrement checks itm-1 first. When no non-skip row is found, the loop ends with d
       // at -1.
       while ((d--) > 0)  {
-        if ((Items().GetItem(d).State() & RowFlags.SkipItem) !=RowFlags.SkipItem)
+        if ((Items()[d].Kind & RowFlags.SkipItem) !=RowFlags.SkipItem)
           break;// go backward to find a non-skip item
       }
       // Safety check : if no more backward items exists, keep the current item
@@ -246,7 +246,7 @@ namespace App.Drawing
           }
 
           // If row 0 is a skip row, focus moves forward to the first row that can be selected.
-          if ((Manager().Rows().GetItem(offset).State() &
+          if ((Manager().Items[offset].Kind &
             RowFlags.SkipItem)== RowFlags.SkipItem)	
           {
             itemfrom = offset;
@@ -275,7 +275,7 @@ namespace App.Drawing
           
           // If the last row is a skip row, focus moves back to the nearest row that can be
           // selected.
-          if ((Manager().Rows().GetItem(itemlist.Count -1).State() & RowFlags.SkipItem) == RowFlags.SkipItem)	
+          if ((Manager().Items[itemlist.Count -1].Kind & RowFlags.SkipItem) == RowFlags.SkipItem)	
           {
             itemfrom = itemlist.Count-1;
             LastItem();
@@ -319,7 +319,7 @@ namespace App.Drawing
           }
           // Skip rows are stepped over, moving forward at the list start because nothing lies
           // before it.
-          if ( (Manager().Rows().GetItem(offset).State() & 
+          if ( (Manager().Items[offset].Kind & 
             RowFlags.SkipItem)==RowFlags.SkipItem)	
           {
             itemfrom = offset;
@@ -356,7 +356,7 @@ namespace App.Drawing
           // keeping one row of overlap.
           if (itemfrom<offset+PageSize()-1)
           {
-            itemfrom = Math.Min(offset+PageSize()-1, Manager().Rows().Count-1);
+            itemfrom = Math.Min(offset+PageSize()-1, Manager().Items.Count-1);
           }
           else
           {
@@ -367,7 +367,7 @@ namespace App.Drawing
             ovl = Math.Min(ovl+PageHeight() - ItemHeight(), AutoScrollMinSize.Height);
             SetScrollPosition(ovl);	
           }
-          if ( (Manager().Rows().GetItem(itemfrom).State() & 
+          if ( (Manager().Items[itemfrom].Kind & 
             RowFlags.SkipItem)==RowFlags.SkipItem)	
           {
             // A skip row at the very end can only be left by moving up.
@@ -469,6 +469,9 @@ namespace App.Drawing
 
       // Set the controls pos
       this.SetDisplayRectLocation (this.DisplayRectangle.X, -newPos);
+      // Mono draws its own scroll bar, which the native call does not reach: its thumb follows here.
+      if (VerticalScroll.Visible)
+        VerticalScroll.Value = Math.Max(VerticalScroll.Minimum, Math.Min(newPos, VerticalScroll.Maximum));
       this.Invalidate();
     }
     #region Scroll Stuff
@@ -599,7 +602,7 @@ namespace App.Drawing
       int width = 0;
       if (Manager() != null)
       {
-        foreach (ColumnHeaderButton col in Manager().Columns())
+        foreach (ColumnHeaderButton col in Manager().Columns)
         {
           if (col.Visible)
             width += col.Width;
@@ -774,7 +777,7 @@ namespace App.Drawing
       AutoScrollMinSize = new Size (TotalWidth(), this.TotalItemHeight());
       // Ensure that we redraw correctly at runtime & in designer.
       if (!DesignMode)
-        Manager().RefreshView();
+        Manager().FireListRefreshed();
 
 
       // Only draw the visible rows
@@ -791,7 +794,7 @@ namespace App.Drawing
         if (i == itemfrom) // set the focus
           s |= DrawItemState.Focus; 
         // draw the row
-        this.Manager().DrawRow (
+        this.Manager().PaintColumnItem (
           pe.Graphics, 
           this.Font, 
           r, 
@@ -846,13 +849,13 @@ namespace App.Drawing
       if (ShowColumnLines())
       {
         // loop it
-        for (i = 0; i < this.Manager().Columns().Count; i++)
+        for (i = 0; i < this.Manager().Columns.Count; i++)
         {
-          if (this.Manager().Columns().GetColumn(i).Visible==true)
+          if (this.Manager().Columns[i].Visible==true)
           {
             // Column lines are shifted by the horizontal scroll and drawn 2 pixels inside the
             // cell's right edge.
-            rect2 = this.Manager().GetCellBounds(i,inRectangle);
+            rect2 = this.Manager().CalculateColumnRectByCol(i,inRectangle);
             rect2.X = rect2.X + AutoScrollPosition.X;
             g.DrawLine(gridPen_get(), rect2.Right-2  , rect2.Top,rect2.Right-2, inRectangle.Bottom);
           }
@@ -935,7 +938,7 @@ namespace App.Drawing
         case 0x0114:
           base.WndProc (ref m);
           // The header is redrawn so its columns follow the horizontal scroll of the rows.
-          Manager().Header().Refresh ();
+          Manager().Header.Refresh ();
           Invalidate(GetItemBounds(itemfrom));
 
           break;
@@ -956,7 +959,7 @@ namespace App.Drawing
             Invalidate();
           }
           if (Manager() != null)
-            Manager().Header().Invalidate();
+            Manager().Header.Invalidate();
           m.Result = IntPtr.Zero;
           break;
           #endregion
@@ -978,7 +981,7 @@ namespace App.Drawing
       base.OnDoubleClick (e);
       // The index is -1 when the click is below the last row.
       int m = ItemIndexAtPoint(this.PointToClient(Control.MousePosition));
-      Manager().DoValueDoubleClick(m);	
+      Manager().FireListSelected(m);	
     }
     //-----------------------------------------------------------------------------------------
     protected override void OnLostFocus (EventArgs e)
@@ -998,7 +1001,7 @@ namespace App.Drawing
       // Taking focus first lets the key handling and the focus rectangle follow the click.
       this.Focus(); // Gain focus if control does not have it
 
-      Manager().DoMouseDown(e.X, e.Y, e.Button);
+      Manager().FireListClick(e.X, e.Y, e.Button);
 
       if (e.Button == MouseButtons.Right)
       {
@@ -1048,8 +1051,8 @@ namespace App.Drawing
         if (((dragSize != Rectangle.Empty) && !dragSize.Contains(e.X, e.Y)) && !this.canDrag)
         {
           // Setup image if any & do drag
-          this.Manager().OnListDragStart();
-          this.Manager().OnListDragStop();
+          this.Manager().GetHeaderColumnImageList();
+          this.Manager().FireColumnDragEnd();
           this.canDrag = true;
           if (this.ItemImages().Images.Count > 0)
           {
@@ -1075,14 +1078,14 @@ namespace App.Drawing
       else
       {
         // Handle hot-tracking
-        Manager().DoMouseMove(e.X, e.Y, num);
+        Manager().FireHeaderColumnEvent(e.X, e.Y, num);
       }
     }
     //-----------------------------------------------------------------------------------------
     protected override void OnDragOver(DragEventArgs e)
     {
       base.OnDragOver (e);
-      if (!this.Manager().MustBeInBounds())
+      if (!this.Manager().ListDragAllowed)
       {
         e.Effect = DragDropEffects.None;
         return;
@@ -1103,7 +1106,7 @@ namespace App.Drawing
       // The drag image is hidden while the listing handles the hover so its painting is not left
       // on the image.
       ImageListInterop.DragShowNoLock(false);
-      this.Manager().OnItemDragOver(i, e);
+      this.Manager().FireColumnDragOver(i, e);
       ImageListInterop.DragShowNoLock(true);
 
     }
@@ -1116,13 +1119,13 @@ namespace App.Drawing
       if (e.Effect == DragDropEffects.Move)
       {
         int i = this.ItemIndexAtPoint(this.PointToClient(new Point(e.X, e.Y)));
-        this.Manager().OnItemDragDrop(i, e);
+        this.Manager().FireColumnDragDrop(i, e);
       }
     }
     //-----------------------------------------------------------------------------------------
     protected override void OnDragEnter (DragEventArgs e)
     {
-      if (!this.Manager().MustBeInBounds())
+      if (!this.Manager().ListDragAllowed)
       {
         e.Effect = DragDropEffects.None;
         return;
@@ -1203,7 +1206,7 @@ namespace App.Drawing
     {
 
       // With no horizontal scroll bar, points right of the visible columns hit no row.
-      if (!this.Manager().HorizontalScrollVisible() && (x > this.Manager().VisibleWidth()))
+      if (!this.HScroll && (x > this.TotalWidth()))
       return -1;
 
       // Rows are located by dividing y by the row height. Negative y values give offset-based
@@ -1251,11 +1254,11 @@ namespace App.Drawing
       int item = this.ItemIndexAt(x, y);
 
       // Don't set focus to items => SkipItem
-      if ((item != -1) && ((this.Items().GetItem(item).State() & RowFlags.SkipItem)==RowFlags.SkipItem))
+      if ((item != -1) && ((this.Items()[item].Kind & RowFlags.SkipItem)==RowFlags.SkipItem))
         return;
 
       // Do not allow multi selections in single selection mode, select as usual
-      if (this.Manager().Mode()== SelectionMode.One)
+      if (this.Manager().ListSelectionMode== SelectionMode.Single)
       {
         SetFocusIndex(item);
       }
@@ -1307,7 +1310,7 @@ namespace App.Drawing
     internal void AddToSelection(int item, bool raiseSelectionEvent)
     {
       // Skip rows are not added, but they are still repainted.
-      if ((this.Items().GetItem(item).State() & RowFlags.SkipItem)!=RowFlags.SkipItem)
+      if ((this.Items()[item].Kind & RowFlags.SkipItem)!=RowFlags.SkipItem)
       {
         if (raiseSelectionEvent)
           Manager().BeginUpdate();
@@ -1375,22 +1378,22 @@ namespace App.Drawing
       if (Manager() == null)
         return;
       SuspendLayout();
-      foreach (DragDropState cell in Manager().Cells())
+      foreach (DragDropState cell in Manager().AvailableControls)
       {
-        Rectangle rect = Manager().GetCellBounds(cell.DragIndex(), GetItemBounds(cell.Row()));
+        Rectangle rect = Manager().CalculateColumnRectByCol(cell.InnerIndex, GetItemBounds(cell.DragIndex));
         // Editors for rows above the view, below the client area, or in hidden columns are hidden
         // instead of moved.
         if ((rect.Top < 0) 	//abort offscreen
-          || (Manager().Columns().GetColumn(cell.DragIndex()).Visible == false)	// abort invisible
+          || (Manager().Columns[cell.InnerIndex].Visible == false)	// abort invisible
           || (rect.Top > ClientRectangle.Height))// abort offscreen
         {
-          cell.DrawingElement().Visible = false;
+          cell.Control.Visible = false;
           continue;
         }
 
-        cell.DrawingElement().Visible = true;
+        cell.Control.Visible = true;
         #region Switch cell alignment
-        switch (cell.Alignment())
+        switch (cell.Alignment)
         {
             #region Rest styles
 
@@ -1398,45 +1401,45 @@ namespace App.Drawing
             rect.X += 2;
             rect.Width -= 2;
             // Fill leaves a 2-pixel left margin and centres the editor vertically.
-            rect.Y += Math.Max(0, (rect.Height - cell.DrawingElement().Height) / 2);
+            rect.Y += Math.Max(0, (rect.Height - cell.Control.Height) / 2);
             rect.Height -= 4;
             break;
             //--------------------
           case CellAlignment.Top:
-            rect.Height = cell.DrawingElement().Height;
+            rect.Height = cell.Control.Height;
             break;
             //--------------------
           case CellAlignment.Left:
-            rect.Width = Math.Min(rect.Width - 2, cell.DrawingElement().Width);
+            rect.Width = Math.Min(rect.Width - 2, cell.Control.Width);
             break;
             //--------------------
           case CellAlignment.Bottom:
-            rect.Offset(0, rect.Height - cell.DrawingElement().Height);
-            rect.Height = cell.DrawingElement().Height;
+            rect.Offset(0, rect.Height - cell.Control.Height);
+            rect.Height = cell.Control.Height;
             break;
             //--------------------
           case CellAlignment.Right:
-            rect.Offset(rect.Width - 2 - cell.DrawingElement().Width, 0);
-            rect.Width = Math.Min(rect.Width - 2, cell.DrawingElement().Width);
+            rect.Offset(rect.Width - 2 - cell.Control.Width, 0);
+            rect.Width = Math.Min(rect.Width - 2, cell.Control.Width);
             break;
             //--------------------
           case CellAlignment.VCentre:
-            rect.Y += Math.Max(0, (rect.Height - cell.DrawingElement().Height) / 2);
+            rect.Y += Math.Max(0, (rect.Height - cell.Control.Height) / 2);
             rect.Height -= 4;
             break;
             //--------------------
           case CellAlignment.Centre:
-            rect.Y += Math.Max(0, (rect.Height - cell.DrawingElement().Height) / 2);
-            rect.Height = cell.DrawingElement().Height;
-            int j = (rect.Width - cell.DrawingElement().Width) / 2;
+            rect.Y += Math.Max(0, (rect.Height - cell.Control.Height) / 2);
+            rect.Height = cell.Control.Height;
+            int j = (rect.Width - cell.Control.Width) / 2;
             rect.X += j;
-            rect.Width = cell.DrawingElement().Width+2;
+            rect.Width = cell.Control.Width+2;
             break;
             //--------------------
           case CellAlignment.None:
             // None keeps the editor's own size, centred in the row height.
-            rect.Offset(0, (this.itemHeightValue - cell.DrawingElement().Height) / 2);
-            rect.Size = cell.DrawingElement().Size;
+            rect.Offset(0, (this.itemHeightValue - cell.Control.Height) / 2);
+            rect.Size = cell.Control.Size;
             break;
             #endregion 
         }
@@ -1446,25 +1449,25 @@ namespace App.Drawing
         if (ShowColumnLines())
           rect.Width-=2;
 
-        cell.DrawingElement().Bounds = rect;
+        cell.Control.Bounds = rect;
         // This can have the same color as our items since we do not always repaint everything
-        if (!cell.IsEditor())
+        if (!cell.Expanded)
         {
           // Editor background colours follow the row colours, because rows behind editors are not
           // always repainted.
-          if (Manager().NonFocusSelectedRows().Contains(cell.DrawingElement()))
-            cell.DrawingElement().BackColor = selectedRowFill;
-          else if (cell.Row() %2 ==0)
-            cell.DrawingElement().BackColor = Manager().RowColor1();
+          if (selectedItems.Contains(cell.DragIndex))
+            cell.Control.BackColor = selectedRowFill;
+          else if (cell.DragIndex %2 ==0)
+            cell.Control.BackColor = Manager().ListEvenRowColor;
           else 
-            cell.DrawingElement().BackColor = Manager().RowColor2();
+            cell.Control.BackColor = Manager().ListOddRowColor;
         }
-        else if (!(cell.DrawingElement() is ComboBox) && !(cell.DrawingElement() is TextBox))
+        else if (!(cell.Control is ComboBox) && !(cell.Control is TextBox))
         {
-          if (Manager().NonFocusSelectedRows().Contains(cell.DrawingElement()))
-          cell.DrawingElement().BackColor = System.Drawing.SystemColors.Highlight;
+          if (selectedItems.Contains(cell.DragIndex))
+          cell.Control.BackColor = System.Drawing.SystemColors.Highlight;
           else
-          cell.DrawingElement().BackColor = System.Drawing.SystemColors.Window;
+          cell.Control.BackColor = System.Drawing.SystemColors.Window;
 
         }
       }// end layoutfor

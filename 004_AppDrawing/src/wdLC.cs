@@ -144,8 +144,8 @@ namespace App.Drawing
 			// is Root's first child.
 			this.AddNodeAt(this.Root,0);
 			if(moveToSelection)
-				this.MoveToIndex(this.GetNodeIndex(node), true);
-			this.DrawingControl.Refresh();
+				this.ScrollToItem(this.GetNodeIndex(node), true);
+			this.List.Refresh();
 		}
 		/// <summary>
 		/// Refresca desde la posición index, iniciando los nodos del nodo node.
@@ -167,10 +167,10 @@ namespace App.Drawing
 
                 // Positions past the end are appended instead of inserted, so a freshly cleared
                 // list fills up in order.
-                if(servIndex < this.DrawingControl.Count)
-                   this.DrawingControl.InsertItemAt(servIndex,item);
+                if(servIndex < this.Items.Count)
+                   this.Items.Insert(servIndex,item);
                 else
-                   this.DrawingControl.AddItem(item);
+                   this.Items.Add(item);
 
 				if(child.IsExpanded)
 				{
@@ -299,15 +299,15 @@ namespace App.Drawing
         public TreeListView()
 		{
 			this.InitializeComponent();
-            this.SelectionMode = SelectionMode.Single;
+            this.ListSelectionMode = SelectionMode.Single;
 			this.mRootTree = new TreeNode();
             mTreeListNodes = new ArrayList();
 
 			// Add the events.
-			this.PaintItem += new PaintItemHandler(this.OnDrawItem);
-			this.CellMouseDown += new CellEditHandler(this.OnListBoxMouseDown);
-            this.DrawingControl.KeyDown += new KeyEventHandler(OnListBoxKeyDown);
-			this.DrawingControl.DragLeave += new System.EventHandler(this.OnListboxDragLeave);		   	
+			this.ColumnItemPaint += new PaintItemHandler(this.OnDrawItem);
+			this.ListBoxClick += new CellEditHandler(this.OnListBoxMouseDown);
+            this.List.KeyDown += new KeyEventHandler(OnListBoxKeyDown);
+			this.List.DragLeave += new System.EventHandler(this.OnListboxDragLeave);		   	
 			
 			// Activamos el timer
 			mTimer.Tick  +=new EventHandler (this.OnTimerElapsed);			
@@ -323,7 +323,7 @@ namespace App.Drawing
 			// Delta holds the row index of the click, and -1 means no row was hit.
 			if(e.Delta == -1)
 				return;
-			NodeItem element = DrawingControl[e.Delta] as NodeItem;
+			NodeItem element = Items[e.Delta] as NodeItem;
             TreeNode nodeCandidate =element.Node;
 			
 			Rectangle r= this.GetNodeBounds(nodeCandidate, e.Delta);
@@ -333,15 +333,15 @@ namespace App.Drawing
 	
 			// Only a click inside the +/- button toggles the node; clicks on the text fall through
 			// to normal selection.
-			if(e.X >  r.Left + DrawingControl.AutoScrollPosition.X)
+			if(e.X >  r.Left + List.AutoScrollPosition.X)
 			{
-				if(e.X < r.Right + DrawingControl.AutoScrollPosition.X  && nodeCandidate.HasChildren)
+				if(e.X < r.Right + List.AutoScrollPosition.X  && nodeCandidate.HasChildren())
 				{
 					if(nodeCandidate.IsExpanded)
                         ForceCollapse(nodeCandidate,e.Delta);
 					else		
                         ForceExpand(nodeCandidate,e.Delta);
-					DrawingControl.Refresh();
+					List.Refresh();
 				}
 			}
 		}
@@ -355,7 +355,7 @@ namespace App.Drawing
             if (this.SelectedIndices.Count > 0)
             {
                 int currentIndex = (int)this.SelectedIndices[0];
-                NodeItem element = DrawingControl[currentIndex] as NodeItem;
+                NodeItem element = Items[currentIndex] as NodeItem;
                 TreeNode nodeCandidate = element.Node;
                 // KeyCode is tested bitwise, so any key whose code shares all the bits of Oemplus
                 // or Add also expands the node.
@@ -367,7 +367,7 @@ namespace App.Drawing
                 {
                     ForceCollapse(nodeCandidate, currentIndex);
                 }
-                DrawingControl.Refresh();
+                List.Refresh();
             }
         }
 		/// <summary>
@@ -409,7 +409,7 @@ namespace App.Drawing
 				NodeItem item = new NodeItem(childNode);
 				// Only direct children are inserted. Grandchildren that are still flagged
 				// IsExpanded get no rows until the next RebuildAndSelect.
-				DrawingControl.InsertItemAt(nodeIndex + i + 1, item);
+				Items.Insert(nodeIndex + i + 1, item);
 				i++;
 			}
 		}
@@ -438,7 +438,7 @@ namespace App.Drawing
 				}
 				// A child's row is nodeIndex+1+i only once the descendant rows of every sibling
 				// after it are gone, which the reverse loop ensures.
-				DrawingControl.RemoveAt(nodeIndex + 1 + i);
+				Items.RemoveAt(nodeIndex + 1 + i);
 			}
 		}		
 		#endregion	// Constructor
@@ -521,9 +521,9 @@ namespace App.Drawing
 		/// <returns></returns>
         public int GetNodeIndex(TreeNode node)
         {
-			for(int i=0; i<DrawingControl.Count; i++)
+			for(int i=0; i<Items.Count; i++)
 			{
-                NodeItem element = DrawingControl[i] as NodeItem;
+                NodeItem element = Items[i] as NodeItem;
 				if(element.Node == node)
 					return i;
 			}
@@ -537,7 +537,7 @@ namespace App.Drawing
         /// <returns></returns>
         public Rectangle GetNodeBounds(TreeNode item, int index)
         {
-			Rectangle r = this.GetItemRectangle(0,this.DrawingControl.GetItemRectangle(index));
+			Rectangle r = this.CalculateColumnRectByCol(0,this.List.GetItemBounds(index));
 			// The button is centred in the cell of the column one level to the left of the text.
 			// With depth 2, cell 20 and image 10, x = 40-20+5 = 25.
 			int x = this.GetDepth(item) * this.CellWidth - this.CellWidth + (this.CellWidth - mImageWidth)/2;
@@ -557,7 +557,7 @@ namespace App.Drawing
 		{
 			// The text starts depth*CellWidth to the right, shifted by the horizontal scroll
 			// offset, which is zero or negative.
-			return (this.DrawingControl.AutoScrollPosition.X) +(this.GetDepth(item) * this.CellWidth);
+			return (this.List.AutoScrollPosition.X) +(this.GetDepth(item) * this.CellWidth);
 		}
 		#region "Dibujo de un elemento"
         public event DrawItemHandler DrawItemHandler;
@@ -588,11 +588,11 @@ namespace App.Drawing
         /// <param name="e"></param>
         private void DrawDefaultItem(System.Windows.Forms.DrawItemEventArgs e)
         {
-            NodeItem element = (DrawingControl[e.Index]) as NodeItem ;
+            NodeItem element = (Items[e.Index]) as NodeItem ;
             TreeNode serv = element.Node;
             System.Drawing.StringFormat stringFormat = new System.Drawing.StringFormat();
             stringFormat.LineAlignment = System.Drawing.StringAlignment.Center;
-            Rectangle rect = this.GetItemRectangle(0, e.Bounds);
+            Rectangle rect = this.CalculateColumnRectByCol(0, e.Bounds);
             int offsetX = GetNodeX(serv);
             rect.X = offsetX ;
             // SELECCIONADO
@@ -636,7 +636,7 @@ namespace App.Drawing
         /// <param name="drawCross"></param>
         public void DrawNodeLines(Graphics graphics, TreeNode serv, int index, bool drawCross)
         {
-			Rectangle rectangleItem = DrawingControl.GetItemRectangle(index);
+			Rectangle rectangleItem = List.GetItemBounds(index);
 			Rectangle rectangle = GetNodeBounds(serv, index);
 			
 			// La posicion de la X.
@@ -697,7 +697,7 @@ namespace App.Drawing
 			// 
 			// imageList1
 			// 
-			this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+			this.imageList1.Images.AddRange(new Image[] { new Bitmap(10, 10), new Bitmap(10, 10) }); // blank placeholders: the +/- images are missing
 			this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
 			this.imageList1.Images.SetKeyName(0, "+10.png");
 			this.imageList1.Images.SetKeyName(1, "-10.png");
@@ -728,7 +728,7 @@ namespace App.Drawing
             this.HighlightItemByDragging(e.Index);
             if (e.Index == -1)
                 return;
-            NodeItem element = DrawingControl[e.Index] as NodeItem;
+            NodeItem element = Items[e.Index] as NodeItem;
 
             TreeNode treeNode = element.Node;
             // No se puede soltar sobre el propio nodo arrastrado ni sobre sus hijos
@@ -738,7 +738,7 @@ namespace App.Drawing
                 return;
             }
 			// Si es un nodo contenedor entonces comenzar la expansion temporal
-            if (treeNode.HasChildren)
+            if (treeNode.HasChildren())
             {
                 // A hover on a node with children starts the 500 ms timer; if the hover is still
                 // on the same row when it fires, that node auto-expands.
@@ -769,7 +769,7 @@ namespace App.Drawing
 			this.SelectedNode = null;
 			this.HighlightItemByDragging(-1);
 			mTimer.Stop();
-			this.DrawingControl.Refresh();
+			this.List.Refresh();
 		}
 
         #region "Drag and drop methods"
@@ -789,7 +789,7 @@ namespace App.Drawing
 					// The selection is set again after the expansion, because inserting rows
 					// shifts the dragged node's index.
 					this.SelectedIndex = this.GetNodeIndex(this.SelectedNode);
-					this.DrawingControl.Refresh();
+					this.List.Refresh();
 				}
 			}
 			// De todas formas paramos el Timer
@@ -801,7 +801,7 @@ namespace App.Drawing
 			mTimer.Stop();
 			this.mLastDragEnterIndex = -1;
 			this.HighlightItemByDragging(-1);
-			this.DrawingControl.Refresh();
+			this.List.Refresh();
 		}
 		/// <summary>
         /// Comprobamos previamente que no se esté arrastrando sobre los hijos del nodo a arrastrar
@@ -860,7 +860,7 @@ namespace App.Drawing
             {
                 // With no selection, a row is appended before the node is added to Root. The
                 // RebuildAndSelect that follows discards it and rebuilds the list.
-                this.DrawingControl.AddItem(new NodeItem(newNode));
+                this.Items.Add(new NodeItem(newNode));
                 this.Root.Childs.AddNode(newNode);
             }
             this.RebuildAndSelect(newNode, moveToSelection);
@@ -886,7 +886,7 @@ namespace App.Drawing
             }
             else
             {
-                DrawingControl.AddItem(new NodeItem(nodeToAdd));
+                Items.Add(new NodeItem(nodeToAdd));
                 this.Root.Childs.AddNode(nodeToAdd);
             }
             if (parentNode == null)
@@ -1016,7 +1016,7 @@ namespace App.Drawing
         {
             if (this.SelectedIndices.Count == 0)
                 return null;
-            NodeItem element = (DrawingControl[(int)this.SelectedIndices[0]] as NodeItem);
+            NodeItem element = (Items[(int)this.SelectedIndices[0]] as NodeItem);
             return element.Node;
         }
 		/// <summary>
@@ -1026,7 +1026,7 @@ namespace App.Drawing
         {
             if (this.CurrentHoverIndex() == -1)
                 return null;
-            NodeItem element = (DrawingControl[this.CurrentHoverIndex()] as NodeItem);
+            NodeItem element = (Items[this.CurrentHoverIndex()] as NodeItem);
             return element.Node;
         }
 		/// <summary>
@@ -1058,9 +1058,9 @@ namespace App.Drawing
 		/// <returns></returns>
         public int IndexOfValue(object value)
         {
-            for (int i = 0; i < DrawingControl.Count; i++)
+            for (int i = 0; i < Items.Count; i++)
             {
-                NodeItem element = DrawingControl[i] as NodeItem;
+                NodeItem element = Items[i] as NodeItem;
                 TreeNode node = element.Node;
                 if (node.Tag != null && node.Tag.Equals(value))
                     return i;
@@ -1095,9 +1095,9 @@ namespace App.Drawing
 			// at the sorted position. The rows of the node's own expanded children stay where they
 			// were.
 			node.Parent.Childs.RemoveNode(node);
-			NodeItem element = (DrawingControl[index] as NodeItem);
+			NodeItem element = (Items[index] as NodeItem);
 			// The list row is removed by position, so index must be the node's current row.
-			DrawingControl.RemoveAt(index);
+			Items.RemoveAt(index);
 			
 			node.Name = newName;
 			if (mustSave)
@@ -1131,7 +1131,7 @@ namespace App.Drawing
                 // showing 4 rows, the row is 3+1+2+4 = 10.
                 newIndex= superIndex+1+insertIndex+offsetInnerIndex;
 
-                DrawingControl.InsertItemAt(newIndex,element);
+                Items.Insert(newIndex,element);
             }
             else
             {
@@ -1140,10 +1140,10 @@ namespace App.Drawing
                 // row just after the last sibling's own row, shifted by the expanded rows.
                 newIndex=superIndex + node.Parent.Childs.Count + offsetInnerIndex;
 
-                DrawingControl.InsertItemAt(newIndex,element);
+                Items.Insert(newIndex,element);
             }
 			SelectedIndex = newIndex;
-			DrawingControl.Refresh();
+			List.Refresh();
 			
 		}
 		/// <summary>
@@ -1153,7 +1153,7 @@ namespace App.Drawing
 		{
 			if (this.SelectedIndices.Count == 0 )
 				return;
-            NodeItem element = (DrawingControl[(int)this.SelectedIndices[0]] as NodeItem);
+            NodeItem element = (Items[(int)this.SelectedIndices[0]] as NodeItem);
             TreeNode node = element.Node;
             RemoveNode(node, element);
 			// Clearing the selection stops later calls from reading a stale row index that now
@@ -1175,10 +1175,57 @@ namespace App.Drawing
             // Removes from parent
             node.Parent.Childs.RemoveNode(node);
 			// Remove from list.
-            DrawingControl.Remove(itemToBeRemoved);
-			DrawingControl.Refresh();
+            Items.Remove(itemToBeRemoved);
+			List.Refresh();
 		}
         #endregion   // Tree methods
+
+        #region "List rows, hover and drop target"
+        /// <summary>
+        /// Row lit as the drop target while a node is dragged, or -1.
+        /// </summary>
+        private int mDragHighlightIndex = -1;
+        /// <summary>
+        /// Empties the list rows and the selection; the nodes under Root are kept.
+        /// </summary>
+        private void ShutdownNodes()
+        {
+            this.List.ResetSelection();
+            this.Items.Clear();
+        }
+        /// <summary>
+        /// List row under the mouse cursor, or -1.
+        /// </summary>
+        private int CurrentHoverIndex()
+        {
+            return this.List.ItemIndexAtPoint(this.List.PointToClient(Control.MousePosition));
+        }
+        /// <summary>
+        /// Frames the drop target row; -1 removes the frame.
+        /// </summary>
+        private void HighlightItemByDragging(int index)
+        {
+            if (index == mDragHighlightIndex)
+                return;
+            if (mDragHighlightIndex != -1)
+                this.RedrawItemAt(mDragHighlightIndex);
+            mDragHighlightIndex = index;
+            if (index != -1)
+            {
+                using (Graphics g = this.List.CreateGraphics())
+                    ControlPaint.DrawFocusRectangle(g, this.List.GetItemBounds(index));
+            }
+        }
+        /// <summary>
+        /// Raises the list's selection event, then SelectionChanged with the selected node.
+        /// </summary>
+        internal override void OnSelectionChanged()
+        {
+            base.OnSelectionChanged();
+            TreeNode node = this.GetFirstSelectedNode();
+            OnSelectionChanged(new NodeEventArgs(node, this.SelectedIndex, node == null ? 0 : this.GetDepth(node)));
+        }
+        #endregion
 
         #region NodeComparer
         /// <summary>
@@ -1285,7 +1332,7 @@ namespace App.Drawing
 	/// <summary>
 	/// Control con colores configurables
 	/// </summary>
-	internal class StyledControl : UserControl
+	public class StyledControl : UserControl
     {
 		private ColumnHeaderButton headerButton;
 		private System.ComponentModel.IContainer components=null;
@@ -1341,7 +1388,17 @@ namespace App.Drawing
         public Color HoverColor { get { return hoverColor; } set { hoverColor = value; Invalidate(true); } }
 
         public StyleSettings Style { get { return style; } set { style = value; } }
+        /// <summary>
+        /// The column buttons that the header holds.
+        /// </summary>
+        public ArrayList Columns { get { return new ArrayList(Controls); } }
+
         #endregion
+
+        /// <summary>
+        /// Header style choices; the header uses All.
+        /// </summary>
+        public enum StyleSettings { All }
 
         #region
         /// <summary>

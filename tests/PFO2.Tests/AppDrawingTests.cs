@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using App.Drawing;
+using Xunit;
+using TreeNode = App.Drawing.TreeNode;
+
+namespace PFO2.Tests
+{
+    public class AppDrawingTests
+    {
+        /// <summary>Shows the control in a form, 300x200, with a Name (120) and an Amount (80) column.</summary>
+        static T Show<T>(T grid, int rows) where T : ListingControl
+        {
+            grid.Size = new Size(300, 200);
+            grid.Columns.Add(new ColumnHeaderButton("Name", "Name", true, true, true, 120, StringAlignment.Near));
+            grid.Columns.Add(new ColumnHeaderButton("Amount", "Amount", true, true, true, 80, StringAlignment.Far));
+            for (int i = 0; i < rows; i++)
+                grid.Items.Add(new ItemBase("Row " + i));
+            Form form = new Form();
+            form.Controls.Add(grid);
+            form.Show();
+            return grid;
+        }
+
+        /// <summary>Calls a protected handler, such as OnMouseDown or OnKeyDown, as the window would.</summary>
+        static void Raise(Control c, string handler, EventArgs e)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
+        }
+
+        static void Click(ListingControl grid, int x, int row)
+        {
+            Raise(grid.List, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, row * grid.ListItemHeight + 5, 0));
+            Raise(grid.List, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, row * grid.ListItemHeight + 5, 0));
+        }
+
+        [Fact]
+        public void ListingPacksItsColumnsAndPaintsEachVisibleRow()
+        {
+            ListingControl grid = Show(new ListingControl(), 3);
+            List<int> painted = new List<int>();
+            grid.ColumnItemPaint += delegate(object s, DrawItemEventArgs e) { painted.Add(e.Index); };
+            grid.List.Refresh();
+
+            Assert.Equal(120, grid.Columns[1].Left - grid.Columns[0].Left);
+            Assert.Equal(200, grid.ColumnsWidth);
+            Assert.Equal(new[] { 0, 1, 2 }, painted.ToArray());
+            Assert.Equal(new Rectangle(120, 0, 80, 18), grid.CalculateColumnRect(1, new Rectangle(0, 0, 300, 18)));
+        }
+
+        [Fact]
+        public void ClickSelectsTheRowAndRaisesTheListEvents()
+        {
+            ListingControl grid = Show(new ListingControl(), 5);
+            int changes = 0, clicked = -1;
+            grid.SelectionChanged += delegate { changes++; };
+            grid.ListBoxClick += delegate(object s, TreeMouseEventArgs e) { clicked = e.Delta; };
+
+            Click(grid, 10, 2);
+            Assert.Equal(2, grid.SelectedIndex);
+            Assert.Equal(2, clicked);
+            Assert.True(changes > 0);
+
+            // Past the visible columns no row is hit and the selection is cleared.
+            Click(grid, 250, 3);
+            Assert.Equal(-1, grid.SelectedIndex);
+        }
+
+        [Fact]
+        public void SkipRowsAreNeitherClickedNorReachedByKeys()
+        {
+            ListingControl grid = Show(new ListingControl(), 4);
+            grid.Items[1].Kind = RowFlags.SkipItem;
+            Click(grid, 10, 0);
+            Click(grid, 10, 1);
+            Assert.Equal(0, grid.SelectedIndex);
+            Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Down));
+            Assert.Equal(2, grid.SelectedIndex);
+        }
+
+        [Fact]
+        public void ScrollsToARowPastTheFirstPageAndKeysScrollBack()
+        {
+            ListingControl grid = Show(new ListingControl(), 40);
+            grid.ScrollToItem(30, true);
+            Rectangle row = grid.List.GetItemBounds(30);
+            Assert.Equal(30, grid.SelectedIndex);
+            Assert.InRange(row.Y, 0, grid.List.ClientSize.Height - row.Height);
+            Assert.Equal(30, grid.GetItemIndexAt(10, row.Y + 1));
+
+            // Up above the top row scrolls back one row at a time, from the position the bar keeps.
+            int top = grid.GetItemIndexAt(10, 1);
+            grid.SelectedIndex = top;
+            Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Up));
+            Assert.Equal(top - 1, grid.GetItemIndexAt(10, 1));
+            Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Home));
+            Assert.Equal(0, grid.GetItemIndexAt(10, 1));
+            Assert.Equal(0, grid.List.ScrollPosition());
+        }
+
+        [Fact]
+        public void HeaderClickRaisesColumnClickAndMarksTheColumn()
+        {
+            ListingControl grid = Show(new ListingControl(), 1);
+            int clicked = -1;
+            grid.ColumnClick += delegate(object s, IndexEventArgs e) { clicked = e.Index; };
+            Raise(grid.Columns[1], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 5, 0));
+            Assert.Equal(1, clicked);
+            Assert.Equal(1, grid.ColMouseOver);
+        }
+
+        [Fact]
+        public void CellControlSitsInItsCellAndAClickOnItSelectsItsRow()
+        {
+            ListingControl grid = Show(new ListingControl(), 4);
+            TextBox editor = new TextBox();
+            grid.AddControl(editor, 1, 2, CellAlignment.Left);
+            grid.List.Refresh();
+
+            Assert.Same(editor, grid.GetControl(1, 2));
+            Assert.Equal(new Point(120, 2 * grid.ListItemHeight), editor.Location);
+            Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+            Assert.Equal(2, grid.SelectedIndex);
+            Assert.Throws<ArgumentOutOfRangeException>(() => grid.AddControl(new TextBox(), 2, 0));
+        }
+
+        static TreeListView Tree(out TreeNode income, out TreeNode salary)
+        {
+            TreeListView tree = Show(new TreeListView(), 0);
+            income = tree.AddNodeCore("Income", 1, true);
+            tree.SelectedIndex = -1;
+            salary = tree.AddNodeCore("Salary", 2, true);
+            return tree;
+        }
+
+        [Fact]
+        public void TreeIndentsAndOutdentsTheSelectedNode()
+        {
+            TreeNode income, salary;
+            TreeListView tree = Tree(out income, out salary);
+            Assert.Equal(2, tree.Items.Count);
+            TreeNode selected = null;
+            tree.SelectionChanged += delegate(object s, NodeEventArgs e) { selected = e.Node; };
+
+            Assert.Same(salary, tree.Indent());
+            Assert.Same(income, salary.Parent);
+            Assert.Equal("Income/Salary", tree.GetNodePath("/"));
+            Assert.Same(salary, selected);
+
+            Assert.Same(salary, tree.Outdent());
+            Assert.Same(tree.Root, salary.Parent);
+            Assert.Equal("Salary", tree.GetNodePath("/"));
+            Assert.Null(tree.Outdent());
+        }
+
+        [Fact]
+        public void TreeFindsANodeByItsValueUnderACollapsedParent()
+        {
+            TreeNode income, salary;
+            TreeListView tree = Tree(out income, out salary);
+            tree.Indent();
+            Click(tree, 9, 0); // the +/- box of Income collapses it
+            Assert.False(income.IsExpanded);
+            Assert.Single(tree.Items);
+
+            Assert.Equal(1, tree.SelectByValue(2));
+            Assert.True(income.IsExpanded);
+            Assert.Equal("Income/Salary", tree.GetNodePath("/"));
+            Assert.Equal(-1, tree.SelectByValue(3));
+            Assert.Null(tree.GetNodePath("/"));
+        }
+    }
+}
