@@ -352,7 +352,7 @@ namespace App.Drawing
 				Update();
 				// Columns to the right are laid out again starting from the new right edge in
 				// header coordinates.
-				Listing.RedrawAfterCol(Index+1,pt.X+Location.X);
+				Listing.RedrawAfterCol(Index+1,Location.X+Width);
 			}
 		}
 	}

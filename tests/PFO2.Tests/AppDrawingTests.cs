@@ -113,6 +113,22 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void DraggingAColumnEdgeResizesItAndMovesTheColumnsAfterIt()
+        {
+            ListingControl grid = Show(new ListingControl(), 1);
+            ColumnHeaderButton name = grid.Columns[0];
+            Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 119, 5, 0));
+            Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 119, 5, 0));
+            Cursor.Position = name.PointToScreen(new Point(159, 5));
+            Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 159, 5, 0));
+            Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 159, 5, 0));
+
+            Assert.Equal(160, name.Width);
+            Assert.Equal(160, grid.Columns[1].Left);
+            Assert.Equal(new Rectangle(160, 0, 80, 18), grid.CalculateColumnRect(1, new Rectangle(0, 0, 300, 18)));
+        }
+
+        [Fact]
         public void CellControlSitsInItsCellAndAClickOnItSelectsItsRow()
         {
             ListingControl grid = Show(new ListingControl(), 4);
@@ -171,6 +187,33 @@ namespace PFO2.Tests
             Assert.Equal("Income/Salary", tree.GetNodePath("/"));
             Assert.Equal(-1, tree.SelectByValue(3));
             Assert.Null(tree.GetNodePath("/"));
+        }
+
+        [Fact]
+        public void DroppingADraggedNodeOnAnotherMovesItUnderThatNode()
+        {
+            TreeNode income, salary;
+            TreeListView tree = Tree(out income, out salary);
+            tree.ListDragAllowed = true;
+            // Before the drag starts the list ends the column drag, which takes the selected node.
+            typeof(ListingControl).GetMethod("FireColumnDragEnd", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, null);
+            Func<int, DragEventArgs> over = row =>
+            {
+                Point screen = tree.List.PointToScreen(new Point(30, row * tree.ListItemHeight + 5));
+                Cursor.Position = screen;
+                return new DragEventArgs(new DataObject(7), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+            };
+
+            DragEventArgs onItself = over(1);
+            Raise(tree.List, "OnDragOver", onItself);
+            Assert.Equal(DragDropEffects.None, onItself.Effect);
+            DragEventArgs onIncome = over(0);
+            Raise(tree.List, "OnDragOver", onIncome);
+            Assert.Equal(DragDropEffects.Move, onIncome.Effect);
+            Raise(tree.List, "OnDragDrop", onIncome);
+
+            Assert.Same(income, salary.Parent);
+            Assert.Single(tree.Items);
         }
     }
 }
