@@ -7,6 +7,11 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using App.Drawing;
+using ColorPalette = ColorCycling.ColorPalette;
+using MapiMail;
+using LegendColumn = App.Drawing.ColumnHeaderButton;
+using LegendRow = App.Drawing.ItemBase;
 
 namespace Charts
 {
@@ -296,7 +301,7 @@ namespace Charts
     {
       set
       {
-        _primaryCtl = !value;
+        _primaryCtl = value;
         Legend_Click(null, null);
       }
     }
@@ -333,9 +338,9 @@ namespace Charts
       ResizeRedraw = true;
 
       // subscribe to events
-      legendList.ListControl.Visible = false;
-      // The inner list stays hidden; every legend row is drawn by PieControl_DrawItem.
-      legendList.DrawItemHandler = new LegendDrawItemEventHandler(PieControl_DrawItem);
+      legendList.Footer.Visible = false;
+      // The footer stays hidden; every legend row is drawn by PieControl_DrawItem.
+      legendList.ColumnItemPaint += new PaintItemHandler(PieControl_DrawItem);
 
       legendButton.Click += new EventHandler(Legend_Click);
       legendButton.Paint += new PaintEventHandler(Legend_Paint);
@@ -607,7 +612,7 @@ namespace Charts
       }
 
       // Space for a vertical scroll bar is added only when the rows are taller than the list.
-      int width = legendList.Columns.TotalWidth + 4 + (legendList.Items.TotalHeight > legendList.ListControl.Height ? SystemInformation.VerticalScrollBarWidth : 0);
+      int width = legendList.Columns.TotalWidth + 4 + (legendList.List.TotalItemHeight() > legendList.List.Height ? SystemInformation.VerticalScrollBarWidth : 0);
       legendList.Location = new System.Drawing.Point(_primaryPanel.Width + Padding.Horizontal + 5, _primaryPanel.Location.Y);
       legendList.Size = new Size(width, _primaryPanel.Size.Height);
       if (_autoResize)
@@ -654,16 +659,16 @@ namespace Charts
       }
 
       // register color manager
-      Manager.DefaultInstance.RequestPieColors(_data);
+      ColorPalette.Instance.SetIndex(InnerMargin);
       // slice colors:
       for (int i = 0; i < _data.Count; i++)
       {
         PieSlice di = _data[i] as PieSlice;
         if (di.Path == null)
           continue;
-        _ourColors[0] = Manager.DefaultInstance.TrimColor;
-        _ourColors[1] = ColorTransform.AdjustColor(_ourColors[0], ShadowRatio);
-        _ourColors[2] = ColorTransform.AdjustColor(_ourColors[0], LightOffset);
+        _ourColors[0] = ColorPalette.Instance.NextColour;
+        _ourColors[1] = ColorHelper.AdjustBrightness(_ourColors[0], -ShadowRatio);
+        _ourColors[2] = ColorHelper.AdjustBrightness(_ourColors[0], -LightOffset);
         _ourPositions[1] = HighlightRatio;
         // Reset for every slice because EnlargeBounds and DrawPieShadow change _backBounds.
         _backBounds = BackBounds;
@@ -813,14 +818,14 @@ namespace Charts
       align.Trimming = StringTrimming.EllipsisCharacter;
       // A half-transparent background in the slice's colour; InnerMargin shifts the colour index
       // used here.
-      LabelBrush.Color = Color.FromArgb(128, Manager.DefaultInstance.GetColor(InnerMargin + e.Index));
+      LabelBrush.Color = Color.FromArgb(128, ColorPalette.Instance.ColorAt(InnerMargin + e.Index));
       e.Graphics.FillRectangle(LabelBrush, e.Bounds);
       LabelBrush.Color = Color.Black;
-      e.Graphics.DrawString(pi.Label, Font, LabelBrush, legendList.GetColumnBounds(0, e.Bounds), align);
+      e.Graphics.DrawString(pi.Label, Font, LabelBrush, legendList.CalculateColumnRect(0, e.Bounds), align);
       align.Alignment = StringAlignment.Far;
       // Shown as a number with no percent sign, so 0.25 appears as 25.00.
-      e.Graphics.DrawString(string.Format("{0:N}", pi.Fraction * 100), Font, LabelBrush, legendList.GetColumnBounds(1, e.Bounds), align);
-      e.Graphics.DrawString(string.Format("{0:N}", pi.Value), Font, LabelBrush, legendList.GetColumnBounds(2, e.Bounds), align);
+      e.Graphics.DrawString(string.Format("{0:N}", pi.Fraction * 100), Font, LabelBrush, legendList.CalculateColumnRect(1, e.Bounds), align);
+      e.Graphics.DrawString(string.Format("{0:N}", pi.Value), Font, LabelBrush, legendList.CalculateColumnRect(2, e.Bounds), align);
       align.Dispose();
     }
 
@@ -950,22 +955,22 @@ namespace Charts
       _primaryPanel.Location = new System.Drawing.Point(Padding.Left, Padding.Top);
       // The chart side is at least tall enough for every legend row, and then capped at the width
       // left beside the legend.
-      int size = Math.Max(height - Padding.Vertical, legendList.ItemHeight * legendList.Items.Count);
+      int size = Math.Max(height - Padding.Vertical, legendList.ListItemHeight * legendList.Items.Count);
       size = Math.Min(size, width - legWidth - Padding.Horizontal);
       _primaryPanel.Size = new Size(size, size);
     }
 
     private int DrawColumns(Graphics gr)
     {
-      Rectangle drawRect = new Rectangle(legendList.Left, legendList.Top, legendList.Width, legendList.ItemHeight);
+      Rectangle drawRect = new Rectangle(legendList.Left, legendList.Top, legendList.Width, legendList.ListItemHeight);
       for (int count = 0; count < legendList.Items.Count; count++)
       {
-        drawRect.Y = legendList.Top + count * legendList.ItemHeight;
+        drawRect.Y = legendList.Top + count * legendList.ListItemHeight;
         DrawItemEventArgs e = new DrawItemEventArgs(gr, Font, drawRect, count, DrawItemState.None);
         // Uses the on-screen row routine to draw onto the printer graphics.
         PieControl_DrawItem(null, e);
       }
-      return legendList.ItemHeight * legendList.Items.Count;
+      return legendList.ListItemHeight * legendList.Items.Count;
     }
 
     /// <summary>
