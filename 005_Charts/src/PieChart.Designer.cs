@@ -44,6 +44,7 @@ namespace Charts
       this.legendList.Columns.Add(this._nameColumn);
       this.legendList.Columns.Add(this._percentColumn);
       this.legendList.Columns.Add(this._valueColumn);
+      // Lays the headers out again on each resize, after LoadSlices has set the column widths.
       this.legendList.AutoScaleColumns = true;
       this.legendList.Location = new Point(155, 0);
       this.legendList.Name = "legendList";
