@@ -22,7 +22,14 @@ using TreeNode = App.Drawing.TreeNode;
             m_focusedAcID = -1;
             m_accountTree.Columns.Add(m_nameColumn);
             m_accountTree.Columns.Add(m_totalColumn);
-            m_accountTree.SelectionChanged += new StateChangedHandler(m_tree_NodeSelected);
+            // A selection event without a node means the selection was cleared.
+            m_accountTree.SelectionChanged += delegate(object sender, NodeEventArgs e)
+            {
+                if (e.Node == null)
+                    m_tree_SelectionCleared(sender, e);
+                else
+                    m_tree_NodeSelected(sender, e);
+            };
             m_accountTree.DrawItemHandler += new DrawItemHandler(m_tree_DrawItem);
             m_accountTree.ColumnDragOver += new NodeChangeHandler(m_tree_DragOver);
             m_accountTree.ColumnDragDrop += new NodeChangeHandler(m_tree_DragDrop);
@@ -44,6 +51,7 @@ using TreeNode = App.Drawing.TreeNode;
             // m_accountTree
             // 
             this.m_accountTree.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.m_accountTree.ListDragAllowed = true;
             this.m_accountTree.Location = new Point(0, 0);
             this.m_accountTree.Name = "m_accountTree";
             this.m_accountTree.Size = new Size(240, 300);
@@ -191,9 +199,9 @@ using TreeNode = App.Drawing.TreeNode;
         /// </summary>
         private void m_tree_DragDrop(object sender, NodeDragEventArgs e)
         {
-            if (e.DragArgs.Effect != DragDropEffects.Move || Tree.GetFirstSelectedNode() == null || Tree.GetFocusedNode() == null)
+            if (e.DragArgs.Effect != DragDropEffects.Move || Tree.SelectedNode == null || Tree.GetFocusedNode() == null)
                 return;
-            CategorySelection.TransactionRow dragged = m_pfo.Accounts.FindById((int)Tree.GetFirstSelectedNode().Tag);
+            CategorySelection.TransactionRow dragged = m_pfo.Accounts.FindById((int)Tree.SelectedNode.Tag);
             dragged.ParentId = (int)Tree.GetFocusedNode().Tag;
             dragged.EndEdit();
         }

@@ -320,9 +320,10 @@ using torveTec;
         {
             // The drop effect starts as None, so every early return refuses the drop.
             e.DragArgs.Effect = DragDropEffects.None;
-            if (Tree.GetFirstSelectedNode() == null) return;
+            // The two roots (-1, -2) are no accounts and are not dragged.
+            if (Tree.SelectedNode == null || (int)Tree.SelectedNode.Tag < 0) return;
 
-            CategorySelection.TransactionRow dragged = m_pfo.Accounts.FindById((int)Tree.GetFirstSelectedNode().Tag);
+            CategorySelection.TransactionRow dragged = m_pfo.Accounts.FindById((int)Tree.SelectedNode.Tag);
             AccountKind kind = (AccountKind)dragged.AccountType;
             TreeNode target = Tree.GetFocusedNode();
             // Groups of kind 0 and investment groups cannot be dragged.

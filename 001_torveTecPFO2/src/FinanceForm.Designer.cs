@@ -15,6 +15,7 @@ namespace torveTec.PFO2
 		private ToolStripMenuItem mnuFilePeriodEnd;
 		private ToolStripMenuItem mnuViewHome;
 		private ToolStripMenuItem mnuHelpStartup;
+		private ToolStripMenuItem mnuHelpRegister;
 		private ToolStripSeparator toolStripSeparator7;
 
 		#region Windows Form Designer generated code
@@ -58,6 +59,7 @@ namespace torveTec.PFO2
 			this.mnuHelpSearch = new ToolStripMenuItem();
 			this.toolStripSeparator7 = new ToolStripSeparator();
 			this.mnuHelpStartup = new ToolStripMenuItem();
+			this.mnuHelpRegister = new ToolStripMenuItem();
 			this.toolStripSeparator8 = new ToolStripSeparator();
 			this.mnuAboutAbout = new ToolStripMenuItem();
 			this.statusStrip1 = new StatusStrip();
@@ -177,19 +179,19 @@ namespace torveTec.PFO2
 			this.mnuToolsReport.Click += new EventHandler(this.mnuViewReports_Click);
 			this.mnuToolsCategories.Name = "mnuToolsCategories";
 			this.mnuToolsCategories.Text = "&Categories...";
-			this.mnuToolsCategories.Click += delegate(object sender, EventArgs e) { _panel_schedule.OpenCategoriesWindow(); };
+			this.mnuToolsCategories.Click += new EventHandler(this.mnuToolsCategories_Click);
 			this.mnuToolsOptions.Name = "mnuToolsOptions";
 			this.mnuToolsOptions.Text = "&Options...";
 			this.mnuToolsOptions.Click += new EventHandler(this.mnuToolsOptions_Click);
 			this.mnuToolsPasswords.Name = "mnuToolsPasswords";
 			this.mnuToolsPasswords.Text = "&Passwords...";
-			this.mnuToolsPasswords.Click += new EventHandler(this.mnuPasswd_Click);
+			this.mnuToolsPasswords.Click += new EventHandler(this.mnuToolsPasswords_Click);
 			// 
 			// mnuHelp
 			// 
 			this.mnuHelp.DropDownItems.AddRange(new ToolStripItem[] {
 				this.mnuHelpHelp, this.mnuHelpSearch, this.toolStripSeparator7, this.mnuHelpStartup,
-				this.toolStripSeparator8, this.mnuAboutAbout });
+				this.toolStripSeparator8, this.mnuHelpRegister, this.mnuAboutAbout });
 			this.mnuHelp.Name = "mnuHelp";
 			this.mnuHelp.Text = "&Help";
 			this.mnuHelpHelp.Name = "mnuHelpHelp";
@@ -202,6 +204,9 @@ namespace torveTec.PFO2
 			this.mnuHelpStartup.Name = "mnuHelpStartup";
 			this.mnuHelpStartup.Text = "Startup &Tips";
 			this.mnuHelpStartup.Click += new EventHandler(this.mnuHelpStartup_Click);
+			this.mnuHelpRegister.Name = "mnuHelpRegister";
+			this.mnuHelpRegister.Text = "&Register...";
+			this.mnuHelpRegister.Click += new EventHandler(this.mnuPasswd_Click);
 			this.mnuAboutAbout.Name = "mnuAboutAbout";
 			this.mnuAboutAbout.Text = "&About PFO...";
 			this.mnuAboutAbout.Click += new EventHandler(this.mnuHelpAbout_Click);
