@@ -10,7 +10,7 @@ namespace Examples
     /// </summary>
     static partial class Program
     {
-        static readonly Func<Control>[] Pages = { ShadowDialogsPage, TabControlsPage };
+        static readonly Func<Control>[] Pages = { ShadowDialogsPage, TabControlsPage, AppControlsPage };
 
         [STAThread]
         static void Main()

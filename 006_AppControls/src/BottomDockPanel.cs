@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using App.Drawing;
+using MapiMail;
 
 namespace App.Controls
 {
@@ -22,7 +23,7 @@ namespace App.Controls
 			get
 			{
 				// The header starts at y 4, just below the 4-pixel grip along the top edge.
-				bodyBounds = new Rectangle(0, 4, TabBarPanel.Width, Inset);
+				bodyBounds = new Rectangle(0, 4, POut.Width, Inset);
 				return bodyBounds;
 			}
 		}
@@ -40,43 +41,43 @@ namespace App.Controls
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			TabBarPanel.MouseMove += new MouseEventHandler(OnSlidePanelMouseMove);
-			TabBarPanel.Paint += new PaintEventHandler(OnSlidePanelPaint);
+			POut.MouseMove += new MouseEventHandler(OnSlidePanelMouseMove);
+			POut.Paint += new PaintEventHandler(OnSlidePanelPaint);
 		}
 
 		protected override void UpdateLayout()
 		{
 			base.UpdateLayout();
 
-			TagBarPanel.Location = new Point(0, this.Height - BarWidth);
-			TagBarPanel.Size = new Size(this.Width, BarWidth);
+			Bar.Location = new Point(0, this.Height - PinSize);
+			Bar.Size = new Size(this.Width, PinSize);
 
 			// Expanded puts the TabBarPanel top at the tag bar's top, so it is hidden behind it;
 			// collapsed stacks it right above the bar.
-			TabBarPanel.Location = new Point(0, Expanded ? TagBarPanel.Top : TagBarPanel.Top -
-				TabBarPanel.Height);
-			TabBarPanel.Size = new Size(this.Width, TabBarPanel.Height);
+			POut.Location = new Point(0, Expanded ? Bar.Top : Bar.Top -
+				POut.Height);
+			POut.Size = new Size(this.Width, POut.Height);
 
-			if (TargetPanel != null)
+			if (Content != null)
 			{
-				TargetPanel.Location = new Point(0, 0);
+				Content.Location = new Point(0, 0);
 				// The target area fills the top and shrinks by the TabBarPanel height while the
 				// page shows.
-				TargetPanel.Size = new Size(Width, TargetVisible ? Height - TabBarPanel.Height -
-					TagBarPanel.Height : Height - TagBarPanel.Height);
+				Content.Size = new Size(Width, Vertical ? Height - POut.Height -
+					Bar.Height : Height - Bar.Height);
 			}
 		}
 
 		protected override void LayoutSections()
 		{
 			int gm = FirstTop;
-			foreach (Control c in TagBarPanel.Controls)
+			foreach (Control c in Bar.Controls)
 			{
 				if (c is DockTabButton)
 				{
 					// Buttons run left from FirstTop, each as wide as its own text and icon need.
 					c.Location = new Point(gm, 0);
-					c.Size = new Size(((DockTabButton)c).GetPreferredExtent(), BarWidth);
+					c.Size = new Size(((DockTabButton)c).GetPreferredExtent(), PinSize);
 					gm += c.Width + Spacing;
 				}
 			}
@@ -85,11 +86,11 @@ namespace App.Controls
 		private void OnSlidePanelPaint(object sender, PaintEventArgs e)
 		{
 			using (HatchBrush hb = new HatchBrush
-					   (HatchStyle.SmallCheckerBoard, ColorUtil.Blend(HeaderColor, 0.7f), HeaderColor))
+					   (HatchStyle.SmallCheckerBoard, ColorHelper.AdjustBrightness(HeaderColor, 0.7f), HeaderColor))
 			{
 				e.Graphics.FillRectangle(hb, GripBounds);
 			}
-			if (IsDragging)
+			if (dragging)
 			{
 				BorderPen.Color = BorderColor;
 				e.Graphics.DrawLine(BorderPen, 0, 0, Width, 0);
@@ -100,18 +101,18 @@ namespace App.Controls
 		protected override void ApplyExpanded()
 		{
 			Expanded = true;
-			TabBarPanel.Location = new Point(0, Height - TagBarPanel.Height);
+			POut.Location = new Point(0, Height - Bar.Height);
 		}
 
 		protected override void StepSlideIn()
 		{
-			if (TabBarPanel.Top < TagBarPanel.Top)
+			if (POut.Top < Bar.Top)
 			{
-				TabBarPanel.Location = new Point(0, TabBarPanel.Location.Y + Slide);
+				POut.Location = new Point(0, POut.Location.Y + Fill);
 			}
-			if (TabBarPanel.Top >= TagBarPanel.Top)
+			if (POut.Top >= Bar.Top)
 			{
-				TabBarPanel.Location = new Point(0, TagBarPanel.Top);
+				POut.Location = new Point(0, Bar.Top);
 				slideInTimer.Stop();
 				Expanded = true;
 			}
@@ -119,16 +120,16 @@ namespace App.Controls
 
 		protected override void StepSlideOut()
 		{
-			Point pt = TabBarPanel.Location;
+			Point pt = POut.Location;
 			// Rises Slide pixels per tick, then is clamped just above the tag bar.
-			if (pt.Y > Height - TabBarPanel.Height)
+			if (pt.Y > Height - POut.Height)
 			{
-				TabBarPanel.Location = new Point(0, TabBarPanel.Location.Y - Slide);
+				POut.Location = new Point(0, POut.Location.Y - Fill);
 			}
-			if (TabBarPanel.Location.Y <= Height - TabBarPanel.Height)
+			if (POut.Location.Y <= Height - POut.Height)
 			{
-				TabBarPanel.Location = new Point(0, TagBarPanel.Top -
-					TabBarPanel.Height);
+				POut.Location = new Point(0, Bar.Top -
+					POut.Height);
 				slideOutTimer.Stop();
 				collapseTimer.Start();
 				Expanded = false;
@@ -139,22 +140,22 @@ namespace App.Controls
 		{
 			if ((!Expanded && GripBounds.Contains(e.X, e.Y)) || dragging)
 			{
-				Cursor = TabBarPanel.Cursor = Cursors.HSplit;
+				Cursor = POut.Cursor = Cursors.HSplit;
 			}
 			else
 			{
-				Cursor = TabBarPanel.Cursor = Cursors.Default;
+				Cursor = POut.Cursor = Cursors.Default;
 			}
 			// e.Y is negative above the panel, so TabBarPanel.Height - e.Y is the new height, and
 			// it must stay strictly between MinWidth and MaxWidth.
-			if (dragging && e.Y < TabBarPanel.Height - MinWidth
-				&& e.Y > TabBarPanel.Height - MaxWidth)
+			if (dragging && e.Y < POut.Height - MinWidth
+				&& e.Y > POut.Height - MaxWidth)
 			{
 				DrawDragFrame();
 				Point p = this.Parent.PointToScreen(this.Location);
-				Point p2 = TabBarPanel.PointToScreen
+				Point p2 = POut.PointToScreen
 					(new Point(e.X, e.Y));
-				dragRect = new Rectangle(p.X, p2.Y, TabBarPanel.Width, 3);
+				dragRect = new Rectangle(p.X, p2.Y, POut.Width, 3);
 				DrawDragFrame();
 			}
 		}
@@ -164,9 +165,9 @@ namespace App.Controls
 			base.EndDrag(e);
 			// Dragging up by 50 pixels from a height of 200 gives e.Y of -50 and a new height of
 			// 250.
-			int x = TabBarPanel.Height - e.Y;
-			TabBarPanel.Height = Math.Max(MinWidth, x);
-			TabBarPanel.Height = Math.Min(MaxWidth, TabBarPanel.Height);
+			int x = POut.Height - e.Y;
+			POut.Height = Math.Max(MinWidth, x);
+			POut.Height = Math.Min(MaxWidth, POut.Height);
 			OnPinChanged();
 			UpdateLayout();
 			GradientBrush = null;

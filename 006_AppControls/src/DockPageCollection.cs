@@ -71,18 +71,18 @@ namespace App.Controls
 				{
 					// The button's dock side sets the diamond it draws and whether its text runs
 					// vertically.
-					ComboPO.TabButton.SetDockSide(DockSide.Left);
+					ComboPO.Header.SetDockSide(DockSide.Left);
 				}
 				else if (TargetPO is BottomDockPanel)
 				{
-					ComboPO.TabButton.SetDockSide(DockSide.Bottom);
+					ComboPO.Header.SetDockSide(DockSide.Bottom);
 				}
 				else if (TargetPO is SlideTabStrip)
 				{
-					ComboPO.TabButton.SetDockSide(DockSide.Right);
+					ComboPO.Header.SetDockSide(DockSide.Right);
 				}
-				TargetPO.TabBarPanel.Controls.Add(ComboPO);
-				TargetPO.TagBarPanel.Controls.Add(ComboPO.TabButton);
+				TargetPO.POut.Controls.Add(ComboPO);
+				TargetPO.Bar.Controls.Add(ComboPO.Header);
 				// Lays the buttons out again so the new one gets its place.
 				TargetPO.LayoutTabs();
 			}
@@ -93,10 +93,10 @@ namespace App.Controls
 			base.OnRemoveComplete(index, value);
 			// Only pages this strip still hosts are detached; the button goes first, then the
 			// page.
-			if (TargetPO.TabBarPanel.Controls.Contains((TabPage)value))
+			if (TargetPO.POut.Controls.Contains((TabPage)value))
 			{
-				TargetPO.TagBarPanel.Controls.Remove(((TabPage)value).TabButton);
-				TargetPO.TabBarPanel.Controls.Remove((TabPage)value);
+				TargetPO.Bar.Controls.Remove(((TabPage)value).Header);
+				TargetPO.POut.Controls.Remove((TabPage)value);
 			}
 		}
 	}

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using App.Drawing;
+using MapiMail;
 
 namespace App.Controls
 {
@@ -19,7 +20,7 @@ namespace App.Controls
 			{
 				// Rebuilt on every read so the header band tracks the current TabBarPanel width;
 				// the base field is overwritten each time.
-				bodyBounds = new Rectangle(0, 0, TabBarPanel.Width - 1, Inset);
+				bodyBounds = new Rectangle(0, 0, POut.Width - 1, Inset);
 				return bodyBounds;
 			}
 		}
@@ -28,7 +29,7 @@ namespace App.Controls
 		{
 			// A 4-pixel strip ending one pixel inside TabBarPanel's right edge; for a width of 200
 			// it spans x 195 to 198.
-			get { return new Rectangle(TabBarPanel.Width - 5, 0, 4, Height); }
+			get { return new Rectangle(POut.Width - 5, 0, 4, Height); }
 		}
 
 		private System.ComponentModel.IContainer components;
@@ -62,8 +63,8 @@ namespace App.Controls
 			InitializeComponent();
 			// Starts pinned, so the page shows without a slide.
 			Pinned = true;
-			TabBarPanel.Paint += new PaintEventHandler(OnSlidePanelPaint);
-			TabBarPanel.MouseMove += new MouseEventHandler(OnSlidePanelMouseMove);
+			POut.Paint += new PaintEventHandler(OnSlidePanelPaint);
+			POut.MouseMove += new MouseEventHandler(OnSlidePanelMouseMove);
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -77,22 +78,22 @@ namespace App.Controls
 
 			// The tag bar is laid out first because the TabBarPanel and TargetPanel positions are
 			// measured from its width.
-			TagBarPanel.Location = new Point(0, 0);
-			TagBarPanel.Size = new Size(TagBarPanel.Width, Height);
+			Bar.Location = new Point(0, 0);
+			Bar.Size = new Size(Bar.Width, Height);
 
 			// Expanded puts the TabBarPanel's right edge at the tag bar's right edge, so it sits
 			// hidden behind the bar; collapsed puts its left edge there, so it shows beside it.
-			TabBarPanel.Location = new Point
-				(Expanded ? TagBarPanel.Width - TabBarPanel.Width : TagBarPanel.Width,
+			POut.Location = new Point
+				(Expanded ? Bar.Width - POut.Width : Bar.Width,
 				0);
-			TabBarPanel.Size = new Size(TabBarPanel.Width, Height);
+			POut.Size = new Size(POut.Width, Height);
 
-			if (TargetPanel != null)
+			if (Content != null)
 			{
 				// When the page shows, the target area starts right of TabBarPanel and keeps
 				// whatever width is left.
-				TargetPanel.Location = new Point(TargetVisible ? TabBarPanel.Right : TagBarPanel.Width, 0);
-				TargetPanel.Size = new Size(TargetVisible ? Width - TabBarPanel.Right : Width - TagBarPanel.Width,
+				Content.Location = new Point(Vertical ? POut.Right : Bar.Width, 0);
+				Content.Size = new Size(Vertical ? Width - POut.Right : Width - Bar.Width,
 					Height);
 			}
 		}
@@ -103,12 +104,12 @@ namespace App.Controls
 			// Spacing pixels between them.
 			int gm = FirstTop;
 
-			foreach (Control c in TagBarPanel.Controls)
+			foreach (Control c in Bar.Controls)
 			{
 				if (c is DockTabButton)
 				{
 					c.Location = new Point(0, gm);
-					c.Size = new Size(BarWidth, ((DockTabButton)c).GetPreferredExtent());
+					c.Size = new Size(PinSize, ((DockTabButton)c).GetPreferredExtent());
 					gm += c.Height + Spacing;
 				}
 			}
@@ -117,7 +118,7 @@ namespace App.Controls
 		private void OnSlidePanelPaint(object sender, PaintEventArgs e)
 		{
 			using (HatchBrush hb = new HatchBrush
-					   (HatchStyle.SmallCheckerBoard, ColorUtil.Blend(HeaderColor, 0.7f), HeaderColor))
+					   (HatchStyle.SmallCheckerBoard, ColorHelper.AdjustBrightness(HeaderColor, 0.7f), HeaderColor))
 			{
 				Rectangle rc = GripBounds;
 				// The hatching starts below the header band, so the grip does not paint over it.
@@ -125,35 +126,35 @@ namespace App.Controls
 				rc.Height -= Inset;
 				e.Graphics.FillRectangle(hb, rc);
 			}
-			if (IsDragging)
+			if (dragging)
 			{
 				BorderPen.Color = BorderColor;
-				e.Graphics.DrawLine(BorderPen, TabBarPanel.Width - 1, TabBarPanel.Top
-					, TabBarPanel.Width - 1, TabBarPanel.Bottom);
-				e.Graphics.DrawLine(Pens.DarkGray, TabBarPanel.Width - GripBounds.Width - 1, BodyBounds.Bottom
-					, TabBarPanel.Width - GripBounds.Width - 1, TabBarPanel.Bottom);
+				e.Graphics.DrawLine(BorderPen, POut.Width - 1, POut.Top
+					, POut.Width - 1, POut.Bottom);
+				e.Graphics.DrawLine(Pens.DarkGray, POut.Width - GripBounds.Width - 1, BodyBounds.Bottom
+					, POut.Width - GripBounds.Width - 1, POut.Bottom);
 			}
 		}
 
 		protected override void ApplyExpanded()
 		{
 			Expanded = true;
-			TabBarPanel.Location = new Point(TagBarPanel.Width - TabBarPanel.Width, 0);
+			POut.Location = new Point(Bar.Width - POut.Width, 0);
 		}
 
 		protected override void StepSlideIn()
 		{
 			// Moves Slide pixels per tick; the second test then clamps any overshoot, so the final
 			// position is exact even when Slide does not divide the distance.
-			if (TabBarPanel.Right > TagBarPanel.Width)
+			if (POut.Right > Bar.Width)
 			{
-				TabBarPanel.Location = new Point
-					(TabBarPanel.Location.X - Slide,
-					 TabBarPanel.Location.Y);
+				POut.Location = new Point
+					(POut.Location.X - Fill,
+					 POut.Location.Y);
 			}
-			if (TabBarPanel.Right <= TagBarPanel.Width)
+			if (POut.Right <= Bar.Width)
 			{
-				TabBarPanel.Location = new Point(TagBarPanel.Width - TabBarPanel.Width, 0);
+				POut.Location = new Point(Bar.Width - POut.Width, 0);
 				slideInTimer.Stop();
 				Expanded = true;
 			}
@@ -161,14 +162,14 @@ namespace App.Controls
 
 		protected override void StepSlideOut()
 		{
-			Point pt = TabBarPanel.Location;
-			if (pt.X < TagBarPanel.Width)
+			Point pt = POut.Location;
+			if (pt.X < Bar.Width)
 			{
-				TabBarPanel.Location = new Point(TabBarPanel.Location.X + Slide, 0);
+				POut.Location = new Point(POut.Location.X + Fill, 0);
 			}
-			if (TabBarPanel.Location.X >= TagBarPanel.Width)
+			if (POut.Location.X >= Bar.Width)
 			{
-				TabBarPanel.Location = new Point(TagBarPanel.Width, 0);
+				POut.Location = new Point(Bar.Width, 0);
 				slideOutTimer.Stop();
 				// Starts collapseTimer once the panel has fully slid out.
 				collapseTimer.Start();
@@ -180,11 +181,11 @@ namespace App.Controls
 		{
 			if ((!Expanded && GripBounds.Contains(e.X, e.Y)) || dragging)
 			{
-				Cursor = TabBarPanel.Cursor = Cursors.VSplit;
+				Cursor = POut.Cursor = Cursors.VSplit;
 			}
 			else
 			{
-				Cursor = TabBarPanel.Cursor = Cursors.Default;
+				Cursor = POut.Cursor = Cursors.Default;
 			}
 			// The drag line only moves while the pointer is strictly between MinWidth and
 			// MaxWidth; beyond them it stays at its last spot.
@@ -195,7 +196,7 @@ namespace App.Controls
 				DrawDragFrame();
 
 				Point p = this.Parent.PointToScreen(this.Location);
-				Point p2 = TabBarPanel.PointToScreen
+				Point p2 = POut.PointToScreen
 					(new Point(e.X, e.Y));
 				dragRect = new Rectangle(p2.X, p.Y, 3, this.Size.Height);
 				DrawDragFrame();
@@ -207,8 +208,8 @@ namespace App.Controls
 			base.EndDrag(e);
 			// The +2 takes in the width of the drag line; the result is clamped to
 			// MinWidth..MaxWidth.
-			TabBarPanel.Width = Math.Max(MinWidth, e.X + 2);
-			TabBarPanel.Width = Math.Min(MaxWidth, TabBarPanel.Width);
+			POut.Width = Math.Max(MinWidth, e.X + 2);
+			POut.Width = Math.Min(MaxWidth, POut.Width);
 			OnPinChanged();
 			UpdateLayout();
 			// Cleared so the gradient is rebuilt at the new size.

@@ -16,6 +16,7 @@ namespace App.Controls
 
         private int _iconIndex;
         private Image _iconImage = null;
+        private int _tabWidth;
         #endregion
 
         #region Internals
@@ -54,6 +55,16 @@ namespace App.Controls
         {
             get { return _iconImage; }
             set { _iconImage = value; }
+        }
+
+        /// <summary>
+        /// Fixed length of the page's tab button along the bar; 0 sizes the button to its text
+        /// and icon.
+        /// </summary>
+        public int TabWidth
+        {
+            get { return _tabWidth; }
+            set { _tabWidth = value; }
         }
         #endregion
 
@@ -497,6 +508,7 @@ namespace App.Controls
         public void LayoutTabs()
         {
             if (PinHandler == null) return;
+            this.LayoutSections();
 
             foreach (TabPage pOut in PinHandler)
             {
@@ -604,11 +616,11 @@ namespace App.Controls
                     // The icon is centered vertically within Inset. Example: Inset 25 and a 16 px
                     // icon give an offset of 4.
                     e.Graphics.DrawImage(header.Icon, this.Bar.Left, this.BodyBounds.Top + (this.Inset - header.Icon.Height) / 2);
-                    this.ThumbBounds = new Rectangle(header.Icon.Width + 3, this.BodyBounds.Top + 1, this.Bar.Left - header.Icon.Width + 3, this.BodyBounds.Height);
+                    this.ThumbBounds = new Rectangle(header.Icon.Width + 3, this.BodyBounds.Top + 1, this.Button.Left - header.Icon.Width + 3, this.BodyBounds.Height);
                 }
                 else
                 {
-                    this.ThumbBounds = new Rectangle(3, this.BodyBounds.Top + 1, this.Bar.Left - 3, this.BodyBounds.Height);
+                    this.ThumbBounds = new Rectangle(3, this.BodyBounds.Top + 1, this.Button.Left - 3, this.BodyBounds.Height);
                 }
             }
 
@@ -727,6 +739,13 @@ namespace App.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                // A timer left running would tick on the disposed strip.
+                collapseTimer.Dispose();
+                slideInTimer.Dispose();
+                slideOutTimer.Dispose();
             }
 
             base.Dispose(disposing);

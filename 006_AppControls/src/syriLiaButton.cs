@@ -53,7 +53,7 @@ namespace App.Controls
 			{
 				LinearBrush = new LinearGradientBrush
 					(ClientRectangle, WC.Strip.GradientStart,
-						 WC.Strip.GradientEnd, WC.Strip.GradientAngle);
+						 WC.Strip.GradientEnd, WC.Strip.Shade);
 			}
 			return LinearBrush;
 		}
