@@ -1319,6 +1319,16 @@ namespace App.Drawing
 		}
 
 		/// <summary>
+		/// Removes every row and resets the selection and the scroll position with them, so no
+		/// selected index is left pointing past the new end.
+		/// </summary>
+		public void ClearItems ()
+		{
+			this.ctrlList.ResetSelection ();
+			this.Items.Clear ();
+		}
+
+		/// <summary>
 		/// Return the index of the list item at a position.
 		/// </summary>
 		/// <param name="x">X position.</param>
