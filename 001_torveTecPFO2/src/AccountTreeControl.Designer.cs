@@ -106,6 +106,15 @@ using TreeNode = App.Drawing.TreeNode;
             FillTree(-2, investments, true);
         }
 
+        /// <summary>
+        /// Adds an account on the bank side (under "Accounts") or the investment side.
+        /// </summary>
+        internal void AddAccount(bool bankSide)
+        {
+            Tree.SelectByValue(bankSide ? -1 : -2);
+            ShowAddAccountDialog();
+        }
+
         internal void AdjustBalance(decimal amount, int accountId)
         {
             CategorySelection.TransactionRow row = m_pfo.Accounts.FindById(accountId);

@@ -164,8 +164,8 @@ using torveTec;
         {
             CategorySelection.TransactionRow acRow = m_pfo.Accounts.NewAccountsRow();
             acRow.ParentId = parentID;
-            acRow.Name = name;
             acRow.AccountType = acType;
+            acRow.Name = name;
             acRow.LastTrans = DateTime.Today;
             acRow.Flags = addAccount.SelectedOpenStatus;
             acRow.EndEdit();
@@ -192,8 +192,8 @@ using torveTec;
         {
             CategorySelection.TransactionRow acRow = m_pfo.Accounts.NewAccountsRow();
             acRow.ParentId = parentID;
-            acRow.Name = name;
             acRow.AccountType = acType;
+            acRow.Name = name;
             acRow.LastRecon = acRow.LastTrans = DateTime.Today;
             // Budget accounts always get FLAGS = 3, which sets bit 1, so ComputeBalance and
             // GetNetWorth skip their balances.
