@@ -154,11 +154,13 @@ using TreeNode = App.Drawing.TreeNode;
         }
 
         /// <summary>
-        /// Shows the chosen account's view in the main window.
+        /// Shows the chosen account's view in the main window; outside it (as in a designer) there
+        /// is no view to show.
         /// </summary>
         protected virtual void OnNodeSelected(NodeEventArgs e)
         {
-            ((FinanceForm)TopLevelControl).SelectView(m_focusedAcID);
+            if (TopLevelControl is FinanceForm)
+                ((FinanceForm)TopLevelControl).SelectView(m_focusedAcID);
         }
 
         private void Accounts_ColumnChanged(object sender, DataColumnChangeEventArgs e)

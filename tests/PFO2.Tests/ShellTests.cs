@@ -1,0 +1,114 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using App.Drawing;
+using torveTec.PFO2;
+using Xunit;
+
+namespace PFO2.Tests
+{
+    public class ShellTests
+    {
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>A main window behind the licence check, with a new file holding one account.</summary>
+        static FinanceForm NewFile(out int accountId)
+        {
+            FinanceForm form = new FinanceForm();
+            form.NewFile();
+            accountId = AddAccount(form, "Bank", -1, 1, 100m, 0);
+            form.SchedulePanel.LoadTree();
+            return form;
+        }
+
+        static int AddAccount(FinanceForm form, string name, int parentId, int type, decimal balance, int flags)
+        {
+            CategorySelection.TransactionRow row = form.Controller.Accounts.NewAccountsRow();
+            row.AccountType = type;
+            row.Name = name;
+            row.ParentId = parentId;
+            row.Balance = balance;
+            row.Flags = flags;
+            row.LastTrans = System.DateTime.Today;
+            form.Controller.Accounts.Rows.Add(row);
+            return row.Id;
+        }
+
+        [Fact]
+        public void MenuItemsCallTheirHandlers()
+        {
+            FinanceForm form = new FinanceForm();
+            Field<ToolStripMenuItem>(form, "mnuFileNew").PerformClick();
+            Assert.NotNull(form.Controller);
+            Assert.True(form.PanelTop.Enabled);
+
+            Field<ToolStripMenuItem>(form, "mnuViewAssets").PerformClick();
+            Assert.True(form.InvestItemsPanel.Enabled);
+            Assert.False(form.PanelTop.Enabled);
+        }
+
+        [Fact]
+        public void ChoosingAnAccountInTheTreeShowsItsView()
+        {
+            int id;
+            FinanceForm form = NewFile(out id);
+            Assert.Equal(1, form.SchedulePanel.Tree.SelectByValue(id));
+            Assert.True(form.CashPanel.Enabled);
+            Assert.False(form.PanelTop.Enabled);
+            Assert.Equal(id, form.Config.DataActiveAccountID);
+        }
+
+        [Fact]
+        public void HomeViewTotalsTheTopLevelAccountsAndSets()
+        {
+            int id;
+            FinanceForm form = NewFile(out id);
+            int set = AddAccount(form, "Shares", -2, 10, 0m, 0);
+            AddAccount(form, "Fund", set, 11, 50m, 0);
+            AddAccount(form, "Closed", -1, 1, 7m, 1);
+            form.PanelTop.RefreshView();
+
+            ListView list = Field<ListView>(form.PanelTop, "summaryList");
+            Assert.Equal(2, list.Items.Count);
+            Assert.Equal("Bank", list.Items[0].Text);
+            Assert.Equal(50m.ToString("N"), list.Items[1].SubItems[1].Text);
+            Assert.Equal(150m.ToString("N"), Field<DropDownPanel>(form.PanelTop, "summaryPanel").Value);
+        }
+
+        [Fact]
+        public void DraggingAnAccountOntoAGroupMovesItThere()
+        {
+            int id;
+            FinanceForm form = NewFile(out id);
+            int group = AddAccount(form, "Group", -1, 0, 0m, 0);
+            AccountTreeControl panel = form.SchedulePanel;
+            panel.LoadTree(); // rows: Accounts, Bank, Group, Investments
+            // Shown on its own, so the pointer can be over its rows.
+            panel.Parent.Controls.Remove(panel);
+            Form window = new Form();
+            window.Controls.Add(panel);
+            window.Show();
+            TreeListView tree = panel.Tree;
+            tree.SelectByValue(id);
+            typeof(ListingControl).GetMethod("FireColumnDragEnd", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, null);
+            Func<int, DragEventArgs> over = row =>
+            {
+                Point screen = tree.List.PointToScreen(new Point(30, row * tree.ListItemHeight + 5));
+                Cursor.Position = screen;
+                DragEventArgs e = new DragEventArgs(new DataObject(1), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+                typeof(Control).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree.List, new object[] { e });
+                return e;
+            };
+
+            Assert.Equal(DragDropEffects.None, over(3).Effect); // a bank account never goes to the investments
+            DragEventArgs onGroup = over(2);
+            Assert.Equal(DragDropEffects.Move, onGroup.Effect);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree.List, new object[] { onGroup });
+            Assert.Equal(group, form.Controller.Accounts.FindById(id).ParentId);
+        }
+    }
+}
