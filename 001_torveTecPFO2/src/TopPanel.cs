@@ -6,7 +6,8 @@ namespace torveTec.PFO2
 {
     /// <summary>
     /// The home view (SelectView(-255)): a summary of the top-level accounts and investment sets
-    /// with their totals and the net worth, under a header panel that stays centred.
+    /// with their totals and the net worth, under a header panel that stays centred, and the
+    /// recurring transactions of all accounts with their overdue reminder.
     /// </summary>
     public class TopPanel : UserControl
     {
@@ -15,6 +16,7 @@ namespace torveTec.PFO2
         private ListView summaryList;
         private ColumnHeader nameColumn;
         private ColumnHeader totalColumn;
+        private RecurringTransactionsControl recurringList;
         private CategorySelection database;
 
         protected override void Dispose(bool disposing)
@@ -32,6 +34,7 @@ namespace torveTec.PFO2
             this.summaryList = new ListView();
             this.nameColumn = new ColumnHeader();
             this.totalColumn = new ColumnHeader();
+            this.recurringList = new RecurringTransactionsControl();
             this.summaryPanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -65,11 +68,19 @@ namespace torveTec.PFO2
             this.totalColumn.TextAlign = HorizontalAlignment.Right;
             this.totalColumn.Width = 180;
             // 
+            // recurringList
+            // 
+            this.recurringList.Location = new System.Drawing.Point(12, 313);
+            this.recurringList.Name = "recurringList";
+            this.recurringList.Size = new System.Drawing.Size(510, 190);
+            this.recurringList.TabIndex = 1;
+            // 
             // TopPanel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.summaryPanel);
+            this.Controls.Add(this.recurringList);
             this.Name = "TopPanel";
             this.Size = new System.Drawing.Size(594, 514);
             this.summaryPanel.ResumeLayout(false);
@@ -81,15 +92,21 @@ namespace torveTec.PFO2
             InitializeComponent();
         }
 
-        protected override void OnResize(EventArgs e)
+        /// <summary>
+        /// The recurring list fills the height below the summary, which follows its collapsing.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
         {
-            base.OnResize(e);
+            base.OnLayout(e);
             summaryPanel.Location = new System.Drawing.Point(Math.Max(0, (this.Width - summaryPanel.Width) / 2), 3);
+            recurringList.SetBounds(summaryPanel.Left, summaryPanel.Bottom + 10, summaryPanel.Width, Math.Max(0, this.Height - summaryPanel.Bottom - 20));
         }
 
         internal void LoadDataSet(ref CategorySelection data)
         {
             database = data;
+            // Not filtered by account: the home view lists every account's items.
+            recurringList.Bind(ref database, false);
         }
 
         /// <summary>
@@ -119,6 +136,7 @@ namespace torveTec.PFO2
                 view.Dispose();
             }
             summaryPanel.Value = netWorth.ToString("N");
+            recurringList.RebuildView();
         }
 
         internal void ShowPanel(int id)
@@ -126,11 +144,13 @@ namespace torveTec.PFO2
             RefreshView();
             this.BringToFront();
             this.Visible = true;
+            recurringList.NotifyOverdue(id);
         }
 
         internal void SaveLayout()
         {
             ((FinanceForm)TopLevelControl).Config.TcSummaryExpanded = summaryPanel.IsExpanded;
+            recurringList.SaveWindowState();
         }
 
         internal void ExpandCollapsedSections()
