@@ -35,11 +35,11 @@ namespace torveTec.PFO2
 			// -1 means no account is shown yet, so no real account id matches it.
 			selectedRow = -1;
 			InitializeComponent( );
-			((global::Support.AccountTree)accountsPanel).LayoutChanged +=  new EventHandler( OnTreeChanged ) ;
+			accountsPanel.PinChanged +=  new EventHandler( OnTreeChanged ) ;
 			this.AccountHeader.Expanded += new EventHandler( OnHeaderExpanded );
 			this.AccountHeader.Collapsed += new EventHandler( OnHeaderCollapsed );
 			this.closePeriodButton.Click +=  new EventHandler( OnClosePeriodClick ) ;
-			recurringList.Changed2 += new EventHandler( OnRecurringChanged );
+			recurringList.Changed += new EventHandler( OnRecurringChanged );
 		}
 
 		private void OnHeaderCollapsed(object sender, EventArgs e){ LayoutControls(); }
@@ -53,7 +53,7 @@ namespace torveTec.PFO2
 			// Only a rename of the account being displayed updates the header.
 			if ( row.Id == this.SelectedRow && e.Column.ColumnName.Equals( "NAME" ) )
 			{
-				this.SetHeader( row.Name, ((AccountKind)row.Number).ToString() );
+				this.SetHeader( row.Name, ((AccountKind)row.AccountType).ToString() );
 			}
 		}
 		private void OnRecurringChanged(object sender, EventArgs e){ ledgerGrid.ReloadEntries(); }
@@ -80,15 +80,15 @@ namespace torveTec.PFO2
 		internal void SaveHeader()
 		{
 			FinanceForm form = (FinanceForm)this.TopLevelControl;
-			form.Settings.SaveHeaderState( headerPanel.Value );
+			form.Config.CfCtrlBudgetExpanded = headerPanel.IsExpanded;
 		}
 
 		internal void ValidateAndPrompt()
 		{
 			FinanceForm form = (FinanceForm)this.TopLevelControl;
-			// When no saved header state can be restored, the header starts collapsed without
+			// When the saved header state is collapsed, the header starts collapsed without
 			// animating.
-			if ( !form.Settings.RestoreHeaderState( ) )
+			if ( !form.Config.CfCtrlBudgetExpanded )
 			{
 				headerPanel.CollapseImmediately();
 			}
@@ -107,7 +107,7 @@ namespace torveTec.PFO2
         /// </summary>
         internal void SubscribeEvents()
         {
-			data.Transaction.ColumnChanged +=  new DataColumnChangeEventHandler( OnAccountColumnChanged ) ;
+			data.Accounts.ColumnChanged +=  new DataColumnChangeEventHandler( OnAccountColumnChanged ) ;
 			budgetDetail.BindBudget( ref data );
 			ledgerGrid.LoadLedger( ref data );
 			recurringList.RebuildView();
@@ -118,11 +118,11 @@ namespace torveTec.PFO2
 			this.BringToFront();
 			this.Visible = true ;
 			this.SelectedRow = accountId;
-			CategorySelection.TransactionRow account = data.Transaction.FindById( accountId );
-			// n is the account's position in the Transaction table, which budgetDetail uses as a
+			CategorySelection.TransactionRow account = data.Accounts.FindById( accountId );
+			// n is the account's position in the Accounts table, which budgetDetail uses as a
 			// row position.
-			int n = data.Transaction.Rows.IndexOf( account );
-			SetHeader( account.Name, ((FinanceForm)TopLevelControl).GetGroupName( (AccountKind)account.Number ) );
+			int n = data.Accounts.Rows.IndexOf( account );
+			SetHeader( account.Name, ((FinanceForm)TopLevelControl).GetGroupName( (AccountKind)account.AccountType ) );
 
 			CategorySelection.BudgetRow[] budgets = account.GetBudgetRows();
 			// The account's first budget row is used, so the account must have at least one.

@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
+using AccountBar = torveTec.PFO2.DropDownPanel;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
@@ -34,29 +36,29 @@ namespace torveTec.PFO2
 			// 
 			// wdXPInline1
 			// 
-			this.accountBar.Border = false;
-			this.accountBar.CaptionBackColor = System.Drawing.Color.SteelBlue;
-			this.accountBar.CaptionText = "Bank Group";
-			this.accountBar.CaptionTextHeight = 27;
-			this.accountBar.CaptionTextHoverForeColor = System.Drawing.Color.LightSlateGray;
+			this.accountBar.ShowDropButton = false;
+			this.accountBar.AccentColor = System.Drawing.Color.SteelBlue;
+			this.accountBar.Title = "Bank Group";
+			this.accountBar.HeaderHeight = 27;
+			this.accountBar.ButtonHoverColor = System.Drawing.Color.LightSlateGray;
 			this.accountBar.Controls.Add(this.accountDetail);
 			this.accountBar.ForeColor = System.Drawing.Color.Gainsboro;
-			this.accountBar.ImageListHeight = 120;
-			this.accountBar.OmitDrawMethod = true;
-			this.accountBar.Path = null;
+			this.accountBar.ExpandedHeight = 120;
+			this.accountBar.IsExpanded = true;
+			this.accountBar.Value = null;
 			this.accountBar.Font = new System.Drawing.Font("Tahoma", 8.25F);
-			this.accountBar.HighlightBackColor = System.Drawing.Color.Silver;
-			this.accountBar.HighlightForeColor = System.Drawing.Color.White;
+			this.accountBar.ButtonBorderColor = System.Drawing.Color.Silver;
+			this.accountBar.ButtonFillColor = System.Drawing.Color.White;
 			this.accountBar.Location = new System.Drawing.Point(12, 0);
 			this.accountBar.Name = "wdXPInline1";
 			this.accountBar.Padding = new System.Windows.Forms.Padding(3);
-			this.accountBar.TabFillColor = System.Drawing.Color.Transparent;
-			this.accountBar.TabHoverForeColor = System.Drawing.Color.LightSlateGray;
-			this.accountBar.TabNonExpandedFillColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+			this.accountBar.BackgroundColor = System.Drawing.Color.Transparent;
+			this.accountBar.HoverBorderColor = System.Drawing.Color.LightSlateGray;
+			this.accountBar.HighlightColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
 			this.accountBar.Size = new System.Drawing.Size(510, 173);
 			this.accountBar.TabIndex = 2;
 			this.accountBar.TabStop = true;
-			this.accountBar.TextColor = System.Drawing.Color.Gray;
+			this.accountBar.DisabledTextColor = System.Drawing.Color.Gray;
 			// 
 			// cfAccountDetailCtrl1
 			// 
@@ -115,8 +117,8 @@ namespace torveTec.PFO2
 		public BankGroupControl()
 		{
 			InitializeComponent();
-			accountBar.wdXPInline1Event += new EventHandler(this.AccountBar_wdXPInline1Event);
-			accountBar.wdXPInline3Event += new EventHandler(this.AccountBar_wdXPInline3Event);
+			accountBar.Expanded += new EventHandler(this.AccountBar_wdXPInline1Event);
+			accountBar.Collapsed += new EventHandler(this.AccountBar_wdXPInline3Event);
 		}
 
 		private void AccountBar_wdXPInline3Event(object sender, EventArgs e)
@@ -131,11 +133,11 @@ namespace torveTec.PFO2
 
 		private void Db_ColumnChanged(object sender, DataColumnChangeEventArgs e)
 		{
-			Ledger.AccountRow r = (Ledger.AccountRow)e.Row;
+			CategorySelection.TransactionRow r = (CategorySelection.TransactionRow)e.Row;
 
 			// Only name changes on the shown account update the caption; other rows and columns
 			// are ignored.
-			if (r.ID != SelectedAccountId)
+			if (r.Id != SelectedAccountId)
 				return;
 
 			if (e.Column.ColumnName.Equals("NAME"))
@@ -143,7 +145,7 @@ namespace torveTec.PFO2
 		}
 
 		/// <summary> reloads the shown account when accounts are added or deleted </summary>
-		private void DataTable_EventHandler(object sender, Ledger.LedgerRowChangedEventArgs e)
+		private void DataTable_EventHandler(object sender, CategorySelection.AccountsRowChangeEvent e)
 		{
 			if (!this.Enabled)
 				return;
@@ -164,8 +166,8 @@ namespace torveTec.PFO2
 
 		void SetCaption(string name, string text)
 		{
-			accountBar.CaptionText = name.ToUpper();
-			accountBar.Path = text;
+			accountBar.Title = name.ToUpper();
+			accountBar.Value = text;
 		}
 	
 		/// <summary> set the account data </summary>
@@ -181,21 +183,21 @@ namespace torveTec.PFO2
 		internal void InitializeBindings()
 		{
 			// Link in the column-changed area in the datatable
-			db.Account.ColumnChanged += new DataColumnChangeEventHandler(Db_ColumnChanged);
-			db.Account.AddRowChangedHandler(new Ledger.LedgerRowChangedHandler(this.DataTable_EventHandler));
+			db.Accounts.ColumnChanged += new DataColumnChangeEventHandler(Db_ColumnChanged);
+			db.Accounts.AccountsRowChanged += new CategorySelection.AccountsRowChangeEventHandler(this.DataTable_EventHandler);
 			accountList.BindLedger(ref db);
 			accountDetail.SetAccounts(ref db);
 		}
 
 		internal void UpdateMainFormHeader()
 		{
-			((FinanceForm)TopLevelControl).Header.Expanded = accountBar.Expanded;
+			((FinanceForm)TopLevelControl).Config.BankGrpDetailsExpanded = accountBar.IsExpanded;
 		}
 
 		internal void RefreshHeaderIfVisible()
 		{
-			if (!((FinanceForm)TopLevelControl).Header.Expanded)
-				accountBar.RefreshCaption();
+			if (!((FinanceForm)TopLevelControl).Config.BankGrpDetailsExpanded)
+				accountBar.CollapseImmediately();
 		}
 
 		/// <summary> shows the given account and its sub accounts </summary>
@@ -206,9 +208,9 @@ namespace torveTec.PFO2
 			
 			// The row is looked up after the list is filled; an id with no row gives null, and
 			// reading i.Name then throws.
-			Ledger.AccountRow i = db.Account.FindByID(position);
+			CategorySelection.TransactionRow i = db.Accounts.FindById(position);
 			// The detail control is positioned by the row's index in the table, not by its id.
-			int start = db.Account.Rows.IndexOf(i);
+			int start = db.Accounts.Rows.IndexOf(i);
 			SetCaption(i.Name, ((FinanceForm)TopLevelControl).GetGroupName((AccountKind)i.AccountType));
 			accountDetail.SetPosition(start);
 

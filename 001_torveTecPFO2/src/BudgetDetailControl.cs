@@ -8,6 +8,9 @@ namespace torveTec.PFO2
 	using System.IO;
 	using System.Windows.Forms;
 	using System.Collections;
+	using Ledger = torveTec.PFO2.CategorySelection;
+	using ReminderHost = torveTec.PFO2.LicenceChecker;
+	using BudgetController = torveTec.PFO2.AccountDetailPanel;
 
 	public class ReminderForm : Form
 	{
@@ -50,7 +53,7 @@ namespace torveTec.PFO2
 			this.lblAppTitle.Size = new Size(0, 15);
 			this.lblAppTitle.TabIndex = 5;
 			this.pictureBox1.BackColor = Color.White;
-			this.pictureBox1.BackgroundImage = global::torveTec.PFO2.Properties.Resources.c();
+			this.pictureBox1.BackgroundImage = global::torveTec.PFO2.Properties.Resources.Logo;
 			this.pictureBox1.BackgroundImageLayout = ImageLayout.None;
 			this.pictureBox1.Location = new Point(12, 12);
 			this.pictureBox1.Name = "pictureBox1";
@@ -121,15 +124,15 @@ namespace torveTec.PFO2
 		{
 			this.InitializeComponent();
 			this.host = host;
-			this.lblAppTitle.Text = CaptionText.bac;
-			this.lblEval.Text = CaptionText.bad;
+			this.lblAppTitle.Text = Localizer.AppTitle;
+			this.lblEval.Text = Localizer.EvaluationLabel;
 			this.btnOK.Click += new EventHandler(this.btnOK_Click);
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			// Informs the host before closing.
-			this.host.B(true);
+			this.host.IsExitConfirmed = true;
 			base.Close();
 		}
 	}
@@ -139,7 +142,7 @@ namespace torveTec.PFO2
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.TextBox tbName;
 		private System.Windows.Forms.Label label1;
-		private CategoryPicker catPickerCtrl1;
+		private CategoryPicker2 catPickerCtrl1;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.TextBox tbNote;
 		private System.Windows.Forms.DateTimePicker dtpStart;
@@ -149,8 +152,8 @@ namespace torveTec.PFO2
 		private System.Windows.Forms.Label lblStart;
 		private System.Windows.Forms.CheckBox ckTotals;
 		private System.Windows.Forms.CheckBox ckReports;
-		private BaseForm.GroupPanel grpExclude;
-		private BaseForm.AmountBox ntGoal;
+		private ShadowDialogs.TitledGroupBox grpExclude;
+		private ShadowDialogs.NumericTextBox ntGoal;
 		private Ledger ledger;
 		private System.Windows.Forms.CurrencyManager accountsManager;
 		private System.Windows.Forms.CurrencyManager budgetManager;
@@ -179,9 +182,9 @@ namespace torveTec.PFO2
 			this.lblStart = new Label();
 			this.ckTotals = new CheckBox();
 			this.ckReports = new CheckBox();
-			this.grpExclude = new BaseForm.GroupPanel();
-			this.catPickerCtrl1 = new CategoryPicker();
-			this.ntGoal = new BaseForm.AmountBox();
+			this.grpExclude = new ShadowDialogs.TitledGroupBox();
+			this.catPickerCtrl1 = new CategoryPicker2();
+			this.ntGoal = new ShadowDialogs.NumericTextBox();
 			this.grpExclude.SuspendLayout();
 			base.SuspendLayout();
 			this.label2.AutoSize = true;
@@ -255,36 +258,36 @@ namespace torveTec.PFO2
 			this.ckReports.TabIndex = 1;
 			this.ckReports.Text = "&Reports";
 			this.ckReports.UseVisualStyleBackColor = true;
-			this.grpExclude.A(ContentAlignment.MiddleCenter);
-			this.grpExclude.A(SystemColors.ActiveBorder);
-			this.grpExclude.A("Exclude from");
+			this.grpExclude.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.grpExclude.SetBorderColor(SystemColors.ActiveBorder);
+			this.grpExclude.SetCaption("Exclude from");
 			this.grpExclude.Controls.Add(this.ckTotals);
 			this.grpExclude.Controls.Add(this.ckReports);
-			this.grpExclude.A(DateComparer.GroupBoxStyle.Rounded);
-			this.grpExclude.A(0f);
-			this.grpExclude.a(Color.Empty);
-			this.grpExclude.B(Color.Empty);
-			this.grpExclude.a(false);
+			this.grpExclude.SetEdges(Borders.BorderEdges.All);
+			this.grpExclude.SetGradientAngle(0f);
+			this.grpExclude.SetGradientStartColor(Color.Empty);
+			this.grpExclude.SetGradientEndColor(Color.Empty);
+			this.grpExclude.SetFillBackground(false);
 			this.grpExclude.Location = new Point(254, 85);
 			this.grpExclude.Name = "wdGroupBox1";
 			this.grpExclude.Size = new Size(217, 48);
 			this.grpExclude.TabIndex = 12;
-			this.grpExclude.A(HorizontalAlignment.Left);
-			this.grpExclude.A(false);
+			this.grpExclude.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.grpExclude.SetRoundCorners(false);
 			this.catPickerCtrl1.BackColor = Color.Transparent;
 			this.catPickerCtrl1.CatID = -2;
 			this.catPickerCtrl1.Location = new Point(61, 34);
 			this.catPickerCtrl1.Name = "catPickerCtrl1";
 			this.catPickerCtrl1.Size = new Size(110, 21);
 			this.catPickerCtrl1.TabIndex = 3;
-			this.ntGoal.a(false);
+			this.ntGoal.SetAllowNegative(false);
 			this.ntGoal.Location = new Point(61, 113);
 			this.ntGoal.Name = "ntGoal";
 			this.ntGoal.Size = new Size(84, 20);
 			this.ntGoal.TabIndex = 13;
 			this.ntGoal.Text = "0.00";
 			this.ntGoal.TextAlign = HorizontalAlignment.Right;
-			this.ntGoal.A((BaseForm.AmountBox)null);
+			this.ntGoal.SetLinkedBox(null);
 			this.ntGoal.Value = new decimal(new int[]
 			{
 				0,
@@ -345,8 +348,8 @@ namespace torveTec.PFO2
 		private void ntGoal_Leave(object sender, EventArgs e)
 		{
 			decimal value = this.ntGoal.Value;
-			this.controller.A().A(value);
-			this.controller.A().c();
+			this.controller.Indicator.Budget = value;
+			this.controller.LedgerView.RefreshEntries();
 		}
 
 		private void cbPeriod_SelectedIndexChanged(object sender, EventArgs e)
@@ -366,12 +369,12 @@ namespace torveTec.PFO2
 		{
 			if (this.accountsManager != null && this.accountsManager.Position != -1)
 			{
-				Ledger.AccountRow accountRow = ((DataRowView)this.accountsManager.Current).Row as Ledger.AccountRow;
+				CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
 				// Only accounts of kind 2 update the exclusion checkboxes; for other accounts the
 				// boxes keep their previous state.
-				if (accountRow.b() == 2)
+				if (accountRow.AccountType == 2)
 				{
-					int num = accountRow.a();
+					int num = accountRow.Flags;
 					// Bit 1 marks exclusion from totals and bit 2 exclusion from reports; the two
 					// click handlers set or clear the same bits.
 					this.ckReports.Checked = ((num & 2) == 2);
@@ -382,8 +385,8 @@ namespace torveTec.PFO2
 
 		private void ckTotals_Click(object sender, EventArgs e)
 		{
-			Ledger.AccountRow accountRow = ((DataRowView)this.accountsManager.Current).Row as Ledger.AccountRow;
-			int num = accountRow.a();
+			CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
+			int num = accountRow.Flags;
 			if (this.ckTotals.Checked)
 			{
 				num |= 1;
@@ -394,14 +397,14 @@ namespace torveTec.PFO2
 				// same for the reports bit.
 				num &= -2;
 			}
-			accountRow.a(num);
-			((FinanceForm)base.TopLevelControl).A().Refresh();
+			accountRow.Flags = num;
+			((FinanceForm)base.TopLevelControl).SchedulePanel.Refresh();
 		}
 
 		private void ckReports_Click(object sender, EventArgs e)
 		{
-			Ledger.AccountRow accountRow = ((DataRowView)this.accountsManager.Current).Row as Ledger.AccountRow;
-			int num = accountRow.a();
+			CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
+			int num = accountRow.Flags;
 			if (this.ckReports.Checked)
 			{
 				num |= 2;
@@ -410,7 +413,7 @@ namespace torveTec.PFO2
 			{
 				num &= -3;
 			}
-			accountRow.a(num);
+			accountRow.Flags = num;
 		}
 
 		protected override bool ProcessDialogKey(Keys keyData)
@@ -438,7 +441,7 @@ namespace torveTec.PFO2
 		internal void BindBudget(ref Ledger ledger)
 		{
 			this.ledger = ledger;
-			this.catPickerCtrl1.A(ref ledger);
+			this.catPickerCtrl1.BindLedger(ref ledger);
 			this.BindControls();
 		}
 

@@ -108,7 +108,7 @@ public partial class DropDownPanel : Panel {
             get { return headerHeight; }
             set { headerHeight = value; }
         }
-        public DateComparer.GroupBoxStyle ArrowPlacement
+        public Borders.BorderEdges ArrowPlacement
         {
             get { return arrowPlacement; }
             set
@@ -313,7 +313,7 @@ public partial class DropDownPanel : Panel {
         int expandedHeight = 120;
         Size buttonSize = new Size(8, 8);
         int textPadding = 4;
-        DateComparer.GroupBoxStyle arrowPlacement = DateComparer.GroupBoxStyle.All;
+        Borders.BorderEdges arrowPlacement = Borders.BorderEdges.All;
         float gradientAngle = -90.0f;
         float blendPosition = .3f;
         bool expanded = true;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
+using AccountBar = torveTec.PFO2.DropDownPanel;
 
 namespace torveTec.PFO2
 {
@@ -134,9 +135,9 @@ namespace torveTec.PFO2
                 if (e.Y < lastY)
                 {
                     movingUp = true;
-                    // The height is changed only while it stays within owner.h() and owner.H(); at
+                    // The height is changed only while it stays within owner.TotalPreviewHeight and owner.TotalBodyHeight; at
                     // a limit the move is ignored but the arrow flag is still set.
-                    if (owner.Height > owner.h())
+                    if (owner.Height > owner.TotalPreviewHeight)
                     {
                         s = owner.Size;
                         s.Height -= 2;
@@ -148,7 +149,7 @@ namespace torveTec.PFO2
                 else if (e.Y > lastY)
                 {
                     movingDown = true;
-                    if (owner.Height < owner.H())
+                    if (owner.Height < owner.TotalBodyHeight)
                     {
                         s = owner.Size;
                         s.Height += 2;
@@ -167,15 +168,15 @@ namespace torveTec.PFO2
         protected override void OnPaint(PaintEventArgs e)
         {
             //Set the BackColor
-            BackColor = owner.E();
+            BackColor = owner.HoverBorderColor;
             // BackColor is set before base painting so the background is filled with the owner's
             // current colour.
             base.OnPaint(e);
-            ArrowBrush.Color = owner.e();
+            ArrowBrush.Color = owner.BackgroundColor;
 
             // An arrow is drawn only while there is still room to move that way; it is filled only
             // on the paint right after a move in that direction.
-            if (owner.Height > owner.h())
+            if (owner.Height > owner.TotalPreviewHeight)
             {
                 if (movingUp)
                 {
@@ -184,7 +185,7 @@ namespace torveTec.PFO2
                 e.Graphics.DrawPath(Pens.SteelBlue, UpArrowPath);
             }
 
-            if (owner.Height < owner.H())
+            if (owner.Height < owner.TotalBodyHeight)
             {
                 if (movingDown)
                 {
@@ -206,7 +207,7 @@ namespace torveTec.PFO2
             Capture = false;
             Hide();
             owner.Cursor = Cursors.Default;
-            owner.bbf();
+            owner.NotifyExpandedHeightChanged();
         }
     }
 }
