@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
@@ -17,11 +18,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.textFields.A();
+				return this.textFields.GetDataFolder();
 			}
 			set
 			{
-				this.textFields.A(value);
+				this.textFields.SetDataFolder(value);
 			}
 		}
 
@@ -29,11 +30,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.textFields.a();
+				return this.textFields.GetBackupFolder();
 			}
 			set
 			{
-				this.textFields.a(value);
+				this.textFields.SetBackupFolder(value);
 			}
 		}
 
@@ -41,11 +42,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.textFields.B();
+				return this.textFields.GetReportsFolder();
 			}
 			set
 			{
-				this.textFields.B(value);
+				this.textFields.SetReportsFolder(value);
 			}
 		}
 
@@ -53,11 +54,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.flagFields.B();
+				return this.flagFields.ShowTips;
 			}
 			set
 			{
-				this.flagFields.B(value);
+				this.flagFields.ShowTips = value;
 			}
 		}
 
@@ -65,11 +66,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.flagFields.A();
+				return this.flagFields.NoneRadioChecked;
 			}
 			set
 			{
-				this.flagFields.A(value);
+				this.flagFields.NoneRadioChecked = value;
 			}
 		}
 
@@ -77,11 +78,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.flagFields.a();
+				return this.flagFields.HomeRadioChecked;
 			}
 			set
 			{
-				this.flagFields.a(value);
+				this.flagFields.HomeRadioChecked = value;
 			}
 		}
 
@@ -89,11 +90,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.flagFields.b();
+				return this.flagFields.AutomaticProcessing;
 			}
 			set
 			{
-				this.flagFields.b(value);
+				this.flagFields.AutomaticProcessing = value;
 			}
 		}
 
@@ -101,11 +102,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.flagFields.C();
+				return this.flagFields.ShowReminder;
 			}
 			set
 			{
-				this.flagFields.C(value);
+				this.flagFields.ShowReminder = value;
 			}
 		}
 
@@ -113,11 +114,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.detailFields.A();
+				return this.detailFields.TransferCategoryID;
 			}
 			set
 			{
-				this.detailFields.A(value);
+				this.detailFields.TransferCategoryID = value;
 			}
 		}
 
@@ -125,11 +126,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.detailFields.A();
+				return this.detailFields.TxFromBegin;
 			}
 			set
 			{
-				this.detailFields.A(value);
+				this.detailFields.TxFromBegin = value;
 			}
 		}
 
@@ -137,11 +138,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.detailFields.a();
+				return this.detailFields.TxFromEnd;
 			}
 			set
 			{
-				this.detailFields.a(value);
+				this.detailFields.TxFromEnd = value;
 			}
 		}
 
@@ -149,11 +150,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.detailFields.B();
+				return this.detailFields.TxToBegin;
 			}
 			set
 			{
-				this.detailFields.B(value);
+				this.detailFields.TxToBegin = value;
 			}
 		}
 
@@ -161,11 +162,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.detailFields.b();
+				return this.detailFields.TxToEnd;
 			}
 			set
 			{
-				this.detailFields.b(value);
+				this.detailFields.TxToEnd = value;
 			}
 		}
 
@@ -177,7 +178,7 @@ namespace torveTec.PFO2
 		{
 			this.InitializeComponent();
 			this.ledger = ledger;
-			this.detailFields.A(ref this.ledger);
+			this.detailFields.BindLedger(ref this.ledger);
 		}
 
 		protected override void Dispose(bool disposing)
