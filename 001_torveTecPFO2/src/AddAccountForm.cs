@@ -30,8 +30,6 @@ namespace torveTec.PFO2
 		private ComboBox periodBox;
 		private Label amountLabel;
 		private ShadowDialogs.NumericTextBox amountBox;
-		private Label overdraftLabel;
-		private ShadowDialogs.NumericTextBox overdraftBox;
 		private CheckBox totalsBox;
 		private CheckBox reportsBox;
 		private Button okButton;
@@ -72,11 +70,6 @@ namespace torveTec.PFO2
 			get { return Math.Max(0, this.periodBox.SelectedIndex); }
 		}
 
-		internal decimal Overdraft
-		{
-			get { return this.overdraftBox.Value; }
-		}
-
 		/// <summary>
 		/// The opening balance of an account, or the goal of a budget.
 		/// </summary>
@@ -114,14 +107,13 @@ namespace torveTec.PFO2
 			this.periodBox.SelectedIndex = 0;
 			this.datePicker.Value = DateTime.Today;
 			this.amountBox.Value = 0m;
-			this.overdraftBox.Value = 0m;
 			this.nameBox.TextChanged += new EventHandler(this.OnInputChanged);
 			this.typeBox.SelectedIndexChanged += new EventHandler(this.OnInputChanged);
 			this.OnInputChanged(null, null);
 		}
 
 		/// <summary>
-		/// OK needs a name; the period shows for a budget, the overdraft for an account.
+		/// OK needs a name; the period shows only for a budget.
 		/// </summary>
 		private void OnInputChanged(object sender, EventArgs e)
 		{
@@ -129,7 +121,6 @@ namespace torveTec.PFO2
 			bool budget = type == "Budget";
 			this.okButton.Enabled = this.AcName.Length > 0;
 			this.periodLabel.Visible = this.periodBox.Visible = budget;
-			this.overdraftLabel.Visible = this.overdraftBox.Visible = type == "Account";
 			this.amountLabel.Text = budget ? "&Goal" : "Opening &balance";
 		}
 
@@ -145,8 +136,6 @@ namespace torveTec.PFO2
 			this.periodBox = new ComboBox();
 			this.amountLabel = new Label();
 			this.amountBox = new ShadowDialogs.NumericTextBox();
-			this.overdraftLabel = new Label();
-			this.overdraftBox = new ShadowDialogs.NumericTextBox();
 			this.totalsBox = new CheckBox();
 			this.reportsBox = new CheckBox();
 			this.okButton = new Button();
@@ -185,36 +174,30 @@ namespace torveTec.PFO2
 			this.amountBox.Location = new Point(110, 112);
 			this.amountBox.Size = new Size(100, 20);
 			this.amountBox.TabIndex = 9;
-			this.overdraftLabel.AutoSize = true;
-			this.overdraftLabel.Location = new Point(8, 142);
-			this.overdraftLabel.Text = "&Overdraft";
-			this.overdraftBox.Location = new Point(110, 138);
-			this.overdraftBox.Size = new Size(100, 20);
-			this.overdraftBox.TabIndex = 11;
 			this.totalsBox.AutoSize = true;
-			this.totalsBox.Location = new Point(110, 166);
+			this.totalsBox.Location = new Point(110, 140);
 			this.totalsBox.TabIndex = 12;
 			this.totalsBox.Text = "Exclude from t&otals";
 			this.reportsBox.AutoSize = true;
-			this.reportsBox.Location = new Point(110, 189);
+			this.reportsBox.Location = new Point(110, 163);
 			this.reportsBox.TabIndex = 13;
 			this.reportsBox.Text = "Exclude from &reports";
 			this.okButton.DialogResult = DialogResult.OK;
-			this.okButton.Location = new Point(134, 218);
+			this.okButton.Location = new Point(134, 192);
 			this.okButton.Size = new Size(75, 23);
 			this.okButton.TabIndex = 14;
 			this.okButton.Text = "OK";
 			this.cancelButton.DialogResult = DialogResult.Cancel;
-			this.cancelButton.Location = new Point(215, 218);
+			this.cancelButton.Location = new Point(215, 192);
 			this.cancelButton.Size = new Size(75, 23);
 			this.cancelButton.TabIndex = 15;
 			this.cancelButton.Text = "Cancel";
 			this.AcceptButton = this.okButton;
 			this.CancelButton = this.cancelButton;
-			this.ClientSize = new Size(300, 250);
+			this.ClientSize = new Size(300, 224);
 			this.Controls.AddRange(new Control[] { this.nameLabel, this.nameBox, this.typeLabel, this.typeBox,
 				this.dateLabel, this.datePicker, this.periodLabel, this.periodBox, this.amountLabel, this.amountBox,
-				this.overdraftLabel, this.overdraftBox, this.totalsBox, this.reportsBox, this.okButton, this.cancelButton });
+				this.totalsBox, this.reportsBox, this.okButton, this.cancelButton });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

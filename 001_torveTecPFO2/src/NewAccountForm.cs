@@ -73,8 +73,8 @@ namespace torveTec.PFO2 {
 		}
 
 		private void wdWizard1_IndexChanged(object sender, EventArgs e){
-			// Only the Browse dialog sets folderPath; each page change copies it to the document.
-			this.owner.Document.DataFolder = this.folderPath;
+			// Only the Browse dialog sets folderPath; each page change copies it to the data folder setting.
+			this.owner.Config.PfoFolder = this.folderPath;
 		}
 
 		private void tbLocation_TextChanged(object sender, System.EventArgs e){
@@ -104,12 +104,12 @@ namespace torveTec.PFO2 {
 		}
 
 		private void btFinish_Click(object sender, System.EventArgs e) {
-			this.owner.Document.AddAccount(true);
+			this.owner.SchedulePanel.AddAccount(true);
 			btFinish.Text = "&Add Another Account";
 		}
 
 		private void btImport_Click(object sender, System.EventArgs e) {
-			this.owner.Document.AddAccount(false);
+			this.owner.SchedulePanel.AddAccount(false);
 			btImport.Text = "Add Another &Investment";
 		}
 
