@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Collections;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
+using AccountBar = BarCharts.LineChart;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
@@ -30,12 +32,12 @@ namespace torveTec.PFO2
 		ArrayList rowGroups = new ArrayList();
 		IContainer components;
 		private SplitContainer wdSplitContainer;
-		private BaseForm.ColumnDefinition wdColumnDef2;
-		private BaseForm.ColumnDefinition wdColumnDef3;
-		private BaseForm.ColumnDefinition wdColumnDef22;
-		private BaseForm.ColumnDefinition wdColumnDef1;
-		private BaseForm.ColumnDefinition wdColumnDef4;
-		private BaseForm.ColumnDefinition wdColumnDef5;
+		private App.Drawing.ColumnHeaderButton wdColumnDef2;
+		private App.Drawing.ColumnHeaderButton wdColumnDef3;
+		private App.Drawing.ColumnHeaderButton wdColumnDef22;
+		private App.Drawing.ColumnHeaderButton wdColumnDef1;
+		private App.Drawing.ColumnHeaderButton wdColumnDef4;
+		private App.Drawing.ColumnHeaderButton wdColumnDef5;
 		private AccountBar wdBarControl1;
 		private StringFormat instringFormat = null;
 		private SolidBrush textBrush = null;
@@ -75,43 +77,43 @@ namespace torveTec.PFO2
 
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
 			
-			AccountGrid.DrawItem += new BaseForm.GridDrawHandler(this.AccountGrid_DrawItem);
-			AccountGrid.SelectionChanged += new BaseForm.GridMeasureHandler(this.AccountGrid_SelectionChanged);
-			AccountGrid.ItemChecked += new BaseForm.AddedHandler(this.AccountGrid_ItemChecked);
-			AccountGrid.ColumnClick += new BaseForm.ListClickHandler(this.AccountGrid_ColumnClick);
-			AccountGrid.FooterPaint += new PaintEventHandler(this.AccountGrid_FooterPaint);
+			AccountGrid.ColumnItemPaint += new App.Drawing.PaintItemHandler(this.AccountGrid_DrawItem);
+			AccountGrid.SelectionChanged += new EventHandler(this.AccountGrid_SelectionChanged);
+			AccountGrid.HeaderColumnClick += new App.Drawing.HeaderEventHandler(this.AccountGrid_ItemChecked);
+			AccountGrid.ColumnClick += new App.Drawing.RowSelectHandler(this.AccountGrid_ColumnClick);
+			AccountGrid.CustomPaint += new PaintEventHandler(this.AccountGrid_FooterPaint);
 		}
 
 		/// <summary>
 		/// Sets or clears the bit for the checkbox column that was toggled, writes the flags back
 		/// and recomputes the total and the tree.
 		/// </summary>
-		void AccountGrid_ItemChecked(object sender, BaseForm.CheckItemEventArgs e)
+		void AccountGrid_ItemChecked(object sender, App.Drawing.PositionEventArgs e)
 		{
 			// The grid row index must match the row order of accountView and of rowGroups, because
 			// both are indexed by it here.
-			AccountRowItem item = AccountGrid.Items[e.RowIndex] as AccountRowItem;
-            Ledger.AccountRow internalRow = db.Account.FindByID(item.AccountID);
+			AccountRowItem item = AccountGrid.Items[e.Y] as AccountRowItem;
+            CategorySelection.TransactionRow internalRow = db.Accounts.FindById(item.AccountID);
 
 			int flags = internalRow.Flags;
             
-			CheckBox checkBox = AccountGrid.GetCellControl(e.RowIndex, e.ColumnIndex) as CheckBox;
+			CheckBox checkBox = AccountGrid.GetControl(e.X, e.Y) as CheckBox;
 
-            if (e.ColumnIndex == AccountGrid.Columns.IndexOf(this.wdColumnDef1))
+            if (e.X == AccountGrid.Columns.IndexOf(this.wdColumnDef1))
             {
                 if (checkBox.Checked)
                     flags |= HiddenFlag;
                 else
                     flags &= ~HiddenFlag;
             }
-            else if (e.ColumnIndex == AccountGrid.Columns.IndexOf(this.wdColumnDef4))
+            else if (e.X == AccountGrid.Columns.IndexOf(this.wdColumnDef4))
             {
                 if (checkBox.Checked)
                     flags |= LockedFlag;
                 else
                     flags &= ~LockedFlag;
             }
-            else if (e.ColumnIndex == AccountGrid.Columns.IndexOf(this.wdColumnDef22))
+            else if (e.X == AccountGrid.Columns.IndexOf(this.wdColumnDef22))
             {
                 // Closing also updates the group panel and the bar, which needs the new flags in
                 // place before UpdateBar reads them.
@@ -120,7 +122,7 @@ namespace torveTec.PFO2
                 else
                     flags &= ~ClosedFlag;
 
-                ((BaseForm.GroupPanel)((ArrayList)rowGroups[e.RowIndex])[0]).Closed = checkBox.Checked;
+                ((BarCharts.VisibleDataPoint)((ArrayList)rowGroups[e.Y])[0]).IsVisible = !checkBox.Checked;
                 internalRow.Flags = flags;
                 this.UpdateBar();
                 this.wdBarControl1.Refresh();
@@ -130,25 +132,25 @@ namespace torveTec.PFO2
 			
 			// The footer total comes from the account tree and not from CalculateTotal, so the
 			// tree's rules decide which accounts count.
-			Total = ((FinanceForm)TopLevelControl).AccountTree.ComputeBalance(SelectedParentId, false);
-			((FinanceForm)TopLevelControl).AccountTree.Refresh();
+			Total = ((FinanceForm)TopLevelControl).SchedulePanel.ComputeBalance(SelectedParentId, false);
+			((FinanceForm)TopLevelControl).SchedulePanel.Refresh();
 		}
 
 		void AccountGrid_SelectionChanged(object sender, EventArgs e)
 		{
 			// With nothing selected the bar gets -1; only a real selection refreshes the bar.
-			if (AccountGrid.SelectedPositions.Count > 0)
+			if (AccountGrid.SelectedIndices.Count > 0)
 			{
-				wdBarControl1.SelectedIndex = (int)AccountGrid.SelectedPositions[0];
+				wdBarControl1.HighlightedIndex = (int)AccountGrid.SelectedIndices[0];
 				wdBarControl1.Refresh();
 			}
 			else
-				wdBarControl1.SelectedIndex = -1;
+				wdBarControl1.HighlightedIndex = -1;
 		}
 
-		void AccountGrid_ColumnClick(object sender, BaseForm.ActivationEventArgs e)
+		void AccountGrid_ColumnClick(object sender, App.Drawing.IndexEventArgs e)
 		{
-			SortBy(e.ColumnIndex);
+			SortBy(e.Index);
 		}
 
 		protected override void OnResize(EventArgs e)
@@ -167,10 +169,10 @@ namespace torveTec.PFO2
 
 			foreach (DataRowView row in accountView)
 			{
-				Ledger.AccountRow account = (Ledger.AccountRow)row.Row;
+				CategorySelection.TransactionRow account = (CategorySelection.TransactionRow)row.Row;
 				// Hidden accounts are left out of the sum but still listed.
 				if ((account.Flags & HiddenFlag) != HiddenFlag)
-				    sum += account.Amount;
+				    sum += account.Balance;
 			}
 			Total = sum;
 			return sum;
@@ -183,14 +185,14 @@ namespace torveTec.PFO2
 		internal void BindLedger(ref Ledger ledger)
 		{
 			this.db = ledger;
-			AccountGrid.Clear();
+			AccountGrid.RemoveAllControls(); AccountGrid.Items.Clear();
 			
 			if (accountView != null)
 				accountView.Dispose();
 
 			// A fresh view sorted by NAME replaces the old one, so a sort picked earlier is
 			// dropped when a new ledger is bound.
-			accountView = new System.Data.DataView(db.Account, "", "NAME", DataViewRowState.CurrentRows);
+			accountView = new System.Data.DataView(db.Accounts, "", "NAME", DataViewRowState.CurrentRows);
 		}
 
 		internal void ShowAccounts(int account)
@@ -213,7 +215,7 @@ namespace torveTec.PFO2
 
 		void Populate()
 		{
-			AccountGrid.Clear();
+			AccountGrid.RemoveAllControls(); AccountGrid.Items.Clear();
 			// Total is zeroed before the rows are added and set from the tree afterwards, so the
 			// footer never shows the previous group's sum.
 			Total = 0;
@@ -223,7 +225,7 @@ namespace torveTec.PFO2
 				AddRow(i);
 			}
 
-			Total = ((FinanceForm)TopLevelControl).AccountTree.ComputeBalance(SelectedParentId, false);
+			Total = ((FinanceForm)TopLevelControl).SchedulePanel.ComputeBalance(SelectedParentId, false);
 		}
 
 		decimal GetSum(DataView dataView)
@@ -232,7 +234,7 @@ namespace torveTec.PFO2
 
 			foreach (DataRowView row in dataView)
 			{
-				Ledger.TransactionRow2 transaction = (Ledger.TransactionRow2)row.Row;
+				CategorySelection.SummaryRow transaction = (CategorySelection.SummaryRow)row.Row;
                 sum += transaction.Amount;
 			}
 
@@ -360,7 +362,7 @@ namespace torveTec.PFO2
 
 			AccountRowItem item = accountGrid.Items[e.Index] as AccountRowItem;
 			
-			Ledger.AccountRow internalAccount =  db.Account.FindByID(item.AccountID);
+			CategorySelection.TransactionRow internalAccount =  db.Accounts.FindById(item.AccountID);
 
 			// The shared StringFormat is changed in place, so each cell must set its alignment
 			// before it draws.
@@ -368,14 +370,14 @@ namespace torveTec.PFO2
 
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
-				BackBrush.Color = AccountGrid.SelectionBackColor;
-				SolidBrush.Color = AccountGrid.SelectionForeColor;
+				BackBrush.Color = AccountGrid.ListSelectedRowColor;
+				SolidBrush.Color = SystemColors.HighlightText;
 			}
 			else
 			{
 				// Rows alternate colours: for example, index 0 uses EvenRowColor and index 1 uses
 				// OddRowColor.
-				BackBrush.Color = (e.Index % 2 == 0)? AccountGrid.EvenRowColor : AccountGrid.OddRowColor;
+				BackBrush.Color = (e.Index % 2 == 0)? AccountGrid.ListEvenRowColor : AccountGrid.ListOddRowColor;
 				SolidBrush.Color = AccountGrid.ForeColor;
 			}
 
@@ -403,16 +405,16 @@ namespace torveTec.PFO2
 			bounds = GetCellBounds(AccountGrid.Columns.IndexOf(this.wdColumnDef5), e.Bounds);
 			// The line colour comes from the palette offset by BarGroupOffset, so it matches the
 			// bar segment for the same row.
-			Pen.Color = RegisterControl.Palette.Colors[wdBarControl1.BarGroupOffset + e.Index];
+			Pen.Color = ColorCycling.ColorPalette.Instance.ColorAt(wdBarControl1.PaletteOffset + e.Index);
 			int y = bounds.Top + bounds.Height/2;
 			e.Graphics.DrawLine(Pen, bounds.Left + 5, y, bounds.Right - 5, y);
 		}
 
         Rectangle GetCellBounds(int index, Rectangle rectangle)
 		{
-			Rectangle r = AccountGrid.GetColumnBounds(index, rectangle);			
+			Rectangle r = AccountGrid.CalculateColumnRect(index, rectangle);			
 			// Two pixels are taken off the cell width while the vertical scroll bar shows.
-			if (AccountGrid.VerticalScrollVisible)
+			if (AccountGrid.List.TotalItemHeight() > AccountGrid.List.Height)
 				r.Width-=2;
 
 			return r;

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using Ledger = torveTec.PFO2.CategorySelection;
+using IndexSetting = torveTec.PFO2.CategoryBase;
 
 namespace torveTec.PFO2
 {
@@ -30,9 +32,9 @@ namespace torveTec.PFO2
 		internal int GetSelectedId() {
 			if(accountList.SelectedIndices.Count > 0) {
 				int index = (int)accountList.SelectedIndices[0];
-				IndexSetting setting = accountList.ItemList[index] as IndexSetting;
+				IndexSetting setting = accountList.Items[index] as IndexSetting;
 
-				return setting.GetIndex();
+				return setting.Id;
 			}
 
 			return -1;
@@ -40,9 +42,9 @@ namespace torveTec.PFO2
 		internal string GetSelectedName() {
 			if(accountList.SelectedIndices.Count > 0) {
 				int index = (int)accountList.SelectedIndices[0];
-				IndexSetting setting = accountList.ItemList[index] as IndexSetting;
+				IndexSetting setting = accountList.Items[index] as IndexSetting;
 
-				return ((BaseForm.IGridRow)setting).GetText();
+				return setting.Text;
 			}
 
 			return "";
@@ -67,8 +69,8 @@ namespace torveTec.PFO2
 			InitializeComponent();
 
 			// A click in the list closes the form, so one click both selects and closes.
-			accountList.ItemList.Click += new EventHandler(OnCancelClicked);
-			accountList.ItemList.KeyPress += new KeyPressEventHandler(OnKeyPressed);
+			accountList.List.Click += new EventHandler(OnCancelClicked);
+			accountList.List.KeyPress += new KeyPressEventHandler(OnKeyPressed);
 			okButton.Click += new EventHandler(OnOkClicked);
 
 			reportHost = ledger;
@@ -86,22 +88,22 @@ namespace torveTec.PFO2
 
 			int selectedIndex = -1;
 			for (int index = 0; index < view.Count; index++) {
-				Ledger.AccountRow account = view[index].Row as Ledger.AccountRow;
+				CategorySelection.TransactionRow account = view[index].Row as CategorySelection.TransactionRow;
 
-				accountList.ItemList.Add(new IndexSetting(account.Id, account.Name));
+				accountList.Items.Add(new IndexSetting(account.Id, account.Name));
 				if (account.Id == selectedId) {
 					selectedIndex = index;
 				}
 			}
 			// If selectedId is not in the list, selectedIndex stays -1.
-			accountList.SetSelected(selectedIndex, true);
+			accountList.ScrollToItem(selectedIndex, true);
 
 			view.Dispose();
 		}
 
 		private void OnOkClicked(object sender, EventArgs e) {
 			// OK clears the selection before closing, so GetSelectedId then returns -1.
-			accountList.SetSelectedIndex(-1);
+			accountList.SelectedIndex = -1;
 			Close();
 		}
 
