@@ -11,6 +11,9 @@ namespace torveTec.PFO2
 	using Ledger = torveTec.PFO2.CategorySelection;
 	using ReminderHost = torveTec.PFO2.LicenceChecker;
 	using BudgetController = torveTec.PFO2.AccountDetailPanel;
+	using ReportDialog = torveTec.PFO2.ReportHost;
+	using AmountCategory = torveTec.PFO2.DetailedRecord;
+	using ColumnHeaderButton = App.Drawing.ColumnHeaderButton;
 
 	public class ReminderForm : Form
 	{
@@ -542,12 +545,13 @@ namespace torveTec.PFO2
 		private int selectedId;
 		private int columns;
 		private bool printBoth;
+		private float HeaderHeight;
 
 		public PerformanceReportGrid(Ledger ledger, ReportDialog host) : base(ledger, host)
 		{
 			this.selectedId = -1;
 			this.columns = 1;
-			this.Grid.A().A().a(new ClickHandler(this.OnOptionsClicked));
+			this.Host.Settings.Options.Picked += new PickerHandler(this.OnOptionsClicked);
 		}
 
 		private void OnOptionsClicked(object sender, PickerEventArgs e)
@@ -575,35 +579,35 @@ namespace torveTec.PFO2
 		protected override void ConfigureGrid()
 		{
 			base.ConfigureGrid();
-			((ReportPickerBase)this.Grid.A().A()).c(true);
-			this.Grid.A().A().c(true);
-			((ReportPickerBase)this.Grid.A().A()).c(true);
-			this.Grid.A().A().c(false);
-			this.Grid.A().A().c(true);
-			this.Grid.A().A().A(false);
-			this.Grid.A().A().c(false);
-			this.Grid.A().A(true);
-			this.Grid.A().a(false);
+			((ReportPickerBase)this.Host.Settings.Accounts).IsSelected = true;
+			this.Host.Settings.Accounts.IsSelected = true;
+			((ReportPickerBase)this.Host.Settings.Period).IsSelected = true;
+			this.Host.Settings.Categories.IsSelected = false;
+			this.Host.Settings.Options.IsSelected = true;
+			this.Host.Settings.GroupBy.Active = false;
+			this.Host.Settings.Tags.IsSelected = false;
+			this.Host.Settings.RunEnabled = true;
+			this.Host.Settings.SetRunButtonEnabled = false;
 		}
 
 		protected override void PrepareRows()
 		{
 			this.ApplyToolbarState(false);
-			this.Grid.k();
+			this.ReportList.Items.Clear();
 			if (!this.titleSet)
 			{
-				this.Grid.J().Clear();
-				this.Grid.J().A(new BaseForm.ColumnDefinition[]
+				this.ReportList.Columns.Clear();
+				this.ReportList.Columns.AddRange(new ColumnHeaderButton[]
 				{
-					new BaseForm.ColumnDefinition("TRDATE", "Date", false, true, false, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("PRICE", "Quote", false, true, false, -1, StringAlignment.Far)
+					new ColumnHeaderButton("TRDATE", "Date", false, true, false, -1, StringAlignment.Far),
+					new ColumnHeaderButton("PRICE", "Quote", false, true, false, -1, StringAlignment.Far)
 				});
 				// The view lists the newest date first; it is built once and later calls only
 				// change its filter.
-				this.View = new DataView(this.Grid.A(), "", "TRDATE DESC", DataViewRowState.CurrentRows);
+				this.View = new DataView(this.Grid.Iprices, "", "TRDATE DESC", DataViewRowState.CurrentRows);
 				this.titleSet = true;
 			}
-			this.Grid.A().a("");
+			this.Host.Settings.Message = "";
 			// An invalid criteria expression would throw from RowFilter; the error is shown in the
 			// grid's status text and the last working filter stays in effect.
 			try
@@ -612,24 +616,23 @@ namespace torveTec.PFO2
 			}
 			catch
 			{
-				this.Grid.A().a("Error : Please check your criteria");
+				this.Host.Settings.Message = "Error : Please check your criteria";
 			}
 		}
 
 		protected override void RefreshRows()
 		{
 			base.RefreshRows();
-			this.Grid.A().A().Maximum = this.View.Count;
-			this.selectedId = this.Grid.A().A().c();
+			this.Host.Progress.BusyBar.Maximum = this.View.Count;
+			this.selectedId = this.Host.Settings.Accounts.AccountId;
 			foreach (DataRowView dataRowView in this.View)
 			{
-				Ledger.BudgetRow row = dataRowView.Row as Ledger.BudgetRow;
-				AmountCategory value = new AmountCategory(row.A());
-				this.Grid.J().A(value);
-				this.Grid.A().A().PerformStep();
+				CategorySelection.TransactionRecord row = dataRowView.Row as CategorySelection.TransactionRecord;
+				AmountCategory value = new AmountCategory(row.Id);
+				this.ReportList.Items.Add(value);
+				this.Host.Progress.BusyBar.PerformStep();
 			}
-			this.Grid.Refresh();
-			this.C();
+			this.ReportList.Refresh();
 		}
 
 		protected override void SaveToFile(string path)
@@ -639,8 +642,8 @@ namespace torveTec.PFO2
 				// The first line is a fixed 6, then the two picker values, then
 				// "printBoth,columns"; ApplyGroupBy reads the same order back.
 				streamWriter.WriteLine(6);
-				streamWriter.WriteLine(this.Grid.A().A().GetValueText());
-				streamWriter.WriteLine(this.Grid.A().A().GetValueText());
+				streamWriter.WriteLine(this.Host.Settings.Accounts.GetValueText());
+				streamWriter.WriteLine(this.Host.Settings.Period.GetValueText());
 				string value = string.Format("{0},{1}", this.printBoth.ToString(), this.columns.ToString());
 				streamWriter.WriteLine(value);
 			}
@@ -649,10 +652,10 @@ namespace torveTec.PFO2
 		protected override void ApplyGroupBy(ArrayList values)
 		{
 			// values[0] must exist; an empty list throws here.
-			this.Grid.A().A().D(values[0] as string);
+			this.Host.Settings.Accounts.LoadValueText(values[0] as string);
 			if (values.Count > 1)
 			{
-				this.Grid.A().A().D(values[1] as string);
+				this.Host.Settings.Period.LoadValueText(values[1] as string);
 			}
 			if (values.Count > 2)
 			{
@@ -677,24 +680,24 @@ namespace torveTec.PFO2
 			Color color;
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
-				color = this.Grid.O();
-				this.TextBrush.Color = this.Grid.n();
+				color = SystemColors.HighlightText;
+				this.TextBrush.Color = this.ReportList.ListSelectedRowColor;
 				e.Graphics.FillRectangle(this.TextBrush, e.Bounds);
 			}
 			else
 			{
-				color = this.Grid.ForeColor;
+				color = this.ReportList.ForeColor;
 				e.Graphics.FillRectangle(Brushes.White, e.Bounds);
 			}
-			AmountCategory value = this.Grid.J().A(e.Index) as AmountCategory;
-			Ledger.BudgetRow row = this.Grid.A().a(((AccountNode)value).A());
+			AmountCategory value = this.ReportList.Items[e.Index] as AmountCategory;
+			CategorySelection.TransactionRecord row = this.Grid.Iprices.FindById(value.Id);
 			this.TextBrush.Color = color;
 			this.CellFormat.Alignment = StringAlignment.Far;
-			Rectangle bounds = this.Grid.j(0, e.Bounds);
-			e.Graphics.DrawString(row.A().ToShortDateString(), this.Grid.Font, this.TextBrush, bounds, this.CellFormat);
-			bounds = this.Grid.j(1, e.Bounds);
+			Rectangle bounds = this.ReportList.CalculateColumnRect(0, e.Bounds);
+			e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.ReportList.Font, this.TextBrush, bounds, this.CellFormat);
+			bounds = this.ReportList.CalculateColumnRect(1, e.Bounds);
 			decimal price = row.Price;
-			e.Graphics.DrawString(price.ToString("#,0.00####"), this.Grid.Font, this.TextBrush, bounds, this.CellFormat);
+			e.Graphics.DrawString(price.ToString("#,0.00####"), this.ReportList.Font, this.TextBrush, bounds, this.CellFormat);
 		}
 
 		protected override void PrintPage(PrintPageEventArgs e)
@@ -710,7 +713,7 @@ namespace torveTec.PFO2
 			{
 				// The grid lines show only on a detail-only first page; later pages of the list
 				// print without them.
-				if (this.Grid.A().A() == 1 && this.pageNumber == 1)
+				if (this.Host.Settings.GroupBy.GroupIndex == 1 && this.pageNumber == 1)
 				{
 					this.ShowGrid = true;
 					if (!this.printBoth)
@@ -728,12 +731,12 @@ namespace torveTec.PFO2
 			// start on page 2.
 			if (this.pageNumber == 1)
 			{
-				if (this.Grid.A().A() == 1 || this.printBoth)
+				if (this.Host.Settings.GroupBy.GroupIndex == 1 || this.printBoth)
 				{
 					this.HeaderHeight = this.PrintDetailPage(e);
 					// Shifts the rows down by the detail height plus one row height so they start
 					// below the detail.
-					num = this.HeaderHeight + (float)this.Grid.L();
+					num = this.HeaderHeight + (float)this.ReportList.ListItemHeight;
 					if (!this.printBoth)
 					{
 						return;
@@ -745,19 +748,18 @@ namespace torveTec.PFO2
 			// e.g. width 650 with 3 columns gives (650 - 60) / 3 = 196 per column; integer
 			// division drops the remainder.
 			float width = (float)(((e.MarginBounds.Width - num2 * (this.columns - 1)) / this.columns));
-			this.Grid.A(this.columns);
 			float num3 = (float)e.MarginBounds.Top + num;
 			int num4 = e.MarginBounds.Left;
 			int num5 = 0;
 			this.PrintHeader(e.Graphics);
-			RectangleF layoutRectangle = new RectangleF((float)num4, num3, (float)e.MarginBounds.Width, (float)this.Grid.L());
+			RectangleF layoutRectangle = new RectangleF((float)num4, num3, (float)e.MarginBounds.Width, (float)this.ReportList.ListItemHeight);
 			layoutRectangle.Width = width;
 			// Rows that fit in one column below the header offset; columns times this is the page
 			// capacity. A column count above the usable width, or a row height larger than the
 			// page, makes these values zero or negative and nothing prints.
-			int num6 = (int)((float)(e.MarginBounds.Height - num) / (float)this.Grid.L());
+			int num6 = (int)((float)(e.MarginBounds.Height - num) / (float)this.ReportList.ListItemHeight);
 			int num7 = num6 * this.columns;
-			while (num5 < num7 && this.printedRowCount < this.Grid.J().Count)
+			while (num5 < num7 && this.printedRowCount < this.ReportList.Items.Count)
 			{
 				// Each time a column fills, move right by one column plus the gap and restart at
 				// the top of the body.
@@ -768,20 +770,20 @@ namespace torveTec.PFO2
 				}
 				layoutRectangle.X = (float)num4;
 				layoutRectangle.Y = num3;
-				AmountCategory item = this.Grid.J().A(this.printedRowCount) as AmountCategory;
-				Ledger.BudgetRow row = this.Grid.A().a(((AccountNode)item).A());
+				AmountCategory item = this.ReportList.Items[this.printedRowCount] as AmountCategory;
+				CategorySelection.TransactionRecord row = this.Grid.Iprices.FindById(item.Id);
 				this.CellFormat.Alignment = StringAlignment.Near;
-				e.Graphics.DrawString(row.A().ToShortDateString(), this.Grid.Font, this.TextBrush, layoutRectangle, this.CellFormat);
+				e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.ReportList.Font, this.TextBrush, layoutRectangle, this.CellFormat);
 				this.CellFormat.Alignment = StringAlignment.Far;
-				e.Graphics.DrawString(row.Price.ToString("#,0.00####"), this.Grid.Font, this.TextBrush, layoutRectangle, this.CellFormat);
-				num3 += (float)this.Grid.L();
+				e.Graphics.DrawString(row.Price.ToString("#,0.00####"), this.ReportList.Font, this.TextBrush, layoutRectangle, this.CellFormat);
+				num3 += (float)this.ReportList.ListItemHeight;
 				num5++;
 				this.printedRowCount++;
 			}
 			this.PrintPageFooter(e.Graphics);
 			// printedRowCount persists across pages, so each page resumes where the last one
 			// stopped; it must be reset before a new print run.
-			e.HasMorePages = (this.printedRowCount < this.Grid.J().Count);
+			e.HasMorePages = (this.printedRowCount < this.ReportList.Items.Count);
 		}
 
 		protected override string GetReportTitle()
@@ -798,10 +800,10 @@ namespace torveTec.PFO2
 			view.RowFilter = string.Format("INV_ID = {0} AND TRDATE <= #{1}#", this.selectedId, date);
 			foreach (DataRowView dataRowView in view)
 			{
-				Ledger.TransactionRow row = dataRowView.Row as Ledger.TransactionRow;
-				if (row.B() == 0 || row.B() == 1)
+				CategorySelection.ItransRow row = dataRowView.Row as CategorySelection.ItransRow;
+				if (row.TrType == 0 || row.TrType == 1)
 				{
-					decimal d = -row.a();
+					decimal d = -row.Amount;
 					num += d;
 				}
 			}
