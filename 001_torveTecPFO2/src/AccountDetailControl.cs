@@ -110,15 +110,6 @@ namespace torveTec.PFO2
 			this.accountsManager.EndCurrentEdit();
 		}
 
-		protected override void OnValidated(EventArgs e)
-		{
-			base.OnValidated(e);
-			if (this.accountsManager != null)
-			{
-				this.accountsManager.EndCurrentEdit();
-			}
-		}
-
 		private void AddField(Label label, string text, TextBox box, int x, int y, int width)
 		{
 			label.AutoSize = true;

@@ -45,7 +45,7 @@ namespace torveTec.PFO2
 		/// </summary>
 		void AddRow(int index)
 		{
-			Ledger.TransactionRow account = (Ledger.TransactionRow)accountView[index].Row;
+			CategorySelection.TransactionRow account = (CategorySelection.TransactionRow)accountView[index].Row;
 			AccountRowItem item = new AccountRowItem(account.Id, account.Name);
 			item.Amount = account.Balance + ((FinanceForm)TopLevelControl).SchedulePanel.ComputeBalance(account.Id, false);
 			AccountGrid.Items.Add(item);
@@ -73,7 +73,7 @@ namespace torveTec.PFO2
 			DateTime first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-11);
 			foreach (DataRowView row in accountView)
 			{
-				Ledger.TransactionRow account = (Ledger.TransactionRow)row.Row;
+				CategorySelection.TransactionRow account = (CategorySelection.TransactionRow)row.Row;
 				bool visible = (account.Flags & ClosedFlag) != ClosedFlag;
 				ArrayList line = new ArrayList();
 				for (DateTime month = first; month <= DateTime.Today; month = month.AddMonths(1))
@@ -90,7 +90,7 @@ namespace torveTec.PFO2
 		private void InitializeComponent()
 		{
 			this.wdSplitContainer = new SplitContainer();
-			this.wdBarControl1 = new AccountBar();
+			this.wdBarControl1 = new BarCharts.LineChart();
 			this.accountGrid = new App.Drawing.ListingControl();
 			this.wdColumnDef2 = new App.Drawing.ColumnHeaderButton("NAME", "Account", true, true, false, 200, StringAlignment.Near);
 			this.wdColumnDef3 = new App.Drawing.ColumnHeaderButton("BALANCE", "Balance", true, true, false, 100, StringAlignment.Far);
