@@ -61,7 +61,8 @@ namespace torveTec.PFO2
             this.accountsPanel.Content = this.outerPanel;
             this.accountsPanel.Controls.Add(this.outerPanel);
             this.accountsPanel.PinHandler.Add(this.recurringPage);
-            this.recurringPage.Title = "Recurring Transactions";
+            this.recurringPage.Title = "Recurring";
+            this.recurringPage.Caption = "Recurring Transactions";
             this.recurringPage.Controls.Add(this.recurringList);
             this.recurringPage.Name = "recurringPage";
             this.recurringList.Dock = System.Windows.Forms.DockStyle.Fill;

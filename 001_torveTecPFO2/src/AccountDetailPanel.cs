@@ -35,7 +35,7 @@ namespace torveTec.PFO2
 			// -1 means no account is shown yet, so no real account id matches it.
 			selectedRow = -1;
 			InitializeComponent( );
-			accountsPanel.PinChanged +=  new EventHandler( OnTreeChanged ) ;
+			accountsPanel.SelectionChanged +=  new EventHandler( OnTreeChanged ) ;
 			this.AccountHeader.Expanded += new EventHandler( OnHeaderExpanded );
 			this.AccountHeader.Collapsed += new EventHandler( OnHeaderCollapsed );
 			this.closePeriodButton.Click +=  new EventHandler( OnClosePeriodClick ) ;
