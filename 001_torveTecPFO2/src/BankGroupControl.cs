@@ -206,12 +206,12 @@ namespace torveTec.PFO2
 			SelectedAccountId = position;
 			accountList.ShowAccounts(position);
 			
-			// The row is looked up after the list is filled; the root id -1 has no row, so the
-			// caption is kept then.
+			// The row is looked up after the list is filled; the root id -1 has no row and shows
+			// as "Accounts".
 			CategorySelection.TransactionRow i = db.Accounts.FindById(position);
 			// The detail control is positioned by the row's index in the table, not by its id.
 			int start = db.Accounts.Rows.IndexOf(i);
-			if (i != null) SetCaption(i.Name, ((FinanceForm)TopLevelControl).GetGroupName((AccountKind)i.AccountType));
+			SetCaption(i != null ? i.Name : "Accounts", ((FinanceForm)TopLevelControl).GetGroupName(i != null ? (AccountKind)i.AccountType : AccountKind.CashFlowGroup));
 			accountDetail.SetPosition(start);
 
 			BringToFront();

@@ -459,8 +459,8 @@ namespace torveTec.PFO2
 			this.dtpStart.DataBindings.Add(new Binding("VALUE", this.ledger, "budget.startdate"));
 			this.cbPeriod.DataBindings.Add(new Binding("SELECTEDINDEX", this.ledger, "budget.period"));
 			this.ntGoal.DataBindings.Add("VALUE", this.ledger, "budget.goal");
-			this.accountsManager = (this.BindingContext[this.ledger, "ACCOUNTS"] as CurrencyManager);
-			this.budgetManager = (this.BindingContext[this.ledger, "BUDGET"] as CurrencyManager);
+			this.accountsManager = (this.BindingContext[this.ledger, "accounts"] as CurrencyManager);
+			this.budgetManager = (this.BindingContext[this.ledger, "budget"] as CurrencyManager);
 			// The handler is added on every BindControls call and is never removed in the code
 			// here.
 			this.accountsManager.CurrentChanged += new EventHandler(this.accountsManager_CurrentChanged);
