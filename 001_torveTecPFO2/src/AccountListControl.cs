@@ -185,7 +185,7 @@ namespace torveTec.PFO2
 		internal void BindLedger(ref Ledger ledger)
 		{
 			this.db = ledger;
-			AccountGrid.RemoveAllControls(); AccountGrid.Items.Clear();
+			AccountGrid.RemoveAllControls(); AccountGrid.ClearItems();
 			
 			if (accountView != null)
 				accountView.Dispose();
@@ -215,7 +215,7 @@ namespace torveTec.PFO2
 
 		void Populate()
 		{
-			AccountGrid.RemoveAllControls(); AccountGrid.Items.Clear();
+			AccountGrid.RemoveAllControls(); AccountGrid.ClearItems();
 			// Total is zeroed before the rows are added and set from the tree afterwards, so the
 			// footer never shows the previous group's sum.
 			Total = 0;
