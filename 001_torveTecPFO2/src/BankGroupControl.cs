@@ -42,7 +42,7 @@ namespace torveTec.PFO2
 			this.accountBar.HeaderHeight = 27;
 			this.accountBar.ButtonHoverColor = System.Drawing.Color.LightSlateGray;
 			this.accountBar.Controls.Add(this.accountDetail);
-			this.accountBar.ForeColor = System.Drawing.Color.Gainsboro;
+			this.accountBar.BorderColor = System.Drawing.Color.Gainsboro;
 			this.accountBar.ExpandedHeight = 120;
 			this.accountBar.IsExpanded = true;
 			this.accountBar.Value = null;
