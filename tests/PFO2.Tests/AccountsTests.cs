@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using torveTec.PFO2;
+using Xunit;
+
+namespace PFO2.Tests
+{
+	public class AccountsTests
+	{
+		static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				T found = c as T ?? Find<T>(c);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
+		// Adds an account at the top of the account side through the tree's Add dialog, as the
+		// new-portfolio wizard does; type is the dialog's index (0 group, 1 account, 2 budget).
+		static int AddAccount(FinanceForm form, string name, int type, decimal amount)
+		{
+			EventHandler fill = null;
+			fill = delegate
+			{
+				AddAccountForm dialog = Application.OpenForms.OfType<AddAccountForm>().FirstOrDefault();
+				if (dialog == null || !dialog.Visible) return;
+				Application.Idle -= fill;
+				Find<TextBox>(dialog).Text = name;
+				Find<ComboBox>(dialog).SelectedIndex = type;
+				Find<ShadowDialogs.NumericTextBox>(dialog).Value = amount;
+				((Button)dialog.AcceptButton).PerformClick();
+			};
+			Application.Idle += fill;
+			form.SchedulePanel.AddAccount(true);
+			Application.Idle -= fill;
+			return ((CategorySelection.TransactionRow)form.Controller.Accounts.Select("NAME = '" + name + "'")[0]).Id;
+		}
+
+		static FinanceForm NewLedger()
+		{
+			FinanceForm form = new FinanceForm();
+			form.NewFile();
+			return form;
+		}
+
+		[Fact]
+		public void AddedAccountIsListedInTheTreeAndTheAccountsView()
+		{
+			FinanceForm form = NewLedger();
+			int id = AddAccount(form, "Current", 1, 50m);
+
+			Assert.NotNull(form.SchedulePanel.Tree.FindNodeByValue(form.SchedulePanel.Tree.Root, id));
+			form.SelectView(-1);
+			App.Drawing.ListingControl grid = Find<AccountListControl>(form.NetWorthPanel).AccountGrid;
+			Assert.Equal("Current", grid.Items.Cast<App.Drawing.ItemBase>().Single().Text);
+		}
+
+		[Fact]
+		public void EditingTheNameInTheDetailsRenamesTheAccount()
+		{
+			FinanceForm form = NewLedger();
+			int id = AddAccount(form, "Bank", 0, 0m);
+			form.SelectView(id);
+
+			AccountDetailControl details = Find<AccountDetailControl>(form.NetWorthPanel);
+			TextBox name = Find<TextBox>(details);
+			Assert.NotEqual(IntPtr.Zero, name.Handle); // bindings write back from created boxes
+			name.Text = "Savings";
+			details.ValidateChildren();
+
+			Assert.Equal("Savings", form.Controller.Accounts.FindById(id).Name);
+			Assert.Equal("SAVINGS", Find<DropDownPanel>(form.NetWorthPanel).Title);
+		}
+
+		[Fact]
+		public void BudgetGoalShowsOnTheIndicator()
+		{
+			FinanceForm form = NewLedger();
+			AddAccount(form, "Current", 1, 0m);
+			int id = AddAccount(form, "Food", 2, 120m);
+			form.SelectView(id);
+
+			Assert.Equal(120m, form.BudgetPanel.Indicator.Budget);
+			Assert.Equal(0m, form.BudgetPanel.Indicator.Actual);
+			Assert.Equal("Food", Find<BudgetDetailControl>(form.BudgetPanel).Controls["tbName"].Text);
+		}
+
+		[Fact]
+		public void HiddenAccountIsLeftOutOfTheGroupTotal()
+		{
+			FinanceForm form = NewLedger();
+			int id = AddAccount(form, "Current", 1, 40m);
+			form.SelectView(-1);
+			AccountListControl list = Find<AccountListControl>(form.NetWorthPanel);
+			Assert.Equal(40m, list.Total);
+
+			Control hidden = list.AccountGrid.GetControl(list.AccountGrid.Columns.FindIndexByText("Hidden"), 0);
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hidden, new object[] { EventArgs.Empty });
+
+			Assert.Equal(1, form.Controller.Accounts.FindById(id).Flags);
+			Assert.Equal(0m, list.Total);
+		}
+
+		[Fact]
+		public void PickerSelectsTheGivenAccount()
+		{
+			FinanceForm form = NewLedger();
+			int id = AddAccount(form, "Current", 1, 0m);
+
+			AccountPickerForm picker = new AccountPickerForm(form.Controller, id, false);
+			Assert.Equal(id, picker.GetSelectedId());
+			Assert.Equal("Current", picker.GetSelectedName());
+		}
+	}
+}
