@@ -8,6 +8,12 @@ namespace torveTec.PFO2
 	using System.IO;
 	using System.Windows.Forms;
 	using System.Collections;
+	using Ledger = torveTec.PFO2.CategorySelection;
+	using ReminderHost = torveTec.PFO2.LicenceChecker;
+	using BudgetController = torveTec.PFO2.AccountDetailPanel;
+	using ReportDialog = torveTec.PFO2.ReportHost;
+	using AmountCategory = torveTec.PFO2.DetailedRecord;
+	using ColumnHeaderButton = App.Drawing.ColumnHeaderButton;
 
 	public class ReminderForm : Form
 	{
@@ -50,7 +56,7 @@ namespace torveTec.PFO2
 			this.lblAppTitle.Size = new Size(0, 15);
 			this.lblAppTitle.TabIndex = 5;
 			this.pictureBox1.BackColor = Color.White;
-			this.pictureBox1.BackgroundImage = global::torveTec.PFO2.Properties.Resources.c();
+			this.pictureBox1.BackgroundImage = global::torveTec.PFO2.Properties.Resources.Logo;
 			this.pictureBox1.BackgroundImageLayout = ImageLayout.None;
 			this.pictureBox1.Location = new Point(12, 12);
 			this.pictureBox1.Name = "pictureBox1";
@@ -121,15 +127,15 @@ namespace torveTec.PFO2
 		{
 			this.InitializeComponent();
 			this.host = host;
-			this.lblAppTitle.Text = CaptionText.bac;
-			this.lblEval.Text = CaptionText.bad;
+			this.lblAppTitle.Text = Localizer.AppTitle;
+			this.lblEval.Text = Localizer.EvaluationLabel;
 			this.btnOK.Click += new EventHandler(this.btnOK_Click);
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			// Informs the host before closing.
-			this.host.B(true);
+			this.host.IsExitConfirmed = true;
 			base.Close();
 		}
 	}
@@ -139,7 +145,7 @@ namespace torveTec.PFO2
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.TextBox tbName;
 		private System.Windows.Forms.Label label1;
-		private CategoryPicker catPickerCtrl1;
+		private CategoryPicker2 catPickerCtrl1;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.TextBox tbNote;
 		private System.Windows.Forms.DateTimePicker dtpStart;
@@ -149,8 +155,8 @@ namespace torveTec.PFO2
 		private System.Windows.Forms.Label lblStart;
 		private System.Windows.Forms.CheckBox ckTotals;
 		private System.Windows.Forms.CheckBox ckReports;
-		private BaseForm.GroupPanel grpExclude;
-		private BaseForm.AmountBox ntGoal;
+		private ShadowDialogs.TitledGroupBox grpExclude;
+		private ShadowDialogs.NumericTextBox ntGoal;
 		private Ledger ledger;
 		private System.Windows.Forms.CurrencyManager accountsManager;
 		private System.Windows.Forms.CurrencyManager budgetManager;
@@ -179,9 +185,9 @@ namespace torveTec.PFO2
 			this.lblStart = new Label();
 			this.ckTotals = new CheckBox();
 			this.ckReports = new CheckBox();
-			this.grpExclude = new BaseForm.GroupPanel();
-			this.catPickerCtrl1 = new CategoryPicker();
-			this.ntGoal = new BaseForm.AmountBox();
+			this.grpExclude = new ShadowDialogs.TitledGroupBox();
+			this.catPickerCtrl1 = new CategoryPicker2();
+			this.ntGoal = new ShadowDialogs.NumericTextBox();
 			this.grpExclude.SuspendLayout();
 			base.SuspendLayout();
 			this.label2.AutoSize = true;
@@ -255,36 +261,36 @@ namespace torveTec.PFO2
 			this.ckReports.TabIndex = 1;
 			this.ckReports.Text = "&Reports";
 			this.ckReports.UseVisualStyleBackColor = true;
-			this.grpExclude.A(ContentAlignment.MiddleCenter);
-			this.grpExclude.A(SystemColors.ActiveBorder);
-			this.grpExclude.A("Exclude from");
+			this.grpExclude.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.grpExclude.SetBorderColor(SystemColors.ActiveBorder);
+			this.grpExclude.SetCaption("Exclude from");
 			this.grpExclude.Controls.Add(this.ckTotals);
 			this.grpExclude.Controls.Add(this.ckReports);
-			this.grpExclude.A(DateComparer.GroupBoxStyle.Rounded);
-			this.grpExclude.A(0f);
-			this.grpExclude.a(Color.Empty);
-			this.grpExclude.B(Color.Empty);
-			this.grpExclude.a(false);
+			this.grpExclude.SetEdges(Borders.BorderEdges.All);
+			this.grpExclude.SetGradientAngle(0f);
+			this.grpExclude.SetGradientStartColor(Color.Empty);
+			this.grpExclude.SetGradientEndColor(Color.Empty);
+			this.grpExclude.SetFillBackground(false);
 			this.grpExclude.Location = new Point(254, 85);
 			this.grpExclude.Name = "wdGroupBox1";
 			this.grpExclude.Size = new Size(217, 48);
 			this.grpExclude.TabIndex = 12;
-			this.grpExclude.A(HorizontalAlignment.Left);
-			this.grpExclude.A(false);
+			this.grpExclude.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.grpExclude.SetRoundCorners(false);
 			this.catPickerCtrl1.BackColor = Color.Transparent;
 			this.catPickerCtrl1.CatID = -2;
 			this.catPickerCtrl1.Location = new Point(61, 34);
 			this.catPickerCtrl1.Name = "catPickerCtrl1";
 			this.catPickerCtrl1.Size = new Size(110, 21);
 			this.catPickerCtrl1.TabIndex = 3;
-			this.ntGoal.a(false);
+			this.ntGoal.SetAllowNegative(false);
 			this.ntGoal.Location = new Point(61, 113);
 			this.ntGoal.Name = "ntGoal";
 			this.ntGoal.Size = new Size(84, 20);
 			this.ntGoal.TabIndex = 13;
 			this.ntGoal.Text = "0.00";
 			this.ntGoal.TextAlign = HorizontalAlignment.Right;
-			this.ntGoal.A((BaseForm.AmountBox)null);
+			this.ntGoal.SetLinkedBox(null);
 			this.ntGoal.Value = new decimal(new int[]
 			{
 				0,
@@ -345,8 +351,8 @@ namespace torveTec.PFO2
 		private void ntGoal_Leave(object sender, EventArgs e)
 		{
 			decimal value = this.ntGoal.Value;
-			this.controller.A().A(value);
-			this.controller.A().c();
+			this.controller.Indicator.Budget = value;
+			this.controller.LedgerView.RefreshEntries();
 		}
 
 		private void cbPeriod_SelectedIndexChanged(object sender, EventArgs e)
@@ -366,12 +372,12 @@ namespace torveTec.PFO2
 		{
 			if (this.accountsManager != null && this.accountsManager.Position != -1)
 			{
-				Ledger.AccountRow accountRow = ((DataRowView)this.accountsManager.Current).Row as Ledger.AccountRow;
+				CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
 				// Only accounts of kind 2 update the exclusion checkboxes; for other accounts the
 				// boxes keep their previous state.
-				if (accountRow.b() == 2)
+				if (accountRow.AccountType == 2)
 				{
-					int num = accountRow.a();
+					int num = accountRow.Flags;
 					// Bit 1 marks exclusion from totals and bit 2 exclusion from reports; the two
 					// click handlers set or clear the same bits.
 					this.ckReports.Checked = ((num & 2) == 2);
@@ -382,8 +388,8 @@ namespace torveTec.PFO2
 
 		private void ckTotals_Click(object sender, EventArgs e)
 		{
-			Ledger.AccountRow accountRow = ((DataRowView)this.accountsManager.Current).Row as Ledger.AccountRow;
-			int num = accountRow.a();
+			CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
+			int num = accountRow.Flags;
 			if (this.ckTotals.Checked)
 			{
 				num |= 1;
@@ -394,14 +400,14 @@ namespace torveTec.PFO2
 				// same for the reports bit.
 				num &= -2;
 			}
-			accountRow.a(num);
-			((FinanceForm)base.TopLevelControl).A().Refresh();
+			accountRow.Flags = num;
+			((FinanceForm)base.TopLevelControl).SchedulePanel.Refresh();
 		}
 
 		private void ckReports_Click(object sender, EventArgs e)
 		{
-			Ledger.AccountRow accountRow = ((DataRowView)this.accountsManager.Current).Row as Ledger.AccountRow;
-			int num = accountRow.a();
+			CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
+			int num = accountRow.Flags;
 			if (this.ckReports.Checked)
 			{
 				num |= 2;
@@ -410,7 +416,7 @@ namespace torveTec.PFO2
 			{
 				num &= -3;
 			}
-			accountRow.a(num);
+			accountRow.Flags = num;
 		}
 
 		protected override bool ProcessDialogKey(Keys keyData)
@@ -438,7 +444,7 @@ namespace torveTec.PFO2
 		internal void BindBudget(ref Ledger ledger)
 		{
 			this.ledger = ledger;
-			this.catPickerCtrl1.A(ref ledger);
+			this.catPickerCtrl1.BindLedger(ref ledger);
 			this.BindControls();
 		}
 
@@ -453,8 +459,8 @@ namespace torveTec.PFO2
 			this.dtpStart.DataBindings.Add(new Binding("VALUE", this.ledger, "budget.startdate"));
 			this.cbPeriod.DataBindings.Add(new Binding("SELECTEDINDEX", this.ledger, "budget.period"));
 			this.ntGoal.DataBindings.Add("VALUE", this.ledger, "budget.goal");
-			this.accountsManager = (this.BindingContext[this.ledger, "ACCOUNTS"] as CurrencyManager);
-			this.budgetManager = (this.BindingContext[this.ledger, "BUDGET"] as CurrencyManager);
+			this.accountsManager = (this.BindingContext[this.ledger, "accounts"] as CurrencyManager);
+			this.budgetManager = (this.BindingContext[this.ledger, "budget"] as CurrencyManager);
 			// The handler is added on every BindControls call and is never removed in the code
 			// here.
 			this.accountsManager.CurrentChanged += new EventHandler(this.accountsManager_CurrentChanged);
@@ -539,12 +545,13 @@ namespace torveTec.PFO2
 		private int selectedId;
 		private int columns;
 		private bool printBoth;
+		private float HeaderHeight;
 
 		public PerformanceReportGrid(Ledger ledger, ReportDialog host) : base(ledger, host)
 		{
 			this.selectedId = -1;
 			this.columns = 1;
-			this.Grid.A().A().a(new ClickHandler(this.OnOptionsClicked));
+			this.Host.Settings.Options.Picked += new PickerHandler(this.OnOptionsClicked);
 		}
 
 		private void OnOptionsClicked(object sender, PickerEventArgs e)
@@ -572,35 +579,35 @@ namespace torveTec.PFO2
 		protected override void ConfigureGrid()
 		{
 			base.ConfigureGrid();
-			((ReportPickerBase)this.Grid.A().A()).c(true);
-			this.Grid.A().A().c(true);
-			((ReportPickerBase)this.Grid.A().A()).c(true);
-			this.Grid.A().A().c(false);
-			this.Grid.A().A().c(true);
-			this.Grid.A().A().A(false);
-			this.Grid.A().A().c(false);
-			this.Grid.A().A(true);
-			this.Grid.A().a(false);
+			((ReportPickerBase)this.Host.Settings.Accounts).IsSelected = true;
+			this.Host.Settings.Accounts.IsSelected = true;
+			((ReportPickerBase)this.Host.Settings.Period).IsSelected = true;
+			this.Host.Settings.Categories.IsSelected = false;
+			this.Host.Settings.Options.IsSelected = true;
+			this.Host.Settings.GroupBy.Active = false;
+			this.Host.Settings.Tags.IsSelected = false;
+			this.Host.Settings.RunEnabled = true;
+			this.Host.Settings.SetRunButtonEnabled = false;
 		}
 
 		protected override void PrepareRows()
 		{
 			this.ApplyToolbarState(false);
-			this.Grid.k();
+			this.ReportList.Items.Clear();
 			if (!this.titleSet)
 			{
-				this.Grid.J().Clear();
-				this.Grid.J().A(new BaseForm.ColumnDefinition[]
+				this.ReportList.Columns.Clear();
+				this.ReportList.Columns.AddRange(new ColumnHeaderButton[]
 				{
-					new BaseForm.ColumnDefinition("TRDATE", "Date", false, true, false, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("PRICE", "Quote", false, true, false, -1, StringAlignment.Far)
+					new ColumnHeaderButton("TRDATE", "Date", false, true, false, -1, StringAlignment.Far),
+					new ColumnHeaderButton("PRICE", "Quote", false, true, false, -1, StringAlignment.Far)
 				});
 				// The view lists the newest date first; it is built once and later calls only
 				// change its filter.
-				this.View = new DataView(this.Grid.A(), "", "TRDATE DESC", DataViewRowState.CurrentRows);
+				this.View = new DataView(this.Grid.Iprices, "", "TRDATE DESC", DataViewRowState.CurrentRows);
 				this.titleSet = true;
 			}
-			this.Grid.A().a("");
+			this.Host.Settings.Message = "";
 			// An invalid criteria expression would throw from RowFilter; the error is shown in the
 			// grid's status text and the last working filter stays in effect.
 			try
@@ -609,24 +616,23 @@ namespace torveTec.PFO2
 			}
 			catch
 			{
-				this.Grid.A().a("Error : Please check your criteria");
+				this.Host.Settings.Message = "Error : Please check your criteria";
 			}
 		}
 
 		protected override void RefreshRows()
 		{
 			base.RefreshRows();
-			this.Grid.A().A().Maximum = this.View.Count;
-			this.selectedId = this.Grid.A().A().c();
+			this.Host.Progress.BusyBar.Maximum = this.View.Count;
+			this.selectedId = this.Host.Settings.Accounts.AccountId;
 			foreach (DataRowView dataRowView in this.View)
 			{
-				Ledger.BudgetRow row = dataRowView.Row as Ledger.BudgetRow;
-				AmountCategory value = new AmountCategory(row.A());
-				this.Grid.J().A(value);
-				this.Grid.A().A().PerformStep();
+				CategorySelection.TransactionRecord row = dataRowView.Row as CategorySelection.TransactionRecord;
+				AmountCategory value = new AmountCategory(row.Id);
+				this.ReportList.Items.Add(value);
+				this.Host.Progress.BusyBar.PerformStep();
 			}
-			this.Grid.Refresh();
-			this.C();
+			this.ReportList.Refresh();
 		}
 
 		protected override void SaveToFile(string path)
@@ -636,8 +642,8 @@ namespace torveTec.PFO2
 				// The first line is a fixed 6, then the two picker values, then
 				// "printBoth,columns"; ApplyGroupBy reads the same order back.
 				streamWriter.WriteLine(6);
-				streamWriter.WriteLine(this.Grid.A().A().GetValueText());
-				streamWriter.WriteLine(this.Grid.A().A().GetValueText());
+				streamWriter.WriteLine(this.Host.Settings.Accounts.GetValueText());
+				streamWriter.WriteLine(this.Host.Settings.Period.GetValueText());
 				string value = string.Format("{0},{1}", this.printBoth.ToString(), this.columns.ToString());
 				streamWriter.WriteLine(value);
 			}
@@ -646,10 +652,10 @@ namespace torveTec.PFO2
 		protected override void ApplyGroupBy(ArrayList values)
 		{
 			// values[0] must exist; an empty list throws here.
-			this.Grid.A().A().D(values[0] as string);
+			this.Host.Settings.Accounts.LoadValueText(values[0] as string);
 			if (values.Count > 1)
 			{
-				this.Grid.A().A().D(values[1] as string);
+				this.Host.Settings.Period.LoadValueText(values[1] as string);
 			}
 			if (values.Count > 2)
 			{
@@ -674,24 +680,24 @@ namespace torveTec.PFO2
 			Color color;
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
-				color = this.Grid.O();
-				this.TextBrush.Color = this.Grid.n();
+				color = SystemColors.HighlightText;
+				this.TextBrush.Color = this.ReportList.ListSelectedRowColor;
 				e.Graphics.FillRectangle(this.TextBrush, e.Bounds);
 			}
 			else
 			{
-				color = this.Grid.ForeColor;
+				color = this.ReportList.ForeColor;
 				e.Graphics.FillRectangle(Brushes.White, e.Bounds);
 			}
-			AmountCategory value = this.Grid.J().A(e.Index) as AmountCategory;
-			Ledger.BudgetRow row = this.Grid.A().a(((AccountNode)value).A());
+			AmountCategory value = this.ReportList.Items[e.Index] as AmountCategory;
+			CategorySelection.TransactionRecord row = this.Grid.Iprices.FindById(value.Id);
 			this.TextBrush.Color = color;
 			this.CellFormat.Alignment = StringAlignment.Far;
-			Rectangle bounds = this.Grid.j(0, e.Bounds);
-			e.Graphics.DrawString(row.A().ToShortDateString(), this.Grid.Font, this.TextBrush, bounds, this.CellFormat);
-			bounds = this.Grid.j(1, e.Bounds);
+			Rectangle bounds = this.ReportList.CalculateColumnRect(0, e.Bounds);
+			e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.ReportList.Font, this.TextBrush, bounds, this.CellFormat);
+			bounds = this.ReportList.CalculateColumnRect(1, e.Bounds);
 			decimal price = row.Price;
-			e.Graphics.DrawString(price.ToString("#,0.00####"), this.Grid.Font, this.TextBrush, bounds, this.CellFormat);
+			e.Graphics.DrawString(price.ToString("#,0.00####"), this.ReportList.Font, this.TextBrush, bounds, this.CellFormat);
 		}
 
 		protected override void PrintPage(PrintPageEventArgs e)
@@ -707,7 +713,7 @@ namespace torveTec.PFO2
 			{
 				// The grid lines show only on a detail-only first page; later pages of the list
 				// print without them.
-				if (this.Grid.A().A() == 1 && this.pageNumber == 1)
+				if (this.Host.Settings.GroupBy.GroupIndex == 1 && this.pageNumber == 1)
 				{
 					this.ShowGrid = true;
 					if (!this.printBoth)
@@ -725,12 +731,12 @@ namespace torveTec.PFO2
 			// start on page 2.
 			if (this.pageNumber == 1)
 			{
-				if (this.Grid.A().A() == 1 || this.printBoth)
+				if (this.Host.Settings.GroupBy.GroupIndex == 1 || this.printBoth)
 				{
 					this.HeaderHeight = this.PrintDetailPage(e);
 					// Shifts the rows down by the detail height plus one row height so they start
 					// below the detail.
-					num = this.HeaderHeight + (float)this.Grid.L();
+					num = this.HeaderHeight + (float)this.ReportList.ListItemHeight;
 					if (!this.printBoth)
 					{
 						return;
@@ -742,19 +748,18 @@ namespace torveTec.PFO2
 			// e.g. width 650 with 3 columns gives (650 - 60) / 3 = 196 per column; integer
 			// division drops the remainder.
 			float width = (float)(((e.MarginBounds.Width - num2 * (this.columns - 1)) / this.columns));
-			this.Grid.A(this.columns);
 			float num3 = (float)e.MarginBounds.Top + num;
 			int num4 = e.MarginBounds.Left;
 			int num5 = 0;
 			this.PrintHeader(e.Graphics);
-			RectangleF layoutRectangle = new RectangleF((float)num4, num3, (float)e.MarginBounds.Width, (float)this.Grid.L());
+			RectangleF layoutRectangle = new RectangleF((float)num4, num3, (float)e.MarginBounds.Width, (float)this.ReportList.ListItemHeight);
 			layoutRectangle.Width = width;
 			// Rows that fit in one column below the header offset; columns times this is the page
 			// capacity. A column count above the usable width, or a row height larger than the
 			// page, makes these values zero or negative and nothing prints.
-			int num6 = (int)((float)(e.MarginBounds.Height - num) / (float)this.Grid.L());
+			int num6 = (int)((float)(e.MarginBounds.Height - num) / (float)this.ReportList.ListItemHeight);
 			int num7 = num6 * this.columns;
-			while (num5 < num7 && this.printedRowCount < this.Grid.J().Count)
+			while (num5 < num7 && this.printedRowCount < this.ReportList.Items.Count)
 			{
 				// Each time a column fills, move right by one column plus the gap and restart at
 				// the top of the body.
@@ -765,20 +770,20 @@ namespace torveTec.PFO2
 				}
 				layoutRectangle.X = (float)num4;
 				layoutRectangle.Y = num3;
-				AmountCategory item = this.Grid.J().A(this.printedRowCount) as AmountCategory;
-				Ledger.BudgetRow row = this.Grid.A().a(((AccountNode)item).A());
+				AmountCategory item = this.ReportList.Items[this.printedRowCount] as AmountCategory;
+				CategorySelection.TransactionRecord row = this.Grid.Iprices.FindById(item.Id);
 				this.CellFormat.Alignment = StringAlignment.Near;
-				e.Graphics.DrawString(row.A().ToShortDateString(), this.Grid.Font, this.TextBrush, layoutRectangle, this.CellFormat);
+				e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.ReportList.Font, this.TextBrush, layoutRectangle, this.CellFormat);
 				this.CellFormat.Alignment = StringAlignment.Far;
-				e.Graphics.DrawString(row.Price.ToString("#,0.00####"), this.Grid.Font, this.TextBrush, layoutRectangle, this.CellFormat);
-				num3 += (float)this.Grid.L();
+				e.Graphics.DrawString(row.Price.ToString("#,0.00####"), this.ReportList.Font, this.TextBrush, layoutRectangle, this.CellFormat);
+				num3 += (float)this.ReportList.ListItemHeight;
 				num5++;
 				this.printedRowCount++;
 			}
 			this.PrintPageFooter(e.Graphics);
 			// printedRowCount persists across pages, so each page resumes where the last one
 			// stopped; it must be reset before a new print run.
-			e.HasMorePages = (this.printedRowCount < this.Grid.J().Count);
+			e.HasMorePages = (this.printedRowCount < this.ReportList.Items.Count);
 		}
 
 		protected override string GetReportTitle()
@@ -795,10 +800,10 @@ namespace torveTec.PFO2
 			view.RowFilter = string.Format("INV_ID = {0} AND TRDATE <= #{1}#", this.selectedId, date);
 			foreach (DataRowView dataRowView in view)
 			{
-				Ledger.TransactionRow row = dataRowView.Row as Ledger.TransactionRow;
-				if (row.B() == 0 || row.B() == 1)
+				CategorySelection.ItransRow row = dataRowView.Row as CategorySelection.ItransRow;
+				if (row.TrType == 0 || row.TrType == 1)
 				{
-					decimal d = -row.a();
+					decimal d = -row.Amount;
 					num += d;
 				}
 			}
