@@ -177,8 +177,8 @@ namespace torveTec.PFO2
         }
 
         #region Properties
-        private global::Support.AccountTree Tree {
-        	get { return categoryTree.Host; }
+        private App.Drawing.TreeListView Tree {
+        	get { return categoryTree.arListBox; }
         }
         public bool ShowBorder {
             get { return this.showBorder; }

@@ -19,7 +19,7 @@ namespace torveTec.PFO2
 	    	if (e.KeyChar == '\r') 
 	    	{
 	    		this.CommitEdit();
-	    		this.categoryTree.Host.Refresh();
+	    		this.categoryTree.arListBox.Refresh();
 	    		e.Handled = true;
 	    	}
 	    }
@@ -27,10 +27,10 @@ namespace torveTec.PFO2
 	    	this.CommitEdit();
 	    }
 	    private void OnTreeSelectionChanged(object sender, EventArgs e) {
-	    	global::Support.TreeItem selected = this.Tree.SelectedItem;
+	    	App.Drawing.TreeNode selected = this.Tree.SelectedNode;
 	    	if ((object)selected != null) {
-	    		this.tbEdit.Text = selected.Text;
-	    		this.lblPath.Text = this.Tree.GetPath(" : ");
+	    		this.tbEdit.Text = selected.Name;
+	    		this.lblPath.Text = this.Tree.GetNodePath(" : ");
 	    	} else {
 	    		lblPath.Text = "";
 	    	}
@@ -62,7 +62,7 @@ namespace torveTec.PFO2
 	    		if (drEdit.Name!=tbEdit.Text) {
 	    			drEdit.Name = tbEdit.Text;
 	    			drEdit.EndEdit();
-	    			currentItem.Text = tbEdit.Text;
+	    			currentItem.Name = tbEdit.Text;
 	    		}
 	    	}
 	    }	
@@ -71,10 +71,10 @@ namespace torveTec.PFO2
     		Point location = this.PointToScreen(editPanel.Location);
     		dialog.Location = location;
     		if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-				CategorySelection.AccountRow row = categoryData.Accounts.NewAccountRow();
+				CategorySelection.AccountRow row = categoryData.Category.NewCategoryRow();
     			row.Name = dialog.Name;
-    			global::Support.TreeItem selected = this.Tree.SelectedItem;
-				new global::Support.TreeItem(row.Name);
+    			App.Drawing.TreeNode selected = this.Tree.SelectedNode;
+				new App.Drawing.TreeNode(row.Name);
     			if ((object)selected == null) {
     				row.ParentId = -1;
     			}
@@ -83,13 +83,13 @@ namespace torveTec.PFO2
     				row.ParentId = parentRow.Id;
     			}
     			row.EndEdit();
-    			categoryData.Accounts.Rows.Add(row);
-    			this.Tree.AddItem(row.Name, row, true);
+    			categoryData.Category.Rows.Add(row);
+    			this.Tree.AddNodeCore(row.Name, row, true);
     			UpdateButtons();
     		}
     	}
 	    private void OnMakeSubClick(object sender, EventArgs e) {
-	    	global::Support.TreeItem item = this.Tree.Indent();
+	    	App.Drawing.TreeNode item = this.Tree.Indent();
 	    	if ((object)item != null) {
 	    		CategorySelection.AccountRow row = item.Tag as CategorySelection.AccountRow;
 	    		CategorySelection.AccountRow parentRow = item.Parent.Tag as CategorySelection.AccountRow;
@@ -98,7 +98,7 @@ namespace torveTec.PFO2
 	    	}
 	    }
 	    private void OnPromoteClick(object sender, EventArgs e) {
-	    	global::Support.TreeItem item = this.Tree.Outdent();
+	    	App.Drawing.TreeNode item = this.Tree.Outdent();
 	    	if ((object)item != null) {
 	    		CategorySelection.AccountRow row = item.Tag as CategorySelection.AccountRow;
 	    		row.ParentId = -1;
@@ -113,6 +113,40 @@ namespace torveTec.PFO2
 	    }
 	    #endregion	    
 	    #region Methods
+		public CategoryManagerControl() {
+			InitializeComponent();
+			this.Tree.SelectionChanged += new App.Drawing.StateChangedHandler(this.OnTreeSelectionChanged);
+			this.tbEdit.KeyPress += new KeyPressEventHandler(this.OnEditKeyPress);
+			this.tbEdit.Leave += new EventHandler(this.OnEditLeave);
+			this.btnAdd.Click += new EventHandler(this.OnAddClick);
+			this.btnDelete.Click += new EventHandler(this.OnDeleteClick);
+			this.btnMakeSub.Click += new EventHandler(this.OnMakeSubClick);
+			this.btnPromote.Click += new EventHandler(this.OnPromoteClick);
+			this.btnUp.Click += delegate { this.Tree.MoveUp(); };
+			this.btnDown.Click += delegate { this.Tree.MoveDown(); };
+		}
+		/// <summary>
+		/// The name box and Delete are usable only while a category is selected.
+		/// </summary>
+		private void UpdateButtons() {
+			this.tbEdit.Visible = this.btnDelete.Enabled = (object)this.currentItem != null;
+		}
+		/// <summary>
+		/// Deletes the selected category together with its sub categories.
+		/// </summary>
+		private void OnDeleteClick(object sender, EventArgs e) {
+			this.DeleteRows(this.currentItem);
+			this.Tree.RemoveSelected();
+			this.currentItem = null;
+			this.lblPath.Text = "";
+			UpdateButtons();
+		}
+		private void DeleteRows(App.Drawing.TreeNode item) {
+			foreach (App.Drawing.TreeNode child in item.Nodes) {
+				this.DeleteRows(child);
+			}
+			((CategorySelection.AccountRow)item.Tag).Delete();
+		}
 	    /// <summary>
 	    /// Allows user to manage categories
 	    /// </summary>
@@ -124,12 +158,12 @@ namespace torveTec.PFO2
     	}
     	#endregion
     	
-		private int MeasureItemWidth(global::Support.TreeItem item) {
-			int width = this.categoryTree.Host.ClientSize.Width;
-			Graphics graphics = this.categoryTree.Host.CreateGraphics();
+		private int MeasureItemWidth(App.Drawing.TreeNode item) {
+			int width = this.categoryTree.arListBox.ClientSize.Width;
+			Graphics graphics = this.categoryTree.arListBox.CreateGraphics();
 			try 
 			{
-				int textWidth = (int)graphics.MeasureString(item.Text, this.categoryTree.Host.Font).Width + 6;
+				int textWidth = (int)graphics.MeasureString(item.Name, this.categoryTree.arListBox.Font).Width + 6;
 				width = 20 + textWidth;
 			}
 			finally 
@@ -148,6 +182,6 @@ namespace torveTec.PFO2
 			}
 		}
 		
-		global::Support.TreeItem currentItem = null;
+		App.Drawing.TreeNode currentItem = null;
     }
 }

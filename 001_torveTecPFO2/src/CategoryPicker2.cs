@@ -1,4 +1,3 @@
-using A;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -12,12 +11,12 @@ namespace torveTec.PFO2
 	/// </summary>
 	public class CategoryPicker2 : UserControl
 	{
-		private Ledger ledger;
+		private CategorySelection ledger;
 
 		private CategoryPopup popup;
 
 		/// <summary>
-		/// -2 is the value until CatID is set. -1 shows CaptionText.C and blocks the popup unless
+		/// -2 is the value until CatID is set. -1 shows Localizer.SplitLabel and blocks the popup unless
 		/// its list is enabled.
 		/// </summary>
 		private int categoryId = -2;
@@ -138,7 +137,7 @@ namespace torveTec.PFO2
 			this.popup.Focus();
 		}
 
-		internal void BindLedger(ref Ledger ledger)
+		internal void BindLedger(ref CategorySelection ledger)
 		{
 			this.ledger = ledger;
 			this.popup.SetLedger(ref ledger);
@@ -148,14 +147,14 @@ namespace torveTec.PFO2
 		{
 			if (this.categoryId == -1)
 			{
-				this.DisplayBox.Text = CaptionText.C;
+				this.DisplayBox.Text = Localizer.SplitLabel;
 				return;
 			}
 			// Lookup errors are swallowed and leave the text empty.
-			Ledger.CategoryItem category = null;
+			CategorySelection.AccountRow category = null;
 			try
 			{
-				category = this.ledger.A().a(this.categoryId);
+				category = this.ledger.Category.FindById(this.categoryId);
 			}
 			catch
 			{
@@ -165,10 +164,10 @@ namespace torveTec.PFO2
 				this.DisplayBox.Text = "";
 				return;
 			}
-			Ledger.CategoryItem parent = this.ledger.A().a(category.a());
+			CategorySelection.AccountRow parent = this.ledger.Category.FindById(category.ParentId);
 			// Shows parent, separator and name, for example "Home:Rent"; a category without a
 			// parent shows just its name.
-			this.DisplayBox.Text = string.Format("{0}{1}{2}", (parent != null) ? parent.A() : "", (parent != null) ? this.separator.ToString() : "", (category != null) ? category.A() : "");
+			this.DisplayBox.Text = string.Format("{0}{1}{2}", (parent != null) ? parent.Name : "", (parent != null) ? this.separator.ToString() : "", (category != null) ? category.Name : "");
 		}
 
 		private void PositionPopup()

@@ -111,6 +111,25 @@ namespace torveTec.PFO2
 		}
 		#endregion
 
+        internal CategoryPopup(CategoryPicker2 picker)
+        {
+            InitializeComponent();
+            actFieldDispCtrl = picker;
+            btnAccept.Click += new EventHandler(btnAccept_Click);
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+            catListCtrl1.arListBox.ListBoxDoubleClick += new App.Drawing.CellChangeHandler(catListCtrl1_CatDoubleClicked);
+        }
+
+        /// <summary>
+        /// Selects the picker's current category, if it has one, when the popup opens.
+        /// </summary>
+        private void UpdateActPickerDisplayer()
+        {
+            CategorySelection.AccountRow row = m_ledger.Category.FindById(actFieldDispCtrl.CatID);
+            if (row != null)
+                catListCtrl1.arListBox.SelectByValue(row);
+        }
+
         public string Title
         {
             get { return m_founcined; }
@@ -142,7 +161,7 @@ namespace torveTec.PFO2
         /// <summary>
         /// A double-click on a category accepts it, the same as the Accept button.
         /// </summary>
-        private void catListCtrl1_CatDoubleClicked(object sender, global::BaseForm.ActivationEventArgs e)
+        private void catListCtrl1_CatDoubleClicked(object sender, App.Drawing.TreeMouseEventArgs e)
         {
             btnAccept_Click(null,null);
         }
@@ -285,11 +304,11 @@ namespace torveTec.PFO2
         /// </summary>
         private int GetSelectionCatID()
         {
-            global::BaseForm.TreeItem ac = catListCtrl1.CatList.SelectedItem;
+            App.Drawing.TreeNode ac = catListCtrl1.arListBox.SelectedNode;
             if ( ac != null)
             {
-                CategorySelection.AccountRow cat = ac.Node as CategorySelection.AccountRow;
-                if ( cat != null ) return cat.ID;
+                CategorySelection.AccountRow cat = ac.Tag as CategorySelection.AccountRow;
+                if ( cat != null ) return cat.Id;
                 else return -1;
             }
             else

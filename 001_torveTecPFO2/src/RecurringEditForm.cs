@@ -15,11 +15,11 @@ namespace torveTec.PFO2
 		private bool isNew;
 		private System.ComponentModel.IContainer components;
 		private ColorComboBox cbFlags;
-		private BaseForm.GroupPanel wdGroupBox1;
-		private BaseForm.HorizontalLine wdHorzLine2;
+		private ShadowDialogs.TitledGroupBox wdGroupBox1;
+		private ShadowDialogs.HorizontalSeparator wdHorzLine2;
 		private System.Windows.Forms.Label label7;
 		private System.Windows.Forms.TextBox tbNote;
-		private BaseForm.AmountBox tbAmount;
+		private ShadowDialogs.NumericTextBox tbAmount;
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.TextBox tbDescription;
 		private System.Windows.Forms.Label label3;
@@ -28,7 +28,7 @@ namespace torveTec.PFO2
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.DateTimePicker dateTimePicker1;
-		private BaseForm.GroupPanel wdGroupBox2;
+		private ShadowDialogs.TitledGroupBox wdGroupBox2;
 		private System.Windows.Forms.ComboBox cbRemind;
 		private System.Windows.Forms.ComboBox cbRecurs;
 		private System.Windows.Forms.Label label10;
@@ -38,9 +38,9 @@ namespace torveTec.PFO2
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.ComboBox cbAccount;
 		private System.Windows.Forms.Label label12;
-		private BaseForm.GroupPanel wdGroupBoxAC;
+		private ShadowDialogs.TitledGroupBox wdGroupBoxAC;
 		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-		private BaseForm.GroupPanel wdGroupBoxTxAc;
+		private ShadowDialogs.TitledGroupBox wdGroupBoxTxAc;
 		private System.Windows.Forms.ComboBox cbTxAccount;
 		private System.Windows.Forms.Label label13;
 		private CategoryPicker2 catPickerCtrl1;
@@ -63,9 +63,9 @@ namespace torveTec.PFO2
 			if( initialAccountId == -255)
 				this.AccountGroupVisible = true;
 			 else
-				btnOK.Enabled = true;
+				OkButton.Enabled = true;
 
-			catPickerCtrl1.Initialize(ref data);
+			catPickerCtrl1.BindLedger(ref data);
 
 			// Populate combo boxes
 			string filter = string.Format( "ACTYPE = {0} OR ACTYPE = {1}"
@@ -117,11 +117,11 @@ namespace torveTec.PFO2
 			// Only an OK close is checked. An invalid amount keeps the dialog open; Cancel always
 			// closes.
 			if( DialogResult == DialogResult.OK)
-				e.Cancel = tbAmount.HasError();
+				e.Cancel = tbAmount.GetHasError();
 		}
 
 		private void cbAccount_SelectedIndexChanged( object sender, EventArgs e ) {
-			btnOK.Enabled = (cbAccount.SelectedIndex != -1);
+			OkButton.Enabled = (cbAccount.SelectedIndex != -1);
 		}
 
 		protected override void OnLoad( EventArgs e)
@@ -159,14 +159,14 @@ namespace torveTec.PFO2
 		private void InitializeComponent()
 		{
 			this.cbFlags = new ColorComboBox();
-			this.wdGroupBox1 = new BaseForm.GroupPanel();
+			this.wdGroupBox1 = new ShadowDialogs.TitledGroupBox();
 			this.catPickerCtrl1 = new CategoryPicker2();
-			this.wdHorzLine2 = new BaseForm.HorizontalLine();
+			this.wdHorzLine2 = new ShadowDialogs.HorizontalSeparator();
 			this.label7 = new System.Windows.Forms.Label();
 			this.dtpTRDATE = new System.Windows.Forms.DateTimePicker();
 			this.tbNote = new System.Windows.Forms.TextBox();
 			this.lblTRDATE = new System.Windows.Forms.Label();
-			this.tbAmount = new BaseForm.AmountBox();
+			this.tbAmount = new ShadowDialogs.NumericTextBox();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
 			this.tbDescription = new System.Windows.Forms.TextBox();
@@ -180,15 +180,15 @@ namespace torveTec.PFO2
 			this.label12 = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
 			this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
-			this.wdGroupBox2 = new BaseForm.GroupPanel();
+			this.wdGroupBox2 = new ShadowDialogs.TitledGroupBox();
 			this.ckAuto = new System.Windows.Forms.CheckBox();
 			this.cbRemind = new System.Windows.Forms.ComboBox();
 			this.cbRecurs = new System.Windows.Forms.ComboBox();
 			this.label10 = new System.Windows.Forms.Label();
 			this.label9 = new System.Windows.Forms.Label();
-			this.wdGroupBoxAC = new BaseForm.GroupPanel();
+			this.wdGroupBoxAC = new ShadowDialogs.TitledGroupBox();
 			this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
-			this.wdGroupBoxTxAc = new BaseForm.GroupPanel();
+			this.wdGroupBoxTxAc = new ShadowDialogs.TitledGroupBox();
 			this.cbTxAccount = new System.Windows.Forms.ComboBox();
 			this.label13 = new System.Windows.Forms.Label();
 			this.wdGroupBox1.SuspendLayout();
@@ -198,14 +198,14 @@ namespace torveTec.PFO2
 			this.wdGroupBoxTxAc.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// btnOK
+			// OkButton
 			
-			btnOK.Enabled = false;
-			btnOK.Location = new Point(97, 368);
+			OkButton.Enabled = false;
+			OkButton.Location = new Point(97, 368);
 			// 
-			// btnCancel
+			// CancelButton
 			
-			btnCancel.Location = new Point(178, 368);
+			CancelButton.Location = new Point(178, 368);
 			// 
 			// cbFlags
 			
@@ -221,9 +221,9 @@ namespace torveTec.PFO2
 			// wdGroupBox1
 			
 			this.wdGroupBox1.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
-			this.wdGroupBox1.TextAlign = ContentAlignment.MiddleCenter;
-			this.wdGroupBox1.BorderColor = SystemColors.ActiveBorder;
-			this.wdGroupBox1.Caption = "Details";
+			this.wdGroupBox1.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.wdGroupBox1.SetBorderColor(SystemColors.ActiveBorder);
+			this.wdGroupBox1.SetCaption("Details");
 			this.wdGroupBox1.Controls.Add(this.catPickerCtrl1);
 			this.wdGroupBox1.Controls.Add(this.cbFlags);
 			this.wdGroupBox1.Controls.Add(this.wdHorzLine2);
@@ -241,17 +241,17 @@ namespace torveTec.PFO2
 			this.wdGroupBox1.Controls.Add(this.label4);
 			this.wdGroupBox1.Controls.Add(this.cbRef);
 			this.wdGroupBox1.Controls.Add(this.label2);
-			this.wdGroupBox1.Style = DateComparer.GroupBoxStyle.All;
-			this.wdGroupBox1.CornerRadius = 0F;
-			this.wdGroupBox1.GradientStart = Color.Empty;
-			this.wdGroupBox1.GradientEnd = Color.Empty;
-			this.wdGroupBox1.Shadow = false;
+			this.wdGroupBox1.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBox1.SetGradientAngle(0F);
+			this.wdGroupBox1.SetGradientStartColor(Color.Empty);
+			this.wdGroupBox1.SetGradientEndColor(Color.Empty);
+			this.wdGroupBox1.SetFillBackground(false);
 			this.wdGroupBox1.Location = new Point(3, 87);
 			this.wdGroupBox1.Name = "wdGroupBox1";
 			this.wdGroupBox1.Size = new Size(328, 185);
 			this.wdGroupBox1.TabIndex = 2;
-			this.wdGroupBox1.CaptionAlignment = HorizontalAlignment.Left;
-			this.wdGroupBox1.Collapsible = false;
+			this.wdGroupBox1.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.wdGroupBox1.SetRoundCorners(false);
 			// 
 			// catPickerCtrl1
 			
@@ -266,11 +266,11 @@ namespace torveTec.PFO2
 			
 			this.wdHorzLine2.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left));
 			this.wdHorzLine2.BackColor = Color.Transparent;
-			this.wdHorzLine2.Vertical = false;
+			this.wdHorzLine2.SetIsLocked(false);
 			this.wdHorzLine2.Location = new Point(8, 97);
 			this.wdHorzLine2.Name = "wdHorzLine2";
 			this.wdHorzLine2.Size = new Size(306, 2);
-			this.wdHorzLine2.LineStyle = Border3DStyle.Etched;
+			this.wdHorzLine2.SetBorderStyle(Border3DStyle.Etched);
 			this.wdHorzLine2.TabIndex = 10;
 			this.wdHorzLine2.TabStop = false;
 			// 
@@ -315,14 +315,14 @@ namespace torveTec.PFO2
 			// 
 			// tbAmount
 			
-			this.tbAmount.AllowNegative = false;
+			this.tbAmount.SetAllowNegative(false);
 			this.tbAmount.Location = new Point(69, 71);
 			this.tbAmount.Name = "tbAmount";
 			this.tbAmount.Size = new Size(84, 21);
 			this.tbAmount.TabIndex = 6;
 			this.tbAmount.Text = "0.00";
 			this.tbAmount.TextAlign = HorizontalAlignment.Right;
-			this.tbAmount.LinkedBox = null;
+			this.tbAmount.SetLinkedBox(null);
 			this.tbAmount.Value = new decimal(new int[] { 0, 0, 0, 131072 });
 			this.tbAmount.WordWrap = false;
 			// 
@@ -444,9 +444,9 @@ namespace torveTec.PFO2
 			// wdGroupBox2
 			
 			this.wdGroupBox2.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
-			this.wdGroupBox2.TextAlign = ContentAlignment.MiddleCenter;
-			this.wdGroupBox2.BorderColor = SystemColors.ActiveBorder;
-			this.wdGroupBox2.Caption = "Schedule";
+			this.wdGroupBox2.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.wdGroupBox2.SetBorderColor(SystemColors.ActiveBorder);
+			this.wdGroupBox2.SetCaption("Schedule");
 			this.wdGroupBox2.Controls.Add(this.ckAuto);
 			this.wdGroupBox2.Controls.Add(this.cbRemind);
 			this.wdGroupBox2.Controls.Add(this.cbRecurs);
@@ -454,17 +454,17 @@ namespace torveTec.PFO2
 			this.wdGroupBox2.Controls.Add(this.dateTimePicker1);
 			this.wdGroupBox2.Controls.Add(this.label9);
 			this.wdGroupBox2.Controls.Add(this.label1);
-			this.wdGroupBox2.Style = DateComparer.GroupBoxStyle.All;
-			this.wdGroupBox2.CornerRadius = 0F;
-			this.wdGroupBox2.GradientStart = Color.Empty;
-			this.wdGroupBox2.GradientEnd = Color.Empty;
-			this.wdGroupBox2.Shadow = false;
+			this.wdGroupBox2.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBox2.SetGradientAngle(0F);
+			this.wdGroupBox2.SetGradientStartColor(Color.Empty);
+			this.wdGroupBox2.SetGradientEndColor(Color.Empty);
+			this.wdGroupBox2.SetFillBackground(false);
 			this.wdGroupBox2.Location = new Point(3, 278);
 			this.wdGroupBox2.Name = "wdGroupBox2";
 			this.wdGroupBox2.Size = new Size(328, 72);
 			this.wdGroupBox2.TabIndex = 3;
-			this.wdGroupBox2.CaptionAlignment = HorizontalAlignment.Left;
-			this.wdGroupBox2.Collapsible = false;
+			this.wdGroupBox2.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.wdGroupBox2.SetRoundCorners(false);
 			// 
 			// ckAuto
 
@@ -515,22 +515,22 @@ namespace torveTec.PFO2
 			// 
 			// wdGroupBoxAC
 			
-			this.wdGroupBoxAC.TextAlign = ContentAlignment.MiddleCenter;
-			this.wdGroupBoxAC.BorderColor = SystemColors.ActiveBorder;
-			this.wdGroupBoxAC.Caption = null;
+			this.wdGroupBoxAC.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.wdGroupBoxAC.SetBorderColor(SystemColors.ActiveBorder);
+			this.wdGroupBoxAC.SetCaption(null);
 			this.wdGroupBoxAC.Controls.Add(this.cbAccount);
 			this.wdGroupBoxAC.Controls.Add(this.label12);
-			this.wdGroupBoxAC.Style = DateComparer.GroupBoxStyle.All;
-			this.wdGroupBoxAC.CornerRadius = 0F;
-			this.wdGroupBoxAC.GradientStart = Color.Empty;
-			this.wdGroupBoxAC.GradientEnd = Color.Empty;
-			this.wdGroupBoxAC.Shadow = false;
+			this.wdGroupBoxAC.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBoxAC.SetGradientAngle(0F);
+			this.wdGroupBoxAC.SetGradientStartColor(Color.Empty);
+			this.wdGroupBoxAC.SetGradientEndColor(Color.Empty);
+			this.wdGroupBoxAC.SetFillBackground(false);
 			this.wdGroupBoxAC.Location = new Point(3, 3);
 			this.wdGroupBoxAC.Name = "wdGroupBoxAC";
 			this.wdGroupBoxAC.Size = new Size(328, 36);
 			this.wdGroupBoxAC.TabIndex = 0;
-			this.wdGroupBoxAC.CaptionAlignment = HorizontalAlignment.Left;
-			this.wdGroupBoxAC.Collapsible = false;
+			this.wdGroupBoxAC.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.wdGroupBoxAC.SetRoundCorners(false);
 			this.wdGroupBoxAC.Visible = false;
 			// 
 			// flowLayoutPanel1
@@ -547,22 +547,22 @@ namespace torveTec.PFO2
 			// 
 			// wdGroupBoxTxAc
 			
-			this.wdGroupBoxTxAc.TextAlign = ContentAlignment.MiddleCenter;
-			this.wdGroupBoxTxAc.BorderColor = SystemColors.ActiveBorder;
-			this.wdGroupBoxTxAc.Caption = null;
+			this.wdGroupBoxTxAc.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.wdGroupBoxTxAc.SetBorderColor(SystemColors.ActiveBorder);
+			this.wdGroupBoxTxAc.SetCaption(null);
 			this.wdGroupBoxTxAc.Controls.Add(this.cbTxAccount);
 			this.wdGroupBoxTxAc.Controls.Add(this.label13);
-			this.wdGroupBoxTxAc.Style = DateComparer.GroupBoxStyle.All;
-			this.wdGroupBoxTxAc.CornerRadius = 0F;
-			this.wdGroupBoxTxAc.GradientStart = Color.Empty;
-			this.wdGroupBoxTxAc.GradientEnd = Color.Empty;
-			this.wdGroupBoxTxAc.Shadow = false;
+			this.wdGroupBoxTxAc.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBoxTxAc.SetGradientAngle(0F);
+			this.wdGroupBoxTxAc.SetGradientStartColor(Color.Empty);
+			this.wdGroupBoxTxAc.SetGradientEndColor(Color.Empty);
+			this.wdGroupBoxTxAc.SetFillBackground(false);
 			this.wdGroupBoxTxAc.Location = new Point(3, 45);
 			this.wdGroupBoxTxAc.Name = "wdGroupBoxTxAc";
 			this.wdGroupBoxTxAc.Size = new Size(328, 36);
 			this.wdGroupBoxTxAc.TabIndex = 1;
-			this.wdGroupBoxTxAc.CaptionAlignment = HorizontalAlignment.Left;
-			this.wdGroupBoxTxAc.Collapsible = false;
+			this.wdGroupBoxTxAc.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.wdGroupBoxTxAc.SetRoundCorners(false);
 			this.wdGroupBoxTxAc.Visible = false;
 			// 
 			// cbTxAccount
@@ -589,8 +589,8 @@ namespace torveTec.PFO2
 			this.Controls.Add(this.flowLayoutPanel1);
 			this.Name = "RecurringEditForm";
 			this.Text = "Recurring Transaction";
-			this.Controls.SetChildIndex(this.btnCancel, 0);
-			this.Controls.SetChildIndex(this.btnOK, 0);
+			this.Controls.SetChildIndex(this.CancelButton, 0);
+			this.Controls.SetChildIndex(this.OkButton, 0);
 			this.Controls.SetChildIndex(this.flowLayoutPanel1, 0);
 			this.wdGroupBox1.ResumeLayout(false);
 			this.wdGroupBox1.PerformLayout();

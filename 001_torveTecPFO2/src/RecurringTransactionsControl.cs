@@ -1,5 +1,10 @@
 using System;
 using System.Collections;
+using Ledger = torveTec.PFO2.CategorySelection;
+using AccountNode = torveTec.PFO2.CategoryBase;
+using CategoryGroup = torveTec.PFO2.SortItem;
+using DateComparer = torveTec.PFO2.SortItemComparer;
+using RecurrencePeriod = torveTec.PFO2.RecurrenceInterval;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -42,7 +47,7 @@ namespace torveTec.PFO2
         Ledger mvTransactions;
         ArrayList m_oState;
         bool hasState;
-        ReminderForm m_oDue;
+        OverdueReminderForm m_oDue;
         System.Windows.Forms.Timer timer1;
 
         protected override void Dispose(bool disposing)
@@ -141,7 +146,7 @@ namespace torveTec.PFO2
             if (e.Index == -1) return;
 
             AccountNode rItem = List.Items.GetItem(e.Index) as AccountNode;
-            Ledger.RecurringRow row = mvTransactions.Recurring.FindById(rItem.Id);
+            CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
 
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) 
             {
@@ -163,7 +168,7 @@ namespace torveTec.PFO2
             // hides those columns otherwise.
             if (ActionMode == AllAccounts)
             {
-                Ledger.AccountRow account = mvTransactions.Accounts.FindById(row.AccountId);
+                CategorySelection.TransactionRow account = mvTransactions.Accounts.FindById(row.AccountId);
 
                 rc = GetTextRect(0, e.Bounds);
                 e.Graphics.DrawString(account.Name, this.Font, foreBrush, rc, textFormat);
@@ -217,14 +222,14 @@ namespace torveTec.PFO2
         /// the colour around this call. Red is used for overdue items and orange for items due
         /// today or soon.
         /// </summary>
-        string GetState(Ledger.RecurringRow row)
+        string GetState(CategorySelection.RecurRow row)
         {
             
             DateTime day = DateTime.Today;
             // An item is marked only from RemindDays before its due date onward. With a due date
             // of 20 May and RemindDays of 3, nothing shows before 17 May, "Due Soon" shows from 17
             // to 19 May, "Due Today" on 20 May and "Overdue" after it.
-            if (day < row.DueDate.AddDays(-row.RemindDays))
+            if (day < row.DueDate.AddDays(-row.Remind))
             {
                 return "";
             }
@@ -293,7 +298,7 @@ namespace torveTec.PFO2
         public RecurringTransactionsControl()
         {
             m_oState = new ArrayList();
-            m_oDue = new ReminderForm();
+            m_oDue = new OverdueReminderForm();
             timer1 = new System.Windows.Forms.Timer();
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
@@ -377,13 +382,13 @@ namespace torveTec.PFO2
             // With no saved reminder position, the reminder window is centred. Otherwise the saved
             // text is the comma list written by SaveWindowState (left, top, width, height, window
             // state), and only the first two values are used as its location.
-            if (((FinanceForm)TopLevelControl).Options.DueWindowPosition == "") {
+            if (((FinanceForm)TopLevelControl).Config.OverDueReminderPosition == "") {
                 m_oDue.StartPosition = FormStartPosition.CenterScreen;
                     
                 return;
             }
 
-            string rc = ((FinanceForm)TopLevelControl).Options.DueWindowPosition;
+            string rc = ((FinanceForm)TopLevelControl).Config.OverDueReminderPosition;
             string[] aIndents = rc.Split(new char[] {','});
             int[] rect = new int[aIndents.Length];
 
@@ -413,7 +418,7 @@ namespace torveTec.PFO2
             }
             
             // Sorted by due date by default, showing current rows only, so deleted rows drop out.
-            m_dvView = new DataView(mvTransactions.Recurring, "", "DUE_DATE", DataViewRowState.CurrentRows);
+            m_dvView = new DataView(mvTransactions.Recur, "", "DUE_DATE", DataViewRowState.CurrentRows);
         }
         
         /// <summary>
@@ -432,28 +437,28 @@ namespace torveTec.PFO2
           
             if(nRow!=-1)
             {
-                Ledger.TransactionRow2 rw = mvTransactions.Transactions.FindById(nRow);
+                CategorySelection.SummaryRow rw = mvTransactions.Trans.FindById(nRow);
 
                 frm.DescriptionText = rw.Description;
-                frm.TransactionDate = rw.Date;
+                frm.TransactionDate = rw.TrDate;
                 frm.NoteText = rw.Note;
                 frm.TypeIndex = rw.Amount > 0 ? 0 : 1;
                 frm.Amount = System.Math.Abs(rw.Amount);
-                frm.FlagIndex = rw.Flag;
+                frm.FlagIndex = rw.Flags;
 
-                if(rw.IsCategoryIdNull())
+                if(rw.IsCategoryNull())
                 {
                     // -2 is passed to the dialog when the row has no category.
                     frm.CategoryId = -2;
                 }
                 else
                 {
-                    frm.CategoryId = rw.CategoryId;
+                    frm.CategoryId = rw.Category;
                 }
         
-                if(rw.TransferId!=-1)
+                if(rw.TxId!=-1)
                 {
-                    Ledger.TransactionRow2 fm = mvTransactions.Transactions.FindById(rw.TransferId);
+                    CategorySelection.SummaryRow fm = mvTransactions.Trans.FindById(rw.TxId);
                     if(fm!=null)
                     {
                         frm.TransferGroupVisible = true;
@@ -466,35 +471,35 @@ namespace torveTec.PFO2
             
             if (frm.ShowDialog() == DialogResult.OK) 
             {
-                Ledger.RecurringRow row = mvTransactions.Recurring.NewRecurringRow();
+                CategorySelection.RecurRow row = mvTransactions.Recur.NewRecurRow();
                 AssignValues(nAcounts, row, frm);
                 // The row must be added before its Id is read below, so each copied split is
                 // linked to the new recurring item through RecurId.
-                mvTransactions.Recurring.Rows.Add(row);
+                mvTransactions.Recur.Rows.Add(row);
                 if(nRow!=-1)
                 {
-                    Ledger.TransactionRow2 rw = mvTransactions.Transactions.FindById(nRow);
-                    Ledger.ChildRow[] rem = rw.GetSplitRows();
-                    Ledger.ChildRow rmD;
+                    CategorySelection.SummaryRow rw = mvTransactions.Trans.FindById(nRow);
+                    CategorySelection.TransSplitRow[] rem = rw.GetTransSplitRows();
+                    CategorySelection.TransSplitRow rmD;
                     if(rem.Length>0)
                     {
-                        foreach(Ledger.ChildRow rm in rem)
+                        foreach(CategorySelection.TransSplitRow rm in rem)
                         {
-                            rmD = mvTransactions.Splits.NewSplitRow();
-                            rmD.TransactionId = nRow;
-                            rmD.CategoryId = rm.CategoryId;
-                            if( rm.IsMemoNull())
+                            rmD = mvTransactions.TransSplit.NewTransSplitRow();
+                            rmD.TrId = nRow;
+                            rmD.Category = rm.Category;
+                            if( rm.IsNoteNull())
                             {
-                               rmD.SetMemoNull();
+                               rmD.SetNoteNull();
                             }
                             else
                             {
-                                rmD.Memo = rm.Memo;
+                                rmD.Note = rm.Note;
                             } 
                        
                             rmD.Amount = rm.Amount;
                             rmD.RecurId = row.Id;
-                            mvTransactions.Splits.Rows.Add(rmD);
+                            mvTransactions.TransSplit.Rows.Add(rmD);
                         }
                     }
    
@@ -505,13 +510,13 @@ namespace torveTec.PFO2
         }
         #endregion
         #region Miscellaneous
-        Ledger.RecurringRow CurrentRow()
+        CategorySelection.RecurRow CurrentRow()
         {
-            Ledger.RecurringRow row = null;
+            CategorySelection.RecurRow row = null;
             if (List.SelectedIndices.Count > 0)
             {
                 AccountNode rItem = List.Items.GetItem((int)List.SelectedIndices[0]) as AccountNode;
-                row = mvTransactions.Recurring.FindById(rItem.Id);
+                row = mvTransactions.Recur.FindById(rItem.Id);
             }
 
             return row;
@@ -562,7 +567,7 @@ namespace torveTec.PFO2
             
             foreach (DataRowView oView in m_dvView)
             {
-                Ledger.RecurringRow row = (Ledger.RecurringRow)oView.Row;
+                CategorySelection.RecurRow row = (CategorySelection.RecurRow)oView.Row;
                 AccountNode rItem = new AccountNode(row.Id);
 
                 List.Items.Add(rItem);
@@ -596,7 +601,7 @@ namespace torveTec.PFO2
             
             foreach (DataRowView oView in m_dvView)
             {
-                Ledger.RecurringRow row = (Ledger.RecurringRow)oView.Row;
+                CategorySelection.RecurRow row = (CategorySelection.RecurRow)oView.Row;
                 if (System.DateTime.Today > row.DueDate)
                 {
                     // This flag is set but never reset here, so once any overdue item is found it
@@ -627,7 +632,7 @@ namespace torveTec.PFO2
         private void ReSearchDue()
         {
             int nRow = -1;
-            Ledger.RecurringRow row = CurrentRow();
+            CategorySelection.RecurRow row = CurrentRow();
             if (row != null)
             {
                 nRow = row.Id;
@@ -647,10 +652,10 @@ namespace torveTec.PFO2
             ActionMode = nAcount;
             SearchDue();
 
-            if (hasState && !FilterByAccount && frm.Options.ShowDueReminder)
+            if (hasState && !FilterByAccount && frm.Config.ShowOverDueReminder)
             {
-                m_oDue.List.Items.Clear();
-                m_oDue.List.Items.AddRange(m_oState.ToArray());
+                m_oDue.OverdueList.Items.Clear();
+                m_oDue.OverdueList.Items.AddRange(m_oState.ToArray());
                 timer1.Enabled = true;
             }
         }
@@ -737,8 +742,8 @@ namespace torveTec.PFO2
             
             foreach (AccountNode rItem in List.Items) 
             {
-                Ledger.RecurringRow row = mvTransactions.Recurring.FindById(rItem.Id);
-                Ledger.AccountRow account = mvTransactions.Accounts.FindById(row.AccountId);
+                CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
+                CategorySelection.TransactionRow account = mvTransactions.Accounts.FindById(row.AccountId);
                 CategoryGroup rb = new CategoryGroup(account.Name, row.Id);
                 oArray.Add(rb);
                 
@@ -748,7 +753,7 @@ namespace torveTec.PFO2
             oArray.Sort(oAcc);
 
             int nSelect = -1;
-            Ledger.RecurringRow rw = CurrentRow();
+            CategorySelection.RecurRow rw = CurrentRow();
             if (rw != null)
             {
                 nSelect = rw.Id;
@@ -758,7 +763,7 @@ namespace torveTec.PFO2
             foreach (CategoryGroup rItem in oArray) 
             {
                 
-                AccountNode item = new AccountNode(rItem.Id);
+                AccountNode item = new AccountNode(rItem.Order);
                 List.Items.Add(item);
             }
             List.SelectedIndex = GetRow(nSelect);
@@ -781,12 +786,12 @@ namespace torveTec.PFO2
             int nWidth = ch.Width;
 
             AccountNode rItem = List.Items.GetItem(item) as AccountNode;
-            Ledger.RecurringRow row = mvTransactions.Recurring.FindById(rItem.Id);
+            CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
 
             switch (ch.DataMember)
             {
                 case "ACCOUNT":
-                    Ledger.AccountRow account = row.GetParentRow("FK_ACCOUNTS_RECUR") as Ledger.AccountRow;
+                    CategorySelection.TransactionRow account = row.GetParentRow("FK_ACCOUNTS_RECUR") as CategorySelection.TransactionRow;
                     strText = account.Name;
                     break;
                 case "DUE_DATE":
@@ -839,10 +844,10 @@ namespace torveTec.PFO2
         {
 
             FormWindowState nState = m_oDue.WindowState;
-            PfoConfig doc = ((FinanceForm)TopLevelControl).Options;
+            PfoConfig doc = ((FinanceForm)TopLevelControl).Config;
             
             string strPos = string.Format("{0},{1},{2},{3},{4}", m_oDue.Left, m_oDue.Top, m_oDue.Width, m_oDue.Height, (int)nState);
-            doc.DueWindowPosition = strPos;
+            doc.OverDueReminderPosition = strPos;
             
         }
 
@@ -853,12 +858,12 @@ namespace torveTec.PFO2
             
             frm.Text =  "Action " + frm.Text;
 
-            Ledger.RecurringRow rw = CurrentRow();
+            CategorySelection.RecurRow rw = CurrentRow();
            
             if(ActionMode == AllAccounts)
             {
            
-                Ledger.AccountRow rt = mvTransactions.Accounts.FindById(rw.AccountId);
+                CategorySelection.TransactionRow rt = mvTransactions.Accounts.FindById(rw.AccountId);
            
                 frm.SelectedAccountName = rt.Name;
             }
@@ -868,29 +873,29 @@ namespace torveTec.PFO2
             frm.NoteText = rw.Note;
             frm.TypeIndex = rw.Amount>0?0:1;
             frm.Amount = System.Math.Abs(rw.Amount);
-            frm.FlagIndex = rw.Flag;
+            frm.FlagIndex = rw.Flags;
             
-            if(rw.IsCategoryIdNull())
+            if(rw.IsCategoryNull())
             {
                 frm.CategoryId = -2;
             }
             else
             {
-                frm.CategoryId = rw.CategoryId;
+                frm.CategoryId = rw.Category;
             }
             
             frm.DueDate = rw.DueDate;    
-            frm.RecursIndex = rw.Period;
-            frm.RemindDays = rw.RemindDays;
+            frm.RecursIndex = rw.Every;
+            frm.RemindDays = rw.Remind;
             frm.AutoProcess = !rw.IsAutoNull() && rw.Auto;
             frm.SeparatorVisible = false;
             frm.TransactionDateVisible = true;
             frm.IsNew = true;
             
-            if(rw.TransferAccountId!=-1)
+            if(rw.TxToAccount!=-1)
             {
                 frm.TransferGroupVisible = true;
-                frm.SelectedTransferAccountId = rw.TransferAccountId;
+                frm.SelectedTransferAccountId = rw.TxToAccount;
             }
 
             if (frm.ShowDialog() != DialogResult.OK) return;
@@ -900,7 +905,7 @@ namespace torveTec.PFO2
                 // The dialog holds a positive amount plus a type; type 0 is a credit and keeps the
                 // sign, any other type negates it.
                 decimal rp = frm.TypeIndex == 0 ? frm.Amount : -frm.Amount;
-                ( (FinanceForm)( TopLevelControl ) ).Views.Transfers.AddTransfer(
+                ( (FinanceForm)( TopLevelControl ) ).CashPanel.TCMgr.CreateTransfer(
                                                                                         frm.SelectedTransferAccountId, 
                                                                                         frm.SelectedAccountId, 
                                                                                         frm.TransactionDate, 
@@ -936,28 +941,28 @@ namespace torveTec.PFO2
         private void OverrideTransactions(int rowId, int transId)
         {
             string sText = string.Format("RECUR_ID = {0}", rowId);
-            DataView dv = new DataView(mvTransactions.Splits, sText, "", DataViewRowState.CurrentRows);
+            DataView dv = new DataView(mvTransactions.TransSplit, sText, "", DataViewRowState.CurrentRows);
             
-            Ledger.ChildRow rend; 
-            Ledger.ChildRow oRem;
+            CategorySelection.TransSplitRow rend; 
+            CategorySelection.TransSplitRow oRem;
             foreach (DataRowView dvr in dv)
             {
-                rend = dvr.Row as Ledger.ChildRow;
-                oRem = mvTransactions.Splits.NewSplitRow();
+                rend = dvr.Row as CategorySelection.TransSplitRow;
+                oRem = mvTransactions.TransSplit.NewTransSplitRow();
 
-                oRem.TransactionId = transId;
-                oRem.CategoryId = rend.CategoryId;
-                if(rend.IsMemoNull())
+                oRem.TrId = transId;
+                oRem.Category = rend.Category;
+                if(rend.IsNoteNull())
                 {
-                    oRem.SetMemoNull();
+                    oRem.SetNoteNull();
                 }
                 else
                 {
-                    oRem.Memo = rend.Memo;
+                    oRem.Note = rend.Note;
                 } 
          
                 oRem.Amount = rend.Amount;
-                mvTransactions.Splits.Rows.Add(oRem);
+                mvTransactions.TransSplit.Rows.Add(oRem);
             }
 
             dv.Dispose();
@@ -970,12 +975,12 @@ namespace torveTec.PFO2
            
             frm.Text = "Edit " + frm.Text;
             
-            Ledger.RecurringRow rw = CurrentRow();
+            CategorySelection.RecurRow rw = CurrentRow();
             
           
             if(ActionMode == AllAccounts)
             {
-                Ledger.AccountRow rt = mvTransactions.Accounts.FindById(rw.AccountId);
+                CategorySelection.TransactionRow rt = mvTransactions.Accounts.FindById(rw.AccountId);
                 frm.SelectedAccountName = rt.Name;
             }
 
@@ -984,21 +989,21 @@ namespace torveTec.PFO2
             frm.NoteText = rw.Note;
             frm.TypeIndex = rw.Amount>0?0:1;
             frm.Amount = System.Math.Abs(rw.Amount);
-            frm.FlagIndex = rw.Flag;
+            frm.FlagIndex = rw.Flags;
             
-            if(rw.IsCategoryIdNull())
+            if(rw.IsCategoryNull())
             {
                 frm.CategoryId = -2;
             }
             else
             {
-                frm.CategoryId = rw.CategoryId;
+                frm.CategoryId = rw.Category;
             }
             
-            frm.SelectedTransferAccountId = rw.TransferAccountId;
+            frm.SelectedTransferAccountId = rw.TxToAccount;
             frm.DueDate = rw.DueDate;    
-            frm.RecursIndex = rw.Period;
-            frm.RemindDays = rw.RemindDays;
+            frm.RecursIndex = rw.Every;
+            frm.RemindDays = rw.Remind;
             frm.AutoProcess = !rw.IsAutoNull() && rw.Auto;
      
             if (frm.ShowDialog() != DialogResult.OK) return;
@@ -1010,7 +1015,7 @@ namespace torveTec.PFO2
         
         private void DeleteRow()
         {
-            string rm  = string.Format("{0}\\n", Localizer.GetText(Localizer.GetKey(Localizer.DeletePrompt))); 
+            string rm  = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic(Localizer.DeleteTransactionCaption))); 
             if (((FinanceForm)TopLevelControl).YesNoCancel(rm, "") == DialogResult.OK)
             {
                 ( (FinanceForm)(TopLevelControl) ).SetProgressStatus("Deleting transactions ...", true,true );
@@ -1021,10 +1026,10 @@ namespace torveTec.PFO2
                 for (int i = List.SelectedIndices.Count - 1; i >= 0; i--) 
                 {
                     AccountNode rt = List.Items.GetItem((int)List.SelectedIndices[i]) as AccountNode;
-                    Ledger.RecurringRow rw = mvTransactions.Recurring.FindById(rt.Id);
+                    CategorySelection.RecurRow rw = mvTransactions.Recur.FindById(rt.Id);
                     
                     // Splits linked to the item are deleted along with it.
-                    DataRow[] rem = mvTransactions.Splits.Select(string.Format("RECUR_ID = {0}", rw.Id));
+                    DataRow[] rem = mvTransactions.TransSplit.Select(string.Format("RECUR_ID = {0}", rw.Id));
                     for(int n = 0; n < rem.Length; n++)
                     {
                         rem[n].Delete();
@@ -1048,13 +1053,13 @@ namespace torveTec.PFO2
         /// </summary>
         private void OverrideRow()
         {
-            string rm  = string.Format("{0}\\n\\n This will advance the due date by the transaction period.", Localizer.GetText(Localizer.GetKey("Skip"))); 
+            string rm  = string.Format("{0}\\n\\n This will advance the due date by the transaction period.", Localizer.Bold(Localizer.Italic("Skip"))); 
             if (((FinanceForm)TopLevelControl).YesNoCancel(rm, "") == DialogResult.OK)
             {
                 for (int i = List.SelectedIndices.Count - 1; i >= 0; i--) 
                 {
                     AccountNode rItem = List.Items.GetItem((int)List.SelectedIndices[i]) as AccountNode;
-                    Ledger.RecurringRow row = mvTransactions.Recurring.FindById(rItem.Id);
+                    CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
                 
                     ValidateDueDate(row);
                     
@@ -1070,17 +1075,17 @@ namespace torveTec.PFO2
             RecurringEditForm frm = new RecurringEditForm(mvTransactions, AllAccounts);
             if (frm.ShowDialog() != DialogResult.OK) return;
                 
-            Ledger.RecurringRow row = mvTransactions.Recurring.NewRecurringRow();
+            CategorySelection.RecurRow row = mvTransactions.Recur.NewRecurRow();
                 
             AssignValues(frm.SelectedAccountId, row, frm);
-            mvTransactions.Recurring.Rows.Add(row);
+            mvTransactions.Recur.Rows.Add(row);
             SearchDue();
         }
 
-        private void ValidateDueDate(Ledger.RecurringRow row)
+        private void ValidateDueDate(CategorySelection.RecurRow row)
         {
             
-            row.DueDate = CalculateDueDate(row.DueDate, (RecurrencePeriod)row.Period);
+            row.DueDate = CalculateDueDate(row.DueDate, (RecurrencePeriod)row.Every);
             
         }   
         
@@ -1124,23 +1129,23 @@ namespace torveTec.PFO2
         /// </summary>
         private int AddNewTransaction(RecurringEditForm frm)
         {
-            Ledger.TransactionRow2 row = mvTransactions.Transactions.NewTransactionRow();
+            CategorySelection.SummaryRow row = mvTransactions.Trans.NewTransRow();
                 
             row.AccountId = frm.SelectedAccountId;
-            row.Date = frm.TransactionDate;
+            row.TrDate = frm.TransactionDate;
             row.Reference = frm.ReferenceText;
             row.Description = frm.DescriptionText;
-            row.CategoryId = frm.CategoryId;
+            row.Category = frm.CategoryId;
             // The sign comes from the type: type 0 stores the amount as positive and other types
             // as negative.
             row.Amount = frm.TypeIndex == 0 ? frm.Amount : -frm.Amount;
-            row.Flag = frm.FlagIndex;
+            row.Flags = frm.FlagIndex;
             row.Note = frm.NoteText;
             row.EndEdit();
-            mvTransactions.Transactions.Rows.Add(row);
+            mvTransactions.Trans.Rows.Add(row);
                 
             
-            RegisterControl register = ( (FinanceForm)(TopLevelControl) ).Views.Register;
+            RegisterControl register = ( (FinanceForm)(TopLevelControl) ).CashPanel.TCMgr;
 
             register.SelectAccount(row.AccountId);
             register.ShowTransaction(row.Id, row.AccountId);
@@ -1157,23 +1162,23 @@ namespace torveTec.PFO2
         /// Copies the dialog fields into the row. The stored amount is signed by type, matching how
         /// the edit dialogs are filled, with the absolute value plus a type index.
         /// </summary>
-        private void AssignValues(int nAcount, Ledger.RecurringRow row, RecurringEditForm frm)
+        private void AssignValues(int nAcount, CategorySelection.RecurRow row, RecurringEditForm frm)
         {
                 
           
             row.AccountId = nAcount;
             row.Description = frm.DescriptionText;
             row.Reference = frm.ReferenceText;
-            row.Type = (byte)frm.TypeIndex;
+            row.TrType = (byte)frm.TypeIndex;
             row.Amount = frm.TypeIndex == 0 ? frm.Amount : -frm.Amount;
-            row.Flag = frm.FlagIndex;
+            row.Flags = frm.FlagIndex;
             row.Note = frm.NoteText;
             row.DueDate = frm.DueDate;
-            row.RemindDays = frm.RemindDays;
-            row.Period = frm.RecursIndex;
-            row.CategoryId = frm.CategoryId;
+            row.Remind = frm.RemindDays;
+            row.Every = frm.RecursIndex;
+            row.Category = frm.CategoryId;
             row.Auto = frm.AutoProcess;
-            row.TransferAccountId = frm.SelectedTransferAccountId;
+            row.TxToAccount = frm.SelectedTransferAccountId;
 
         }
 
@@ -1194,7 +1199,7 @@ namespace torveTec.PFO2
             string strColumn = string.Format("DUE_DATE <= #{0}# AND AUTO = TRUE", 
                                             dtAuto.Date.ToString(format));
                 
-            DataView dv = new DataView(mvTransactions.Recurring, strColumn, "DUE_DATE", DataViewRowState.CurrentRows);
+            DataView dv = new DataView(mvTransactions.Recur, strColumn, "DUE_DATE", DataViewRowState.CurrentRows);
 
             ((FinanceForm)TopLevelControl).ProgressBar.Maximum = dv.Count + 1;
 
@@ -1204,12 +1209,12 @@ namespace torveTec.PFO2
             // period until its due date passes tomorrow.
             while(dv.Count > 0)
             {
-                Ledger.RecurringRow rw = dv[0].Row as Ledger.RecurringRow;
+                CategorySelection.RecurRow rw = dv[0].Row as CategorySelection.RecurRow;
                     
-                if(rw.TransferAccountId!=-1)
+                if(rw.TxToAccount!=-1)
                 {
                     
-                    ((FinanceForm)TopLevelControl).Views.Transfers.AddTransfer(rw.TransferAccountId, rw.AccountId, DateTime.Today, rw.Reference, rw.Description, rw.CategoryId, rw.Note, rw.Flag, rw.Amount, rw.Id);
+                    ((FinanceForm)TopLevelControl).CashPanel.TCMgr.CreateTransfer(rw.TxToAccount, rw.AccountId, DateTime.Today, rw.Reference, rw.Description, rw.Category, rw.Note, rw.Flags, rw.Amount, rw.Id);
                 }
                 else
                 {
@@ -1222,26 +1227,26 @@ namespace torveTec.PFO2
             }
         }
 
-        private void AddNewTransaction(Ledger.RecurringRow row)
+        private void AddNewTransaction(CategorySelection.RecurRow row)
         {
-            Ledger.TransactionRow2 oRow = mvTransactions.Transactions.NewTransactionRow();
+            CategorySelection.SummaryRow oRow = mvTransactions.Trans.NewTransRow();
                 
             oRow.AccountId = row.AccountId;
             // Automatic posts are dated on the item's due date, whereas transfers above use
             // today's date.
-            oRow.Date = row.DueDate;
+            oRow.TrDate = row.DueDate;
             oRow.Reference = row.Reference;
             oRow.Description = row.Description;
-            oRow.CategoryId = row.CategoryId;
+            oRow.Category = row.Category;
             oRow.Amount = row.Amount;
-            oRow.Flag = row.Flag;
+            oRow.Flags = row.Flags;
             oRow.Note = row.Note;
 
             oRow.EndEdit();
-            mvTransactions.Transactions.Rows.Add(oRow);
+            mvTransactions.Trans.Rows.Add(oRow);
                 
 
-            RegisterControl register = ( (FinanceForm)(TopLevelControl) ).Views.Register;
+            RegisterControl register = ( (FinanceForm)(TopLevelControl) ).CashPanel.TCMgr;
 
             register.SelectAccount(oRow.AccountId);
             register.ShowTransaction(oRow.Id, oRow.AccountId);
