@@ -55,7 +55,7 @@ namespace torveTec.PFO2
             this.headerPanel.Font = new System.Drawing.Font("Tahoma", 8.25F);
             this.headerPanel.ButtonBorderColor = System.Drawing.Color.Silver;
             this.headerPanel.ButtonFillColor = System.Drawing.Color.White;
-            this.headerPanel.Image = ((System.Drawing.Image)(resources.GetObject("wdDropDown1.Image")));
+            this.headerPanel.Image = new System.Drawing.Bitmap(16, 16);
             this.headerPanel.Location = new System.Drawing.Point(91, 3);
             this.headerPanel.Name = "wdDropDown1";
             this.headerPanel.Padding = new System.Windows.Forms.Padding(3);
@@ -130,6 +130,19 @@ namespace torveTec.PFO2
             this.Visible = true;
             this.SetId = setId;
             summaryControl.ShowParent(-2);
+        }
+
+        /// <summary>
+        /// Keeps the header's expanded state in the configuration; ExpandIfCollapsed restores it.
+        /// </summary>
+        internal void PersistGroupState()
+        {
+            ((FinanceForm)TopLevelControl).Config.InvGroupDetailsExpanded = headerPanel.IsExpanded;
+        }
+
+        internal void ExpandIfCollapsed()
+        {
+            headerPanel.IsExpanded = ((FinanceForm)TopLevelControl).Config.InvGroupDetailsExpanded;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace torveTec.PFO2
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InvestmentSummaryControl));
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.holdingsGrid = new PortfolioGrid();
-            this.pieChart = new Support.PieChart();
+            this.pieChart = new Charts.PieChart();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.Panel2.SuspendLayout();
@@ -65,14 +65,14 @@ namespace torveTec.PFO2
             // 
             this.holdingsGrid.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.holdingsGrid.Total = new decimal(new int[] {
+            this.holdingsGrid.TotalValue = new decimal(new int[] {
             0,
             0,
             0,
             0});
             this.holdingsGrid.Location = new System.Drawing.Point(8, 8);
             this.holdingsGrid.Name = "invHoldingsCtrl1";
-            this.holdingsGrid.ShowTotal = false;
+            this.holdingsGrid.IsSingleInvestment = false;
             this.holdingsGrid.Size = new System.Drawing.Size(713, 211);
             this.holdingsGrid.TabIndex = 2;
             // 
@@ -94,12 +94,12 @@ namespace torveTec.PFO2
             this.pieChart.Name = "wdPieChart2D1";
             this.pieChart.Size = new System.Drawing.Size(451, 293);
             this.pieChart.OutlineColor = System.Drawing.Color.Gray;
-            this.pieChart.Slices = ((System.Collections.ArrayList)(resources.GetObject("wdPieChart2D1.Slices")));
+            this.pieChart.Slices = new System.Collections.ArrayList();
             this.pieChart.TabIndex = 1;
             // 
             // imageList1
             // 
-            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList.Images.SetKeyName(0, "Open.png");
             this.imageList.Images.SetKeyName(1, "Close.png");
@@ -148,12 +148,12 @@ namespace torveTec.PFO2
         internal void BindDatabase(ref CategorySelection db)
         {
             database = db;
-            holdingsGrid.BindDatabase(ref database);
+            holdingsGrid.BindLedger(ref database);
         }
 
         internal void RefreshHoldings()
         {
-            holdingsGrid.RefreshGrid();
+            holdingsGrid.RefreshData();
         }
 
         internal void ShowParent(int id)
@@ -161,7 +161,7 @@ namespace torveTec.PFO2
             this.BringToFront();
             this.Visible = true;
             this.ParentId = id;
-            holdingsGrid.ShowParent(id);
+            holdingsGrid.ShowAccount(id);
             UpdateChart();
         }
 
@@ -177,9 +177,9 @@ namespace torveTec.PFO2
                 CategorySelection.TransactionRow row = rowView.Row as CategorySelection.TransactionRow;
                 Support.BaseForm slice;
                 decimal value;
-                if (row.Number == 10)
+                if (row.AccountType == 10)
                 {
-                    value = (this.TopLevelControl as FinanceForm).Investments.GetValue(row.Id, true);
+                    value = (this.TopLevelControl as FinanceForm).SchedulePanel.ComputeBalance(row.Id, true);
                     slice = new Support.BaseForm(row.Name, (double)value);
                 }
                 else

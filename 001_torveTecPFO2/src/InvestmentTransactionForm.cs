@@ -1,4 +1,5 @@
 using System;
+using Ledger = torveTec.PFO2.CategorySelection;
 using System.Data;
 using System.Drawing;
 using System.ComponentModel;
@@ -20,12 +21,16 @@ namespace torveTec.PFO2 {
 		private Label					label4;
 		private Label					label7;
 		private ComboBox			cbAccount;
-		private AmountBox	numQty;
-		private AmountBox	numPrice;
-		private AmountBox	numAmount;
+		private ShadowDialogs.NumericTextBox	numQty;
+		private ShadowDialogs.NumericTextBox	numPrice;
+		private ShadowDialogs.NumericTextBox	numAmount;
 		private Ledger					portfolio;
 		private DataView				vew;
 		private bool					forTransfer;
+		private ShadowDialogs.TitledGroupBox	wdGroupBox1;
+		private ShadowDialogs.TitledGroupBox	wdGroupBoxQty;
+		private ShadowDialogs.TitledGroupBox	wdGroupBoxAc;
+		private ShadowDialogs.TitledGroupBox	wdGroupBoxDiv;
 		
 		internal DateTime GetDate(){
 			return dateTimePicker1.Value;
@@ -86,15 +91,15 @@ namespace torveTec.PFO2 {
 		/// </summary>
 		internal int GetAccountId(){
 			DataRowView	v = vew[cbAccount.SelectedIndex];
-			Ledger.AccountRow		row = (Ledger.AccountRow)v.Row;
-			return row.ID;
+			CategorySelection.TransactionRow		row = (CategorySelection.TransactionRow)v.Row;
+			return row.Id;
 		}
 
 		internal void SetAccountId(int value){
 			int	indx = -1;
 			for(int i=0; i<vew.Count; i++){
-				Ledger.AccountRow		row = vew[i].Row as Ledger.AccountRow;
-				if(row.ID == value){
+				CategorySelection.TransactionRow		row = vew[i].Row as CategorySelection.TransactionRow;
+				if(row.Id == value){
 					indx = i;
 					break;
 				}
@@ -105,7 +110,7 @@ namespace torveTec.PFO2 {
 
 		internal string GetAccountName(){
 			DataRowView	v = vew[cbAccount.SelectedIndex];
-			Ledger.AccountRow		row = (Ledger.AccountRow)v.Row;
+			CategorySelection.TransactionRow		row = (CategorySelection.TransactionRow)v.Row;
 			return row.Name;
 		}
 
@@ -133,7 +138,7 @@ namespace torveTec.PFO2 {
 
 			vew = new DataView(portfolio.Accounts, filter,"NAME",System.Data.DataViewRowState.CurrentRows);
 			foreach(DataRowView rowView in vew){
-				Ledger.AccountRow	ac = rowView.Row as Ledger.AccountRow;
+				CategorySelection.TransactionRow	ac = rowView.Row as CategorySelection.TransactionRow;
 				cbAccount.Items.Add(ac.Name);
 			}
 		}
@@ -191,7 +196,7 @@ namespace torveTec.PFO2 {
 				cbType.Items.RemoveAt(cbType.Items.Count - 1);
 			}
 
-			bdOK.Select();
+			OkButton.Select();
 		}
 
 		/// <summary>
@@ -216,7 +221,7 @@ namespace torveTec.PFO2 {
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.wdGroupBox1 = new global::BaseForm.GroupPanel();
+			this.wdGroupBox1 = new ShadowDialogs.TitledGroupBox();
 			this.tbDescription = new System.Windows.Forms.TextBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.cbType = new System.Windows.Forms.ComboBox();
@@ -225,14 +230,14 @@ namespace torveTec.PFO2 {
 			this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
-			this.numQty = new global::AmountBox();
+			this.numQty = new ShadowDialogs.NumericTextBox();
 			this.label4 = new System.Windows.Forms.Label();
-			this.numPrice = new global::AmountBox();
-			this.wdGroupBoxQty = new global::BaseForm.GroupPanel();
-			this.wdGroupBoxAc = new global::BaseForm.GroupPanel();
+			this.numPrice = new ShadowDialogs.NumericTextBox();
+			this.wdGroupBoxQty = new ShadowDialogs.TitledGroupBox();
+			this.wdGroupBoxAc = new ShadowDialogs.TitledGroupBox();
 			this.cbAccount = new System.Windows.Forms.ComboBox();
-			this.wdGroupBoxDiv = new global::BaseForm.GroupPanel();
-			this.numAmount = new global::AmountBox();
+			this.wdGroupBoxDiv = new ShadowDialogs.TitledGroupBox();
+			this.numAmount = new ShadowDialogs.NumericTextBox();
 			this.label7 = new System.Windows.Forms.Label();
 			this.wdGroupBox1.SuspendLayout();
 			this.wdGroupBoxQty.SuspendLayout();
@@ -240,38 +245,38 @@ namespace torveTec.PFO2 {
 			this.wdGroupBoxDiv.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// bdOK
+			// OkButton
 			// 
-			this.bdOK.Location=new System.Drawing.Point(97, 263);
+			this.OkButton.Location=new System.Drawing.Point(97, 263);
 			// 
-			// bdCancel
+			// CancelButton
 			// 
-			this.bdCancel.Location=new System.Drawing.Point(178, 263);
+			this.CancelButton.Location=new System.Drawing.Point(178, 263);
 			// 
 			// wdGroupBox1
 			// 
 			this.wdGroupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
-			this.wdGroupBox1.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.wdGroupBox1.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-			this.wdGroupBox1.BorderText = null;
+			this.wdGroupBox1.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.wdGroupBox1.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.wdGroupBox1.SetCaption(null);
 			this.wdGroupBox1.Controls.Add(this.tbDescription);
 			this.wdGroupBox1.Controls.Add(this.label3);
 			this.wdGroupBox1.Controls.Add(this.cbType);
 			this.wdGroupBox1.Controls.Add(this.label6);
 			this.wdGroupBox1.Controls.Add(this.label1);
 			this.wdGroupBox1.Controls.Add(this.dateTimePicker1);
-			this.wdGroupBox1.CornerRadius = global::DateComparer.GroupBoxStyle.All;
-			this.wdGroupBox1.GradientAngle = 0F;
-			this.wdGroupBox1.LineColor1 = System.Drawing.Color.Empty;
-			this.wdGroupBox1.LineColor2 = System.Drawing.Color.Empty;
-			this.wdGroupBox1.LineGradient = false;
+			this.wdGroupBox1.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBox1.SetGradientAngle(0F);
+			this.wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.wdGroupBox1.SetFillBackground(false);
 			this.wdGroupBox1.Location = new System.Drawing.Point(9, 12);
 			this.wdGroupBox1.Name = "wdGroupBox1";
 			this.wdGroupBox1.Size = new System.Drawing.Size(326, 69);
 			this.wdGroupBox1.TabIndex = 1;
-			this.wdGroupBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.wdGroupBox1.TextReplace = false;
+			this.wdGroupBox1.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.wdGroupBox1.SetRoundCorners(false);
 			// 
 			// tbDescription
 			// 
@@ -378,43 +383,43 @@ namespace torveTec.PFO2 {
 			// 
 			// wdGroupBoxQty
 			// 
-			this.wdGroupBoxQty.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.wdGroupBoxQty.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-			this.wdGroupBoxQty.BorderText = null;
+			this.wdGroupBoxQty.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.wdGroupBoxQty.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.wdGroupBoxQty.SetCaption(null);
 			this.wdGroupBoxQty.Controls.Add(this.numPrice);
 			this.wdGroupBoxQty.Controls.Add(this.label2);
 			this.wdGroupBoxQty.Controls.Add(this.label4);
 			this.wdGroupBoxQty.Controls.Add(this.numQty);
-			this.wdGroupBoxQty.CornerRadius = global::DateComparer.GroupBoxStyle.All;
-			this.wdGroupBoxQty.GradientAngle = 0F;
-			this.wdGroupBoxQty.LineColor1 = System.Drawing.Color.Empty;
-			this.wdGroupBoxQty.LineColor2 = System.Drawing.Color.Empty;
-			this.wdGroupBoxQty.LineGradient = false;
+			this.wdGroupBoxQty.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBoxQty.SetGradientAngle(0F);
+			this.wdGroupBoxQty.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.wdGroupBoxQty.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.wdGroupBoxQty.SetFillBackground(false);
 			this.wdGroupBoxQty.Location = new System.Drawing.Point(9, 89);
 			this.wdGroupBoxQty.Name = "wdGroupBoxQty";
 			this.wdGroupBoxQty.Size = new System.Drawing.Size(326, 49);
 			this.wdGroupBoxQty.TabIndex = 2;
-			this.wdGroupBoxQty.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.wdGroupBoxQty.TextReplace = false;
+			this.wdGroupBoxQty.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.wdGroupBoxQty.SetRoundCorners(false);
 			// 
 			// wdGroupBoxAc
 			// 
-			this.wdGroupBoxAc.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.wdGroupBoxAc.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-			this.wdGroupBoxAc.BorderText = null;
+			this.wdGroupBoxAc.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.wdGroupBoxAc.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.wdGroupBoxAc.SetCaption(null);
 			this.wdGroupBoxAc.Controls.Add(this.cbAccount);
 			this.wdGroupBoxAc.Controls.Add(this.label5);
-			this.wdGroupBoxAc.CornerRadius = global::DateComparer.GroupBoxStyle.All;
-			this.wdGroupBoxAc.GradientAngle = 0F;
-			this.wdGroupBoxAc.LineColor1 = System.Drawing.Color.Empty;
-			this.wdGroupBoxAc.LineColor2 = System.Drawing.Color.Empty;
-			this.wdGroupBoxAc.LineGradient = false;
+			this.wdGroupBoxAc.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBoxAc.SetGradientAngle(0F);
+			this.wdGroupBoxAc.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.wdGroupBoxAc.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.wdGroupBoxAc.SetFillBackground(false);
 			this.wdGroupBoxAc.Location = new System.Drawing.Point(9, 144);
 			this.wdGroupBoxAc.Name = "wdGroupBoxAc";
 			this.wdGroupBoxAc.Size = new System.Drawing.Size(326, 49);
 			this.wdGroupBoxAc.TabIndex = 3;
-			this.wdGroupBoxAc.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.wdGroupBoxAc.TextReplace = false;
+			this.wdGroupBoxAc.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.wdGroupBoxAc.SetRoundCorners(false);
 			// 
 			// cbAccount
 			// 
@@ -426,22 +431,22 @@ namespace torveTec.PFO2 {
 			// 
 			// wdGroupBoxDiv
 			// 
-			this.wdGroupBoxDiv.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.wdGroupBoxDiv.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-			this.wdGroupBoxDiv.BorderText = null;
+			this.wdGroupBoxDiv.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.wdGroupBoxDiv.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.wdGroupBoxDiv.SetCaption(null);
 			this.wdGroupBoxDiv.Controls.Add(this.numAmount);
 			this.wdGroupBoxDiv.Controls.Add(this.label7);
-			this.wdGroupBoxDiv.CornerRadius = global::DateComparer.GroupBoxStyle.All;
-			this.wdGroupBoxDiv.GradientAngle = 0F;
-			this.wdGroupBoxDiv.LineColor1 = System.Drawing.Color.Empty;
-			this.wdGroupBoxDiv.LineColor2 = System.Drawing.Color.Empty;
-			this.wdGroupBoxDiv.LineGradient = false;
+			this.wdGroupBoxDiv.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBoxDiv.SetGradientAngle(0F);
+			this.wdGroupBoxDiv.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.wdGroupBoxDiv.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.wdGroupBoxDiv.SetFillBackground(false);
 			this.wdGroupBoxDiv.Location = new System.Drawing.Point(9, 199);
 			this.wdGroupBoxDiv.Name = "wdGroupBoxDiv";
 			this.wdGroupBoxDiv.Size = new System.Drawing.Size(326, 49);
 			this.wdGroupBoxDiv.TabIndex = 4;
-			this.wdGroupBoxDiv.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.wdGroupBoxDiv.TextReplace = false;
+			this.wdGroupBoxDiv.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.wdGroupBoxDiv.SetRoundCorners(false);
 			// 
 			// numAmount
 			// 
@@ -474,8 +479,8 @@ namespace torveTec.PFO2 {
 			this.Controls.Add(this.wdGroupBox1);
 			this.Name = "InvEditTransForm";
 			this.Text = "Investment Transaction";
-			this.Controls.SetChildIndex(this.bdCancel, 0);
-			this.Controls.SetChildIndex(this.bdOK, 0);
+			this.Controls.SetChildIndex(this.CancelButton, 0);
+			this.Controls.SetChildIndex(this.OkButton, 0);
 			this.Controls.SetChildIndex(this.wdGroupBox1, 0);
 			this.Controls.SetChildIndex(this.wdGroupBoxQty, 0);
 			this.Controls.SetChildIndex(this.wdGroupBoxAc, 0);

@@ -1,4 +1,5 @@
 using System;
+using Ledger = torveTec.PFO2.CategorySelection;
 using System.IO;
 using System.Drawing;
 using System.Data;
@@ -13,6 +14,8 @@ namespace torveTec.PFO2 {
 		private DateTimePicker							dateTimePicker1;
 		private TextBox									tbName;
 		private Label									label1;
+		private ShadowDialogs.TitledGroupBox			wdGroupBox1;
+		private ShadowDialogs.TitledGroupBox			wdGroupBox2;
 
 		private Ledger						mpf;
 		private FinanceForm				owner;
@@ -33,20 +36,20 @@ namespace torveTec.PFO2 {
 
 			this.dateTimePicker1	= new DateTimePicker();
 			this.tbName	= new TextBox();
-			this.wdGroupBox1	= new global::BaseForm.GroupPanel();
-			this.wdGroupBox2	= new global::BaseForm.GroupPanel();
+			this.wdGroupBox1	= new ShadowDialogs.TitledGroupBox();
+			this.wdGroupBox2	= new ShadowDialogs.TitledGroupBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.wdGroupBox1.SuspendLayout();
 			this.wdGroupBox2.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// bdOK
+			// OkButton
 			// 
-			this.bdOK.Location=new System.Drawing.Point(41, 165);
+			this.OkButton.Location=new System.Drawing.Point(41, 165);
 			// 
-			// bdCancel
+			// CancelButton
 			// 
-			this.bdCancel.Location=new System.Drawing.Point(122, 165);
+			this.CancelButton.Location=new System.Drawing.Point(122, 165);
 			// 
 			// dateTimePicker1
 			// 
@@ -66,40 +69,40 @@ namespace torveTec.PFO2 {
 			// 
 			// wdGroupBox1
 			// 
-			this.wdGroupBox1.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.wdGroupBox1.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-			this.wdGroupBox1.BorderText = "Period End Date";
+			this.wdGroupBox1.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.wdGroupBox1.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.wdGroupBox1.SetCaption("Period End Date");
 			this.wdGroupBox1.Controls.Add(this.dateTimePicker1);
-			this.wdGroupBox1.CornerRadius = global::DateComparer.GroupBoxStyle.All;
-			this.wdGroupBox1.GradientAngle = 0F;
-			this.wdGroupBox1.LineColor1 = System.Drawing.Color.Empty;
-			this.wdGroupBox1.LineColor2 = System.Drawing.Color.Empty;
-			this.wdGroupBox1.LineGradient = false;
+			this.wdGroupBox1.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBox1.SetGradientAngle(0F);
+			this.wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.wdGroupBox1.SetFillBackground(false);
 			this.wdGroupBox1.Location = new System.Drawing.Point(12, 11);
 			this.wdGroupBox1.Name = "wdGroupBox1";
 			this.wdGroupBox1.Size = new System.Drawing.Size(208, 58);
 			this.wdGroupBox1.TabIndex = 0;
-			this.wdGroupBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.wdGroupBox1.TextReplace = false;
+			this.wdGroupBox1.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.wdGroupBox1.SetRoundCorners(false);
 			// 
 			// wdGroupBox2
 			// 
-			this.wdGroupBox2.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.wdGroupBox2.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-			this.wdGroupBox2.BorderText = "Copy File Name";
+			this.wdGroupBox2.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.wdGroupBox2.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.wdGroupBox2.SetCaption("Copy File Name");
 			this.wdGroupBox2.Controls.Add(this.label1);
 			this.wdGroupBox2.Controls.Add(this.tbName);
-			this.wdGroupBox2.CornerRadius = global::DateComparer.GroupBoxStyle.All;
-			this.wdGroupBox2.GradientAngle = 0F;
-			this.wdGroupBox2.LineColor1 = System.Drawing.Color.Empty;
-			this.wdGroupBox2.LineColor2 = System.Drawing.Color.Empty;
-			this.wdGroupBox2.LineGradient = false;
+			this.wdGroupBox2.SetEdges(Borders.BorderEdges.All);
+			this.wdGroupBox2.SetGradientAngle(0F);
+			this.wdGroupBox2.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.wdGroupBox2.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.wdGroupBox2.SetFillBackground(false);
 			this.wdGroupBox2.Location = new System.Drawing.Point(12, 75);
 			this.wdGroupBox2.Name = "wdGroupBox2";
 			this.wdGroupBox2.Size = new System.Drawing.Size(208, 74);
 			this.wdGroupBox2.TabIndex = 1;
-			this.wdGroupBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-			this.wdGroupBox2.TextReplace = false;
+			this.wdGroupBox2.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.wdGroupBox2.SetRoundCorners(false);
 			// 
 			// label1
 			// 
@@ -118,8 +121,8 @@ namespace torveTec.PFO2 {
 			this.Controls.Add(this.wdGroupBox1);
 			this.Name = "PeriodEndCopyForm";
 			this.Text = "Period End Copy";
-			this.Controls.SetChildIndex(this.bdCancel, 0);
-			this.Controls.SetChildIndex(this.bdOK, 0);
+			this.Controls.SetChildIndex(this.CancelButton, 0);
+			this.Controls.SetChildIndex(this.OkButton, 0);
 			this.Controls.SetChildIndex(this.wdGroupBox1, 0);
 			this.Controls.SetChildIndex(this.wdGroupBox2, 0);
 			this.wdGroupBox1.ResumeLayout(false);
@@ -137,7 +140,7 @@ namespace torveTec.PFO2 {
 
 			this.dateTimePicker1.ValueChanged	+= new EventHandler(cbDate_ValueChanged);
 			this.tbName.TextChanged				+= new EventHandler(tbName_TextChanged);
-			this.bdOK.Click						+= new EventHandler(btOkay_Click);
+			this.OkButton.Click						+= new EventHandler(btOkay_Click);
 
 			// The handlers are wired first so this assignment fills in the default name, which in
 			// turn enables OK.
@@ -149,7 +152,7 @@ namespace torveTec.PFO2 {
 		}
 
 		private void tbName_TextChanged(object sender, System.EventArgs e){
-			this.bdOK.Enabled = (this.tbName.TextLength > 0);
+			this.OkButton.Enabled = (this.tbName.TextLength > 0);
 		}
 
 		private void btOkay_Click(object sender, System.EventArgs e){
@@ -160,7 +163,7 @@ namespace torveTec.PFO2 {
 			// The file name without folder or extension, plus yyMMdd. Home.pfo becomes "Home
 			// Ending " followed by six date digits.
 			this.tbName.Text = string.Format("{0} Ending {1}",
-				Path.GetFileNameWithoutExtension(this.owner.Document.FilePath),
+				Path.GetFileNameWithoutExtension(this.owner.Config.DataFileName),
 				this.dateTimePicker1.Value.ToString("yyMMdd"));
 		}
 
@@ -179,12 +182,12 @@ namespace torveTec.PFO2 {
 			Ledger		npf	= (this.mpf.Copy() as Ledger);
 			this.owner.ProgressBar.PerformStep();
 
-			npf.Recurring.Clear();
+			npf.Recur.Clear();
 
 			// Both filters use one boundary, dt + 1 at midnight. The copy keeps rows on or before
 			// it and the live ledger keeps rows after it.
 			string	filter		= string.Format("TRDATE > #{0}#", nextDate.Date.ToString(format));
-			DataView	vwAfter		= new DataView(npf.Transactions, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
+			DataView	vwAfter		= new DataView(npf.Trans, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
 			indx = vwAfter.Count - 1;
 			// Deletes from the end because each delete shrinks the view and shifts later indexes.
 			for(; indx >= 0; indx--){
@@ -196,7 +199,7 @@ namespace torveTec.PFO2 {
 			this.owner.ProgressBar.PerformStep();
 
 			filter = string.Format("TRDATE <= #{0}#", nextDate.Date.ToString(format));
-			DataView	vwBefore	= new DataView(this.mpf.Transactions, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
+			DataView	vwBefore	= new DataView(this.mpf.Trans, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
 			indx = vwBefore.Count - 1;
 			for(; indx >= 0; indx--){
 				vwBefore.Delete(indx);
@@ -206,26 +209,26 @@ namespace torveTec.PFO2 {
 			this.owner.ProgressBar.PerformStep();
 
 			decimal balance;
-			Ledger.TransactionRow2	row;
+			CategorySelection.SummaryRow	row;
 
-			foreach(Ledger.AccountRow ac in npf.Accounts){
+			foreach(CategorySelection.TransactionRow ac in npf.Accounts){
 				
 				// This replaces the date filter, so each account's whole copied history is summed.
-				vwAfter.RowFilter = string.Format("AC_ID = {0}", ac.ID);
+				vwAfter.RowFilter = string.Format("AC_ID = {0}", ac.Id);
 				balance = this.ComputeBalance(vwAfter);
 
 				// The brought-forward row goes into the live ledger, dated at the period end.
-				row = this.mpf.Transactions.NewTransactionRow();
-				row.AccountId = ac.ID;
+				row = this.mpf.Trans.NewTransRow();
+				row.AccountId = ac.Id;
 				row.Amount = balance;
 				row.Description = "Balance Brought Forward";
-				row.Date = dt;
-				this.mpf.Transactions.Rows.Add(row);
+				row.TrDate = dt;
+				this.mpf.Trans.Rows.Add(row);
 			}
 
 			this.owner.ProgressBar.PerformStep();
 
-			this.owner.Document.SaveCopy(npf, this.tbName.Text, this.owner.Document.DataFolder, dt.ToString("s"));
+			this.owner.Document.SaveDataFile(npf, this.tbName.Text, this.owner.Document.DateEntryName, dt.ToString("s"));
 			
 			this.owner.ProgressBar.PerformStep();
 
@@ -240,9 +243,9 @@ namespace torveTec.PFO2 {
 		/// </summary>
 		private decimal ComputeBalance(DataView vw){
 			decimal	balance	= 0;
-			Ledger.TransactionRow2	row;
+			CategorySelection.SummaryRow	row;
 			foreach(DataRowView rv in vw){
-				row = rv.Row as Ledger.TransactionRow2;
+				row = rv.Row as CategorySelection.SummaryRow;
 				balance += row.Amount;
 			}
 			return balance;

@@ -6,6 +6,8 @@ namespace torveTec.PFO2
 	using global::System.Drawing;
 	using global::System.Globalization;
 	using global::System.Windows.Forms;
+	using Ledger = global::torveTec.PFO2.CategorySelection;
+	using AccountNode = global::torveTec.PFO2.CategoryBase;
 
 	public partial class PortfolioGrid : UserControl
 	{
@@ -23,19 +25,19 @@ namespace torveTec.PFO2
 
 		private IContainer components;
 
-		private global::BaseForm.ColumnDefinition column1;
+		private App.Drawing.ColumnHeaderButton column1;
 
-		private global::BaseForm.ColumnDefinition column2;
+		private App.Drawing.ColumnHeaderButton column2;
 
-		private global::BaseForm.ColumnDefinition column3;
+		private App.Drawing.ColumnHeaderButton column3;
 
-		private global::BaseForm.ColumnDefinition column4;
+		private App.Drawing.ColumnHeaderButton column4;
 
-		private global::BaseForm.ColumnDefinition column5;
+		private App.Drawing.ColumnHeaderButton column5;
 
-		private global::BaseForm.ColumnDefinition column6;
+		private App.Drawing.ColumnHeaderButton column6;
 
-		private global::BaseForm.ColumnDefinition column7;
+		private App.Drawing.ColumnHeaderButton column7;
 
 		private ImageList arrowImages;
 
@@ -138,7 +140,7 @@ namespace torveTec.PFO2
 			Rectangle bounds = e.Bounds;
 			int column = this.IsSingleInvestment ? 0 : 1;
 			AccountNode node = this.Grid.List.GetRow(e.Index) as AccountNode;
-			Ledger.AccountRow account = this.ledger.Accounts.FindByID(node.ID);
+			CategorySelection.TransactionRow account = this.ledger.Accounts.FindById(node.ID);
 			// Rows alternate between the even and odd colours by index. The fill covers the whole
 			// row before any text is drawn.
 			this.BackBrush.Color = ((e.Index % 2 == 0) ? this.Grid.EvenRowColor : this.Grid.OddRowColor);
@@ -149,8 +151,8 @@ namespace torveTec.PFO2
 			this.GetHoldings(node.ID, out quantity, out cost);
 			// Filtering on TRDATE up to midnight tomorrow takes in entries dated any time today.
 			DateTime tomorrow = DateTime.Today.AddDays(1.0);
-			price = this.GetPrice(account.ID, tomorrow, out previousPrice);
-			quantityToDate = this.GetQuantity(tomorrow, account.ID);
+			price = this.GetPrice(account.Id, tomorrow, out previousPrice);
+			quantityToDate = this.GetQuantity(tomorrow, account.Id);
 			if (!this.IsSingleInvestment)
 			{
 				Rectangle nameBounds = this.GetColumnBounds(0, e.Bounds);
@@ -160,7 +162,7 @@ namespace torveTec.PFO2
 				// per-holding figures.
 				if (account.AccountType == 10)
 				{
-					this.DrawFolderTotals(e.Graphics, account.ID, column, e.Bounds);
+					this.DrawFolderTotals(e.Graphics, account.Id, column, e.Bounds);
 					return;
 				}
 			}
@@ -213,7 +215,7 @@ namespace torveTec.PFO2
 		{
 			this.TextFormat.Alignment = StringAlignment.Far;
 			Rectangle bounds = this.GetColumnBounds(column + 2, rowBounds);
-			decimal value = ((FinanceForm)base.TopLevelControl).AccountTree.ComputeBalance(folderId, true);
+			decimal value = ((FinanceForm)base.TopLevelControl).SchedulePanel.ComputeBalance(folderId, true);
 			graphics.DrawString(value.ToString("N"), this.Font, this.TextBrush, bounds, this.TextFormat);
 			decimal zero = new decimal(0);
 			decimal cost = zero;
@@ -398,31 +400,31 @@ namespace torveTec.PFO2
 			base.OnLoad(e);
 			if (!this.IsSingleInvestment)
 			{
-				this.Grid.List.InsertColumn(0, new global::BaseForm.ColumnDefinition("", "Investment", false, true, false, 150, StringAlignment.Near));
+				this.Grid.List.InsertColumn(0, new App.Drawing.ColumnHeaderButton("", "Investment", false, true, false, 150, StringAlignment.Near));
 				this.Grid.ShowFooter = true;
 				this.Grid.PaintFooter += new PaintEventHandler(this.OnPaintFooter);
 			}
 		}
 
 		/// <summary>
-		/// Only transaction types 0 and 1 count. The amount is negated, so an Amount of -5 at Price
-		/// 20 adds 5 to quantity and 100 to cost. An unknown ID yields zeros.
+		/// Only transaction types 0 and 1 count. The quantity is negated, so a Qty of -5 (a buy) at
+		/// Price 20 adds 5 to quantity and 100 to cost. An unknown ID yields zeros.
 		/// </summary>
 		internal void GetHoldings(int investmentId, out decimal quantity, out decimal cost)
 		{
 			quantity = cost = new decimal(0);
-			Ledger.AccountRow account = this.ledger.Accounts.FindByID(investmentId);
+			CategorySelection.TransactionRow account = this.ledger.Accounts.FindById(investmentId);
 			if (account == null)
 			{
 				return;
 			}
-			Ledger.TransactionRow[] transactions = account.GetTransactionRows();
+			CategorySelection.ItransRow[] transactions = account.GetItransRows();
 			for (int i = 0; i < transactions.Length; i++)
 			{
-				Ledger.TransactionRow transaction = transactions[i];
-				if (transaction.TransactionType == 0 || transaction.TransactionType == 1)
+				CategorySelection.ItransRow transaction = transactions[i];
+				if (transaction.TrType == 0 || transaction.TrType == 1)
 				{
-					decimal amount = -transaction.Amount;
+					decimal amount = -transaction.Qty;
 					quantity += amount;
 					cost += amount * transaction.Price;
 				}
@@ -441,15 +443,15 @@ namespace torveTec.PFO2
 			// the same on every machine.
 			CultureInfo culture = new CultureInfo(1033);
 			string filter = string.Format("INV_ID = {0} AND TRDATE <= #{1}#", investmentId, date.ToString(culture));
-			DataView view = new DataView(this.ledger.Prices, filter, "TRDATE DESC", DataViewRowState.CurrentRows);
+			DataView view = new DataView(this.ledger.Iprices, filter, "TRDATE DESC", DataViewRowState.CurrentRows);
 			if (view.Count > 0)
 			{
-				Ledger.BudgetRow latest = view[0].Row as Ledger.BudgetRow;
+				CategorySelection.TransactionRecord latest = view[0].Row as CategorySelection.TransactionRecord;
 				price = latest.Price;
 			}
 			if (view.Count > 1)
 			{
-				Ledger.BudgetRow previous = view[1].Row as Ledger.BudgetRow;
+				CategorySelection.TransactionRecord previous = view[1].Row as CategorySelection.TransactionRecord;
 				previousPrice = previous.Price;
 			}
 			view.Dispose();
@@ -461,13 +463,13 @@ namespace torveTec.PFO2
 			CultureInfo culture = new CultureInfo(1033);
 			decimal quantity = new decimal(0);
 			string filter = string.Format("INV_ID = {0} AND TRDATE <= #{1}#", investmentId, date.ToString(culture));
-			DataView view = new DataView(this.ledger.Transactions, filter, "TRDATE DESC", DataViewRowState.CurrentRows);
+			DataView view = new DataView(this.ledger.Itrans, filter, "TRDATE DESC", DataViewRowState.CurrentRows);
 			foreach (DataRowView rowView in view)
 			{
-				Ledger.TransactionRow transaction = rowView.Row as Ledger.TransactionRow;
-				if (transaction.TransactionType == 0 || transaction.TransactionType == 1)
+				CategorySelection.ItransRow transaction = rowView.Row as CategorySelection.ItransRow;
+				if (transaction.TrType == 0 || transaction.TrType == 1)
 				{
-					decimal amount = -transaction.Amount;
+					decimal amount = -transaction.Qty;
 					quantity += amount;
 				}
 			}
@@ -487,7 +489,7 @@ namespace torveTec.PFO2
 			decimal previousPrice;
 			decimal price = this.GetPrice(this.AccountID, DateTime.Today.AddDays(1.0), out previousPrice);
 			decimal value = quantity * price;
-			Ledger.AccountRow account = this.ledger.Accounts.FindByID(this.AccountID);
+			CategorySelection.TransactionRow account = this.ledger.Accounts.FindById(this.AccountID);
 			if (account.Balance != value)
 			{
 				account.Balance = value;
@@ -526,12 +528,12 @@ namespace torveTec.PFO2
 			DataView view = new DataView(this.ledger.Accounts, filter, "NAME", DataViewRowState.CurrentRows);
 			foreach (DataRowView rowView in view)
 			{
-				Ledger.AccountRow account = rowView.Row as Ledger.AccountRow;
-				this.Grid.List.AddRow(new AccountNode(account.ID));
+				CategorySelection.TransactionRow account = rowView.Row as CategorySelection.TransactionRow;
+				this.Grid.List.AddRow(new AccountNode(account.Id));
 			}
 			view.Dispose();
 			// TotalValue must be set before UpdateTotals, because the percent is computed from it.
-			this.TotalValue = ((FinanceForm)base.TopLevelControl).AccountTree.ComputeBalance(this.AccountID, true);
+			this.TotalValue = ((FinanceForm)base.TopLevelControl).SchedulePanel.ComputeBalance(this.AccountID, true);
 			this.UpdateTotals(this.AccountID);
 		}
 
@@ -580,20 +582,20 @@ namespace torveTec.PFO2
 			{
 				foreach (DataRowView rowView in view)
 				{
-					Ledger.AccountRow account = rowView.Row as Ledger.AccountRow;
+					CategorySelection.TransactionRow account = rowView.Row as CategorySelection.TransactionRow;
 					decimal quantity;
 					decimal holdingCost;
-					this.GetHoldings(account.ID, out quantity, out holdingCost);
+					this.GetHoldings(account.Id, out quantity, out holdingCost);
 					cost += holdingCost;
 					DateTime tomorrow = DateTime.Today.AddDays(1.0);
 					decimal previousPrice;
-					decimal price = this.GetPrice(account.ID, tomorrow, out previousPrice);
-					decimal quantityToDate = this.GetQuantity(tomorrow, account.ID);
+					decimal price = this.GetPrice(account.Id, tomorrow, out previousPrice);
+					decimal quantityToDate = this.GetQuantity(tomorrow, account.Id);
 					decimal lastValue = previousPrice * quantityToDate;
 					previous += lastValue;
 					decimal holdingChange = quantity * price - lastValue;
 					change += holdingChange;
-					this.SumHoldings(account.ID, ref cost, ref previous, ref change, ref percent);
+					this.SumHoldings(account.Id, ref cost, ref previous, ref change, ref percent);
 				}
 			}
 			view.Dispose();

@@ -17,8 +17,8 @@ namespace torveTec.PFO2
         private System.Drawing.SolidBrush brush;
         private System.Drawing.SolidBrush backbrush;
         private IContainer components;
-        private BaseForm.ColumnDefinition colDate;
-        private BaseForm.ColumnDefinition colPrice;
+        private App.Drawing.ColumnHeaderButton colDate;
+        private App.Drawing.ColumnHeaderButton colPrice;
         private Panel flpboxButton;
         private Panel pnlEdit;
         private Button btnDelete;
@@ -139,7 +139,7 @@ namespace torveTec.PFO2
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            string msg = string.Format("{0}\\n", Localizer.GetText(Localizer.GetKey("Delete Quote")));
+            string msg = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic("Delete Quote")));
             // Nothing is deleted unless the alert returns OK.
             if (this.mainForm.MsgAlert(msg, "") == DialogResult.OK)
             {
@@ -149,7 +149,7 @@ namespace torveTec.PFO2
                 {
                     int index = (int)this.lbItems.SelectedIndices[offset];
                     CategoryBase item = this.lbItems.Items[index] as CategoryBase;
-                    CategorySelection.TransactionRecord row = this.data.InvTrans.FindByTID(item.TID);
+                    CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.TID);
                     // Delete marks the row in the InvTrans table; the list entry is removed
                     // separately so the display matches without reloading.
                     row.Delete();
@@ -165,17 +165,17 @@ namespace torveTec.PFO2
             // Uses the first selected item only; callers check that the selection is non-empty
             // first, since SelectedIndices[0] would throw otherwise.
             CategoryBase item = this.lbItems.Items[(int)this.lbItems.SelectedIndices[0]] as CategoryBase;
-            CategorySelection.TransactionRecord row = this.data.InvTrans.FindByTID(item.TID);
+            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.TID);
 
-            f.SetPrice(row.TPRICE);
-            f.SetDate(row.TRDATE);
+            f.Amount = row.Price;
+            f.TradeDate = row.TrDate;
             // The edit dialog opens at the edit panel's position, converted to screen coordinates
             // through the button panel.
             f.Location = this.flpboxButton.PointToScreen(this.pnlEdit.Location);
             if (f.ShowDialog(this) == DialogResult.OK)
             {
-                row.TPRICE = f.GetPrice();
-                row.TRDATE = f.GetDate();
+                row.Price = f.Amount;
+                row.TrDate = f.TradeDate;
                 // EndEdit commits the new price and date to the row; Refresh then redraws, because
                 // the list holds only TIDs and reads values from the row when drawing.
                 row.EndEdit();
@@ -203,7 +203,7 @@ namespace torveTec.PFO2
             CategoryBase item = this.lbItems.Items[e.Index] as CategoryBase;
             // Each list entry stores only a TID, so the date and price are looked up from InvTrans
             // each time the item is drawn.
-            CategorySelection.TransactionRecord row = this.data.InvTrans.FindByTID(item.TID);
+            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.TID);
             System.Drawing.Rectangle boundsrect = e.Bounds;
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
@@ -221,11 +221,11 @@ namespace torveTec.PFO2
             // Column 0 shows the date and column 1 the price, each drawn right-aligned in its own
             // cell bounds.
             boundsrect = this.lbItems.GetBound(0, e.Bounds);
-            e.Graphics.DrawString(row.TRDATE.ToShortDateString(), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
+            e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
             boundsrect = this.lbItems.GetBound(1, e.Bounds);
             // The footer format shows at least two decimals and up to six, with thousands
             // separators, e.g. 1234.5 shows as "1,234.50" and 0.1234567 as "0.123457".
-            e.Graphics.DrawString(row.TPRICE.ToString(footer), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
+            e.Graphics.DrawString(row.Price.ToString(footer), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
         }
 
         #endregion
@@ -239,11 +239,11 @@ namespace torveTec.PFO2
             // Only quotes of this investment are listed, newest date first, and only current rows,
             // so deleted rows are left out.
             string filtersql = string.Format("INV_ID = {0}", this.iid);
-            DataView datatable = new DataView(this.data.InvTrans, filtersql, "TRDATE DESC", DataViewRowState.CurrentRows);
+            DataView datatable = new DataView(this.data.Iprices, filtersql, "TRDATE DESC", DataViewRowState.CurrentRows);
             foreach (DataRowView item in datatable)
             {
                 CategorySelection.TransactionRecord row = item.Row as CategorySelection.TransactionRecord;
-                this.lbItems.Items.Add(new CategoryBase(row.TID));
+                this.lbItems.Items.Add(new CategoryBase(row.Id));
             }
             this.lbItems.Refresh();
         }
