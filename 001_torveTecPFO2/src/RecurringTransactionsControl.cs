@@ -1147,10 +1147,10 @@ namespace torveTec.PFO2
             
             RegisterControl register = ( (FinanceForm)(TopLevelControl) ).CashPanel.TCMgr;
 
-            register.SelectAccount(row.AccountId);
-            register.ShowTransaction(row.Id, row.AccountId);
+            register.UpdateBalance(row.AccountId);
+            register.TouchAccount(row.AccountId);
 
-            register.RefreshView();
+            register.RefreshSort();
             return row.Id;
             
         }
@@ -1248,11 +1248,11 @@ namespace torveTec.PFO2
 
             RegisterControl register = ( (FinanceForm)(TopLevelControl) ).CashPanel.TCMgr;
 
-            register.SelectAccount(oRow.AccountId);
-            register.ShowTransaction(oRow.Id, oRow.AccountId);
+            register.UpdateBalance(oRow.AccountId);
+            register.TouchAccount(oRow.AccountId);
 
 
-            register.RefreshView();
+            register.RefreshSort();
               
         }
 
