@@ -142,7 +142,7 @@ namespace torveTec.PFO2
 			UpdateButtons();
 		}
 		private void DeleteRows(App.Drawing.TreeNode item) {
-			foreach (App.Drawing.TreeNode child in item.Nodes) {
+			foreach (App.Drawing.TreeNode child in item.Childs) {
 				this.DeleteRows(child);
 			}
 			((CategorySelection.AccountRow)item.Tag).Delete();

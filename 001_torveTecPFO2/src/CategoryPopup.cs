@@ -117,7 +117,7 @@ namespace torveTec.PFO2
             actFieldDispCtrl = picker;
             btnAccept.Click += new EventHandler(btnAccept_Click);
             btnCancel.Click += new EventHandler(btnCancel_Click);
-            catListCtrl1.arListBox.ListBoxDoubleClick += new App.Drawing.CellChangeHandler(catListCtrl1_CatDoubleClicked);
+            catListCtrl1.arListBox.ListItemSelected += new App.Drawing.RowChangeHandler(catListCtrl1_CatDoubleClicked);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace torveTec.PFO2
         /// <summary>
         /// A double-click on a category accepts it, the same as the Accept button.
         /// </summary>
-        private void catListCtrl1_CatDoubleClicked(object sender, App.Drawing.TreeMouseEventArgs e)
+        private void catListCtrl1_CatDoubleClicked(object sender, App.Drawing.IndexEventArgs e)
         {
             btnAccept_Click(null,null);
         }

@@ -22,13 +22,13 @@ namespace torveTec.PFO2
 		}
 		private void InitializeComponent()
 		{
-			((System.Windows.Forms.Control)this.kc).SuspendLayout();
+			((System.Windows.Forms.Control)this.mainHeaderBar1).SuspendLayout();
 			this.SuspendLayout();
-			this.kc.A("&Period");
+			this.mainHeaderBar1.SetCaption("&Period");
 			this.pickButton.Text = "Z";
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			this.Name = "RptPickerPeriod";
-			((System.Windows.Forms.Control)this.kc).ResumeLayout(false);
+			((System.Windows.Forms.Control)this.mainHeaderBar1).ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 		internal PeriodPreset Period

@@ -139,11 +139,11 @@ namespace torveTec.PFO2
 			decimal quantityToDate = new decimal(0);
 			Rectangle bounds = e.Bounds;
 			int column = this.IsSingleInvestment ? 0 : 1;
-			AccountNode node = this.Grid.List.GetRow(e.Index) as AccountNode;
+			AccountNode node = this.Grid.Items[e.Index] as AccountNode;
 			CategorySelection.TransactionRow account = this.ledger.Accounts.FindById(node.ID);
 			// Rows alternate between the even and odd colours by index. The fill covers the whole
 			// row before any text is drawn.
-			this.BackBrush.Color = ((e.Index % 2 == 0) ? this.Grid.EvenRowColor : this.Grid.OddRowColor);
+			this.BackBrush.Color = ((e.Index % 2 == 0) ? this.Grid.ListEvenRowColor : this.Grid.ListOddRowColor);
 			this.TextBrush.Color = this.Grid.ForeColor;
 			e.Graphics.FillRectangle(this.BackBrush, bounds);
 			decimal quantity;
@@ -253,8 +253,8 @@ namespace torveTec.PFO2
 		private Rectangle GetColumnBounds(int column, Rectangle rowBounds)
 		{
 			// When grid lines are shown, the cell is narrowed by 2 pixels.
-			Rectangle bounds = this.Grid.GetCellBounds(column, rowBounds);
-			if (this.Grid.ShowGridLines)
+			Rectangle bounds = this.Grid.CalculateColumnRect(column, rowBounds);
+			if (this.Grid.ListShowColumnLines)
 			{
 				bounds.Width -= 2;
 			}
@@ -392,7 +392,7 @@ namespace torveTec.PFO2
 			// to add the name column and footer.
 			this.isSingleInvestment = true;
 			this.InitializeComponent();
-			this.Grid.DrawRow += new global::BaseForm.GridDrawHandler(this.OnDrawRow);
+			this.Grid.ColumnItemPaint += new App.Drawing.PaintItemHandler(this.OnDrawRow);
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -400,9 +400,9 @@ namespace torveTec.PFO2
 			base.OnLoad(e);
 			if (!this.IsSingleInvestment)
 			{
-				this.Grid.List.InsertColumn(0, new App.Drawing.ColumnHeaderButton("", "Investment", false, true, false, 150, StringAlignment.Near));
-				this.Grid.ShowFooter = true;
-				this.Grid.PaintFooter += new PaintEventHandler(this.OnPaintFooter);
+				this.Grid.Columns.Insert(0, new App.Drawing.ColumnHeaderButton("", "Investment", false, true, false, 150, StringAlignment.Near));
+				this.Grid.FooterVisible = true;
+				this.Grid.Footer.Paint += new PaintEventHandler(this.OnPaintFooter);
 			}
 		}
 
@@ -512,11 +512,11 @@ namespace torveTec.PFO2
 		/// </summary>
 		internal void ShowAccount(int id)
 		{
-			this.Grid.ClearRows();
+			this.Grid.ClearAllItems();
 			this.AccountID = id;
 			if (this.IsSingleInvestment)
 			{
-				this.Grid.List.AddRow(new AccountNode(id));
+				this.Grid.Items.Add(new AccountNode(id));
 				return;
 			}
 			this.LoadInvestments();
@@ -529,7 +529,7 @@ namespace torveTec.PFO2
 			foreach (DataRowView rowView in view)
 			{
 				CategorySelection.TransactionRow account = rowView.Row as CategorySelection.TransactionRow;
-				this.Grid.List.AddRow(new AccountNode(account.Id));
+				this.Grid.Items.Add(new AccountNode(account.Id));
 			}
 			view.Dispose();
 			// TotalValue must be set before UpdateTotals, because the percent is computed from it.

@@ -23,14 +23,14 @@ namespace torveTec.PFO2
 
         #region Form/Designer region
         private System.ComponentModel.IContainer components;
-        private BaseForm.ColumnDefinition ColumnHeader1;
-        private BaseForm.ColumnDefinition ColumnHeader2;
-        private BaseForm.ColumnDefinition ColumnHeader3;
-        private BaseForm.ColumnDefinition ColumnHeader4;
+        private App.Drawing.ColumnHeaderButton ColumnHeader1;
+        private App.Drawing.ColumnHeaderButton ColumnHeader2;
+        private App.Drawing.ColumnHeaderButton ColumnHeader3;
+        private App.Drawing.ColumnHeaderButton ColumnHeader4;
         private System.Windows.Forms.Button btnNew;
         private System.Windows.Forms.Button btnEdit;
         private System.Windows.Forms.Button btnDelete;
-        private BaseForm.ColumnDefinition ColumnHeader5;
+        private App.Drawing.ColumnHeaderButton ColumnHeader5;
         private System.Windows.Forms.ContextMenuStrip mnuPop;
         private System.Windows.Forms.ToolStripMenuItem mnuPopNew;
         private System.Windows.Forms.ToolStripMenuItem mnuPopEdit;
@@ -39,7 +39,7 @@ namespace torveTec.PFO2
         private System.Windows.Forms.ToolStripMenuItem mnuPopProperties;
         private System.Windows.Forms.Button btnOverride;
         private System.Windows.Forms.Panel pnlSearch;
-        private BaseForm.ColumnDefinition ColumnHeader6;
+        private App.Drawing.ColumnHeaderButton ColumnHeader6;
         private System.Windows.Forms.ToolTip toolTip1;
         #endregion
 
@@ -145,16 +145,16 @@ namespace torveTec.PFO2
             // The list reports index -1 when there is no item to draw.
             if (e.Index == -1) return;
 
-            AccountNode rItem = List.Items.GetItem(e.Index) as AccountNode;
+            AccountNode rItem = List.Items[e.Index] as AccountNode;
             CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
 
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) 
             {
-                backBrush.Color = List.Selected;
-                foreBrush.Color = List.SelectedText;
+                backBrush.Color = List.ListSelectedRowColor;
+                foreBrush.Color = List.ForeColor;
             } else {
                 // Alternates the row background by index parity when the row is not selected.
-                backBrush.Color = e.Index % 2 == 0 ? List.Odd : List.Even;
+                backBrush.Color = e.Index % 2 == 0 ? List.ListOddRowColor : List.ListEvenRowColor;
                 foreBrush.Color = List.ForeColor;
             }
 
@@ -207,9 +207,9 @@ namespace torveTec.PFO2
 
         Rectangle GetTextRect(int position, Rectangle rcItemBound)
         {
-            Rectangle rc = List.GetItemRect(position, rcItemBound);
+            Rectangle rc = List.CalculateColumnRect(position, rcItemBound);
 
-            if (List.ExpandableColumns)
+            if (List.ListShowColumnLines)
             {
                 rc.Width -= 2;
             }
@@ -267,8 +267,8 @@ namespace torveTec.PFO2
             set 
             { 
                 int nIndex = List.Columns.IndexOf(ColumnHeader1);
-                BaseForm.ColumnDefinition ch = List.Columns.GetColumn(nIndex);
-                BaseForm.ColumnDefinition ch1 = List.Columns.GetColumn(nIndex + 1);
+                App.Drawing.ColumnHeaderButton ch = List.Columns[nIndex];
+                App.Drawing.ColumnHeaderButton ch1 = List.Columns[nIndex + 1];
                 
                 btnOverride.Visible = ch.Visible = ch1.Visible = value == AllAccounts; 
                 m_nActionMode = value;
@@ -303,11 +303,11 @@ namespace torveTec.PFO2
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
 
-            List.DrawItem += new BaseForm.GridDrawHandler(DrawItem);
-            List.ColumnClick += new BaseForm.AddedHandler(ListColumnClick);
-            List.ItemDoubleClick += new BaseForm.GridScrollHandler(column_DoubleClick);
-            List.SelectedChanged += new BaseForm.ListClickHandler(ListSelectedChanged);
-            List.ColumnHeaderToolTip += new BaseForm.GridLayoutHandler(ColumnHeaderToolTip);
+            List.ColumnItemPaint += new App.Drawing.PaintItemHandler(DrawItem);
+            List.ColumnClick += new App.Drawing.RowSelectHandler(ListColumnClick);
+            List.ListItemSelected += new App.Drawing.RowChangeHandler(column_DoubleClick);
+            List.SelectionChanged += new EventHandler(ListSelectedChanged);
+            List.HeaderColumnEvent += new App.Drawing.RowEventHandler(ColumnHeaderToolTip);
 
             btnNew.Click += new EventHandler(btnNew_Click);
             btnEdit.Click += new EventHandler(btnEdit_Click);
@@ -319,9 +319,9 @@ namespace torveTec.PFO2
         #endregion
         #region Event handlers
 
-        void ListColumnClick(object sender, BaseForm.ActivationEventArgs e)
+        void ListColumnClick(object sender, App.Drawing.IndexEventArgs e)
         {
-            List.SortedColumn = e.Index;
+            List.ColMouseOver = e.Index;
             SortClick();
         }
 
@@ -330,23 +330,23 @@ namespace torveTec.PFO2
             pnlSearch.Enabled = List.SelectedIndices.Count > 0;
         }
 
-        void column_DoubleClick(object sender, BaseForm.ActivationEventArgs e)
+        void column_DoubleClick(object sender, App.Drawing.IndexEventArgs e)
         {
             if (List.SelectedIndices.Count > 0)
                 NewRow();
 
         }
 
-        void ColumnHeaderToolTip(object sender, BaseForm.GridEventArgs e)
+        void ColumnHeaderToolTip(object sender, App.Drawing.TargetMouseEventArgs e)
         {
         
-            if (e.Item == null || e.Position == -1) 
+            if (e.Target == null || e.Delta == -1) 
             {
                 toolTip1.Hide(this);
                 return;
             }
             
-            ShowToolTip(e.Item, e.Position);
+            ShowToolTip(e.Target, e.Delta);
         }
 
         private void btnNew_Click(object sender, System.EventArgs e)
@@ -515,7 +515,7 @@ namespace torveTec.PFO2
             CategorySelection.RecurRow row = null;
             if (List.SelectedIndices.Count > 0)
             {
-                AccountNode rItem = List.Items.GetItem((int)List.SelectedIndices[0]) as AccountNode;
+                AccountNode rItem = List.Items[(int)List.SelectedIndices[0]] as AccountNode;
                 row = mvTransactions.Recur.FindById(rItem.Id);
             }
 
@@ -531,7 +531,7 @@ namespace torveTec.PFO2
             int nRow = -1;
             for (int i = 0; i < m_dvView.Count; i++)
             {
-                AccountNode rItem = List.Items.GetItem(i) as AccountNode;
+                AccountNode rItem = List.Items[i] as AccountNode;
                 if (rItem.Id == nId)
                 {
                     nRow = i;
@@ -551,7 +551,7 @@ namespace torveTec.PFO2
 
         private void Search()
         {
-            List.ClearItems();
+            List.ClearAllItems();
             string strColumn;
             if (FilterByAccount)
             {
@@ -584,7 +584,7 @@ namespace torveTec.PFO2
         /// </summary>
         private void SearchDue()
         {
-            List.ClearItems();
+            List.ClearAllItems();
             m_oState.Clear();
             string strColumn;
             if (FilterByAccount)
@@ -718,9 +718,9 @@ namespace torveTec.PFO2
         #endregion
         void SortClick()
         {
-            BaseForm.ColumnDefinition ch = List.Columns.GetColumn(List.SortedColumn);
+            App.Drawing.ColumnHeaderButton ch = List.Columns[List.ColMouseOver];
 
-            if (ch.Sortable)
+            if (ch.IsVisible)
             {
                 // ColumnHeader1 has no data column to sort on, so it is sorted in memory through
                 // SortByState.
@@ -730,7 +730,7 @@ namespace torveTec.PFO2
                     return;
                 }
 
-                string strDataMember = ch.DataMember;
+                string strDataMember = ch.Title;
                 m_dvView.Sort = strDataMember;
                 ReSearchDue();
             }
@@ -759,7 +759,7 @@ namespace torveTec.PFO2
                 nSelect = rw.Id;
             }
             
-            List.ClearItems();
+            List.ClearAllItems();
             foreach (CategoryGroup rItem in oArray) 
             {
                 
@@ -770,10 +770,10 @@ namespace torveTec.PFO2
             List.Refresh();
         }
 
-        private void ShowToolTip(BaseForm.ColumnDefinition ch, int item)
+        private void ShowToolTip(App.Drawing.ColumnHeaderButton ch, int item)
         {
 
-            string str = ch.DataMember;
+            string str = ch.Title;
             if (str == null || str.Length == 0)
             {
                 return;
@@ -785,10 +785,10 @@ namespace torveTec.PFO2
             SizeF rc;
             int nWidth = ch.Width;
 
-            AccountNode rItem = List.Items.GetItem(item) as AccountNode;
+            AccountNode rItem = List.Items[item] as AccountNode;
             CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
 
-            switch (ch.DataMember)
+            switch (ch.Title)
             {
                 case "ACCOUNT":
                     CategorySelection.TransactionRow account = row.GetParentRow("FK_ACCOUNTS_RECUR") as CategorySelection.TransactionRow;
@@ -811,10 +811,10 @@ namespace torveTec.PFO2
                     return;
             }
             
-            Graphics gr = Graphics.FromHwnd(List.View.Handle);
+            Graphics gr = Graphics.FromHwnd(List.List.Handle);
             try 
             {
-                rc = gr.MeasureString(strText, List.View.Font);
+                rc = gr.MeasureString(strText, List.List.Font);
             } 
             finally 
             {
@@ -827,8 +827,8 @@ namespace torveTec.PFO2
             // allowed for padding.
             if (rc.Width + 2 > nWidth) 
             {
-                Rectangle rect = List.GetItemRect(List.Columns.IndexOf(ch), List.Items.GetItem(item));
-                toolTip1.Show(strText, List.View, rect.X, rect.Y, 1500);
+                Rectangle rect = List.CalculateColumnRect(List.Columns.IndexOf(ch), List.List.GetItemBounds(item));
+                toolTip1.Show(strText, List.List, rect.X, rect.Y, 1500);
                 
             }
             else 
@@ -1016,7 +1016,7 @@ namespace torveTec.PFO2
         private void DeleteRow()
         {
             string rm  = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic(Localizer.DeleteTransactionCaption))); 
-            if (((FinanceForm)TopLevelControl).YesNoCancel(rm, "") == DialogResult.OK)
+            if (((FinanceForm)TopLevelControl).AskConfirmation(rm, "") == DialogResult.OK)
             {
                 ( (FinanceForm)(TopLevelControl) ).SetProgressStatus("Deleting transactions ...", true,true );
                 
@@ -1025,7 +1025,7 @@ namespace torveTec.PFO2
                 // the selections still to be handled.
                 for (int i = List.SelectedIndices.Count - 1; i >= 0; i--) 
                 {
-                    AccountNode rt = List.Items.GetItem((int)List.SelectedIndices[i]) as AccountNode;
+                    AccountNode rt = List.Items[(int)List.SelectedIndices[i]] as AccountNode;
                     CategorySelection.RecurRow rw = mvTransactions.Recur.FindById(rt.Id);
                     
                     // Splits linked to the item are deleted along with it.
@@ -1054,11 +1054,11 @@ namespace torveTec.PFO2
         private void OverrideRow()
         {
             string rm  = string.Format("{0}\\n\\n This will advance the due date by the transaction period.", Localizer.Bold(Localizer.Italic("Skip"))); 
-            if (((FinanceForm)TopLevelControl).YesNoCancel(rm, "") == DialogResult.OK)
+            if (((FinanceForm)TopLevelControl).AskConfirmation(rm, "") == DialogResult.OK)
             {
                 for (int i = List.SelectedIndices.Count - 1; i >= 0; i--) 
                 {
-                    AccountNode rItem = List.Items.GetItem((int)List.SelectedIndices[i]) as AccountNode;
+                    AccountNode rItem = List.Items[(int)List.SelectedIndices[i]] as AccountNode;
                     CategorySelection.RecurRow row = mvTransactions.Recur.FindById(rItem.Id);
                 
                     ValidateDueDate(row);

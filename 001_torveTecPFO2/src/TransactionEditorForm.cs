@@ -39,9 +39,9 @@ namespace torveTec.PFO2
             this.data = data;
             this.iid = iid;
             this.mainForm = mainForm;
-            this.lbItems.DrawItem += new BaseForm.GridDrawHandler(this.ListItemTransPrice_DrawItem);
-            this.lbItems.ItemActivate += new BaseForm.AddedHandler(this.ListItemActivated);
-            this.lbItems.SelectedIndexChanged += new BaseForm.GridScrollHandler(this.SelectedIndexChanged);
+            this.lbItems.ColumnItemPaint += new App.Drawing.PaintItemHandler(this.ListItemTransPrice_DrawItem);
+            this.lbItems.ListItemSelected += new App.Drawing.RowChangeHandler(this.ListItemActivated);
+            this.lbItems.SelectionChanged += new EventHandler(this.SelectedIndexChanged);
             this.btnModify.Click += new EventHandler(this.ModifyQuote);
             this.btnDelete.Click += new EventHandler(btnDelete_Click);
             this.InitList();    
@@ -129,7 +129,7 @@ namespace torveTec.PFO2
             this.btnModify.Enabled = this.btnDelete.Enabled = lbItems.SelectedIndices.Count > 0;
         }
 
-        private void ListItemActivated(object sender, BaseForm.ActivationEventArgs e)
+        private void ListItemActivated(object sender, App.Drawing.IndexEventArgs e)
         {
             if (this.lbItems.SelectedIndices.Count != 0)
             {
@@ -141,7 +141,7 @@ namespace torveTec.PFO2
         {
             string msg = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic("Delete Quote")));
             // Nothing is deleted unless the alert returns OK.
-            if (this.mainForm.MsgAlert(msg, "") == DialogResult.OK)
+            if (this.mainForm.AskConfirmation(msg, "") == DialogResult.OK)
             {
                 // Indices are walked from highest to lowest so that RemoveAt does not shift the
                 // positions of selected items still waiting to be removed.
@@ -207,22 +207,22 @@ namespace torveTec.PFO2
             System.Drawing.Rectangle boundsrect = e.Bounds;
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
-                this.BackBrush.Color = this.lbItems.BackgroundHighlight;
-                this.ItemBrush.Color = this.lbItems.ForeHighlight;
+                this.BackBrush.Color = this.lbItems.ListSelectedRowColor;
+                this.ItemBrush.Color = this.lbItems.ForeColor;
             }
             else
             {
                 // Unselected rows alternate between two background colours, even indices using the
                 // first.
-                this.BackBrush.Color = (e.Index % 2 == 0) ? this.lbItems.Backgroud1 : this.lbItems.Backgroud2;
+                this.BackBrush.Color = (e.Index % 2 == 0) ? this.lbItems.ListEvenRowColor : this.lbItems.ListOddRowColor;
                 this.ItemBrush.Color = this.lbItems.ForeColor;
             }
             e.Graphics.FillRectangle(this.BackBrush, boundsrect);
             // Column 0 shows the date and column 1 the price, each drawn right-aligned in its own
             // cell bounds.
-            boundsrect = this.lbItems.GetBound(0, e.Bounds);
+            boundsrect = this.lbItems.CalculateColumnRect(0, e.Bounds);
             e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
-            boundsrect = this.lbItems.GetBound(1, e.Bounds);
+            boundsrect = this.lbItems.CalculateColumnRect(1, e.Bounds);
             // The footer format shows at least two decimals and up to six, with thousands
             // separators, e.g. 1234.5 shows as "1,234.50" and 0.1234567 as "0.123457".
             e.Graphics.DrawString(row.Price.ToString(footer), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
