@@ -147,21 +147,6 @@ namespace torveTec.PFO2
 			}
 			((CategorySelection.AccountRow)item.Tag).Delete();
 		}
-		/// <summary>
-		/// The categories window: a plain dialog holding the manager for the given data.
-		/// </summary>
-		internal static void ShowDialog(IWin32Window owner, ref CategorySelection data) {
-			using (Form window = new Form()) {
-				CategoryManagerControl manager = new CategoryManagerControl();
-				window.Text = "Categories";
-				window.ClientSize = manager.Size;
-				window.StartPosition = FormStartPosition.CenterParent;
-				manager.Dock = DockStyle.Fill;
-				window.Controls.Add(manager);
-				manager.LoadCategories(ref data);
-				window.ShowDialog(owner);
-			}
-		}
 	    /// <summary>
 	    /// Allows user to manage categories
 	    /// </summary>

@@ -81,19 +81,19 @@ namespace torveTec.PFO2
             this.pieChart.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
             this.pieChart.ShowLabels = true;
-            this.pieChart.GradientColor = System.Drawing.SystemColors.GradientActiveCaption;
-            this.pieChart.ChartBackColor = System.Drawing.Color.White;
-            this.pieChart.ChartBorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.pieChart.ChartPadding = new System.Windows.Forms.Padding(8);
-            this.pieChart.ShowLegend = true;
-            this.pieChart.ShowPercent = true;
-            this.pieChart.LegendColumns = 1;
-            this.pieChart.StartAngle = 0;
-            this.pieChart.Images = this.imageList;
+            this.pieChart.BackgroundAccent = System.Drawing.SystemColors.GradientActiveCaption;
+            this.pieChart.CanvasBackColor = System.Drawing.Color.White;
+            this.pieChart.CanvasBorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.pieChart.CanvasMargin = new System.Windows.Forms.Padding(8);
+            this.pieChart.ShowBorder = true;
+            this.pieChart.AutoResize = true;
+            this.pieChart.HiddenImageIndex = 1;
+            this.pieChart.ShownImageIndex = 0;
+            this.pieChart.ImageList = this.imageList;
             this.pieChart.Location = new System.Drawing.Point(13, 13);
             this.pieChart.Name = "wdPieChart2D1";
             this.pieChart.Size = new System.Drawing.Size(451, 293);
-            this.pieChart.OutlineColor = System.Drawing.Color.Gray;
+            this.pieChart.BorderColor = System.Drawing.Color.Gray;
             this.pieChart.Slices = new System.Collections.ArrayList();
             this.pieChart.TabIndex = 1;
             // 
@@ -175,23 +175,23 @@ namespace torveTec.PFO2
             foreach (System.Data.DataRowView rowView in view)
             {
                 CategorySelection.TransactionRow row = rowView.Row as CategorySelection.TransactionRow;
-                Support.BaseForm slice;
+                Charts.Measurement slice;
                 decimal value;
                 if (row.AccountType == 10)
                 {
                     value = (this.TopLevelControl as FinanceForm).SchedulePanel.ComputeBalance(row.Id, true);
-                    slice = new Support.BaseForm(row.Name, (double)value);
+                    slice = new Charts.Measurement(row.Name, (double)value);
                 }
                 else
                 {
-                    slice = new Support.BaseForm(row.Name, (double)row.Balance);
+                    slice = new Charts.Measurement(row.Name, (double)row.Balance);
                 }
                 slices.Add(slice);
             }
             view.Dispose();
             if (slices.Count == 0)
-                pieChart.ChartVisible = false;
-            pieChart.UpdateSlices(slices);
+                pieChart.SetLegendCollapsed = true;
+            pieChart.LoadSlices(slices);
         }
     }
 }
