@@ -27,7 +27,7 @@ namespace torveTec.PFO2
 	    	this.CommitEdit();
 	    }
 	    private void OnTreeSelectionChanged(object sender, EventArgs e) {
-	    	App.Drawing.TreeNode selected = this.Tree.SelectedNode;
+	    	App.Drawing.TreeNode selected = this.Tree.GetFirstSelectedNode();
 	    	if ((object)selected != null) {
 	    		this.tbEdit.Text = selected.Name;
 	    		this.lblPath.Text = this.Tree.GetNodePath(" : ");
@@ -73,7 +73,7 @@ namespace torveTec.PFO2
     		if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				CategorySelection.AccountRow row = categoryData.Category.NewCategoryRow();
     			row.Name = dialog.Name;
-    			App.Drawing.TreeNode selected = this.Tree.SelectedNode;
+    			App.Drawing.TreeNode selected = this.Tree.GetFirstSelectedNode();
 				new App.Drawing.TreeNode(row.Name);
     			if ((object)selected == null) {
     				row.ParentId = -1;

@@ -304,7 +304,7 @@ namespace torveTec.PFO2
         /// </summary>
         private int GetSelectionCatID()
         {
-            App.Drawing.TreeNode ac = catListCtrl1.arListBox.SelectedNode;
+            App.Drawing.TreeNode ac = catListCtrl1.arListBox.GetFirstSelectedNode();
             if ( ac != null)
             {
                 CategorySelection.AccountRow cat = ac.Tag as CategorySelection.AccountRow;

@@ -85,7 +85,7 @@ namespace torveTec.PFO2
             this.pieChart.CanvasBackColor = System.Drawing.Color.White;
             this.pieChart.CanvasBorderStyle = System.Windows.Forms.BorderStyle.None;
             this.pieChart.CanvasMargin = new System.Windows.Forms.Padding(8);
-            this.pieChart.ShowBorder = true;
+            this.pieChart.SetLegendCollapsed = false;
             this.pieChart.AutoResize = true;
             this.pieChart.HiddenImageIndex = 1;
             this.pieChart.ShownImageIndex = 0;

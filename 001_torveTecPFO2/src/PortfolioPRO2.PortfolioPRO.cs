@@ -512,7 +512,7 @@ namespace torveTec.PFO2
 		/// </summary>
 		internal void ShowAccount(int id)
 		{
-			this.Grid.ClearAllItems();
+			this.Grid.ClearItems();
 			this.AccountID = id;
 			if (this.IsSingleInvestment)
 			{

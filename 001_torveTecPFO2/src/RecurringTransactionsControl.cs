@@ -551,7 +551,7 @@ namespace torveTec.PFO2
 
         private void Search()
         {
-            List.ClearAllItems();
+            List.ClearItems();
             string strColumn;
             if (FilterByAccount)
             {
@@ -584,7 +584,7 @@ namespace torveTec.PFO2
         /// </summary>
         private void SearchDue()
         {
-            List.ClearAllItems();
+            List.ClearItems();
             m_oState.Clear();
             string strColumn;
             if (FilterByAccount)
@@ -759,7 +759,7 @@ namespace torveTec.PFO2
                 nSelect = rw.Id;
             }
             
-            List.ClearAllItems();
+            List.ClearItems();
             foreach (CategoryGroup rItem in oArray) 
             {
                 
