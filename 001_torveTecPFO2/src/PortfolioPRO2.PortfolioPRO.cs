@@ -140,7 +140,7 @@ namespace torveTec.PFO2
 			Rectangle bounds = e.Bounds;
 			int column = this.IsSingleInvestment ? 0 : 1;
 			AccountNode node = this.Grid.Items[e.Index] as AccountNode;
-			CategorySelection.TransactionRow account = this.ledger.Accounts.FindById(node.ID);
+			CategorySelection.TransactionRow account = this.ledger.Accounts.FindById(node.Id);
 			// Rows alternate between the even and odd colours by index. The fill covers the whole
 			// row before any text is drawn.
 			this.BackBrush.Color = ((e.Index % 2 == 0) ? this.Grid.ListEvenRowColor : this.Grid.ListOddRowColor);
@@ -148,7 +148,7 @@ namespace torveTec.PFO2
 			e.Graphics.FillRectangle(this.BackBrush, bounds);
 			decimal quantity;
 			decimal cost;
-			this.GetHoldings(node.ID, out quantity, out cost);
+			this.GetHoldings(node.Id, out quantity, out cost);
 			// Filtering on TRDATE up to midnight tomorrow takes in entries dated any time today.
 			DateTime tomorrow = DateTime.Today.AddDays(1.0);
 			price = this.GetPrice(account.Id, tomorrow, out previousPrice);

@@ -149,7 +149,7 @@ namespace torveTec.PFO2
                 {
                     int index = (int)this.lbItems.SelectedIndices[offset];
                     CategoryBase item = this.lbItems.Items[index] as CategoryBase;
-                    CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.TID);
+                    CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.Id);
                     // Delete marks the row in the InvTrans table; the list entry is removed
                     // separately so the display matches without reloading.
                     row.Delete();
@@ -165,7 +165,7 @@ namespace torveTec.PFO2
             // Uses the first selected item only; callers check that the selection is non-empty
             // first, since SelectedIndices[0] would throw otherwise.
             CategoryBase item = this.lbItems.Items[(int)this.lbItems.SelectedIndices[0]] as CategoryBase;
-            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.TID);
+            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.Id);
 
             f.Amount = row.Price;
             f.TradeDate = row.TrDate;
@@ -203,7 +203,7 @@ namespace torveTec.PFO2
             CategoryBase item = this.lbItems.Items[e.Index] as CategoryBase;
             // Each list entry stores only a TID, so the date and price are looked up from InvTrans
             // each time the item is drawn.
-            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.TID);
+            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.Id);
             System.Drawing.Rectangle boundsrect = e.Bounds;
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
