@@ -129,7 +129,7 @@ namespace torveTec.PFO2
             this.BringToFront();
             this.Visible = true;
             this.SetId = setId;
-            summaryControl.ShowParent(-2);
+            summaryControl.ShowParent(setId);
         }
 
         /// <summary>
