@@ -17,8 +17,8 @@ namespace torveTec.PFO2
         private System.Drawing.SolidBrush brush;
         private System.Drawing.SolidBrush backbrush;
         private IContainer components;
-        private BaseForm.ColumnDefinition colDate;
-        private BaseForm.ColumnDefinition colPrice;
+        private App.Drawing.ColumnHeaderButton colDate;
+        private App.Drawing.ColumnHeaderButton colPrice;
         private Panel flpboxButton;
         private Panel pnlEdit;
         private Button btnDelete;
@@ -39,9 +39,9 @@ namespace torveTec.PFO2
             this.data = data;
             this.iid = iid;
             this.mainForm = mainForm;
-            this.lbItems.DrawItem += new BaseForm.GridDrawHandler(this.ListItemTransPrice_DrawItem);
-            this.lbItems.ItemActivate += new BaseForm.AddedHandler(this.ListItemActivated);
-            this.lbItems.SelectedIndexChanged += new BaseForm.GridScrollHandler(this.SelectedIndexChanged);
+            this.lbItems.ColumnItemPaint += new App.Drawing.PaintItemHandler(this.ListItemTransPrice_DrawItem);
+            this.lbItems.ListItemSelected += new App.Drawing.RowChangeHandler(this.ListItemActivated);
+            this.lbItems.SelectionChanged += new EventHandler(this.SelectedIndexChanged);
             this.btnModify.Click += new EventHandler(this.ModifyQuote);
             this.btnDelete.Click += new EventHandler(btnDelete_Click);
             this.InitList();    
@@ -129,7 +129,7 @@ namespace torveTec.PFO2
             this.btnModify.Enabled = this.btnDelete.Enabled = lbItems.SelectedIndices.Count > 0;
         }
 
-        private void ListItemActivated(object sender, BaseForm.ActivationEventArgs e)
+        private void ListItemActivated(object sender, App.Drawing.IndexEventArgs e)
         {
             if (this.lbItems.SelectedIndices.Count != 0)
             {
@@ -139,9 +139,9 @@ namespace torveTec.PFO2
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            string msg = string.Format("{0}\\n", Localizer.GetText(Localizer.GetKey("Delete Quote")));
+            string msg = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic("Delete Quote")));
             // Nothing is deleted unless the alert returns OK.
-            if (this.mainForm.MsgAlert(msg, "") == DialogResult.OK)
+            if (this.mainForm.AskConfirmation(msg, "") == DialogResult.OK)
             {
                 // Indices are walked from highest to lowest so that RemoveAt does not shift the
                 // positions of selected items still waiting to be removed.
@@ -149,7 +149,7 @@ namespace torveTec.PFO2
                 {
                     int index = (int)this.lbItems.SelectedIndices[offset];
                     CategoryBase item = this.lbItems.Items[index] as CategoryBase;
-                    CategorySelection.TransactionRecord row = this.data.InvTrans.FindByTID(item.TID);
+                    CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.Id);
                     // Delete marks the row in the InvTrans table; the list entry is removed
                     // separately so the display matches without reloading.
                     row.Delete();
@@ -165,17 +165,17 @@ namespace torveTec.PFO2
             // Uses the first selected item only; callers check that the selection is non-empty
             // first, since SelectedIndices[0] would throw otherwise.
             CategoryBase item = this.lbItems.Items[(int)this.lbItems.SelectedIndices[0]] as CategoryBase;
-            CategorySelection.TransactionRecord row = this.data.InvTrans.FindByTID(item.TID);
+            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.Id);
 
-            f.SetPrice(row.TPRICE);
-            f.SetDate(row.TRDATE);
+            f.Amount = row.Price;
+            f.TradeDate = row.TrDate;
             // The edit dialog opens at the edit panel's position, converted to screen coordinates
             // through the button panel.
             f.Location = this.flpboxButton.PointToScreen(this.pnlEdit.Location);
             if (f.ShowDialog(this) == DialogResult.OK)
             {
-                row.TPRICE = f.GetPrice();
-                row.TRDATE = f.GetDate();
+                row.Price = f.Amount;
+                row.TrDate = f.TradeDate;
                 // EndEdit commits the new price and date to the row; Refresh then redraws, because
                 // the list holds only TIDs and reads values from the row when drawing.
                 row.EndEdit();
@@ -203,29 +203,29 @@ namespace torveTec.PFO2
             CategoryBase item = this.lbItems.Items[e.Index] as CategoryBase;
             // Each list entry stores only a TID, so the date and price are looked up from InvTrans
             // each time the item is drawn.
-            CategorySelection.TransactionRecord row = this.data.InvTrans.FindByTID(item.TID);
+            CategorySelection.TransactionRecord row = this.data.Iprices.FindById(item.Id);
             System.Drawing.Rectangle boundsrect = e.Bounds;
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
-                this.BackBrush.Color = this.lbItems.BackgroundHighlight;
-                this.ItemBrush.Color = this.lbItems.ForeHighlight;
+                this.BackBrush.Color = this.lbItems.ListSelectedRowColor;
+                this.ItemBrush.Color = this.lbItems.ForeColor;
             }
             else
             {
                 // Unselected rows alternate between two background colours, even indices using the
                 // first.
-                this.BackBrush.Color = (e.Index % 2 == 0) ? this.lbItems.Backgroud1 : this.lbItems.Backgroud2;
+                this.BackBrush.Color = (e.Index % 2 == 0) ? this.lbItems.ListEvenRowColor : this.lbItems.ListOddRowColor;
                 this.ItemBrush.Color = this.lbItems.ForeColor;
             }
             e.Graphics.FillRectangle(this.BackBrush, boundsrect);
             // Column 0 shows the date and column 1 the price, each drawn right-aligned in its own
             // cell bounds.
-            boundsrect = this.lbItems.GetBound(0, e.Bounds);
-            e.Graphics.DrawString(row.TRDATE.ToShortDateString(), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
-            boundsrect = this.lbItems.GetBound(1, e.Bounds);
+            boundsrect = this.lbItems.CalculateColumnRect(0, e.Bounds);
+            e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
+            boundsrect = this.lbItems.CalculateColumnRect(1, e.Bounds);
             // The footer format shows at least two decimals and up to six, with thousands
             // separators, e.g. 1234.5 shows as "1,234.50" and 0.1234567 as "0.123457".
-            e.Graphics.DrawString(row.TPRICE.ToString(footer), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
+            e.Graphics.DrawString(row.Price.ToString(footer), this.lbItems.Font, this.ItemBrush, boundsrect, this.ItemFormat);
         }
 
         #endregion
@@ -239,11 +239,11 @@ namespace torveTec.PFO2
             // Only quotes of this investment are listed, newest date first, and only current rows,
             // so deleted rows are left out.
             string filtersql = string.Format("INV_ID = {0}", this.iid);
-            DataView datatable = new DataView(this.data.InvTrans, filtersql, "TRDATE DESC", DataViewRowState.CurrentRows);
+            DataView datatable = new DataView(this.data.Iprices, filtersql, "TRDATE DESC", DataViewRowState.CurrentRows);
             foreach (DataRowView item in datatable)
             {
                 CategorySelection.TransactionRecord row = item.Row as CategorySelection.TransactionRecord;
-                this.lbItems.Items.Add(new CategoryBase(row.TID));
+                this.lbItems.Items.Add(new CategoryBase(row.Id));
             }
             this.lbItems.Refresh();
         }
