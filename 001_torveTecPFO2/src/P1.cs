@@ -7,6 +7,18 @@ using System.ComponentModel;
 using Microsoft.Win32;
 using System.ComponentModel.Design;
 using System.Drawing;
+using App.Drawing;
+using Ledger = torveTec.PFO2.CategorySelection;
+using AmountBox = ShadowDialogs.NumericTextBox;
+using ColumnDefinition = App.Drawing.ColumnHeaderButton;
+using AccountBar = App.Drawing.ListingControl;
+using EntryDialog = torveTec.PFO2.SplitTransactionForm;
+using EntryKind = torveTec.PFO2.FlowKind;
+using CheckItemEventArgs = App.Drawing.PositionEventArgs;
+using ActivationEventArgs = App.Drawing.IndexEventArgs;
+using GridEventArgs = App.Drawing.TargetMouseEventArgs;
+using AccountTree = App.Drawing.TreeListView;
+using TreeItem = App.Drawing.TreeNode;
 
 namespace torveTec.PFO2
 {
@@ -28,7 +40,7 @@ namespace torveTec.PFO2
         private Label label7;
         private Label label8;
         private ColorComboBox cbo_PC;
-        private CategoryPicker expenditure1;
+        private CategoryPicker2 expenditure1;
         private ColumnDefinition arColumnHeader;
         private ColumnDefinition arColumnHeader2;
         private ColumnDefinition arColumnHeader3;
@@ -69,7 +81,7 @@ namespace torveTec.PFO2
         }
         private void p1_Paint2(object sender, ActivationEventArgs e)
         {
-            if (e.X != -1)
+            if (e.Index != -1)
                 MenuItem2_Click(null, null);
         }
         private void CheckAll()
@@ -80,13 +92,13 @@ namespace torveTec.PFO2
             this.Splits.Clear();
             foreach (DataRowView row in m_dView)
             {
-                Ledger.ChildRow dr = row.Row as Ledger.ChildRow;
+                CategorySelection.TransSplitRow dr = row.Row as CategorySelection.TransSplitRow;
                 // Each pass writes Total, but the loop then overwrites it with the running sum, so
                 // the last written value is what stays.
                 this.Total = dr.Amount;
                 // A row with a null HierarchyID becomes category -2, which GetHierarchy shows as
                 // an empty category.
-                Split objSplitTransaction = new Split(dr.ID, dr.Memo, dr.IsHierarchyIDNull() ? -2 : dr.HierarchyID, dr.Amount);
+                Split objSplitTransaction = new Split(dr.Id, dr.Note, dr.IsCategoryNull() ? -2 : dr.Category, dr.Amount);
                 this.Splits.Add(objSplitTransaction);
                 m_fSplitTotal += dr.Amount;
             }
@@ -110,16 +122,16 @@ namespace torveTec.PFO2
             // Reading Total runs the getter, which updates the OK and clear buttons against the
             // new total.
             this.Total = this.Total;
-            ((Control)splitList1.ListBox).Refresh();
+            splitList1.List.Refresh();
         }
         private void CheckSelected()
         {
             // This assumes at least one row is selected. With no selection, indexing
             // SelectedIndices throws.
             int iItemSelected = (int)this.splitList1.SelectedIndices[0];
-            CounterSetting sheader = (CounterSetting)splitList1.ListBox.GetRow(iItemSelected);
+            CategoryBase sheader = splitList1.Items[iItemSelected] as CategoryBase;
             Split transaction = this.Splits[iItemSelected] as Split;
-            System.Windows.Forms.CheckBox chk = (CheckBox)this.splitList1[iItemSelected, 0];
+            System.Windows.Forms.CheckBox chk = (CheckBox)this.splitList1.GetControl(0, iItemSelected);
             // The split object holds the cleared flag, and the checkbox is set to match it.
             // CheckNew then recomputes the totals, because a split that is cleared no longer
             // counts toward the total.
@@ -156,12 +168,12 @@ namespace torveTec.PFO2
         {
             EntryDialog transactionSplit = new EntryDialog(ref m_dTables);
             // The value -2 means no category, and it is also what a null HierarchyID loads as.
-            transactionSplit.CategoryID = -2;
+            transactionSplit.CategoryId = -2;
             if (transactionSplit.ShowDialog() == DialogResult.OK)
             {
                 // The value -1 marks a split that is not yet stored. Rows that are loaded keep
                 // their database ID.
-                Split objTransaction = new Split (-1,transactionSplit.Memo,transactionSplit.CategoryID, transactionSplit.Amount);
+                Split objTransaction = new Split (-1,transactionSplit.Description,transactionSplit.CategoryId, transactionSplit.Amount);
                 this.Splits.Add(objTransaction);
                 SelectSplit(-1);
                 CheckNew();
@@ -173,13 +185,13 @@ namespace torveTec.PFO2
             EntryDialog TransactionSplit = new EntryDialog( ref m_dTables );
             Split objTransaction = 
                 this.Splits[(int) splitList1.SelectedIndices[0]] as Split;
-            TransactionSplit.Memo = objTransaction.Memo;
-            TransactionSplit.CategoryID = objTransaction.AccountId;
+            TransactionSplit.Description = objTransaction.Memo;
+            TransactionSplit.CategoryId = objTransaction.AccountId;
             TransactionSplit.Amount = objTransaction.Amount;
             if (TransactionSplit.ShowDialog() == DialogResult.OK)
             {
-                objTransaction.Memo = TransactionSplit.Memo;
-                objTransaction.AccountId = TransactionSplit.CategoryID;
+                objTransaction.Memo = TransactionSplit.Description;
+                objTransaction.AccountId = TransactionSplit.CategoryId;
                 objTransaction.Amount = TransactionSplit.Amount;
                 CheckNew();
             }
@@ -199,6 +211,8 @@ namespace torveTec.PFO2
         private void btn_Clear_Click(object sender, System.EventArgs e)
         {
             this.Splits.Clear();
+            CheckNew();
+            SelectSplit(-1);
         }
         private void SplitList1_Resize(object sender, System.EventArgs e)
         {
@@ -214,12 +228,12 @@ namespace torveTec.PFO2
         {
             // When nothing is hovered, or the index is -1, the tooltip is hidden instead of
             // measuring text.
-            if (e.Header == null || ((HorizontalLine)e).Item_Index == -1)
+            if (e.Target == null || e.Delta == -1)
             {
                 toolTip.Hide(this);
                 return;
             }
-            splitList1_Scroll(e.Header, ((HorizontalLine)e).Item_Index);           
+            splitList1_Scroll(e.Target, e.Delta);
         }
         #endregion
         #region Form/control display events, Vars, Props, Constructor
@@ -236,10 +250,10 @@ namespace torveTec.PFO2
                 // OK is enabled only when the split total equals the absolute amount, or when
                 // every split is cleared. With no splits, OK keeps whatever state it had before.
                 if (this.Splits.Count > 0)
-                    btnOK.Enabled = m_fSplitTotal == Math.Abs(this.Amount) || this.SortOrder == this.Splits.Count;
+                    OkButton.Enabled = m_fSplitTotal == Math.Abs(this.Amount) || this.SortOrder == this.Splits.Count;
                 // This button applies the split total to the amount, so it is shown only while the
                 // totals disagree.
-                btn_Clear.Visible = !btnOK.Enabled;
+                btn_Clear.Visible = !OkButton.Enabled;
                 return m_fSplitTotal;
             }
             set { m_fSplitTotal = value; }
@@ -316,26 +330,26 @@ namespace torveTec.PFO2
             // an amount is assigned.
             cbo_Type.SelectedIndex = 1;
             message1.Value = 0m;
-            expenditure1.LoadLedger(ref tables);
+            expenditure1.BindLedger(ref tables);
             btn_Status.Click += new EventHandler(btn_Status_Click);
             FormClosing += new FormClosingEventHandler(p1_FormClosing);
             btnReset.Click += new EventHandler(btn_Clear_Click);
             // The clear button is wired to use the split total. btnReset is the one that empties
             // the splits.
             btn_Clear.Click += new EventHandler(btn_UseSplitTotal_Click);
-            splitList1.DrawItem += new GridDrawHandler(splitList1_DrawItem);
-            splitList1.ItemCheck += new GridMeasureHandler(p1_OnSubCategoryClick);
-            splitList1.ItemHover += new GridScrollHandler(ArColumnHeader4_OnColumnClick);
-            splitList1.FooterPaint += new PaintEventHandler(splitList1_Paint);
-            splitList1.ItemActivate += new GridLayoutHandler(p1_Paint2);
-            splitList1.ListResized += new EventHandler(p1_Resize);
-            splitList1.FooterResized += new EventHandler(SplitList1_Resize);
+            splitList1.ColumnItemPaint += new PaintItemHandler(splitList1_DrawItem);
+            splitList1.HeaderColumnClick += new HeaderEventHandler(p1_OnSubCategoryClick);
+            splitList1.HeaderColumnEvent += new RowEventHandler(ArColumnHeader4_OnColumnClick);
+            splitList1.CustomPaint += new PaintEventHandler(splitList1_Paint);
+            splitList1.ListItemSelected += new RowChangeHandler(p1_Paint2);
+            splitList1.List.Resize += new EventHandler(p1_Resize);
+            splitList1.Footer.Resize += new EventHandler(SplitList1_Resize);
         }
 
         private void p1_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.DialogResult == System.Windows.Forms.DialogResult.OK)
-                e.Cancel = message1.IsInvalid;
+                e.Cancel = !message1.IsValid();
         }
 
         protected override void OnLoad(System.EventArgs e)
@@ -344,8 +358,8 @@ namespace torveTec.PFO2
             if (!this.DesignMode)
             {
                 this.Height = splitList1.Top
-                    + splitList1.OverOtherListView_Height
-                    + splitList1.UnderOtherListView_Height 
+                    + splitList1.List.Height
+                    + splitList1.Footer.Height
                     + 50 + SystemInformation.CaptionHeight;
             }
             // ClearStatus has to be set before the form loads, or the button shows the status as
@@ -355,10 +369,11 @@ namespace torveTec.PFO2
             // TransactionId is -1 for a new entry, a new entry loads no rows.
             string m_sFilter = string.Format("TR_ID = {0} AND Isnull(RECUR_ID,-1) = -1",TransactionId);
             m_dView = new System.Data.DataView(
-                m_dTables.pp2SplitDataTable, 
+                m_dTables.TransSplit,
                 m_sFilter, "",
                 System.Data.DataViewRowState.CurrentRows);
             this.CheckAll(); 
+            this.SelectSplit(-1);
         }
         protected override bool ProcessDialogKey(Keys keyData)
         {
@@ -392,7 +407,7 @@ namespace torveTec.PFO2
             string sText = "";
             SizeF stringSize;
             int col_width = colHeader.Width;
-            splitList1.ListBox.EnsureVisible(index);
+            splitList1.ScrollToItem(index, false);
             Split objTransaction = 
                 this.Splits[index] as Split;
             // Column 0, the checkbox column, and any other index fall to default and get no
@@ -414,11 +429,11 @@ namespace torveTec.PFO2
                 default:
                     return;
             }
-            Graphics gs = Graphics.FromHwnd(this.splitList1.ListBox.Handle);
+            Graphics gs = Graphics.FromHwnd(this.splitList1.List.Handle);
             try
             {
                 stringSize =
-                    gs.MeasureString(sText, this.splitList1.ListBox.Font);
+                    gs.MeasureString(sText, this.splitList1.List.Font);
             }
             finally
             {
@@ -428,13 +443,13 @@ namespace torveTec.PFO2
             // tooltip.
             if (stringSize.Width + 2 > col_width)
             {
-                Rectangle rectWindow = splitList1.GetItemRect(
-                    splitList1.ListBox.GetColumnIndex(colHeader),
-                    splitList1.ListBox.GetRowIndex(index)
+                Rectangle rectWindow = splitList1.CalculateColumnRect(
+                    splitList1.Columns.IndexOf(colHeader),
+                    splitList1.List.GetItemBounds(index)
                     );
                 toolTip.Show(
                     sText,
-                    (IWin32Window)splitList1.ListBox,
+                    (IWin32Window)splitList1.List,
                     rectWindow.X,
                     rectWindow.Y,
                     1500);              
@@ -453,10 +468,10 @@ namespace torveTec.PFO2
             else if (transaction.AccountId == -1) str = "<Split>";
             else
             {
-                Ledger.CategoryItem drCat = this.m_dTables.pp1CategoryDataTable.FindByID(transaction.AccountId);
+                CategorySelection.AccountRow drCat = this.m_dTables.Category.FindById(transaction.AccountId);
                 if (drCat != null)
                 {
-                    Ledger.CategoryItem drTop = this.m_dTables.pp1CategoryDataTable.FindByID(drCat.ParentID);
+                    CategorySelection.AccountRow drTop = this.m_dTables.Category.FindById(drCat.ParentId);
                     // The result is "Parent:Child", or just the name when the category has no
                     // parent row.
                     str = string.Format("{0}{1}{2}", (drTop != null ? drTop.Name : ""),
@@ -496,7 +511,7 @@ namespace torveTec.PFO2
             {
                 if (m_sbHeaderBack == null)
                 {
-                    m_sbHeaderBack = new SolidBrush(this.splitList1.ListBoxHeaderBackColor);
+                    m_sbHeaderBack = new SolidBrush(this.splitList1.ListHeaderColor);
                 }
                 return m_sbHeaderBack;
             }
@@ -527,35 +542,34 @@ namespace torveTec.PFO2
             if (e.Index == -1)
                 return;
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-            this.splitList1.ListBox.EnsureVisible(e.Index);
             Split objTransaction =
                 this.Splits[e.Index] as Split;
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
                 // The brushes are shared and cached, so their colours are reset on every draw for
                 // both the selected and the unselected state.
-                sbHeaderBack.Color = splitList1.ListBoxSelectedBackColor;
-                sbItemText.Color = splitList1.ListBoxSelectedForeColor;
+                sbHeaderBack.Color = splitList1.ListSelectedRowColor;
+                sbItemText.Color = splitList1.ForeColor;
             }
             else
             {
-                sbHeaderBack.Color = splitList1.ListBoxHeaderBackColor;
+                sbHeaderBack.Color = splitList1.ListHeaderColor;
                 sbItemText.Color = splitList1.ForeColor;
             }
             e.Graphics.FillRectangle(sbHeaderBack, e.Bounds);
             sfDrawColumnHeaders.Alignment = StringAlignment.Near;
             Rectangle rectItemSpace;
-            rectItemSpace = splitList1.GetItemRect(
+            rectItemSpace = splitList1.CalculateColumnRect(
                 1,
-                this.splitList1.ListBox.GetRowIndex(e.Index));
+                e.Bounds);
             e.Graphics.DrawString(objTransaction.Memo,
                 Font,
                 sbItemText,
                 rectItemSpace,
                 sfDrawColumnHeaders);
-            rectItemSpace = splitList1.GetItemRect(
+            rectItemSpace = splitList1.CalculateColumnRect(
                 2,
-                this.splitList1.ListBox.GetRowIndex(e.Index));
+                e.Bounds);
             e.Graphics.DrawString(
                 GetHierarchy(objTransaction),
                 Font,
@@ -564,9 +578,9 @@ namespace torveTec.PFO2
                 sfDrawColumnHeaders);
             // Amounts are drawn right-aligned and 2 pixels in from the cell edge.
             sfDrawColumnHeaders.Alignment = StringAlignment.Far;
-            rectItemSpace = splitList1.GetItemRect(
+            rectItemSpace = splitList1.CalculateColumnRect(
                 3,
-                this.splitList1.ListBox.GetRowIndex(e.Index));
+                e.Bounds);
             rectItemSpace.Width-=2;
             e.Graphics.DrawString(
                 objTransaction.Amount.ToString("F"),
@@ -577,13 +591,13 @@ namespace torveTec.PFO2
         }
         private void splitList1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            e.Graphics.Clear(splitList1.ListBox.BackColor);
-            e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, splitList1.ListBox.Width, 0);
+            e.Graphics.Clear(splitList1.List.BackColor);
+            e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, splitList1.List.Width, 0);
             Rectangle rect;
-            rect = splitList1.GetItemRect(3, this.splitList1.ListBox.ClientRectangle);
+            rect = splitList1.CalculateColumnRect(3, this.splitList1.Footer.ClientRectangle);
             // The footer total is shifted by the horizontal scroll offset so that it stays under
             // the amount column.
-            rect.X += splitList1.ListBox.AutoScrollPosition.X;
+            rect.X += splitList1.List.AutoScrollPosition.X;
             sfDrawColumnHeaders.Alignment = StringAlignment.Far;
             sbItemText.Color = splitList1.ForeColor;
             e.Graphics.DrawString(
@@ -700,14 +714,14 @@ namespace torveTec.PFO2
             // This is a depth-first search that returns the first item whose category row has the
             // given ID, or null. Items whose Tag is not a category row are skipped, along with
             // their children.
-            foreach (TreeItem item in (ArrayList)parent.Items)
+            foreach (TreeItem item in parent.Childs)
             {
-                if (item.Tag is Ledger.CategoryItem)
+                if (item.Tag is CategorySelection.AccountRow)
                 {
-                    Ledger.CategoryItem row = item.Tag as Ledger.CategoryItem;
-                    if (row.ID == id)
+                    CategorySelection.AccountRow row = item.Tag as CategorySelection.AccountRow;
+                    if (row.Id == id)
                         return item;
-                    if (item.HasChildren)
+                    if (item.HasChildren())
                         found = FindItem(item, id);
                     if (found != null)
                         return found;
@@ -723,7 +737,7 @@ namespace torveTec.PFO2
                 m_dView.Dispose();
             // The rows are sorted by parent, then name, then ID, so LoadData sees the siblings
             // grouped and in name order.
-            m_dView = new DataView(m_dTables.pp1CategoryDataTable, "", "PARENT_ID, NAME, ID",
+            m_dView = new DataView(m_dTables.Category, "", "PARENT_ID, NAME, ID",
                 DataViewRowState.CurrentRows);
             LoadData();
         }

@@ -8,7 +8,16 @@ namespace torveTec.PFO2 {
 	using DataRowView = System.Data.DataRowView;
 	using System.Data.OleDb;
 	using System.Data;
-	using A;
+	using App.Drawing;
+	using Ledger = torveTec.PFO2.CategorySelection;
+	using ColumnDefinition = App.Drawing.ColumnHeaderButton;
+	using ActivationEventArgs = App.Drawing.IndexEventArgs;
+	using GridEventArgs = App.Drawing.TargetMouseEventArgs;
+	using AccountNode = torveTec.PFO2.CategoryBase;
+	using CategoryGroup = torveTec.PFO2.SortItem;
+	using DateComparer = torveTec.PFO2.SortItemComparer;
+	using RecurringEditDialog = torveTec.PFO2.ReconcileForm;
+	using RecurringTransactionDialog = torveTec.PFO2.TransferForm;
 	using Microsoft.Win32;
 	using System.IO;
 	using Config = System.Configuration;
@@ -26,7 +35,7 @@ namespace torveTec.PFO2 {
 			int IComparer.Compare(object x, object y) {
 				CategoryGroup first = x as CategoryGroup;
 				CategoryGroup second = y as CategoryGroup;
-				return first.A.CompareTo(second.A);
+				return first.Text.CompareTo(second.Text);
 			}
 		}
 
@@ -81,7 +90,7 @@ namespace torveTec.PFO2 {
 			set {
 				accountBalance = value;
 
-				Grid.J().Refresh();
+				Grid.Footer.Refresh();
 			}
 		}
 
@@ -95,14 +104,14 @@ namespace torveTec.PFO2 {
 
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
 
-			Grid.J(new GridDrawHandler(OnDrawRow));
-			Grid.J(new ListClickHandler(OnRowClick));
-			Grid.J(new GridLayoutHandler(OnColumnClick));
-			Grid.J(new PaintEventHandler(OnGridPaint));
-			Grid.J(new GridScrollHandler(OnRowActivated));
-			Grid.J().KeyDown += new KeyEventHandler(OnGridKeyDown);
+			Grid.ColumnItemPaint += new PaintItemHandler(OnDrawRow);
+			Grid.HeaderColumnEvent += new RowEventHandler(OnRowClick);
+			Grid.ColumnClick += new RowSelectHandler(OnColumnClick);
+			Grid.CustomPaint += new PaintEventHandler(OnGridPaint);
+			Grid.ListItemSelected += new RowChangeHandler(OnRowActivated);
+			Grid.List.KeyDown += new KeyEventHandler(OnGridKeyDown);
 
-			Grid.J(sortColumn);
+			Grid.ColMouseOver = sortColumn;
 
 			detailPopup = new DetailPopup(this);
 		}
@@ -110,39 +119,39 @@ namespace torveTec.PFO2 {
 		#region Events
 
 		void OnColumnClick(object sender, ActivationEventArgs e) {
-			sortColumn = e.A();
+			sortColumn = e.Index;
 			ApplySort();
 		}
 
 		void OnRowClick(object sender, GridEventArgs e) {
 			// A missing column or row index -1 means the click landed outside the cells, so any
 			// open tip is hidden.
-			if (e.A() == null || ((HorizontalLine)e).B() == -1) {
+			if (e.Target == null || e.Delta == -1) {
 				toolTip.Hide(this);
 				return;
 			}
 
-			if (e.A().Text.Equals("?")) {
-				ShowNoteTip(e.A(), ((HorizontalLine)e).B());
+			if (e.Target.Text.Equals("?")) {
+				ShowNoteTip(e.Target, e.Delta);
 				return;
 			}
 
-			ShowCellTip(e.A(), ((HorizontalLine)e).B());
+			ShowCellTip(e.Target, e.Delta);
 		}
 
 		void OnRowActivated(object sender, ActivationEventArgs e) {
-			if (e.A() != -1) {
+			if (e.Index != -1) {
 				EditTransaction();
 			}
 		}
 
 		void OnGridKeyDown(object sender, KeyEventArgs e) {
-			if (e.KeyCode == Keys.Delete && Grid.j().Count > 0) {
+			if (e.KeyCode == Keys.Delete && Grid.SelectedIndices.Count > 0) {
 				DeleteSelected();
 				e.Handled = true;
 			}
 			if (e.KeyCode == Keys.A && e.Control) {
-				Grid.L();
+				Grid.SelectAll();
 				e.Handled = true;
 			}
 		}
@@ -164,13 +173,13 @@ namespace torveTec.PFO2 {
 		internal void Bind(ref Ledger data) {
 			ledger = data;
 			sortColumn = 1;
-			Grid.k();
+			Grid.Items.Clear();
 
 			if (transactionView != null) {
 				transactionView.Dispose();
 			}
 
-			transactionView = new DataView(ledger.A(), "", "TRDATE", DataViewRowState.CurrentRows);
+			transactionView = new DataView(ledger.Trans, "", "TRDATE", DataViewRowState.CurrentRows);
 		}
 
 		internal void ShowAccount(int id) {
@@ -178,24 +187,24 @@ namespace torveTec.PFO2 {
 
 			// The filter is built from three parts given by the ledger control; for this to work
 			// they must form one valid row filter expression.
-			transactionView.RowFilter = string.Format("{0} {1} {2}", ledgerControl.A(), ledgerControl.a(), ledgerControl.B());
+			transactionView.RowFilter = string.Format("{0} {1} {2}", ledgerControl.AccountFilter, ledgerControl.FilterKey, ledgerControl.FilterValue);
 			LoadRows();
 			UpdateBalance();
 
 			// After an account is loaded, the last row is selected.
-			Grid.J(Grid.J().Count - 1, true);
+			Grid.ScrollToItem(Grid.Items.Count - 1, true);
 		}
 
 		void LoadRows() {
-			Grid.k();
+			Grid.Items.Clear();
 
-			Ledger.TransactionRow2 row;
+			CategorySelection.SummaryRow row;
 			AccountNode node;
 			foreach (DataRowView dataRow in transactionView) {
-				row = dataRow.Row as Ledger.TransactionRow2;
-				node = new AccountNode(row.A());
+				row = dataRow.Row as CategorySelection.SummaryRow;
+				node = new AccountNode(row.Id);
 
-				Grid.J().A(node);
+				Grid.Items.Add(node);
 			}
 
 			UpdateRunningBalances();
@@ -212,32 +221,32 @@ namespace torveTec.PFO2 {
 
 		// Update ACCOUNT total balance
 		internal void UpdateBalance(int id) {
-			Ledger.AccountRow account = ledger.A().a(id);
+			CategorySelection.TransactionRow account = ledger.Accounts.FindById(id);
 
 			// Accounts of type 2 are recounted by the main form, not from the transaction rows.
-			if (account.b() == 2) {
-				((FinanceForm)TopLevelControl).A().a(id);
+			if (account.AccountType == 2) {
+				((FinanceForm)TopLevelControl).BudgetPanel.SelectRow(id);
 				return;
 			}
 
 			decimal sum = 0;
 			string expr = string.Format("AC_ID = {0}", id);
-			DataView dataView = new DataView(ledger.A(), expr, "", DataViewRowState.CurrentRows);
-			Ledger.TransactionRow2 dataRow;
+			DataView dataView = new DataView(ledger.Trans, expr, "", DataViewRowState.CurrentRows);
+			CategorySelection.SummaryRow dataRow;
 
 			foreach (DataRowView dr in dataView) {
-				dataRow = dr.Row as Ledger.TransactionRow2;
-				sum += dataRow.A();
+				dataRow = dr.Row as CategorySelection.SummaryRow;
+				sum += dataRow.Amount;
 			}
 
 			dataView.Dispose();
 
-			Ledger.AccountRow accountRow = GetAccount(id);
+			CategorySelection.TransactionRow accountRow = GetAccount(id);
 
 			// The stored total is written only when it differs from the fresh sum, which avoids
 			// marking an unchanged row as modified.
-			if (accountRow.A() != sum) {
-				accountRow.A(sum);
+			if (accountRow.Balance != sum) {
+				accountRow.Balance = sum;
 			}
 
 			if (id == AccountId) {
@@ -248,12 +257,12 @@ namespace torveTec.PFO2 {
 		// Update each transaction REalTIME balance
 		void UpdateRunningBalances() {
 			decimal balance = 0;
-			Ledger.TransactionRow2 dataRow;
+			CategorySelection.SummaryRow dataRow;
 
-			foreach (AccountNode node in Grid.J()) {
-				dataRow = ledger.A().a(node.A());
-				balance += dataRow.A();
-				node.A(balance);
+			foreach (AccountNode node in Grid.Items) {
+				dataRow = ledger.Trans.FindById(node.Quantity);
+				balance += dataRow.Amount;
+				node.Amount = balance;
 			}
 		}
 
@@ -264,15 +273,15 @@ namespace torveTec.PFO2 {
 
 			if (edt.ShowDialog() == DialogResult.OK) {
 				DataRowView n = transactionView.AddNew();
-				Ledger.TransactionRow2 dataRow = n.Row as Ledger.TransactionRow2;
+				CategorySelection.SummaryRow dataRow = n.Row as CategorySelection.SummaryRow;
 				CopyFromDialog(dataRow, edt);
 				n.EndEdit();
 				SaveSplits(dataRow, edt);
 				UpdateCategory(dataRow, edt);
-				Grid.J().A(new AccountNode(dataRow.A()));
-				// The dialog amount is positive. A() being 0 keeps it as an increase; any other
+				Grid.Items.Add(new AccountNode(dataRow.Id));
+				// The dialog amount is positive. Kind 0 keeps it as an increase; any other
 				// value makes it a decrease. CopyFromDialog uses the same rule.
-				AddToBalance(edt.A() == 0 ? edt.Amount : -edt.Amount);
+				AddToBalance(edt.Kind == 0 ? edt.Amount : -edt.Amount);
 
 				TouchAccount();
 
@@ -285,20 +294,20 @@ namespace torveTec.PFO2 {
 			RegisterForm edt = new RegisterForm((FinanceForm)TopLevelControl, ref ledger);
 			edt.Text = string.Format("Edit {0}", edt.Text);
 
-			AccountNode node = Grid.J().A((int)Grid.j()[0]) as AccountNode;
-			Ledger.TransactionRow2 dataRow = ledger.A().a(node.A());
+			AccountNode node = Grid.Items[(int)Grid.SelectedIndices[0]] as AccountNode;
+			CategorySelection.SummaryRow dataRow = ledger.Trans.FindById(node.Quantity);
 
-			edt.TransactionId = dataRow.A();
-			edt.EntryDate = dataRow.A();
-			edt.AccountName = dataRow.A();
-			edt.Description = dataRow.a();
-			edt.Amount = dataRow.A();
-			edt.Number = dataRow.B();
-			edt.ColorIndex = dataRow.b();
-			edt.ClearStatus = dataRow.A();
+			edt.TransactionId = dataRow.Id;
+			edt.EntryDate = dataRow.TrDate;
+			edt.AccountName = dataRow.Reference;
+			edt.Description = dataRow.Description;
+			edt.Amount = dataRow.Amount;
+			edt.Number = dataRow.Note;
+			edt.ColorIndex = dataRow.Flags;
+			edt.ClearStatus = dataRow.Cleared;
 			// A category of -2 in the dialog stands for "no category"; it is passed whenever the
 			// row's category is null.
-			edt.CategoryId = dataRow.bhp() ? -2 : dataRow.B();
+			edt.CategoryId = dataRow.IsCategoryNull() ? -2 : dataRow.Category;
 
 			if (edt.ShowDialog() == DialogResult.OK) {
 				CopyFromDialog(dataRow, edt);
@@ -308,66 +317,66 @@ namespace torveTec.PFO2 {
 				ApplySort();
 
 				// Transfer Transaction
-				if (dataRow.C() != -1) {
-					Ledger.TransactionRow2 secondTransRow = ledger.A().a(dataRow.C());
+				if (dataRow.TxId != -1) {
+					CategorySelection.SummaryRow secondTransRow = ledger.Trans.FindById(dataRow.TxId);
 
 					if (secondTransRow != null) {
-						secondTransRow.A(-dataRow.A());
+						secondTransRow.Amount = -dataRow.Amount;
 						secondTransRow.EndEdit();
 
-						UpdateBalance(secondTransRow.a());
+						UpdateBalance(secondTransRow.AccountId);
 					}
 				}
 
-				// When the row is linked to a recurring entry, that entry takes the new value from
+				// When the row is linked to an investment entry, that entry takes the new date from
 				// the dialog and both of its amount fields are set to the negated row amount.
-				if (!dataRow.F()) {
-					Ledger.TransactionRow scheduleRow = ledger.A().a(dataRow.c());
+				if (!dataRow.IsItxIdNull()) {
+					CategorySelection.ItransRow scheduleRow = ledger.Itrans.FindById(dataRow.ItxId);
 
 					if (scheduleRow != null) {
-						scheduleRow.A(edt.A());
-						decimal remaining = -dataRow.A();
-						scheduleRow.B(remaining);
-						scheduleRow.b(remaining);
+						scheduleRow.TrDate = edt.EntryDate;
+						decimal remaining = -dataRow.Amount;
+						scheduleRow.Amount = remaining;
+						scheduleRow.TrValue = remaining;
 					}
 				}
 			}
 		}
 
-		void CopyFromDialog(Ledger.TransactionRow2 row, RegisterForm dialog) {
-			row.a(AccountId);
-			row.A(dialog.EntryDate);
-			row.A(dialog.AccountName);
-			row.a(dialog.Description);
-			row.A(dialog.A() == 0 ? dialog.Amount : -dialog.Amount);
-			row.B(dialog.Number);
-			row.b(dialog.ColorIndex);
-			row.A(dialog.ClearStatus);
+		void CopyFromDialog(CategorySelection.SummaryRow row, RegisterForm dialog) {
+			row.AccountId = AccountId;
+			row.TrDate = dialog.EntryDate;
+			row.Reference = dialog.AccountName;
+			row.Description = dialog.Description;
+			row.Amount = dialog.Kind == 0 ? dialog.Amount : -dialog.Amount;
+			row.Note = dialog.Number;
+			row.Flags = dialog.ColorIndex;
+			row.Cleared = dialog.ClearStatus;
 			row.EndEdit();
 		}
 
-		void UpdateCategory(Ledger.TransactionRow2 row, RegisterForm dialog) {
+		void UpdateCategory(CategorySelection.SummaryRow row, RegisterForm dialog) {
 			// m is the number of splits left after taking away those marked as deleted. At least
 			// one live split makes the category -1, which is shown as a split.
-			int m = dialog.Splits.Count - dialog.A();
+			int m = dialog.Splits.Count - dialog.SortOrder;
 			// A row that was split (-1) but has no live splits left gets its category cleared, not
 			// left as -1.
-			if (!row.bhp() && row.B() == -1 && m == 0) {
-				row.bhq();
+			if (!row.IsCategoryNull() && row.Category == -1 && m == 0) {
+				row.SetCategoryNull();
 			} else if (m > 0) {
 				// If splits are added, "Split" the "Category" :)
-				row.B(-1);
+				row.Category = -1;
 			} else if (dialog.CategoryId == -2) {
-				row.bhq();
+				row.SetCategoryNull();
 			} else {
-				row.B(dialog.CategoryId);
+				row.Category = dialog.CategoryId;
 			}
 			row.EndEdit();
 		}
 
-		void SaveSplits(Ledger.TransactionRow2 row, RegisterForm dialog) {
-			Ledger.ChildRow newSplit;
-			Ledger.ChildRow existing;
+		void SaveSplits(CategorySelection.SummaryRow row, RegisterForm dialog) {
+			CategorySelection.TransSplitRow newSplit;
+			CategorySelection.TransSplitRow existing;
 
 			// LineId -1 marks a split added in the dialog. Cleared marks a split the user removed:
 			// a new one is skipped and an existing one is deleted.
@@ -376,36 +385,36 @@ namespace torveTec.PFO2 {
 				if (split.LineId == -1) {
 					// Not Deleted! Valid to Save
 					if (!split.Cleared) {
-						newSplit = ledger.A().bfw();
-						newSplit.a(row.A());
-						newSplit.A(split.Memo);
-						newSplit.A(split.Amount);
+						newSplit = ledger.TransSplit.NewTransSplitRow();
+						newSplit.TrId = row.Id;
+						newSplit.Note = split.Memo;
+						newSplit.Amount = split.Amount;
 						// Account -2 on a split is stored as a null category.
 						if (split.AccountId == -2) {
-							newSplit.biz();
+							newSplit.SetCategoryNull();
 						} else {
-							newSplit.B(split.AccountId);
+							newSplit.Category = split.AccountId;
 						}
 
-						ledger.A().Rows.Add(newSplit);
+						ledger.TransSplit.Rows.Add(newSplit);
 					}
 				}
 				// Not New!
 				else {
-					existing = ledger.A().a(split.LineId);
+					existing = ledger.TransSplit.FindById(split.LineId);
 
 					// Deleted!
 					if (split.Cleared) {
 						existing.Delete();
 					} else {
-						existing.A(split.Memo);
+						existing.Note = split.Memo;
 						if (split.AccountId == -2) {
-							existing.biz();
+							existing.SetCategoryNull();
 						} else {
-							existing.B(split.AccountId);
+							existing.Category = split.AccountId;
 						}
 
-						existing.A(split.Amount);
+						existing.Amount = split.Amount;
 						existing.EndEdit();
 					}
 				}
@@ -414,39 +423,39 @@ namespace torveTec.PFO2 {
 
 		// Delete da Transaction
 		internal void DeleteSelected() {
-			string recordDel = string.Format("{0}\\n", Localizer.A(Localizer.a(Localizer.B)));
-			if (((FinanceForm)TopLevelControl).A(recordDel, "") == DialogResult.OK) {
+			string recordDel = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic(Localizer.DeleteTransactionCaption)));
+			if (((FinanceForm)TopLevelControl).AskConfirmation(recordDel, "") == DialogResult.OK) {
 				decimal sum = 0;
 
 				((FinanceForm)TopLevelControl).SetProgressStatus("Deleting transactions ...", true, true);
 
-				((FinanceForm)TopLevelControl).A().Maximum = Grid.j().Count;
+				((FinanceForm)TopLevelControl).ProgressBar.Maximum = Grid.SelectedIndices.Count;
 
 				// Selected indices are walked from the last to the first so RemoveAt(i) and the
 				// grid removal do not shift indices that are still to be read.
-				for (int i = Grid.j().Count - 1; i >= 0; i--) {
-					int n = (int)Grid.j()[i];
+				for (int i = Grid.SelectedIndices.Count - 1; i >= 0; i--) {
+					int n = (int)Grid.SelectedIndices[i];
 
-					AccountNode node = Grid.J().A(n) as AccountNode;
+					AccountNode node = Grid.Items[n] as AccountNode;
 
-					Ledger.TransactionRow2 dataRow = ledger.A().a(node.A());
+					CategorySelection.SummaryRow dataRow = ledger.Trans.FindById(node.Quantity);
 
 					// Transfer Transaction
-					if (dataRow.C() != -1) {
-						Ledger.TransactionRow2 secondTransRow = ledger.A().a(dataRow.C());
+					if (dataRow.TxId != -1) {
+						CategorySelection.SummaryRow secondTransRow = ledger.Trans.FindById(dataRow.TxId);
 
 						if (secondTransRow != null) {
-							int secondAccountId = secondTransRow.a();
+							int secondAccountId = secondTransRow.AccountId;
 
 							// update non-current account balance
-							AddToBalance(-secondTransRow.A(), secondAccountId);
+							AddToBalance(-secondTransRow.Amount, secondAccountId);
 
 							secondTransRow.Delete();
 						}
 					}
 
-					if (!dataRow.F()) {
-						Ledger.TransactionRow scheduleRow = ledger.A().a(dataRow.c());
+					if (!dataRow.IsItxIdNull()) {
+						CategorySelection.ItransRow scheduleRow = ledger.Itrans.FindById(dataRow.ItxId);
 
 						if (scheduleRow != null) {
 							scheduleRow.Delete();
@@ -456,14 +465,14 @@ namespace torveTec.PFO2 {
 					// sum collects the negated amounts of all deleted rows, so one AddToBalance
 					// call after the loop corrects this account. Deleting +30 and -10 gives sum
 					// -20.
-					sum -= dataRow.A();
+					sum -= dataRow.Amount;
 
 					dataRow.Delete();
 
-					Grid.J().A(node);
-					Grid.j().RemoveAt(i);
+					Grid.Items.Remove(node);
+					Grid.SelectedIndices.RemoveAt(i);
 
-					((FinanceForm)TopLevelControl).A().PerformStep();
+					((FinanceForm)TopLevelControl).ProgressBar.PerformStep();
 				}
 
 				// Running balances are worked out again from the rows that remain, in grid order.
@@ -473,12 +482,12 @@ namespace torveTec.PFO2 {
 			}
 
 			((FinanceForm)TopLevelControl).ClearProgress();
-			Grid.J().Refresh();
+			Grid.List.Refresh();
 		}
 
 		#region Event Handles
 		void OnContextMenuOpening(object sender, CancelEventArgs e) {
-			int c = Grid.j().Count;
+			int c = Grid.SelectedIndices.Count;
 
 			menuItem4.Visible = c > 0;
 			menuItem5.Visible = c > 0;
@@ -505,12 +514,12 @@ namespace torveTec.PFO2 {
 		void OnRecurringClick(object sender, EventArgs e) {
 			int transactionId = -1;
 
-			if (Grid.j().Count > 0) {
-				AccountNode node = Grid.J().A((int)Grid.j()[0]) as AccountNode;
-				transactionId = node.A();
+			if (Grid.SelectedIndices.Count > 0) {
+				AccountNode node = Grid.Items[(int)Grid.SelectedIndices[0]] as AccountNode;
+				transactionId = node.Quantity;
 			}
 
-			ledgerControl.A().OpenTransactionDialog(AccountId, transactionId);
+			ledgerControl.TransShortcut.OpenTransactionDialog(AccountId, transactionId);
 		}
 
 		void OnReconcileClick(object sender, EventArgs e) {
@@ -524,30 +533,30 @@ namespace torveTec.PFO2 {
 		void OnDetailsClick(object sender, EventArgs e) {
 			detailPopup.Owner = (FinanceForm)TopLevelControl;
 
-			if (Grid.j().Count > 0) {
-				detailPopup.A((int)Grid.j()[0]);
+			if (Grid.SelectedIndices.Count > 0) {
+				detailPopup.ShowRow((int)Grid.SelectedIndices[0]);
 			} else {
-				detailPopup.A(0);
+				detailPopup.ShowRow(0);
 			}
 
 			detailPopup.Visible = !detailPopup.Visible;
 		}
 		#endregion
 
-		Ledger.AccountRow GetCurrentAccount() {
-			return ledger.A().a(AccountId);
+		CategorySelection.TransactionRow GetCurrentAccount() {
+			return ledger.Accounts.FindById(AccountId);
 		}
 
-		Ledger.AccountRow GetAccount(int id) {
-			return ledger.A().a(id);
+		CategorySelection.TransactionRow GetAccount(int id) {
+			return ledger.Accounts.FindById(id);
 		}
 
 		string GetAccountName(int id) {
 			string s = "";
-			Ledger.AccountRow account = ledger.A().a(id);
+			CategorySelection.TransactionRow account = ledger.Accounts.FindById(id);
 
 			if (account != null) {
-				s = account.A();
+				s = account.Name;
 			}
 
 			return s;
@@ -560,7 +569,7 @@ namespace torveTec.PFO2 {
 
 		// Update ACCOUNT modified time
 		internal void TouchAccount(int id) {
-			GetAccount(id).A(DateTime.Today);
+			GetAccount(id).LastTrans = DateTime.Today;
 		}
 
 		// Update ACCOUNT total balance, yeah :o
@@ -570,8 +579,8 @@ namespace torveTec.PFO2 {
 
 		// Update ACCOUNT total balance, yeah :o
 		internal void AddToBalance(decimal amount, int id) {
-			Ledger.AccountRow account = GetAccount(id);
-			account.A(account.A() + amount);
+			CategorySelection.TransactionRow account = GetAccount(id);
+			account.Balance = account.Balance + amount;
 
 			if (id == AccountId) {
 				Balance = Balance + amount;
@@ -581,15 +590,15 @@ namespace torveTec.PFO2 {
 		void SelectTransaction(int transactionId) {
 			int j = -1;
 
-			for (int i = 0; i < Grid.J().Count; i++) {
-				AccountNode node = Grid.J().A(i) as AccountNode;
+			for (int i = 0; i < Grid.Items.Count; i++) {
+				AccountNode node = Grid.Items[i] as AccountNode;
 
-				if (node.A() == transactionId) {
+				if (node.Quantity == transactionId) {
 					j = i;
 				}
 			}
 
-			Grid.J(j, true);
+			Grid.ScrollToItem(j, true);
 		}
 
 		//sorting
@@ -604,9 +613,9 @@ namespace torveTec.PFO2 {
 			// The loop runs to the view count but reads grid nodes. After a category sort the grid
 			// order does not match the view, yet both hold the same number of rows.
 			for (int i = 0; i < transactionView.Count; i++) {
-				AccountNode node = Grid.J().A(i) as AccountNode;
+				AccountNode node = Grid.Items[i] as AccountNode;
 
-				if (node.A() == transactionId) {
+				if (node.Quantity == transactionId) {
 					index = i;
 					break;
 				}
@@ -616,52 +625,52 @@ namespace torveTec.PFO2 {
 		}
 
 		void ApplySort() {
-			ColumnDefinition column = Grid.J().A(sortColumn);
+			ColumnDefinition column = Grid.Columns[sortColumn];
 
-			if (column.a()) {
+			if (column.AllowSelect) {
 				int selectedId = -1;
-				if (Grid.j().Count > 0) {
-					int k = (int)Grid.j()[0];
-					AccountNode node = Grid.J().A(k) as AccountNode;
-					selectedId = node.A();
+				if (Grid.SelectedIndices.Count > 0) {
+					int k = (int)Grid.SelectedIndices[0];
+					AccountNode node = Grid.Items[k] as AccountNode;
+					selectedId = node.Quantity;
 				}
 				if (column.Equals(categoryColumn)) {
 					SortByCategory();
 				} else {
-					string sort = column.A();
+					string sort = column.Title;
 					transactionView.Sort = sort;
 					LoadRows();
 				}
 
 				// When nothing was selected, the last row is selected after the sort.
 				if (selectedId == -1) {
-					Grid.J(Grid.J().Count - 1, true);
+					Grid.ScrollToItem(Grid.Items.Count - 1, true);
 					return;
 				}
 
-				Grid.J(FindRowIndex(selectedId), true);
+				Grid.ScrollToItem(FindRowIndex(selectedId), true);
 			}
 		}
 
 		void SortByCategory() {
 			ArrayList items = new ArrayList();
-			Ledger.TransactionRow2 row;
+			CategorySelection.SummaryRow row;
 			string categoryText;
 
-			foreach (AccountNode node in Grid.J()) {
-				row = ledger.A().a(node.A());
+			foreach (AccountNode node in Grid.Items) {
+				row = ledger.Trans.FindById(node.Quantity);
 				categoryText = GetCategoryText(row);
-				items.Add(new CategoryGroup(categoryText, row.A()));
+				items.Add(new CategoryGroup(categoryText, row.Id));
 			}
 
 			// The groups are built with the category text, but they are sorted with DateComparer.
 			items.Sort(new DateComparer());
 
-			Grid.k();
+			Grid.Items.Clear();
 			AccountNode newNode;
 			foreach (CategoryGroup group in items) {
-				newNode = new AccountNode(group.cs);
-				Grid.J().A(newNode);
+				newNode = new AccountNode(group.Order);
+				Grid.Items.Add(newNode);
 			}
 
 			UpdateRunningBalances();
@@ -674,57 +683,57 @@ namespace torveTec.PFO2 {
 			string s = "";
 			SizeF stringSize;
 			int col = column.Width;
-			string columnName = column.A();
+			string columnName = column.Title;
 			if (columnName == null || columnName.Length == 0) {
 				return;
 			}
 
-			AccountNode node = Grid.J().A(rowIndex) as AccountNode;
-			Ledger.TransactionRow2 dRow = ledger.A().a(node.A());
+			AccountNode node = Grid.Items[rowIndex] as AccountNode;
+			CategorySelection.SummaryRow dRow = ledger.Trans.FindById(node.Quantity);
 
-			switch (column.A()) {
+			switch (column.Title) {
 				case "TRDATE":
-					s = dRow.A().ToShortDateString();
+					s = dRow.TrDate.ToShortDateString();
 					break;
 				case "REF":
-					s = dRow.A();
+					s = dRow.Reference;
 					break;
 				case "DESCRIPTION":
-					s = dRow.a();
+					s = dRow.Description;
 					break;
 				case "CAT":
 					s = GetCategoryText(dRow);
 					break;
 				case "AMOUNT DESC":
-					if (dRow.A() >= 0) {
+					if (dRow.Amount >= 0) {
 						s = "0.00";
 						break;
 					}
 
-					decimal a1 = Math.Abs(dRow.A());
+					decimal a1 = Math.Abs(dRow.Amount);
 					s = a1.ToString("F");
 					break;
 				case "AMOUNT":
-					if (dRow.A() <= 0) {
+					if (dRow.Amount <= 0) {
 						s = "0.00";
 						break;
 					}
 
-					s = dRow.A().ToString("F");
+					s = dRow.Amount.ToString("F");
 					break;
 				default:
 					return;
 			}
 
-			using (Graphics g = Graphics.FromHwnd(Grid.J().Handle)) {
-				stringSize = g.MeasureString(s, Grid.J().Font);
+			using (Graphics g = Graphics.FromHwnd(Grid.List.Handle)) {
+				stringSize = g.MeasureString(s, Grid.List.Font);
 			}
 
 			// The tip is shown only when the text plus 2 pixels is wider than the column, which
 			// means it was cut off.
 			if (stringSize.Width + 2 > col) {
-				Rectangle r = Grid.j(Grid.J().A(column), Grid.J().A(rowIndex));
-				toolTip.Show(s, Grid.J(), r.X, r.Y, 1500);
+				Rectangle r = Grid.CalculateColumnRect(Grid.Columns.IndexOf(column), Grid.List.GetItemBounds(rowIndex));
+				toolTip.Show(s, Grid.List, r.X, r.Y, 1500);
 				return;
 			}
 
@@ -732,19 +741,19 @@ namespace torveTec.PFO2 {
 		}
 
 		void ShowNoteTip(ColumnDefinition column, int rowIndex) {
-			AccountNode node = Grid.J().A(rowIndex) as AccountNode;
-			Ledger.TransactionRow2 row = ledger.A().a(node.A());
-			string note = row.B();
+			AccountNode node = Grid.Items[rowIndex] as AccountNode;
+			CategorySelection.SummaryRow row = ledger.Trans.FindById(node.Quantity);
+			string note = row.Note;
 
 			if (note == "") {
 				return;
 			}
 
-			Rectangle r = Grid.j(Grid.J().A(column), Grid.J().A(rowIndex));
+			Rectangle r = Grid.CalculateColumnRect(Grid.Columns.IndexOf(column), Grid.List.GetItemBounds(rowIndex));
 			SizeF stringSize;
 
-			using (Graphics g = Graphics.FromHwnd(Grid.J().Handle)) {
-				stringSize = g.MeasureString(note, Grid.J().Font);
+			using (Graphics g = Graphics.FromHwnd(Grid.List.Handle)) {
+				stringSize = g.MeasureString(note, Grid.List.Font);
 			}
 
 			Screen[] sc = Screen.AllScreens;
@@ -757,26 +766,26 @@ namespace torveTec.PFO2 {
 				r.X = this.PointToClient(new Point((int)(workingAreaWidth - stringSize.Width), rl.Y)).X;
 			}
 
-			toolTip.Show(note, Grid.J(), r.X, r.Y, 1500);
+			toolTip.Show(note, Grid.List, r.X, r.Y, 1500);
 		}
 
 		void Reconcile() {
 			ReconcileStartForm startDialog = new ReconcileStartForm();
-			Ledger.AccountRow dRow = GetCurrentAccount();
+			CategorySelection.TransactionRow dRow = GetCurrentAccount();
 
-			startDialog.LastReconciledText = dRow.f() ? "" : dRow.a().ToLongDateString();
+			startDialog.LastReconciledText = dRow.IsLastReconNull() ? "" : dRow.LastRecon.ToLongDateString();
 			startDialog.StatementBalance = GetClearedTotal();
 
 			if (startDialog.ShowDialog() == DialogResult.OK) {
 				RecurringEditDialog rec = new RecurringEditDialog(ref ledger, AccountId);
-				rec.Text = string.Format("{0} {1}", rec.Text, dRow.A());
+				rec.Text = string.Format("{0} {1}", rec.Text, dRow.Name);
 
-				rec.a(startDialog.StatementDate);
-				rec.B(startDialog.ReconciledBalance);
-				rec.A(startDialog.StatementBalance);
+				rec.StatementDate = startDialog.StatementDate;
+				rec.StatementBalance = startDialog.ReconciledBalance;
+				rec.OpeningBalance = startDialog.StatementBalance;
 
 				if (rec.ShowDialog() == DialogResult.OK) {
-					dRow.a(DateTime.Today);
+					dRow.LastRecon = DateTime.Today;
 					Grid.Refresh();
 				}
 			}
@@ -788,12 +797,12 @@ namespace torveTec.PFO2 {
 			// Status 2 is the cleared state, so this sums only cleared rows as the starting
 			// statement balance.
 			string expr = string.Format("AC_ID = {0} AND CLR = {1}", AccountId, 2);
-			DataView dataView = new DataView(ledger.A(), expr, "", DataViewRowState.CurrentRows);
-			Ledger.TransactionRow2 dataRow;
+			DataView dataView = new DataView(ledger.Trans, expr, "", DataViewRowState.CurrentRows);
+			CategorySelection.SummaryRow dataRow;
 
 			foreach (DataRowView dr in dataView) {
-				dataRow = dr.Row as Ledger.TransactionRow2;
-				sum += dataRow.A();
+				dataRow = dr.Row as CategorySelection.SummaryRow;
+				sum += dataRow.Amount;
 			}
 
 			dataView.Dispose();
@@ -810,7 +819,7 @@ namespace torveTec.PFO2 {
 			}
 
 			((FinanceForm)TopLevelControl).SetProgressStatus("Importing QIF transactions ...", true, true);
-			((FinanceForm)TopLevelControl).A().Maximum = GetLinesCount(seekQIFDialog.FileName);
+			((FinanceForm)TopLevelControl).ProgressBar.Maximum = GetLinesCount(seekQIFDialog.FileName);
 			((FinanceForm)TopLevelControl).Refresh();
 			// Set QIF file header(s)
 
@@ -828,10 +837,10 @@ namespace torveTec.PFO2 {
 		void ParseQifRecord(ArrayList lines, ArrayList pendingSplits) {
 			string s, line;
 
-			Ledger.TransactionRow2 dRow1;
+			CategorySelection.SummaryRow dRow1;
 
-			dRow1 = ledger.A().bfn();
-			dRow1.a(AccountId);
+			dRow1 = ledger.Trans.NewTransRow();
+			dRow1.AccountId = AccountId;
 
 			for (int i = 0; i < lines.Count; i++) {
 				line = lines[i].ToString();
@@ -844,39 +853,39 @@ namespace torveTec.PFO2 {
 					case 'O': continue;
 					case 'Q': continue;
 					case 'R': continue;
-					case 'D': dRow1.A(ParseQifDate(s)); break;
+					case 'D': dRow1.TrDate = ParseQifDate(s); break;
 					case 'C':
 						// The value after C is checked from its second character; "X" sets status
 						// 2 (shown as •) and anything else sets 1 (shown as †).
 						if (s.Substring(1).StartsWith("X")) {
-							dRow1.A((byte)2);
+							dRow1.Cleared = (byte)2;
 						} else {
-							dRow1.A((byte)1);
+							dRow1.Cleared = (byte)1;
 						}
 						break;
 					// Number, payee and memo are cut to 10, 40 and 256 characters.
-					case 'N': dRow1.A(s.Substring(0, Math.Min(s.Length, 10))); break;
-					case 'P': dRow1.a(s.Substring(0, Math.Min(s.Length, 40))); break;
-					case 'M': dRow1.B(s.Substring(0, Math.Min(s.Length, 256))); break;
+					case 'N': dRow1.Reference = s.Substring(0, Math.Min(s.Length, 10)); break;
+					case 'P': dRow1.Description = s.Substring(0, Math.Min(s.Length, 40)); break;
+					case 'M': dRow1.Note = s.Substring(0, Math.Min(s.Length, 256)); break;
 					case 'L':
-						dRow1.B(((FinanceForm)TopLevelControl).FindCategoryId(s));
+						dRow1.Category = ((FinanceForm)TopLevelControl).FindCategoryId(s);
 
 						// A category that is not found comes back as -2 and is stored as null.
-						if (dRow1.B() == -2) {
-							dRow1.bhq();
+						if (dRow1.Category == -2) {
+							dRow1.SetCategoryNull();
 						}
 						break;
 					// A split takes three lines: S with the category, then the memo line and the $
 					// amount line. The index is moved past the last two so the outer loop does not
 					// read them again.
 					case 'S':
-						dRow1.B(-1);
+						dRow1.Category = -1;
 
 						PendingEntry splitData = new PendingEntry();
 
 						// The split keeps the id of the new row so that AddPendingSplits can
 						// attach it after the row is added.
-						splitData.TransactionId = dRow1.A();
+						splitData.TransactionId = dRow1.Id;
 
 						if (s.Length > 0) {
 							splitData.CategoryId = ((FinanceForm)TopLevelControl).FindCategoryId(s);
@@ -895,33 +904,33 @@ namespace torveTec.PFO2 {
 						pendingSplits.Add(splitData);
 						break;
 					case 'T': string o = s;
-						dRow1.A(ParseAmount(o));
+						dRow1.Amount = ParseAmount(o);
 						break;
 				}
 			}
 
 			dRow1.EndEdit();
 
-			ledger.A().A(dRow1);
+			ledger.Trans.AddTransRow(dRow1);
 		}
 
 		void AddPendingSplits(ArrayList entries) {
 			for (int a = 0; a < entries.Count; a++) {
 				PendingEntry splitData = (PendingEntry)entries[a];
 
-				Ledger.ChildRow sr = ledger.A().bfw();
+				CategorySelection.TransSplitRow sr = ledger.TransSplit.NewTransSplitRow();
 
-				sr.B(splitData.CategoryId);
-				if (sr.B() == -2) {
-					sr.biz();
+				sr.Category = splitData.CategoryId;
+				if (sr.Category == -2) {
+					sr.SetCategoryNull();
 				}
-				sr.a(splitData.TransactionId);
-				sr.A(splitData.Memo);
-				sr.A(splitData.Amount);
+				sr.TrId = splitData.TransactionId;
+				sr.Note = splitData.Memo;
+				sr.Amount = splitData.Amount;
 
 				sr.EndEdit();
 
-				ledger.A().Rows.Add(sr);
+				ledger.TransSplit.Rows.Add(sr);
 			}
 		}
 
@@ -1026,17 +1035,17 @@ namespace torveTec.PFO2 {
 				return;
 			}
 
-			AccountNode node = grid.J().A(e.Index) as AccountNode;
-			Ledger.TransactionRow2 row = ledger.A().a(node.A());
+			AccountNode node = grid.Items[e.Index] as AccountNode;
+			CategorySelection.SummaryRow row = ledger.Trans.FindById(node.Quantity);
 
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
 				// The row colours are set here for each row, because the shared brushes keep
 				// whatever colour the last row used.
-				BackBrush.Color = Grid.n();
-				ForeBrush.Color = Grid.O();
+				BackBrush.Color = Grid.ListSelectedRowColor;
+				ForeBrush.Color = Grid.ForeColor;
 			} else {
 				// ITEM INDEX
-				BackBrush.Color = (e.Index % 2 == 0) ? Grid.P() : Grid.o();
+				BackBrush.Color = (e.Index % 2 == 0) ? Grid.ListEvenRowColor : Grid.ListOddRowColor;
 				ForeBrush.Color = Grid.ForeColor;
 			}
 
@@ -1047,26 +1056,26 @@ namespace torveTec.PFO2 {
 			Rectangle bounds = GetBounds(0, e.Bounds);
 
 			// Notes ?
-			if (!row.e() && (row.B() != "")) {
+			if (!row.IsNoteNull() && (row.Note != "")) {
 				DrawNoteMarker(e.Graphics, bounds);
 			}
 
-			if (row.b() != 0) {
-				DrawColorFlag(e.Graphics, bounds, (ItemColor)row.b());
+			if (row.Flags != 0) {
+				DrawColorFlag(e.Graphics, bounds, (ItemColor)row.Flags);
 			}
 
 			// Draw "DATE" colomn
 			bounds = GetBounds(1, e.Bounds);
-			e.Graphics.DrawString(row.A().ToShortDateString(), Font, ForeBrush, bounds, stringFormat);
+			e.Graphics.DrawString(row.TrDate.ToShortDateString(), Font, ForeBrush, bounds, stringFormat);
 			stringFormat.Alignment = StringAlignment.Near;
 
 			// Draw "NUM" column
 			bounds = GetBounds(2, e.Bounds);
-			e.Graphics.DrawString(row.A(), Font, ForeBrush, bounds, stringFormat);
+			e.Graphics.DrawString(row.Reference, Font, ForeBrush, bounds, stringFormat);
 
 			// Draw "DESCPRTION" column
 			bounds = GetBounds(3, e.Bounds);
-			e.Graphics.DrawString(row.a(), Font, ForeBrush, bounds, stringFormat);
+			e.Graphics.DrawString(row.Description, Font, ForeBrush, bounds, stringFormat);
 
 			bounds = GetBounds(4, e.Bounds);
 			e.Graphics.DrawString(GetCategoryText(row), Font, ForeBrush, bounds, stringFormat);
@@ -1076,22 +1085,22 @@ namespace torveTec.PFO2 {
 
 			// "Decrease"
 			bounds = GetBounds(5, e.Bounds);
-			decimal amt = Math.Abs(row.A() < 0 ? row.A() : 0);
+			decimal amt = Math.Abs(row.Amount < 0 ? row.Amount : 0);
 			e.Graphics.DrawString(amt.ToString("F"), Font, ForeBrush, bounds, stringFormat);
 
 			//"Increase"
-			amt = row.A() > 0 ? row.A() : 0;
+			amt = row.Amount > 0 ? row.Amount : 0;
 			bounds = GetBounds(6, e.Bounds);
 			e.Graphics.DrawString(amt.ToString("F"), Font, ForeBrush, bounds, stringFormat);
 
 			stringFormat.Alignment = StringAlignment.Center;
 
 			bounds = GetBounds(7, e.Bounds);
-			DrawStatusMarker(e.Graphics, bounds, row.A());
+			DrawStatusMarker(e.Graphics, bounds, row.Cleared);
 
 			//BALANCE Column
 			stringFormat.Alignment = StringAlignment.Far;
-			amt = node.A();
+			amt = node.Amount;
 			// A negative running balance is drawn in red as its absolute value; the sign is shown
 			// only by the colour.
 			ForeBrush.Color = amt < 0 ? Color.Red : ForeBrush.Color;
@@ -1100,9 +1109,9 @@ namespace torveTec.PFO2 {
 		}
 
 		Rectangle GetBounds(int column, Rectangle rowBounds) {
-			Rectangle cellBounds = Grid.j(column, rowBounds);
+			Rectangle cellBounds = Grid.CalculateColumnRect(column, rowBounds);
 
-			if (Grid.L()) {
+			if (Grid.ListShowColumnLines) {
 				cellBounds.Width -= 2;
 			}
 
@@ -1114,7 +1123,7 @@ namespace torveTec.PFO2 {
 			ImageList m = ledgerControl.iconList;
 			Rectangle imageBounds;
 			Image image = m.Images[4];
-			imageBounds = new Rectangle(bounds.Right - 20, bounds.Top + (Grid.L() - image.Height) / 2, 20, 20);
+			imageBounds = new Rectangle(bounds.Right - 20, bounds.Top + (Grid.ListItemHeight - image.Height) / 2, 20, 20);
 			graphics.DrawImage(image, imageBounds);
 		}
 
@@ -1161,18 +1170,18 @@ namespace torveTec.PFO2 {
 			return path;
 		}
 
-		string GetCategoryText(Ledger.TransactionRow2 row) {
+		internal string GetCategoryText(CategorySelection.SummaryRow row) {
 			string text = "";
 
-			if (row.bhp()) {
+			if (row.IsCategoryNull()) {
 				text = "";
-			} else if (row.B() == -1) {
-				text = Localizer.C;
+			} else if (row.Category == -1) {
+				text = Localizer.SplitLabel;
 			} else {
-				Ledger.CategoryItem category = ledger.A().a(row.B());
+				CategorySelection.AccountRow category = ledger.Category.FindById(row.Category);
 				if (category != null) {
-					Ledger.CategoryItem parent = ledger.A().a(category.a());
-					text = string.Format("{0}{1}{2}", (parent != null) ? parent.A() : "", (parent != null) ? ":" : "", category.A());
+					CategorySelection.AccountRow parent = ledger.Category.FindById(category.ParentId);
+					text = string.Format("{0}{1}{2}", (parent != null) ? parent.Name : "", (parent != null) ? ":" : "", category.Name);
 				}
 			}
 
@@ -1180,12 +1189,12 @@ namespace torveTec.PFO2 {
 		}
 
 		void OnGridPaint(object sender, PaintEventArgs e) {
-			e.Graphics.Clear(Grid.J().BackColor);
+			e.Graphics.Clear(Grid.Footer.BackColor);
 
 			// Column 8 holds the balance. The heading area shows the account total there and
 			// follows the horizontal scroll.
-			Rectangle c = Grid.j(8, Grid.J().ClientRectangle);
-			c.X += Grid.J().AutoScrollPosition.X;
+			Rectangle c = Grid.CalculateColumnRect(8, Grid.Footer.ClientRectangle);
+			c.X += Grid.List.AutoScrollPosition.X;
 
 			stringFormat.Alignment = StringAlignment.Far;
 			ForeBrush.Color = accountBalance < 0 ? Color.Red : Color.Black;
@@ -1206,22 +1215,22 @@ namespace torveTec.PFO2 {
 		void CreateRecurring() {
 			RecurringTransactionDialog rec = new RecurringTransactionDialog(ledger, (FinanceForm)TopLevelControl);
 
-			if (Grid.j().Count != 0) {
-				AccountNode node = Grid.J().A((int)Grid.j()[0]) as AccountNode;
-				Ledger.TransactionRow2 dataRow = ledger.A().a(node.A());
+			if (Grid.SelectedIndices.Count != 0) {
+				AccountNode node = Grid.Items[(int)Grid.SelectedIndices[0]] as AccountNode;
+				CategorySelection.SummaryRow dataRow = ledger.Trans.FindById(node.Quantity);
 
-				rec.A(dataRow.A());
-				rec.a(dataRow.bhp() ? -2 : dataRow.B());
-				rec.a(dataRow.a());
-				rec.A(Math.Abs(dataRow.A()));
+				rec.Date = dataRow.TrDate;
+				rec.CategoryId = dataRow.IsCategoryNull() ? -2 : dataRow.Category;
+				rec.Description = dataRow.Description;
+				rec.Amount = Math.Abs(dataRow.Amount);
 
-				rec.B(dataRow.B());
-				rec.A(dataRow.b());
+				rec.Note = dataRow.Note;
+				rec.FlagIndex = dataRow.Flags;
 			}
 
 			if (rec.ShowDialog() == DialogResult.OK) {
-				int transID = CreateTransfer(rec.A(), AccountId, rec.A(), rec.A(), rec.a(),
-								rec.B(), rec.B(), rec.a(), rec.A(), -1);
+				int transID = CreateTransfer(rec.GetToAccountID, AccountId, rec.Date, rec.Reference, rec.Description,
+								rec.CategoryId, rec.Note, rec.FlagIndex, rec.Amount, -1);
 				LoadRows();
 				SelectTransaction(transID);
 			}
@@ -1233,69 +1242,69 @@ namespace torveTec.PFO2 {
 		/// its partner. Returns the id of the from-account row.
 		/// </summary>
 		internal int CreateTransfer(int toAccountId, int fromAccountId, DateTime date, string number, string description, int categoryId, string note, int color, decimal amount, int recurringId) {
-			Ledger.TransactionRow2 upPerson, downPerson;
+			CategorySelection.SummaryRow upPerson, downPerson;
 
-			upPerson = ledger.A().bfn();
-			downPerson = ledger.A().bfn();
+			upPerson = ledger.Trans.NewTransRow();
+			downPerson = ledger.Trans.NewTransRow();
 
-			upPerson.a(toAccountId);
-			downPerson.a(fromAccountId);
-			downPerson.A(date);
-			upPerson.A(date);
-			downPerson.A(number);
-			upPerson.A(number);
+			upPerson.AccountId = toAccountId;
+			downPerson.AccountId = fromAccountId;
+			downPerson.TrDate = date;
+			upPerson.TrDate = date;
+			downPerson.Reference = number;
+			upPerson.Reference = number;
 			// Both branches build the same text; the recurring id does not change the description.
 			if (recurringId != -1) {
-				upPerson.a(BuildTransferText(true, description, fromAccountId));
-				downPerson.a(BuildTransferText(false, description, toAccountId));
+				upPerson.Description = BuildTransferText(true, description, fromAccountId);
+				downPerson.Description = BuildTransferText(false, description, toAccountId);
 			} else {
-				upPerson.a(BuildTransferText(true, description, fromAccountId));
-				downPerson.a(BuildTransferText(false, description, toAccountId));
+				upPerson.Description = BuildTransferText(true, description, fromAccountId);
+				downPerson.Description = BuildTransferText(false, description, toAccountId);
 			}
 
-			downPerson.B(note);
-			upPerson.B(note);
-			downPerson.b(color);
-			upPerson.b(color);
+			downPerson.Note = note;
+			upPerson.Note = note;
+			downPerson.Flags = color;
+			upPerson.Flags = color;
 			if (categoryId == -2) {
-				downPerson.bhq();
-				upPerson.bhq();
+				downPerson.SetCategoryNull();
+				upPerson.SetCategoryNull();
 			} else {
-				upPerson.B(categoryId);
-				downPerson.B(categoryId);
+				upPerson.Category = categoryId;
+				downPerson.Category = categoryId;
 			}
 
 			// The sign of the input is dropped, so a transfer of -50 and one of 50 both give +50
 			// to toAccountId and -50 to fromAccountId.
 			amount = Math.Abs(amount);
-			upPerson.A(amount);
-			downPerson.A(-amount);
+			upPerson.Amount = amount;
+			downPerson.Amount = -amount;
 			// Each row's partner id is set from the other's own id, which must already be assigned
 			// when the rows are created, before Rows.Add.
-			upPerson.C(downPerson.A());
-			downPerson.C(upPerson.A());
+			upPerson.TxId = downPerson.Id;
+			downPerson.TxId = upPerson.Id;
 
-			ledger.A().Rows.Add(upPerson);
-			ledger.A().Rows.Add(downPerson);
+			ledger.Trans.Rows.Add(upPerson);
+			ledger.Trans.Rows.Add(downPerson);
 
 			// Both account totals are moved by the same amounts written to the rows, so each total
 			// stays equal to the sum of its rows without a full recount.
-			AddToBalance(upPerson.A(), upPerson.a());
-			AddToBalance(downPerson.A());
+			AddToBalance(upPerson.Amount, upPerson.AccountId);
+			AddToBalance(downPerson.Amount);
 
 			TouchAccount();
 
-			TouchAccount(upPerson.a());
+			TouchAccount(upPerson.AccountId);
 
 			// A recurring id of -1 means the splits are taken from the selected grid row; any
 			// other value copies the splits stored under that recurring id.
 			if (recurringId != -1) {
-				CopyRecurringSplits(recurringId, upPerson.A(), downPerson.A());
+				CopyRecurringSplits(recurringId, upPerson.Id, downPerson.Id);
 			} else {
-				CopySelectedSplits(upPerson.A(), downPerson.A());
+				CopySelectedSplits(upPerson.Id, downPerson.Id);
 			}
 
-			return downPerson.A();
+			return downPerson.Id;
 		}
 
 		string BuildTransferText(bool isFirst, string description, int otherAccountId) {
@@ -1303,15 +1312,15 @@ namespace torveTec.PFO2 {
 
 			if (isFirst) {
 				pw = string.Format("{0} {1} {2} {3}",
-								((FinanceForm)TopLevelControl).A().F().Trim(),
+								((FinanceForm)TopLevelControl).Config.TxFromBegin.Trim(),
 								GetAccountName(otherAccountId),
-								((FinanceForm)TopLevelControl).A().f().Trim(),
+								((FinanceForm)TopLevelControl).Config.TxFromEnd.Trim(),
 								description);
 			} else {
 				pw = string.Format("{0} {1} {2} {3}",
-								((FinanceForm)TopLevelControl).A().G().Trim(),
+								((FinanceForm)TopLevelControl).Config.TxToBegin.Trim(),
 								GetAccountName(otherAccountId),
-								((FinanceForm)TopLevelControl).A().g().Trim(),
+								((FinanceForm)TopLevelControl).Config.TxToEnd.Trim(),
 								description);
 			}
 
@@ -1320,70 +1329,70 @@ namespace torveTec.PFO2 {
 
 		void CopyRecurringSplits(int recurringId, int firstId, int secondId) {
 			string filter = string.Format("RECUR_ID = {0}", recurringId);
-			DataView dataview = new DataView(ledger.A(), filter, "", DataViewRowState.CurrentRows);
-			Ledger.ChildRow original, first, second;
+			DataView dataview = new DataView(ledger.TransSplit, filter, "", DataViewRowState.CurrentRows);
+			CategorySelection.TransSplitRow original, first, second;
 
 			foreach (DataRowView dr in dataview) {
-				original = dr.Row as Ledger.ChildRow;
+				original = dr.Row as CategorySelection.TransSplitRow;
 
-				first = ledger.A().bfw();
-				second = ledger.A().bfw();
+				first = ledger.TransSplit.NewTransSplitRow();
+				second = ledger.TransSplit.NewTransSplitRow();
 
-				first.a(firstId);
-				second.a(secondId);
+				first.TrId = firstId;
+				second.TrId = secondId;
 
-				second.A(original.A());
-				first.A(original.A());
-				second.A(original.A());
-				first.A(original.A());
+				second.Note = original.Note;
+				first.Note = original.Note;
+				second.Amount = original.Amount;
+				first.Amount = original.Amount;
 
-				if (original.biy()) {
-					first.biz();
-					second.biz();
+				if (original.IsCategoryNull()) {
+					first.SetCategoryNull();
+					second.SetCategoryNull();
 				} else {
-					second.B(original.B());
-					first.B(original.B());
+					second.Category = original.Category;
+					first.Category = original.Category;
 				}
 
-				ledger.A().Rows.Add(first);
-				ledger.A().Rows.Add(second);
+				ledger.TransSplit.Rows.Add(first);
+				ledger.TransSplit.Rows.Add(second);
 			}
 
 			dataview.Dispose();
 		}
 
 		void CopySelectedSplits(int firstId, int secondId) {
-			if (Grid.j().Count == 0) {
+			if (Grid.SelectedIndices.Count == 0) {
 				return;
 			}
 
-			AccountNode node = Grid.J().A((int)Grid.j()[0]) as AccountNode;
-			Ledger.TransactionRow2 dataRow = ledger.A().a(node.A());
-			Ledger.ChildRow[] splits = dataRow.bhi();
+			AccountNode node = Grid.Items[(int)Grid.SelectedIndices[0]] as AccountNode;
+			CategorySelection.SummaryRow dataRow = ledger.Trans.FindById(node.Quantity);
+			CategorySelection.TransSplitRow[] splits = dataRow.GetTransSplitRows();
 
-			Ledger.ChildRow first, second;
-			foreach (Ledger.ChildRow split in splits) {
-				first = ledger.A().bfw();
-				second = ledger.A().bfw();
+			CategorySelection.TransSplitRow first, second;
+			foreach (CategorySelection.TransSplitRow split in splits) {
+				first = ledger.TransSplit.NewTransSplitRow();
+				second = ledger.TransSplit.NewTransSplitRow();
 
-				first.a(firstId);
-				second.a(secondId);
+				first.TrId = firstId;
+				second.TrId = secondId;
 
-				second.A(split.A());
-				first.A(split.A());
-				second.A(split.A());
-				first.A(split.A());
+				second.Note = split.Note;
+				first.Note = split.Note;
+				second.Amount = split.Amount;
+				first.Amount = split.Amount;
 
-				if (split.biy()) {
-					first.biz();
-					second.biz();
+				if (split.IsCategoryNull()) {
+					first.SetCategoryNull();
+					second.SetCategoryNull();
 				} else {
-					second.B(split.B());
-					first.B(split.B());
+					second.Category = split.Category;
+					first.Category = split.Category;
 				}
 
-				ledger.A().Rows.Add(first);
-				ledger.A().Rows.Add(second);
+				ledger.TransSplit.Rows.Add(first);
+				ledger.TransSplit.Rows.Add(second);
 			}
 		}
 	}

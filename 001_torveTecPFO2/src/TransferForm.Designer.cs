@@ -3,6 +3,7 @@ namespace torveTec.PFO2 {
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using Ledger = torveTec.PFO2.CategorySelection;
 
     partial class TransferForm {
         private Ledger m_data;
@@ -23,11 +24,14 @@ namespace torveTec.PFO2 {
         private CategoryPicker2 catPickerCtrl1;
         private System.Data.DataView dv;
         private Label label8;
+        private ShadowDialogs.TitledGroupBox wdGroupBox1;
+        private ShadowDialogs.HorizontalSeparator wdHorzLine2;
+        private ShadowDialogs.NumericTextBox tbAmount;
 
         internal int GetToAccountID {
             get {
-                Ledger.AccountRow row = (Ledger.AccountRow)dv[cbToAccount.SelectedIndex].Row;
-                return row.ID;
+                CategorySelection.TransactionRow row = (CategorySelection.TransactionRow)dv[cbToAccount.SelectedIndex].Row;
+                return row.Id;
             }
         }
         internal string Reference {
@@ -77,14 +81,14 @@ namespace torveTec.PFO2 {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.wdGroupBox1 = new BaseForm.GroupPanel();
+            this.wdGroupBox1 = new ShadowDialogs.TitledGroupBox();
             this.catPickerCtrl1 = new CategoryPicker2();
             this.cbFlags = new ColorComboBox();
-            this.wdHorzLine2 = new BaseForm.HorizontalLine();
+            this.wdHorzLine2 = new ShadowDialogs.HorizontalSeparator();
             this.label7 = new System.Windows.Forms.Label();
             this.tbNote = new System.Windows.Forms.TextBox();
             this.label8 = new System.Windows.Forms.Label();
-            this.tbAmount = new BaseForm.AmountBox();
+            this.tbAmount = new ShadowDialogs.NumericTextBox();
             this.cbToAccount = new System.Windows.Forms.ComboBox();
             this.label5 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
@@ -100,20 +104,20 @@ namespace torveTec.PFO2 {
             // 
             // buttonOk
             // 
-            this.buttonOk.Enabled = false;
-            this.buttonOk.Location = new System.Drawing.Point(97, 248);
+            this.OkButton.Enabled = false;
+            this.OkButton.Location = new System.Drawing.Point(97, 248);
             // 
             // buttonCancel
             // 
-            this.buttonCancel.Location = new System.Drawing.Point(178, 248);
+            this.CancelButton.Location = new System.Drawing.Point(178, 248);
             // 
             // wdGroupBox1
             // 
-            this.wdGroupBox1.Corner = DateComparer.GroupBoxStyle.All;
-            this.wdGroupBox1.BackgroundColour = System.Drawing.Color.Empty;
-            this.wdGroupBox1.BorderColour = System.Drawing.Color.Empty;
-            this.wdGroupBox1.TitleBarColour = System.Drawing.SystemColors.ActiveBorder;
-            this.wdGroupBox1.CustomHeaderContent = null;
+            this.wdGroupBox1.SetEdges(Borders.BorderEdges.All);
+            this.wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.wdGroupBox1.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+            this.wdGroupBox1.SetCaption(null);
             this.wdGroupBox1.Controls.Add(this.catPickerCtrl1);
             this.wdGroupBox1.Controls.Add(this.cbFlags);
             this.wdGroupBox1.Controls.Add(this.wdHorzLine2);
@@ -131,15 +135,15 @@ namespace torveTec.PFO2 {
             this.wdGroupBox1.Controls.Add(this.label2);
             this.wdGroupBox1.Controls.Add(this.label1);
             this.wdGroupBox1.Controls.Add(this.dateTimePicker1);
-            this.wdGroupBox1.ContentAlignment = System.Drawing.ContentAlignment.MiddleCenter;
-            this.wdGroupBox1.DrawBorder = false;
+            this.wdGroupBox1.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+            this.wdGroupBox1.SetFillBackground(false);
             this.wdGroupBox1.Location = new System.Drawing.Point(12, 12);
             this.wdGroupBox1.Name = "wdGroupBox1";
-            this.wdGroupBox1.ShadowDepth = ((float)(0));
+            this.wdGroupBox1.SetGradientAngle(0F);
             this.wdGroupBox1.Size = new System.Drawing.Size(320, 216);
             this.wdGroupBox1.TabIndex = 0;
-            this.wdGroupBox1.TextAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-            this.wdGroupBox1.TitleBarVisible = false;
+            this.wdGroupBox1.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            this.wdGroupBox1.SetRoundCorners(false);
             // 
             // catPickerCtrl1
             // 
@@ -164,11 +168,11 @@ namespace torveTec.PFO2 {
             // wdHorzLine2
             // 
             this.wdHorzLine2.BackColor = System.Drawing.Color.Transparent;
-            this.wdHorzLine2.Vertical = false;
+            this.wdHorzLine2.SetIsLocked(false);
             this.wdHorzLine2.Location = new System.Drawing.Point(12, 124);
             this.wdHorzLine2.Name = "wdHorzLine2";
             this.wdHorzLine2.Size = new System.Drawing.Size(299, 2);
-            this.wdHorzLine2.Style = System.Windows.Forms.Border3DStyle.Etched;
+            this.wdHorzLine2.SetBorderStyle(System.Windows.Forms.Border3DStyle.Etched);
             this.wdHorzLine2.TabIndex = 12;
             this.wdHorzLine2.TabStop = false;
             // 
@@ -201,14 +205,14 @@ namespace torveTec.PFO2 {
             // 
             // tbAmount
             // 
-            this.tbAmount.AllowNegativeValues = false;
+            this.tbAmount.SetAllowNegative(false);
             this.tbAmount.Location = new System.Drawing.Point(223, 90);
             this.tbAmount.Name = "tbAmount";
             this.tbAmount.Size = new System.Drawing.Size(84, 21);
             this.tbAmount.TabIndex = 1;
             this.tbAmount.Text = "0.00";
             this.tbAmount.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.tbAmount.UpDownControl = null;
+            this.tbAmount.SetLinkedBox(null);
             this.tbAmount.Value = ((decimal)(new decimal(new int[] {
             0,
             0,
@@ -316,8 +320,8 @@ namespace torveTec.PFO2 {
             this.Controls.Add(this.wdGroupBox1);
             this.Name = "TransferForm";
             this.Text = "Transfer";
-            this.Controls.SetChildIndex(this.buttonCancel, 0);
-            this.Controls.SetChildIndex(this.buttonOk, 0);
+            this.Controls.SetChildIndex(this.CancelButton, 0);
+            this.Controls.SetChildIndex(this.OkButton, 0);
             this.Controls.SetChildIndex(this.wdGroupBox1, 0);
             this.wdGroupBox1.ResumeLayout(false);
             this.wdGroupBox1.PerformLayout();

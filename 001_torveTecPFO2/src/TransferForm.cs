@@ -3,6 +3,7 @@ namespace torveTec.PFO2 {
     using System.Collections.Generic;
     using System.Data;
     using System.Windows.Forms;
+    using Ledger = torveTec.PFO2.CategorySelection;
 
     public partial class TransferForm : OptionsFormBase {
 
@@ -20,14 +21,14 @@ namespace torveTec.PFO2 {
             catPickerCtrl1.BindLedger( ref data );
 
             string s = string.Format( "(ACTYPE = {0} OR ACTYPE = {1}) AND ID <> {2}", 1,
-                                2, mainForm.CurrentAccount.ID );
+                                2, mainForm.CashPanel.AcctID );
             dv = new DataView( (DataTable)m_data.Accounts, s, "NAME", DataViewRowState.CurrentRows );
 
             // Items are added in the view's NAME order, so cbToAccount.SelectedIndex indexes dv
             // directly, as GetToAccountID needs.
             foreach ( DataRowView drv in dv ) {
-                Ledger.AccountRow row = drv.Row as Ledger.AccountRow;
-                this.cbToAccount.Items.Add( row.NAME );
+                CategorySelection.TransactionRow row = drv.Row as CategorySelection.TransactionRow;
+                this.cbToAccount.Items.Add( row.Name );
             }
 
             this.cbFlags.Items.AddRange( new object[]{
@@ -47,14 +48,14 @@ namespace torveTec.PFO2 {
         void TransferForm_FormClosing(object sender, FormClosingEventArgs e) {
             if ( DialogResult == DialogResult.OK ) {
                 // OK closes the dialog only when the amount is valid; otherwise it stays open.
-                e.Cancel = tbAmount.IsInvalid();
+                e.Cancel = !tbAmount.IsValid();
             }
         }
 
         void cbToAccount_SelectedIndexChanged(Object sender, EventArgs e) {
             // The list starts with nothing selected, so OK stays disabled until an account is
             // chosen.
-            this.buttonOk.Enabled = !( cbToAccount.SelectedIndex == -1 );
+            this.OkButton.Enabled = !( cbToAccount.SelectedIndex == -1 );
         }
     }
 }

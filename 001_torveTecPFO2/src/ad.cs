@@ -9,7 +9,9 @@ namespace torveTec.PFO2
 	using System.IO;
 	using System.Text.RegularExpressions;
 	using System.Xml;
-	using Support;
+	using App.Drawing;
+	using ColumnDefinition = App.Drawing.ColumnHeaderButton;
+	using AmountCategory = torveTec.PFO2.DetailedRecord;
 
 	/// <summary>
 	/// Report listing income and expenditure per category for the selected account and period.
@@ -350,18 +352,18 @@ namespace torveTec.PFO2
 			this.InitializeComponent();
 			this.ledger = ledger;
 			this.accountId = accountId;
-			this.paymentsView = new DataView(this.ledger.A(), "", "TRDATE", DataViewRowState.CurrentRows);
-			this.depositsView = new DataView(this.ledger.A(), "", "TRDATE", DataViewRowState.CurrentRows);
-			this.paymentsGrid.J(new GridDrawHandler(this.OnGridDraw));
-			this.depositsGrid.J(new GridDrawHandler(this.OnGridDraw));
-			this.paymentsGrid.J(new PaintEventHandler(this.OnGridPaint));
-			this.depositsGrid.J(new PaintEventHandler(this.OnGridPaint));
-			this.paymentsGrid.J(new GridMeasureHandler(this.OnGridMeasure));
-			this.depositsGrid.J(new GridMeasureHandler(this.OnGridMeasure));
-			this.paymentsGrid.J(new ListClickHandler(this.OnGridClick));
-			this.depositsGrid.J(new ListClickHandler(this.OnGridClick));
-			this.paymentsGrid.J(new GridLayoutHandler(this.OnGridLayout));
-			this.depositsGrid.J(new GridLayoutHandler(this.OnGridLayout));
+			this.paymentsView = new DataView(this.ledger.Trans, "", "TRDATE", DataViewRowState.CurrentRows);
+			this.depositsView = new DataView(this.ledger.Trans, "", "TRDATE", DataViewRowState.CurrentRows);
+			this.paymentsGrid.ColumnItemPaint += new PaintItemHandler(this.OnGridDraw);
+			this.depositsGrid.ColumnItemPaint += new PaintItemHandler(this.OnGridDraw);
+			this.paymentsGrid.CustomPaint += new PaintEventHandler(this.OnGridPaint);
+			this.depositsGrid.CustomPaint += new PaintEventHandler(this.OnGridPaint);
+			this.paymentsGrid.HeaderColumnClick += new HeaderEventHandler(this.OnGridMeasure);
+			this.depositsGrid.HeaderColumnClick += new HeaderEventHandler(this.OnGridMeasure);
+			this.paymentsGrid.HeaderColumnEvent += new RowEventHandler(this.OnGridClick);
+			this.depositsGrid.HeaderColumnEvent += new RowEventHandler(this.OnGridClick);
+			this.paymentsGrid.ColumnResized += new ResizeHandler(this.OnGridLayout);
+			this.depositsGrid.ColumnResized += new ResizeHandler(this.OnGridLayout);
 			this.selectAllPaymentsButton.Click += new EventHandler(this.OnSelectAllPayments);
 			this.clearPaymentsButton.Click += new EventHandler(this.OnClearPayments);
 			this.selectAllDepositsButton.Click += new EventHandler(this.OnSelectAllDeposits);
@@ -505,7 +507,7 @@ namespace torveTec.PFO2
 
 		private void LoadPayments()
 		{
-			this.paymentsGrid.k();
+			this.paymentsGrid.Items.Clear();
 			this.paymentsTotal = 0M;
 			// Only this account's payments (negative AMOUNT) up to the statement date are listed.
 			// Rows whose CLR flag is 2 are left out; SaveClearedFlags writes 2 for checked rows,
@@ -516,15 +518,15 @@ namespace torveTec.PFO2
 			foreach (DataRowView drv in this.paymentsView)
 			{
 				CategorySelection.SummaryRow row = drv.Row as CategorySelection.SummaryRow;
-				this.paymentsTotal += Math.Abs(row.A());
-				this.AddGridRow(row.A(), rowIndex++, this.paymentsGrid);
+				this.paymentsTotal += Math.Abs(row.Amount);
+				this.AddGridRow(row.Id, rowIndex++, this.paymentsGrid);
 			}
-			this.paymentsGrid.J().Refresh();
+			this.paymentsGrid.List.Refresh();
 		}
 
 		private void LoadDeposits()
 		{
-			this.depositsGrid.k();
+			this.depositsGrid.Items.Clear();
 			this.depositsTotal = 0M;
 			string rowFilter = string.Format("AC_ID = {0} AND TRDATE < #{1}# AND CLR <> 2 AND AMOUNT > 0", this.accountId, this.StatementDate.ToString(this.culture));
 			int rowIndex = 0;
@@ -532,10 +534,10 @@ namespace torveTec.PFO2
 			foreach (DataRowView drv in this.depositsView)
 			{
 				CategorySelection.SummaryRow row = drv.Row as CategorySelection.SummaryRow;
-				this.depositsTotal += Math.Abs(row.A());
-				this.AddGridRow(row.A(), rowIndex++, this.depositsGrid);
+				this.depositsTotal += Math.Abs(row.Amount);
+				this.AddGridRow(row.Id, rowIndex++, this.depositsGrid);
 			}
-			this.depositsGrid.J().Refresh();
+			this.depositsGrid.List.Refresh();
 		}
 
 		private void UpdateBalances()
@@ -550,27 +552,27 @@ namespace torveTec.PFO2
 		private void RecalculateCleared()
 		{
 			this.clearedPayments = 0M;
-			for (int i = 0; i < this.paymentsGrid.J().Count; i++)
+			for (int i = 0; i < this.paymentsGrid.Items.Count; i++)
 			{
-				CategoryBase item = this.paymentsGrid.J().A(i) as CategoryBase;
-				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
-				CheckBox box = (CheckBox) this.paymentsGrid.J(i, 0);
+				CategoryBase item = this.paymentsGrid.Items[i] as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.Trans.FindById(item.Quantity);
+				CheckBox box = (CheckBox) this.paymentsGrid.GetControl(0, i);
 				if (box.Checked)
 				{
 					// Payments are stored as negative amounts, so the absolute value is summed and
 					// then subtracted in UpdateBalances.
-					this.clearedPayments += Math.Abs(row.A());
+					this.clearedPayments += Math.Abs(row.Amount);
 				}
 			}
 			this.clearedDeposits = 0M;
-			for (int i = 0; i < this.depositsGrid.J().Count; i++)
+			for (int i = 0; i < this.depositsGrid.Items.Count; i++)
 			{
-				CategoryBase item = this.depositsGrid.J().A(i) as CategoryBase;
-				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
-				CheckBox box = (CheckBox) this.depositsGrid.J(i, 0);
+				CategoryBase item = this.depositsGrid.Items[i] as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.Trans.FindById(item.Quantity);
+				CheckBox box = (CheckBox) this.depositsGrid.GetControl(0, i);
 				if (box.Checked)
 				{
-					this.clearedDeposits += Math.Abs(row.A());
+					this.clearedDeposits += Math.Abs(row.Amount);
 				}
 			}
 			this.UpdateBalances();
@@ -578,22 +580,22 @@ namespace torveTec.PFO2
 
 		private void SaveClearedFlags()
 		{
-			for (int i = 0; i < this.paymentsGrid.J().Count; i++)
+			for (int i = 0; i < this.paymentsGrid.Items.Count; i++)
 			{
-				CategoryBase item = this.paymentsGrid.J().A(i) as CategoryBase;
-				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
-				CheckBox box = (CheckBox) this.paymentsGrid.J(i, 0);
+				CategoryBase item = this.paymentsGrid.Items[i] as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.Trans.FindById(item.Quantity);
+				CheckBox box = (CheckBox) this.paymentsGrid.GetControl(0, i);
 				// A checked row is stored as cleared (2) and an unchecked row is reset to 0. The
 				// grid's row order must still match the one built in LoadPayments and
 				// LoadDeposits.
-				row.A(box.Checked ? ((byte) 2) : ((byte) 0));
+				row.Cleared = box.Checked ? ((byte) 2) : ((byte) 0);
 			}
-			for (int i = 0; i < this.depositsGrid.J().Count; i++)
+			for (int i = 0; i < this.depositsGrid.Items.Count; i++)
 			{
-				CategoryBase item = this.depositsGrid.J().A(i) as CategoryBase;
-				CategorySelection.SummaryRow row = this.ledger.A().a(item.Quantity);
-				CheckBox box = (CheckBox) this.depositsGrid.J(i, 0);
-				row.A(box.Checked ? ((byte) 2) : ((byte) 0));
+				CategoryBase item = this.depositsGrid.Items[i] as CategoryBase;
+				CategorySelection.SummaryRow row = this.ledger.Trans.FindById(item.Quantity);
+				CheckBox box = (CheckBox) this.depositsGrid.GetControl(0, i);
+				row.Cleared = box.Checked ? ((byte) 2) : ((byte) 0);
 			}
 		}
 
