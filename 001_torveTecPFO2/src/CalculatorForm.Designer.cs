@@ -9,6 +9,7 @@ namespace torveTec.PFO2 {
         private IContainer components = null;
         private TextBox m_target;
         private TextBox m_tbDisplay;
+        private ShadowDialogs.TitledGroupBox m_wdGroupBox1;
 
         public TextBox TargetBox {
             get { return m_target; }
@@ -58,7 +59,7 @@ namespace torveTec.PFO2 {
         /// the contents of this method with the code editor.
         /// </summary>
         void InitializeComponent() {
-        this.m_wdGroupBox1 = new BaseForm.GroupPanel();
+        this.m_wdGroupBox1 = new ShadowDialogs.TitledGroupBox();
         this.m_buttonMultiply = new System.Windows.Forms.Button();
         this.m_buttonMinus = new System.Windows.Forms.Button();
         this.m_buttonDivide = new System.Windows.Forms.Button();
@@ -83,11 +84,11 @@ namespace torveTec.PFO2 {
         // 
         // m_wdGroupBox1
         // 
-        this.m_wdGroupBox1.Corner = DateComparer.GroupBoxStyle.None;
-        this.m_wdGroupBox1.BackgroundColour = System.Drawing.Color.Empty;
-        this.m_wdGroupBox1.BorderColour = System.Drawing.Color.Empty;
-        this.m_wdGroupBox1.TitleBarColour = System.Drawing.SystemColors.ActiveBorder;
-        this.m_wdGroupBox1.CustomHeaderContent = null;
+        this.m_wdGroupBox1.SetEdges(Borders.BorderEdges.None);
+        this.m_wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+        this.m_wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+        this.m_wdGroupBox1.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+        this.m_wdGroupBox1.SetCaption(null);
         this.m_wdGroupBox1.Controls.Add(this.m_buttonPlus);
         this.m_wdGroupBox1.Controls.Add(this.m_button1);
         this.m_wdGroupBox1.Controls.Add(this.m_button4);
@@ -106,16 +107,16 @@ namespace torveTec.PFO2 {
         this.m_wdGroupBox1.Controls.Add(this.m_buttonMultiply);
         this.m_wdGroupBox1.Controls.Add(this.m_buttonCalculate);
         this.m_wdGroupBox1.Controls.Add(this.m_buttonLet);
-        this.m_wdGroupBox1.ContentAlignment = System.Drawing.ContentAlignment.MiddleCenter;
-        this.m_wdGroupBox1.DrawBorder = false;
+        this.m_wdGroupBox1.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+        this.m_wdGroupBox1.SetFillBackground(false);
         this.m_wdGroupBox1.Location = new System.Drawing.Point(6, 30);
         this.m_wdGroupBox1.Name = "wdGroupBox1";
         this.m_wdGroupBox1.Padding = new System.Windows.Forms.Padding(3);
-        this.m_wdGroupBox1.ShadowDepth = ((float)(0));
+        this.m_wdGroupBox1.SetGradientAngle(0F);
         this.m_wdGroupBox1.Size = new System.Drawing.Size(104, 134);
         this.m_wdGroupBox1.TabIndex = 1;
-        this.m_wdGroupBox1.TextAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-        this.m_wdGroupBox1.TitleBarVisible = false;
+        this.m_wdGroupBox1.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+        this.m_wdGroupBox1.SetRoundCorners(false);
         // 
         // m_buttonMultiply
         // 

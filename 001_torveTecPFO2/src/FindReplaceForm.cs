@@ -207,7 +207,7 @@ namespace torveTec.PFO2
 		public FindReplaceForm(RegisterControl register) {
 			InitializeComponent();
 			this.register = register;
-			this.register.Grid.AddSelectionHandler(new global::Support.AddedHandler(this.OnGridSelectionChanged));
+			this.register.Grid.SelectionChanged += new EventHandler(this.OnGridSelectionChanged);
 		}
     		
     	#region Event Handlers
@@ -275,8 +275,8 @@ namespace torveTec.PFO2
     		for (int index = this._selIndex; index < this.register.Grid.Items.Count; index++)
     		{
     			CategoryBase item = this.register.Grid.Items[index] as CategoryBase;
- 				CategorySelection.SummaryRow row = this.register.Grid.Ledger.FindRow(item.Id);
-    			string field = row.Category;
+ 				CategorySelection.SummaryRow row = this.register.CurrentLedger.Trans.FindById(item.Quantity);
+    			string field = row.Description;
     			int result = -2;
     			if (this.MatchWholeField) {
     				result = string.Compare(this.FindText, field, !this.MatchCase);
@@ -285,12 +285,12 @@ namespace torveTec.PFO2
     				result = this.Match(field, this.FindText);
     			}
     			if (result == 0) {
-    				this.register.Grid.SetSelected(index, true);
+    				this.register.Grid.ScrollToItem(index, true);
     				this._selIndex = index + 1;
     				this._count++;
     				return true;
     			}
-    			this.register.Grid.SelectIndex(-1);
+    			this.register.Grid.SelectedIndex = -1;
    			}
     		this._selIndex = this.register.Grid.Items.Count;
     		string message = string.Format("{0} not found", this.FindText);
@@ -300,9 +300,9 @@ namespace torveTec.PFO2
     	private void ReplaceCurrent() {
     		if (this.FindNext()) {
     			CategoryBase item = (this.register.Grid.Items[this._selIndex - 1]) as CategoryBase;
-    			CategorySelection.SummaryRow row = this.register.Grid.Ledger.FindRow(item.Id);
-    			string replaced = this.Substitute(row.Category, this.FindText, this.ReplaceText);
-    			row.Category = replaced;
+    			CategorySelection.SummaryRow row = this.register.CurrentLedger.Trans.FindById(item.Quantity);
+    			string replaced = this.Substitute(row.Description, this.FindText, this.ReplaceText);
+    			row.Description = replaced;
     		}
     	}
     	private void ReplaceAll() {
@@ -311,9 +311,9 @@ namespace torveTec.PFO2
     		while (this.FindNext())
     		{
     			CategoryBase item = (this.register.Grid.Items[this._selIndex - 1]) as CategoryBase;
-    			CategorySelection.SummaryRow row = this.register.Grid.Ledger.FindRow(item.Id);
-    			string replaced = this.Substitute(row.Category, this.FindText, this.ReplaceText);
-    			row.Category = replaced;
+    			CategorySelection.SummaryRow row = this.register.CurrentLedger.Trans.FindById(item.Quantity);
+    			string replaced = this.Substitute(row.Description, this.FindText, this.ReplaceText);
+    			row.Description = replaced;
     			replacedCount++;
     		}
     		if (replacedCount > 0) {
@@ -326,15 +326,15 @@ namespace torveTec.PFO2
     	private void OnPickFindClick(object sender, EventArgs e) {
     		int index = (int)(this.register.Grid.SelectedIndices[0]);
     		CategoryBase item = this.register.Grid.Items[index] as CategoryBase;
-			CategorySelection.SummaryRow row = this.register.Grid.Ledger.FindRow(item.Id);
-			this.tbFind.Text = row.Category;
+			CategorySelection.SummaryRow row = this.register.CurrentLedger.Trans.FindById(item.Quantity);
+			this.tbFind.Text = row.Description;
     	}
     	
     	private void OnPickReplaceClick(object sender, EventArgs e) {
     		int index = (int)(this.register.Grid.SelectedIndices[0]);
     		CategoryBase item = this.register.Grid.Items[index] as CategoryBase;
-			CategorySelection.SummaryRow row = this.register.Grid.Ledger.FindRow(item.Id);
-			this.tbReplace.Text = row.Category;
+			CategorySelection.SummaryRow row = this.register.CurrentLedger.Trans.FindById(item.Quantity);
+			this.tbReplace.Text = row.Description;
     	}
     }
 }

@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using AccountBar = torveTec.PFO2.DropDownPanel;
+using FilterBinder = torveTec.PFO2.FilterControl;
 
 namespace torveTec.PFO2
 {
@@ -79,9 +81,9 @@ namespace torveTec.PFO2
         internal RecurringTransactionsControl TransShortcut
         { get { return recurringControl; } }
 
-        private BaseForm.AccountTree Cat_Panel
+        private BarCharts.PairBarChart Cat_Panel
         { get { return accountTree; } }
-        private BaseForm.PieChart CF_Panel
+        private BarCharts.TripleBarChart CF_Panel
         { get { return pieChart; } }
 
         #endregion
@@ -107,17 +109,17 @@ namespace torveTec.PFO2
 
             // Only a rename of the displayed account updates the header. Other columns and other
             // accounts are ignored.
-            if (accRow.AC_ID ==
+            if (accRow.Id ==
                 _AcctID
                 && e.Column.ColumnName.Equals("NAME"))
             {
-                InitAcctDetails(accRow.NAME, ((AccountKind)accRow.TYPE).ToString());
+                InitAcctDetails(accRow.Name, ((AccountKind)accRow.AccountType).ToString());
             }
         }
 
         void Ac_BalanceDataUpdate(object sender, EventArgs e)
         {
-            TCMgr.CalculateBalance();
+            TCMgr.UpdateBalance(AcctID);
         }
         /// <summary>
         /// Hides the chart pop-up when the control is disabled so that it does not stay on screen.
@@ -132,7 +134,7 @@ namespace torveTec.PFO2
 
         private void this_elseForeColourChange(object sender, System.EventArgs e)
         {
-            if (summaryPanel.ColourMode == 1)
+            if (summaryPanel.SelectedIndex == 1)
                 RefreshColour();
         }
 
@@ -158,9 +160,9 @@ namespace torveTec.PFO2
             // Stored as "width,collapsed". RestoreViewState splits on the comma and expects both
             // parts.
             form.Config.CfCtrlPoutState
-                = ((BaseForm.AccountTree)listPanel).ListWidth
-                + "," + ((BaseForm.AccountTree)listPanel).PanelCollapsed;
-            form.Config.AccountsDetailPanelExpanded = accountBar.VisibleState();
+                = listPanel.ListWidth
+                + "," + listPanel.PanelCollapsed;
+            form.Config.AccountsDetailPanelExpanded = accountBar.IsExpanded;
         }
         internal void RestoreViewState()
         {
@@ -175,20 +177,20 @@ namespace torveTec.PFO2
             int.TryParse(widthArray[0], out listVisibleWidth);
             // A width at or below the minimum, including the -1 default or unparsable text read as
             // 0, leaves the current width unchanged.
-            if (listVisibleWidth > ((BaseForm.AccountTree)listPanel).MinimumWidth)
+            if (listVisibleWidth > listPanel.MinWidth)
             {
-                ((BaseForm.AccountTree)listPanel).ListWidth = listVisibleWidth;
+                listPanel.ListWidth = listVisibleWidth;
             }
 
             // The comparison ignores case, so the "True" written by bool.ToString also matches.
             if (widthArray[1].ToLower() == "true")
             {
-                ((BaseForm.AccountTree)listPanel).Collapse();
-                ((BaseForm.AccountTree)listPanel).SelectPanel(0);
+                listPanel.Collapse();
+                listPanel.SelectTabAt(0);
             }
             if (!form.Config.AccountsDetailPanelExpanded)
             {
-                accountBar.Hide_Panel();
+                accountBar.CollapseImmediately();
             }
         }
 
@@ -203,10 +205,10 @@ namespace torveTec.PFO2
             // filter binder.
             _DataSet = oDs;
 
-            registerControl.Bind(ref _DataSet, this);
+            registerControl.Attach(ref _DataSet, this);
             TransShortcut.Bind(ref _DataSet, true);
 
-            filterBinder.Bind(ref _DataSet, this);
+            filterBinder.Initialize(ref _DataSet, this);
 
         }
 
@@ -231,7 +233,7 @@ namespace torveTec.PFO2
             accountBar.Location = new Point(Math.Max(0, (Width - accountBar.Width) / 2), 0);
             summaryPanel.Location = new Point(0, accountBar.Bottom);
             // The summary panel fills the list height minus the bar's height.
-            summaryPanel.Size = new Size(Width, ((BaseForm.AccountTree)listPanel).ListControl.Height - accountBar.Height);
+            summaryPanel.Size = new Size(Width, listPanel.Content.Height - accountBar.Height);
 
         }
 
@@ -253,18 +255,18 @@ namespace torveTec.PFO2
             AcctID = noAc;
             // Row filter expression that limits views to this account.
             AccountFilter = String.Format("AC_ID = {0}", noAc);
-            CategorySelection.TransactionRow dataItem = _DataSet.Accounts.FindByAC_ID(noAc);
+            CategorySelection.TransactionRow dataItem = _DataSet.Accounts.FindById(noAc);
 
             // The row position is passed to the detail control so that it shows the same account.
             int acRowIndex = _DataSet.Accounts.Rows.IndexOf((DataRow)dataItem);
 
-            InitAcctDetails(dataItem.NAME,
+            InitAcctDetails(dataItem.Name,
                              ((FinanceForm)TopLevelControl)
                                  .GetGroupName
-                                 ((AccountKind)dataItem.TYPE));
+                                 ((AccountKind)dataItem.AccountType));
 
             accountDetail.SetPosition(acRowIndex);
-            registerControl.Load_Transactions(noAc);
+            registerControl.ShowAccount(noAc);
 
             TransShortcut.NotifyOverdue(noAc);
 
@@ -286,7 +288,7 @@ namespace torveTec.PFO2
         {
             FilterKey = key;
             FilterValue = value;
-            registerControl.Load_Transactions(AcctID);
+            registerControl.ShowAccount(AcctID);
             PresentDataAnalysis();
         }
 
@@ -323,8 +325,8 @@ namespace torveTec.PFO2
         /// <param name="type">(In)Account Type</param>
         private void InitAcctDetails(string name, string type)
         {
-            accountBar.AccountName = name.ToUpper();
-            accountBar.AccountType = type;
+            accountBar.Title = name.ToUpper();
+            accountBar.Value = type;
         }
 
         /// <summary>
@@ -339,9 +341,9 @@ namespace torveTec.PFO2
             foreach (DataRowView Transaction in dv)
             {
                 CategorySelection.SummaryRow dataItem = (CategorySelection.SummaryRow)Transaction.Row;
-                if (dataItem.AMOUNT < 0)
-                    deposits += dataItem.AMOUNT;
-                else payments += dataItem.AMOUNT;
+                if (dataItem.Amount < 0)
+                    deposits += dataItem.Amount;
+                else payments += dataItem.Amount;
             }
             deposits = Math.Abs(deposits);
         }
@@ -351,7 +353,7 @@ namespace torveTec.PFO2
         /// </summary>
         /// <param name="o"></param>
         /// <param name="e"></param>
-        private void Chart_BarClicked(object o, BaseForm.DayClickArgs e)
+        private void Chart_BarClicked(object o, BarCharts.SelectionEventArgs e)
         {
             // Only left clicks open the breakdown.
             if (Control.MouseButtons != MouseButtons.Left)
@@ -387,7 +389,7 @@ namespace torveTec.PFO2
             foreach (DataRowView transaction in dataView)
             {
                 CategorySelection.SummaryRow transactionRow = (CategorySelection.SummaryRow)transaction.Row;
-                result += (double)transactionRow.AMOUNT;
+                result += (double)transactionRow.Amount;
             }
             return result;
         }
@@ -398,12 +400,12 @@ namespace torveTec.PFO2
         /// </summary>
         /// <param name="o"></param>
         /// <param name="e"></param>
-        void Chart_CatHover(object o, BaseForm.HorizontalLine e)
+        void Chart_CatHover(object o, BarCharts.ItemClickEventArgs e)
         {
             // The hover index selects the entry at the same position in categoryTotals, so the
             // list must match the chart's order.
-            BaseForm.AccountTotal Data =
-                categoryTotals[e.Index] as BaseForm.AccountTotal;
+            AccountTotal Data =
+                categoryTotals[e.Index] as AccountTotal;
 
             // "C" formats the total as currency in the current culture.
             e.SetText(Data.Name

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using BudgetController = torveTec.PFO2.AccountDetailPanel;
 
 namespace torveTec.PFO2
 {
@@ -12,12 +13,12 @@ namespace torveTec.PFO2
 	public partial class LedgerGrid : System.Windows.Forms.UserControl
 	{
 		private System.ComponentModel.IContainer components;
-		private BaseForm.ColumnDefinition amountLC;
-		private BaseForm.ColumnDefinition amountDescLC;
-		private BaseForm.ColumnDefinition refLC;
-		private BaseForm.ColumnDefinition descLC;
-		private BaseForm.ColumnDefinition tranDateLC;
-		private BaseForm.ColumnDefinition balanceLC;
+		private App.Drawing.ColumnHeaderButton amountLC;
+		private App.Drawing.ColumnHeaderButton amountDescLC;
+		private App.Drawing.ColumnHeaderButton refLC;
+		private App.Drawing.ColumnHeaderButton descLC;
+		private App.Drawing.ColumnHeaderButton tranDateLC;
+		private App.Drawing.ColumnHeaderButton balanceLC;
 		public class LedgerGridDesigner : ControlDesigner
 		{
 			protected override void PostFilterProperties(IDictionary properties)
@@ -147,8 +148,8 @@ namespace torveTec.PFO2
 			if (e.Index == -1)
 				return;
 
-			CategoryBase li = ledger.Items.GetItem(e.Index) as CategoryBase;
-			CategorySelection.SummaryRow dr = budgetdb.Transactions.Find(li.LedgerId);
+			CategoryBase li = ledger.Items[e.Index] as CategoryBase;
+			CategorySelection.SummaryRow dr = budgetdb.Trans.FindById(li.Quantity);
 			Rectangle rec;
 			Rectangle rc = e.Bounds;
 
@@ -158,13 +159,13 @@ namespace torveTec.PFO2
 
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
-				BackColorBrush.Color = List1.SelectedItemColor;
-				ForeColorBrush.Color = List1.SelectedItemForeColor;
+				BackColorBrush.Color = List1.ListSelectedRowColor;
+				ForeColorBrush.Color = List1.ForeColor;
 				rc.Height -= 1;
 			}
 			else
 			{
-				BackColorBrush.Color = (e.Index % 2 == 0)?List1.ItemColor:List1.AlernatingRowItemColor;
+				BackColorBrush.Color = (e.Index % 2 == 0)?List1.ListEvenRowColor:List1.ListOddRowColor;
 				ForeColorBrush.Color = List1.ForeColor;
 			}
 
@@ -173,24 +174,24 @@ namespace torveTec.PFO2
 			LabelStringFormat.Alignment = StringAlignment.Far;
 
 			rec = GetCell(0, e.Bounds);
-			e.Graphics.DrawString(dr.grcm_Date.ToShortDateString(), this.Font, ForeColorBrush, rec, LabelStringFormat);
+			e.Graphics.DrawString(dr.TrDate.ToShortDateString(), this.Font, ForeColorBrush, rec, LabelStringFormat);
 			
 			LabelStringFormat.Alignment = StringAlignment.Near;
 
 			rec = GetCell(1, e.Bounds);
-			e.Graphics.DrawString(dr.grcm_Ref,		this.Font, ForeColorBrush, rec, LabelStringFormat);
+			e.Graphics.DrawString(dr.Reference,		this.Font, ForeColorBrush, rec, LabelStringFormat);
 
 			rec = GetCell(2, e.Bounds);
-			e.Graphics.DrawString(dr.grcm_Description,  this.Font, ForeColorBrush, rec, LabelStringFormat);
+			e.Graphics.DrawString(dr.Description,  this.Font, ForeColorBrush, rec, LabelStringFormat);
 
 			LabelStringFormat.Alignment = StringAlignment.Far;
 			rec = GetCell(3, e.Bounds);
 			// Negative amounts go in the debit column as a positive number and positive amounts in
 			// the credit column; a zero amount shows 0.00 in both.
-			decimal val = Math.Abs((dr.grcm_Amount < 0)?dr.grcm_Amount:0);
+			decimal val = Math.Abs((dr.Amount < 0)?dr.Amount:0);
 			e.Graphics.DrawString(val.ToString("F"),  this.Font, ForeColorBrush, rec, LabelStringFormat);
 			                                       
-			val = (dr.grcm_Amount > 0)?dr.grcm_Amount:0;
+			val = (dr.Amount > 0)?dr.Amount:0;
 			rec = GetCell(4, e.Bounds);
 			e.Graphics.DrawString(val.ToString("F"),  this.Font, ForeColorBrush, rec, LabelStringFormat);
 			                                       
@@ -202,7 +203,7 @@ namespace torveTec.PFO2
 			rec = GetCell(5, e.Bounds);
 			e.Graphics.DrawString(Math.Abs(val).ToString("F"),  this.Font, ForeColorBrush, rec, LabelStringFormat);
 
-			if(ledger.ListControl.Focused && (e.State & DrawItemState.Focus) == DrawItemState.Focus)
+			if(ledger.List.Focused && (e.State & DrawItemState.Focus) == DrawItemState.Focus)
 			{
 				// The focus rectangle is shrunk by one pixel vertically so it stays inside the row
 				// and does not overlap the rows next to it.
@@ -213,8 +214,8 @@ namespace torveTec.PFO2
 
 		private Rectangle GetCell(int col, Rectangle rec)
 		{
-			Rectangle rc = List1.GetSubColRect(col, rec);
-			if (List1.HasScroll)
+			Rectangle rc = List1.CalculateColumnRect(col, rec);
+			if (List1.ListShowColumnLines)
 			{
 				// When the list shows a scroll bar each cell is narrowed by two pixels.
 				rc.Width -= 2;		
@@ -282,31 +283,31 @@ namespace torveTec.PFO2
 					System.Windows.Forms.ControlStyles.AllPaintingInWmPaint|
 					System.Windows.Forms.ControlStyles.OptimizedDoubleBuffer, true);
 
-			this.List1.DrawItem += new BaseForm.GridDrawHandler(this.ledger_DrawItem);
-			this.List1.ColumnClick += new BaseForm.ListClickHandler(this.ledger_ColumnClick);
-			this.List1.CellToolTip += new BaseForm.GridLayoutHandler(this.ledger_ToolTip);
-			this.List1.ItemActivate += new BaseForm.GridScrollHandler(this.ledger_ItemActivate);
+			this.List1.ColumnItemPaint += new App.Drawing.PaintItemHandler(this.ledger_DrawItem);
+			this.List1.ColumnClick += new App.Drawing.RowSelectHandler(this.ledger_ColumnClick);
+			this.List1.HeaderColumnEvent += new App.Drawing.RowEventHandler(this.ledger_ToolTip);
+			this.List1.ListItemSelected += new App.Drawing.RowChangeHandler(this.ledger_ItemActivate);
 		}
 		
-		void ledger_ColumnClick (object sender, BaseForm.ActivationEventArgs e) {
+		void ledger_ColumnClick (object sender, App.Drawing.IndexEventArgs e) {
 			if (e.Index != -1)
 			{
 				ReloadEntries();
 			}
 		}
 		
-		void ledger_ToolTip (object sender, BaseForm.GridEventArgs e) {
-			if (e.Column == null || e.ItemIndex == -1)
+		void ledger_ToolTip (object sender, App.Drawing.TargetMouseEventArgs e) {
+			if (e.Target == null || e.Delta == -1)
 			{
 				bar_ToolTip.Hide(this);
 			}
 			else
 			{
-                ShowCellToolTip(e.Column, e.ItemIndex);
+                ShowCellToolTip(e.Target, e.Delta);
 			}
 		}
 		
-		void ledger_ItemActivate (object sender, BaseForm.ActivationEventArgs e) {
+		void ledger_ItemActivate (object sender, App.Drawing.IndexEventArgs e) {
 			if (e.Index != -1)
 			{
 				budget_ClickEdit(null, null);
@@ -321,8 +322,8 @@ namespace torveTec.PFO2
 			int index = -1;
 			for (int n = 0; n < periodview.Count; n++)
 			{
-				CategoryBase li = List1.Items.GetItem(n) as CategoryBase;
-				if (li.LedgerId == id)
+				CategoryBase li = List1.Items[n] as CategoryBase;
+				if (li.Quantity == id)
 				{
 					index = n;
 					break;
@@ -333,11 +334,10 @@ namespace torveTec.PFO2
 
 		internal void ClosePeriod()
 		{
-			string msg = string.Format("{0}\\n All budget items will be removed.", Localizer.Translate(Localizer.Dictionary("End Period")));
-			if (((FinanceForm)TopLevelControl).MsgBox(msg, "") == DialogResult.OK)
+			string msg = string.Format("{0}\\n All budget items will be removed.", Localizer.Bold(Localizer.Italic("End Period")));
+			if (((FinanceForm)TopLevelControl).AskConfirmation(msg, "") == DialogResult.OK)
 			{
-				CategorySelection.TransactionRow ac = budgetdb.Accounts.Find(LedgerId);
-				ac.ClearBudgets();
+				CategorySelection.TransactionRow ac = budgetdb.Accounts.FindById(LedgerId);
 
 				// Rows are deleted from the end backwards because deleting a row removes it from
 				// the view and shifts the indices of the rows after it.
@@ -348,14 +348,13 @@ namespace torveTec.PFO2
 
 				DataRowView drv = periodview.AddNew();
 				CategorySelection.SummaryRow dr = drv.Row as CategorySelection.SummaryRow;
-				dr.ac_ID = LedgerId;
-				dr.grcm_Date = DateTime.Today;
-				dr.grcm_Description = "Period Opening Balance";
+				dr.AccountId = LedgerId;
+				dr.TrDate = DateTime.Today;
+				dr.Description = "Period Opening Balance";
 				// The opening balance is read from the period balance after the old rows are
 				// deleted, so it carries the figure published by the last UpdateAccountBalance
 				// call.
-				dr.grcm_Amount = panelselector.ac_UI.PeriodBalance;
-				dr.PeriodId = PeriodId;
+				dr.Amount = panelselector.Indicator.Actual;
 				drv.EndEdit();
 				ReloadEntries();
 			}
@@ -369,14 +368,14 @@ namespace torveTec.PFO2
 		internal void LoadLedger(ref CategorySelection db)
 		{
 			budgetdb = db;
-			List1.Clear();
+			List1.Items.Clear();
 			if (periodview != null)
 			{
 				periodview.Dispose();
 			}
 			// The view shows only current rows, so deleted rows drop out of it and of the running
 			// totals.
-			periodview = new DataView(budgetdb.Transactions, "", "TRDATE", DataViewRowState.CurrentRows);
+			periodview = new DataView(budgetdb.Trans, "", "TRDATE", DataViewRowState.CurrentRows);
 		}
 
 		internal void ShowAccount(int accountId, int periodId)
@@ -390,46 +389,46 @@ namespace torveTec.PFO2
 			UpdateBar();
 		}
 		
-		private void ShowCellToolTip(BaseForm.ColumnDefinition lp, int bar)
+		private void ShowCellToolTip(App.Drawing.ColumnHeaderButton lp, int bar)
 		{
-			string field = lp.FieldName;
+			string field = lp.Title;
 			if (field == null || field.Length == 0)
 				return;
 
 			string text = "";
 			SizeF textSize;
 			int ledwid = lp.Width;
-			CategoryBase li = List1.Items.GetItem(bar) as CategoryBase;
-			CategorySelection.SummaryRow dr = budgetdb.Transactions.Find(li.LedgerId);
+			CategoryBase li = List1.Items[bar] as CategoryBase;
+			CategorySelection.SummaryRow dr = budgetdb.Trans.FindById(li.Quantity);
 
 			switch (field)
 			{
 				case "TRDATE":
-					text = dr.grcm_Date.ToShortDateString();
+					text = dr.TrDate.ToShortDateString();
 					break;
 				case "REF":
-					text = dr.grcm_Ref;
+					text = dr.Reference;
 					break;
 				case "DESCRIPTION":
-					text = dr.grcm_Description;
+					text = dr.Description;
 					break;
 				case "AMOUNT DESC":
-					if (dr.grcm_Amount >= 0)
+					if (dr.Amount >= 0)
 					{
 						text = "0.00";
 						break;
 					}
-					decimal val = Math.Abs(dr.grcm_Amount);
+					decimal val = Math.Abs(dr.Amount);
 					text = val.ToString("F");
 					break;
 				case "AMOUNT":
-					if (dr.grcm_Amount <= 0)
+					if (dr.Amount <= 0)
 					{
 						text = "0.00";
 					}
 					else
 					{
-						text = dr.grcm_Amount.ToString("F");
+						text = dr.Amount.ToString("F");
 					}
 					break;
 				// Columns not listed here, such as the running balance, never get a tooltip.
@@ -437,10 +436,10 @@ namespace torveTec.PFO2
 					return;
 			}
 
-			Graphics grfx = System.Drawing.Graphics.FromHwnd(this.List1.ListControl.Handle);
+			Graphics grfx = System.Drawing.Graphics.FromHwnd(this.List1.List.Handle);
 			try
 			{
-				textSize = grfx.MeasureString(text, this.List1.ListControl.Font);
+				textSize = grfx.MeasureString(text, this.List1.List.Font);
 			}
 			finally
 			{
@@ -451,8 +450,8 @@ namespace torveTec.PFO2
 			// column, so it shows just for cut-off cells.
 			if ((textSize.Width + 2) > ledwid)
 			{
-				Rectangle rc = List1.GetSubColRect(List1.Columns.IndexOf(lp), List1.ListControl.GetItemRectangle(bar));
-				bar_ToolTip.Show(text, this.List1.ListControl, rc.X, rc.Y);				
+				Rectangle rc = List1.CalculateColumnRect(List1.Columns.IndexOf(lp), List1.List.GetItemBounds(bar));
+				bar_ToolTip.Show(text, this.List1.List, rc.X, rc.Y);
 			}
 			else
 			{
@@ -475,16 +474,15 @@ namespace torveTec.PFO2
 			{
 				DataRowView drv = periodview.AddNew();
 				CategorySelection.SummaryRow dr = drv.Row as CategorySelection.SummaryRow;
-				dr.ac_ID = LedgerId;
-				dr.grcm_Date = frm.DateValue;
-				dr.grcm_Ref = frm.Reference;
-				dr.grcm_Description = frm.Description;
-				dr.grcm_Amount = frm.AmountValue;
-				dr.PeriodId = PeriodId;
+				dr.AccountId = LedgerId;
+				dr.TrDate = frm.DateValue;
+				dr.Reference = frm.Reference;
+				dr.Description = frm.Description;
+				dr.Amount = frm.AmountValue;
 				drv.EndEdit();
 				// The added item is thrown away when ReloadEntries rebuilds the list, unless the
 				// sort column is not sortable.
-				List1.Items.Add(new CategoryBase(dr.grcm_ID));
+				List1.Items.Add(new CategoryBase(dr.Id));
 				ReloadEntries();
 			}
 		}
@@ -494,32 +492,32 @@ namespace torveTec.PFO2
 			frm_NewLedgerItem frm = new frm_NewLedgerItem();
 			frm.Text = string.Format("Edit {0}", frm.Value);
 
-            CategoryBase li = List1.Items.GetItem((int)List1.SelectedIndices[0]) as CategoryBase;
-            CategorySelection.SummaryRow dr = budgetdb.Transactions.Find(li.LedgerId);
-            frm.DateValue = dr.grcm_Date;
-            frm.Reference = dr.grcm_Ref;
-            frm.Description = dr.grcm_Description;
-            frm.AmountValue = dr.grcm_Amount;
+            CategoryBase li = List1.Items[(int)List1.SelectedIndices[0]] as CategoryBase;
+            CategorySelection.SummaryRow dr = budgetdb.Trans.FindById(li.Quantity);
+            frm.DateValue = dr.TrDate;
+            frm.Reference = dr.Reference;
+            frm.Description = dr.Description;
+            frm.AmountValue = dr.Amount;
 			if (frm.ShowDialog() == DialogResult.OK)
 			{
-				dr.grcm_Date = frm.DateValue;
-				dr.grcm_Ref = frm.Reference;
-				dr.grcm_Description = frm.Description;
-				dr.grcm_Amount = frm.AmountValue;
+				dr.TrDate = frm.DateValue;
+				dr.Reference = frm.Reference;
+				dr.Description = frm.Description;
+				dr.Amount = frm.AmountValue;
 				dr.EndEdit();
 
                 // A value of -1 means the row has no linked transfer.
-                if (dr.Portl_InvDetID != -1)
+                if (dr.TxId != -1)
                 {
-                    CategorySelection.SummaryRow tra = budgetdb.Transactions.Find(dr.Portl_InvDetID);
+                    CategorySelection.SummaryRow tra = budgetdb.Trans.FindById(dr.TxId);
                     if (tra != null)
                     {
                         // A linked transfer row is kept as the exact negative of this row, so both
                         // sides of a transfer always cancel out; the other account's balance is
                         // then recalculated.
-                        tra.grcm_Amount = -dr.grcm_Amount;
+                        tra.Amount = -dr.Amount;
                         tra.EndEdit();
-                        UpdateAccountBalance(tra.ac_ID);
+                        UpdateAccountBalance(tra.AccountId);
                     }
                 }
 
@@ -529,11 +527,11 @@ namespace torveTec.PFO2
 
 		void budget_ClickDelete(object sender, System.EventArgs e)
 		{
-			string msg = string.Format("{0}\\n", Localizer.Translate(Localizer.Dictionary(Localizer.DeleteItemText)));
-			if (((FinanceForm)TopLevelControl).MsgBox(msg, "") == DialogResult.OK)
+			string msg = string.Format("{0}\\n", Localizer.Bold(Localizer.Italic(Localizer.DeleteTransactionCaption)));
+			if (((FinanceForm)TopLevelControl).AskConfirmation(msg, "") == DialogResult.OK)
 			{
-				CategoryBase li = List1.Items.GetItem((int)List1.SelectedIndices[0]) as CategoryBase;
-				CategorySelection.SummaryRow dr = budgetdb.Transactions.Find(li.LedgerId);
+				CategoryBase li = List1.Items[(int)List1.SelectedIndices[0]] as CategoryBase;
+				CategorySelection.SummaryRow dr = budgetdb.Trans.FindById(li.Quantity);
 				dr.Delete();
 				
 				List1.Items.Remove(li);
@@ -548,21 +546,21 @@ namespace torveTec.PFO2
 			int budid = -1;
 			if (List1.SelectedIndices.Count > 0)
 			{
-				CategoryBase li = List1.Items.GetItem((int)List1.SelectedIndices[0]) as CategoryBase;
-				budid = li.LedgerId;
+				CategoryBase li = List1.Items[(int)List1.SelectedIndices[0]] as CategoryBase;
+				budid = li.Quantity;
 			}
 
-			panelselector.ac_UI.ViewBudget(LedgerId, budid);
+			panelselector.RecurringView.OpenTransactionDialog(LedgerId, budid);
 		}
 
 		internal void ReloadEntries()
 		{
 			//recalculate bar data after a change
-			BaseForm.ColumnDefinition lp = List1.Columns.GetColumn(List1.SortColumn);
+			App.Drawing.ColumnHeaderButton lp = List1.Columns[List1.ColMouseOver];
 
 			// Nothing is reloaded when the sort column is not sortable, so a column click on such
 			// a column leaves the list as it was.
-			if (lp.Sortable)
+			if (lp.IsVisible)
 			{
 				int ledid = -1;
 				int index;
@@ -576,11 +574,11 @@ namespace torveTec.PFO2
 					{
 						index = List1.Items.Count - 1;
 					}
-					li = List1.Items.GetItem(index) as CategoryBase;
-					ledid = li.LedgerId;
+					li = List1.Items[index] as CategoryBase;
+					ledid = li.Quantity;
 				}
 
-				string sort = lp.FieldName;
+				string sort = lp.Title;
 				periodview.Sort = sort;
 				CalculateBarData();
 				UpdateBar();
@@ -593,7 +591,7 @@ namespace torveTec.PFO2
 
 		private void CalculateBarData()
 		{
-			List1.Clear();
+			List1.Items.Clear();
 			//automaticly calculate the running totals
 			decimal amt = 0;
 			// The running balance follows the view's current sort order, so each row's Amount is
@@ -602,9 +600,9 @@ namespace torveTec.PFO2
 			foreach (DataRowView drv in periodview)
 			{
 				CategorySelection.SummaryRow dr = drv.Row as CategorySelection.SummaryRow;
-				CategoryBase li = new CategoryBase(dr.grcm_ID);
+				CategoryBase li = new CategoryBase(dr.Id);
 
-				amt += dr.grcm_Amount;
+				amt += dr.Amount;
 
 				li.Amount = amt;
 				List1.Items.Add(li);
@@ -617,23 +615,23 @@ namespace torveTec.PFO2
 
 		internal void UpdateAccountBalance(int Id)
 		{
-            CategorySelection.TransactionRow ac = budgetdb.Accounts.Find(Id);
+            CategorySelection.TransactionRow ac = budgetdb.Accounts.FindById(Id);
             // Income and expense accounts do not keep a stored balance here; their parent node is
             // updated instead and the method returns early.
-            if (ac.IsIncomeExpense == 1)
+            if (ac.AccountType == 1)
 			{
-				((FinanceForm)TopLevelControl).Controller.ac_UI.PostPeiodTranChanges_ParentNodeUpdate(Id);
+				((FinanceForm)TopLevelControl).CashPanel.TCMgr.UpdateBalance(Id);
 				return;
 			}
 
 			decimal inv_bal = 0;
             decimal open_bal = 0;
 			string criteria = string.Format("AC_ID = {0}", Id);
-            DataView acpview = new DataView(budgetdb.Transactions, criteria, "", DataViewRowState.CurrentRows);
+            DataView acpview = new DataView(budgetdb.Trans, criteria, "", DataViewRowState.CurrentRows);
 			foreach (DataRowView dr in acpview)
 			{
 				CategorySelection.SummaryRow ld = dr.Row as CategorySelection.SummaryRow;
-				inv_bal += ld.grcm_Amount;
+				inv_bal += ld.Amount;
 			}
 			acpview.Dispose();
 
@@ -642,7 +640,7 @@ namespace torveTec.PFO2
             // or several it stays zero.
             if (budgets.Length == 1)
             {
-                open_bal = budgets[0].Balance;
+                open_bal = budgets[0].Goal;
             }
 
             // The stored figure is the sum of all the account's transactions minus its opening
@@ -651,11 +649,11 @@ namespace torveTec.PFO2
 
             // The value is written only when it differs, so an unchanged balance does not mark the
             // row as modified.
-            if (ac.MaxAmount != dif)
+            if (ac.Balance != dif)
             {
-                ac.MaxAmount = dif;
+                ac.Balance = dif;
             }
-            panelselector.ac_UI.PeriodBalance = period_bal;
+            panelselector.Indicator.Actual = period_bal;
 
  		}
 

@@ -18,12 +18,12 @@ namespace torveTec.PFO2
 
 		public bool ShowsSign
 		{
-			get { return inputBox.ShowsSign ; }
-			set { inputBox.ShowsSign = value ; }
+			get { return inputBox.GetAllowNegative() ; }
+			set { inputBox.SetAllowNegative(value) ; }
 		}
 		public bool IsEmpty
 		{
-			get { return inputBox.IsEmpty ; }
+			get { return inputBox.TextLength == 0 ; }
 		}
 		#endregion Added methods
 
@@ -66,7 +66,7 @@ namespace torveTec.PFO2
 			// 
 			this.inputBox.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) 
 			            | AnchorStyles.Right);
-			this.inputBox.FormattingEnabled = false;
+			this.inputBox.SetAllowNegative(false);
 			this.inputBox.Location = new System.Drawing.Point(0, 0);
 			this.inputBox.MaxLength = 14;
 			this.inputBox.Name = "numericTextBox1";
@@ -74,7 +74,7 @@ namespace torveTec.PFO2
 			this.inputBox.TabIndex = 0;
 			this.inputBox.Text = "0.00";
 			this.inputBox.TextAlign = HorizontalAlignment.Right;
-			this.inputBox.LinkedBox = null;
+			this.inputBox.SetLinkedBox(null);
 			this.inputBox.Value = new decimal(new int[] {
 			                                    	0,
 			                                    	0,
@@ -99,6 +99,7 @@ namespace torveTec.PFO2
 
 		private System.ComponentModel.IContainer components ;
         private System.Windows.Forms.ComboBox dropDownButton;
+        private SmallInputControl inputBox;
 		private CalculatorForm calculator ;
 		#endregion Additional members
 

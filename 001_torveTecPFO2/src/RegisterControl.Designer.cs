@@ -5,6 +5,8 @@ namespace torveTec.PFO2 {
 
 	public partial class RegisterControl {
 		private ListingControl grid;
+		private ToolStripMenuItem findMenuItem;
+		private FindReplaceForm findReplace;
 
 		internal ListingControl Grid {
 			get { return grid; }
@@ -23,7 +25,8 @@ namespace torveTec.PFO2 {
 			this.menuItem6 = new ToolStripMenuItem();
 			this.menuItem7 = new ToolStripMenuItem();
 			this.menuItem8 = new ToolStripMenuItem();
-			this.markerColumn = new ColumnHeaderButton("", "?", true, false, false, 20, StringAlignment.Center);
+			this.findMenuItem = new ToolStripMenuItem();
+			this.markerColumn = new ColumnHeaderButton("", "?", false, false, false, 20, StringAlignment.Center);
 			this.dateColumn = new ColumnHeaderButton("TRDATE", "Date", true, true, true, 75, StringAlignment.Far);
 			this.numberColumn = new ColumnHeaderButton("REF", "Num", true, true, true, 50, StringAlignment.Near);
 			this.descriptionColumn = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, true, 170, StringAlignment.Near);
@@ -31,7 +34,7 @@ namespace torveTec.PFO2 {
 			this.decreaseColumn = new ColumnHeaderButton("AMOUNT DESC", "Decrease", true, true, true, 75, StringAlignment.Far);
 			this.increaseColumn = new ColumnHeaderButton("AMOUNT", "Increase", true, true, true, 75, StringAlignment.Far);
 			this.statusColumn = new ColumnHeaderButton("CLR", "Clr", true, false, true, 30, StringAlignment.Center);
-			this.balanceColumn = new ColumnHeaderButton("", "Balance", true, true, false, 85, StringAlignment.Far);
+			this.balanceColumn = new ColumnHeaderButton("", "Balance", false, true, false, 85, StringAlignment.Far);
 			this.contextMenu.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -39,7 +42,7 @@ namespace torveTec.PFO2 {
 			// 
 			this.contextMenu.Items.AddRange(new ToolStripItem[] {
 				this.menuItem1, this.menuItem2, this.menuItem3, this.menuItem4, this.menuItem5,
-				this.menuSeparator, this.menuItem6, this.menuItem7, this.menuItem8});
+				this.menuSeparator, this.menuItem6, this.menuItem7, this.menuItem8, this.findMenuItem});
 			this.contextMenu.Name = "contextMenu";
 			this.contextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnContextMenuOpening);
 			this.menuItem1.Text = "&New Transaction...";
@@ -58,6 +61,15 @@ namespace torveTec.PFO2 {
 			this.menuItem7.Click += new System.EventHandler(this.OnImportClick);
 			this.menuItem8.Text = "De&tails";
 			this.menuItem8.Click += new System.EventHandler(this.OnDetailsClick);
+			// The find window hides when closed, so one instance serves the register.
+			this.findMenuItem.Text = "&Find and Replace...";
+			this.findMenuItem.Click += delegate {
+				if (findReplace == null) {
+					findReplace = new FindReplaceForm(this);
+				}
+				findReplace.Owner = FindForm();
+				findReplace.Show();
+			};
 			// 
 			// grid
 			// 

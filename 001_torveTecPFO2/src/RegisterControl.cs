@@ -627,7 +627,7 @@ namespace torveTec.PFO2 {
 		void ApplySort() {
 			ColumnDefinition column = Grid.Columns[sortColumn];
 
-			if (column.AllowSelect) {
+			if (column.IsVisible) {
 				int selectedId = -1;
 				if (Grid.SelectedIndices.Count > 0) {
 					int k = (int)Grid.SelectedIndices[0];
@@ -911,7 +911,7 @@ namespace torveTec.PFO2 {
 
 			dRow1.EndEdit();
 
-			ledger.Trans.AddTransRow(dRow1);
+			ledger.Trans.AddRow(dRow1);
 		}
 
 		void AddPendingSplits(ArrayList entries) {

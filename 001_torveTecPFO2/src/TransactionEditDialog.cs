@@ -11,6 +11,8 @@ namespace torveTec.PFO2
 
         private Button okButton;
         private DateTimePicker datePicker;
+        private ShadowDialogs.TitledGroupBox groupPanel;
+        private SmallInputControl amountBox;
 
         protected override void Dispose(bool disposing)
         {
@@ -26,7 +28,7 @@ namespace torveTec.PFO2
             this.cancelButton = new System.Windows.Forms.Button();
             this.okButton = new System.Windows.Forms.Button();
             this.datePicker = new System.Windows.Forms.DateTimePicker();
-            this.groupPanel = new Support.GroupPanel();
+            this.groupPanel = new ShadowDialogs.TitledGroupBox();
             this.amountBox = new SmallInputControl();
             this.groupPanel.SuspendLayout();
             this.SuspendLayout();
@@ -64,37 +66,37 @@ namespace torveTec.PFO2
             // 
             // wdGroupBox1
             // 
-            this.groupPanel.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.groupPanel.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-            this.groupPanel.Caption = null;
+            this.groupPanel.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+            this.groupPanel.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+            this.groupPanel.SetCaption(null);
             this.groupPanel.Controls.Add(this.datePicker);
             this.groupPanel.Controls.Add(this.okButton);
             this.groupPanel.Controls.Add(this.cancelButton);
             this.groupPanel.Controls.Add(this.amountBox);
-            this.groupPanel.BoxStyle = DateComparer.GroupBoxStyle.AllCorners;
+            this.groupPanel.SetEdges(Borders.BorderEdges.All);
             this.groupPanel.Dock = System.Windows.Forms.DockStyle.Top;
-            this.groupPanel.GradientAngle = 0F;
-            this.groupPanel.GradientStartColor = System.Drawing.Color.Empty;
-            this.groupPanel.GradientEndColor = System.Drawing.Color.Empty;
-            this.groupPanel.ShowGradient = false;
+            this.groupPanel.SetGradientAngle(0F);
+            this.groupPanel.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.groupPanel.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.groupPanel.SetFillBackground(false);
             this.groupPanel.Location = new System.Drawing.Point(0, 0);
             this.groupPanel.Name = "wdGroupBox1";
             this.groupPanel.Size = new System.Drawing.Size(140, 100);
             this.groupPanel.TabIndex = 1;
-            this.groupPanel.CaptionAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-            this.groupPanel.ShowCaption = false;
+            this.groupPanel.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            this.groupPanel.SetRoundCorners(false);
             // 
             // pfoNumericTextBox1
             // 
             this.amountBox.Anchor = System.Windows.Forms.AnchorStyles.Top;
-            this.amountBox.AllowNegative = false;
+            this.amountBox.SetAllowNegative(false);
             this.amountBox.Location = new System.Drawing.Point(29, 9);
             this.amountBox.Name = "pfoNumericTextBox1";
             this.amountBox.Size = new System.Drawing.Size(83, 20);
             this.amountBox.TabIndex = 0;
             this.amountBox.Text = "0.00";
             this.amountBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.amountBox.LinkedBox = null;
+            this.amountBox.SetLinkedBox(null);
             this.amountBox.Value = new decimal(new int[] {
             0,
             0,

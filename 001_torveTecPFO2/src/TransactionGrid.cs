@@ -39,10 +39,10 @@ namespace torveTec.PFO2
 			toolTip = new ToolTip( );
 			InitializeComponent();
 			// These handlers are attached after InitializeComponent, which creates Grid.
-			Grid.DrawRow += new global::Support.GridDrawHandler( PaintRow );
-			Grid.CellHover += new global::Support.GridScrollHandler( OnCellHover );
-			Grid.ListBox.KeyDown +=  new KeyEventHandler( OnGridKeyDown ) ;
-			Grid.RowActivated += new global::Support.GridLayoutHandler( OnRowActivated );
+			Grid.ColumnItemPaint += new App.Drawing.PaintItemHandler( PaintRow );
+			Grid.HeaderColumnEvent += new App.Drawing.RowEventHandler( OnCellHover );
+			Grid.List.KeyDown +=  new KeyEventHandler( OnGridKeyDown ) ;
+			Grid.ListItemSelected += new App.Drawing.RowChangeHandler( OnRowActivated );
 		}
 
 		private void OnMenuOpening(object sender, System.ComponentModel.CancelEventArgs e){
@@ -51,17 +51,17 @@ namespace torveTec.PFO2
 			deleteMenuItem.Visible = n > 0;
 		}
 
-        private void OnCellHover(object sender, global::Support.GridEventArgs e)
+        private void OnCellHover(object sender, App.Drawing.TargetMouseEventArgs e)
         {
-			if ( e.Column == null || e.RowIndex == -1 )
+			if ( e.Target == null || e.Delta == -1 )
 			{
 				toolTip.Hide( this ) ;
 				return ;
 			}
-			ShowTruncatedTip( e.Column, e.RowIndex );
+			ShowTruncatedTip( e.Target, e.Delta );
 		}
 
-        private void OnRowActivated(object sender, global::Support.ActivationEventArgs e){
+        private void OnRowActivated(object sender, App.Drawing.IndexEventArgs e){
 			if ( Grid.SelectedIndices.Count > 0 )
 			{
 				// Activating a row edits the first selected row. Nothing happens when there is no
@@ -105,21 +105,21 @@ namespace torveTec.PFO2
 					row.TrValue = value = -dialog.GetAmount();
 					row.Amount = value;
 					row.Description = string.Format( ">To {0}> {1}", dialog.GetAccountName(), dialog.GetDescription() );
-					CategorySelection.SummaryRow summary = data.Summary.NewSummaryRow();
-					summary.TxDate = dialog.GetDate();
-					summary.TxType = "TXFR";
-					CategorySelection.TransactionRow account = data.Transaction.FindById( SelectedRow );
-					summary.Description = string.Format( "{0} {1}{2} {3}", ((FinanceForm)TopLevelControl).Settings.TransferPrefix.Trim(), account.Name, ((FinanceForm)TopLevelControl).Settings.TransferSeparator, dialog.GetDescription() );
-					summary.Total = dialog.GetAmount();
-					summary.Category = dialog.GetAccountId();
-					summary.Flags = ((FinanceForm)TopLevelControl).Settings.TransferFlags;
+					CategorySelection.SummaryRow summary = data.Trans.NewTransRow();
+					summary.TrDate = dialog.GetDate();
+					summary.Reference = "TXFR";
+					CategorySelection.TransactionRow account = data.Accounts.FindById( SelectedRow );
+					summary.Description = string.Format( "{0} {1}{2} {3}", ((FinanceForm)TopLevelControl).Config.TxFromBegin.Trim(), account.Name, ((FinanceForm)TopLevelControl).Config.TxFromEnd, dialog.GetDescription() );
+					summary.Amount = dialog.GetAmount();
+					summary.AccountId = dialog.GetAccountId();
+					summary.Category = ((FinanceForm)TopLevelControl).Config.RptInvestmentTransferCategoryID;
 					// The rows are cross-linked both ways so that editing or deleting one can find
 					// its partner.
 					summary.ItxId = row.Id;
 					row.CftxId = summary.Id;
 					summary.EndEdit();
-					data.Summary.Rows.Add( summary );
-					((FinanceForm)TopLevelControl).AccountPane.Tree.AdjustBalance( dialog.GetAmount(), dialog.GetAccountId() );
+					data.Trans.Rows.Add( summary );
+					((FinanceForm)TopLevelControl).SchedulePanel.AdjustBalance( dialog.GetAmount(), dialog.GetAccountId() );
 				}
 				else if ( (int)dialog.GetTransactionType() >= 2 )
 				{
@@ -148,7 +148,7 @@ namespace torveTec.PFO2
 		private void EditSelected()
         {
 			// Only the first selected row is edited. node.Quantity is used as the Itrans row id.
-			CategoryBase node = Grid.Rows.GetRow( (int)Grid.SelectedIndices[0] ) as CategoryBase;
+			CategoryBase node = Grid.Items[ (int)Grid.SelectedIndices[0] ] as CategoryBase;
             CategorySelection.ItransRow row = this.data.Itrans.FindById( node.Quantity );
 			// Type 5 rows have a linked summary row, so they are edited separately to keep both
 			// rows in step.
@@ -162,9 +162,9 @@ namespace torveTec.PFO2
 			dialog.SetDate( row.TrDate );
 			dialog.SetDescription( row.Description );
 			dialog.SetTransactionType( (TransactionType)row.TrType );
-			dialog.SetQuantity( row.IsQuantityNull() ? 0 : row.Qty );
-			dialog.SetUnitPrice( row.IsCftxIdNull() ? 0 : row.Price );
-			dialog.SetAmount( row.IsCashAmountNull() ? 0 : row.Amount );
+			dialog.SetQuantity( row.IsQtyNull() ? 0 : row.Qty );
+			dialog.SetUnitPrice( row.IsPriceNull() ? 0 : row.Price );
+			dialog.SetAmount( row.IsAmountNull() ? 0 : row.Amount );
 			if ( dialog.ShowDialog() == DialogResult.OK )
 			{
 				row.TrDate = dialog.GetDate();
@@ -175,8 +175,8 @@ namespace torveTec.PFO2
 					decimal value = dialog.GetTransactionType() == TransactionType.Withdrawal ? -dialog.GetAmount() : dialog.GetAmount();
 					row.TrValue = value;
 					row.Amount = value;
-                    row.IsQtyNull();
-                    row.IsPriceNull();
+                    row.SetQtyNull();
+                    row.SetPriceNull();
                 }
 				else
 				{
@@ -185,7 +185,7 @@ namespace torveTec.PFO2
 					row.Qty = row.TrType == 0 ? -dialog.GetQuantity() : dialog.GetQuantity();
 					row.Price = dialog.GetUnitPrice();
 					row.TrValue = row.Qty * row.Price;
-                    row.IsAmountNull();
+                    row.SetAmountNull();
 				}
 
 				row.EndEdit();
@@ -199,15 +199,15 @@ namespace torveTec.PFO2
 			dialog.SetDate( row.TrDate );
 			dialog.SetDescription( row.Description );
 			dialog.SetTransactionType( (TransactionType)row.TrType );
-			dialog.SetQuantity( row.IsQuantityNull() ? 0 : row.Qty );
-			dialog.SetUnitPrice( row.IsCftxIdNull() ? 0 : row.Price );
+			dialog.SetQuantity( row.IsQtyNull() ? 0 : row.Qty );
+			dialog.SetUnitPrice( row.IsPriceNull() ? 0 : row.Price );
 			// The stored amount is negative, so it is negated to show a positive figure in the
 			// dialog.
-			dialog.SetAmount( row.IsCashAmountNull() ? 0 : - row.Amount );
+			dialog.SetAmount( row.IsAmountNull() ? 0 : - row.Amount );
 
-			CategorySelection.SummaryRow summary = data.Summary.FindById( row.CftxId );
+			CategorySelection.SummaryRow summary = data.Trans.FindById( row.CftxId );
 			if ( summary != null )
-				dialog.SetAccountId( summary.Category );
+				dialog.SetAccountId( summary.AccountId );
 			if ( dialog.ShowDialog() == DialogResult.OK )
 			{
 				row.TrDate = dialog.GetDate();
@@ -218,10 +218,10 @@ namespace torveTec.PFO2
 				row.TrValue = value = - dialog.GetAmount();
 				row.Amount = value;
 				row.EndEdit();
-				summary = data.Summary.FindById( row.CftxId );
-				((FinanceForm)TopLevelControl).AccountPane.Tree.AdjustBalance( - ( summary.Total - dialog.GetAmount() ), summary.Category );
-				summary.Total = dialog.GetAmount();
-				summary.TxDate = dialog.GetDate();
+				summary = data.Trans.FindById( row.CftxId );
+				((FinanceForm)TopLevelControl).SchedulePanel.AdjustBalance( - ( summary.Amount - dialog.GetAmount() ), summary.AccountId );
+				summary.Amount = dialog.GetAmount();
+				summary.TrDate = dialog.GetDate();
 				RefreshRows();
 			}
 		}
@@ -240,21 +240,21 @@ namespace torveTec.PFO2
 				for ( int i = Grid.SelectedIndices.Count - 1 ; i >= 0 ; i-- )
 				{
 					int n = (int)Grid.SelectedIndices[ i ] ;
-					CategoryBase node = Grid.Rows.GetRow( n ) as CategoryBase ;
+					CategoryBase node = Grid.Items[ n ] as CategoryBase ;
 					CategorySelection.ItransRow row = data.Itrans.FindById( node.Quantity ) ;
 					// A linked summary row is deleted and its amount taken back off the account it
 					// was credited to.
-					if ( !row.IsLinkedTxNull() )
+					if ( !row.IsCftxIdNull() )
 					{
-						CategorySelection.SummaryRow summary = data.Summary.FindById( row.CftxId );
+						CategorySelection.SummaryRow summary = data.Trans.FindById( row.CftxId );
 						if ( summary != null )
 						{
-							((FinanceForm)TopLevelControl).AccountPane.Tree.AdjustBalance( - summary.Total, summary.Category );
+							((FinanceForm)TopLevelControl).SchedulePanel.AdjustBalance( - summary.Amount, summary.AccountId );
 							summary.Delete( );
 						}
 					}
 					row.Delete( );
-					Grid.Rows.Remove( node ) ;
+					Grid.Items.Remove( node ) ;
 					// The selection is kept in step with the rows removed from the grid.
 					Grid.SelectedIndices.RemoveAt( i ) ;
 					((FinanceForm)TopLevelControl).ProgressBar.PerformStep();
@@ -266,7 +266,7 @@ namespace torveTec.PFO2
 
 		private void RefreshRows()
         {
-			Grid.ClearRows();
+			Grid.Items.Clear();
 
 			// The running balance starts at zero and builds up in view order, which is sorted by
 			// TRDATE. A null TrValue counts as 0. For example, values 100 and -30 show balances of
@@ -279,10 +279,10 @@ namespace torveTec.PFO2
 
 				CategoryBase node = new CategoryBase( row.Id );
 				node.Amount = balance;
-				Grid.Rows.Add( node );
+				Grid.Items.Add( node );
 			}
 			editor.BalanceView.Refresh();
-			editor.BalanceView.Recalculate();
+			editor.BalanceView.UpdateBalance();
 			editor.UpdateTotals();
 		}
 
@@ -290,7 +290,7 @@ namespace torveTec.PFO2
 		/// Any previous view is disposed. The new view sorts by TRDATE and holds only current rows,
 		/// so deleted rows drop out of the running balance.
 		/// </summary>
-		internal void BindData(ref CategorySelection dataSet){ data = dataSet ; Grid.ClearRows() ; if ( view != null ) { view.Dispose() ; } view = new System.Data.DataView( (DataTable)data.Itrans, "", "TRDATE", DataViewRowState.CurrentRows ); }
+		internal void BindData(ref CategorySelection dataSet){ data = dataSet ; Grid.Items.Clear() ; if ( view != null ) { view.Dispose() ; } view = new System.Data.DataView( (DataTable)data.Itrans, "", "TRDATE", DataViewRowState.CurrentRows ); }
 
         internal void FilterByInvoice(int investmentId)
         {
@@ -298,20 +298,20 @@ namespace torveTec.PFO2
 			view.RowFilter = "INV_ID = " + investmentId ;
 			RefreshRows();
 			// After filtering, the last row is selected, which is the latest by date.
-			Grid.SelectRow( Grid.Rows.Count - 1, true );
+			Grid.ScrollToItem( Grid.Items.Count - 1, true );
 		}
 
-        private void ShowTruncatedTip(global::Support.ColumnDefinition column, int rowIndex)
+        private void ShowTruncatedTip(App.Drawing.ColumnHeaderButton column, int rowIndex)
         {
-			string text = column.MappingName ;
+			string text = column.Title ;
 			// Columns with no mapping name never get a tip.
 			if ( text == null || text.Length == 0 ) { return ; }
 
 			string tip = "" ;
 			int width = column.Width ;
-			CategoryBase node = Grid.Rows.GetRow( rowIndex ) as CategoryBase;
+			CategoryBase node = Grid.Items[ rowIndex ] as CategoryBase;
 			CategorySelection.ItransRow row = data.Itrans.FindById( node.Quantity );
-			switch ( column.MappingName )
+			switch ( column.Title )
 			{
 			case "TRDATE":
 				tip = row.TrDate.ToShortDateString();
@@ -320,10 +320,10 @@ namespace torveTec.PFO2
 				tip = row.Description;
 				break;
 			case "QTY":
-				tip = row.IsQuantityNull() ? "" : row.Qty.ToString( "#,#.######" ) ;
+				tip = row.IsQtyNull() ? "" : row.Qty.ToString( "#,#.######" ) ;
 				break;
 			case "PRICE":
-				tip = row.IsCftxIdNull() ? "" : row.Price.ToString( "#,0.00####" ) ;
+				tip = row.IsPriceNull() ? "" : row.Price.ToString( "#,0.00####" ) ;
 				break;
 			case "TRVALUE":
 				tip = row.TrValue.ToString( "N" );
@@ -332,11 +332,11 @@ namespace torveTec.PFO2
 
 			// The text is measured with the list box font. The Graphics object is disposed even if
 			// measuring throws.
-			Graphics graphics = Graphics.FromHwnd( Grid.ListBox.Handle );
+			Graphics graphics = Graphics.FromHwnd( Grid.List.Handle );
 			SizeF size ;
             try
             {
-                size = graphics.MeasureString(tip, Grid.ListBox.Font);
+                size = graphics.MeasureString(tip, Grid.List.Font);
             }
             finally
             {
@@ -348,8 +348,8 @@ namespace torveTec.PFO2
             // the column, which means the cell is cut off.
             if (size.Width + 2f > (float)width)
             {
-                Rectangle bounds = Grid.GetCellBounds(Grid.Columns.IndexOf(column), Grid.Rows.VisibleIndex(rowIndex));
-                toolTip.Show(tip, Grid.ListBox, bounds.X, bounds.Y, 1500);
+                Rectangle bounds = Grid.CalculateColumnRectByCol(Grid.Columns.IndexOf(column), Grid.List.GetItemBounds(rowIndex));
+                toolTip.Show(tip, Grid.List, bounds.X, bounds.Y, 1500);
                 return;
             }
 
@@ -360,7 +360,7 @@ namespace torveTec.PFO2
 			// An index of -1 means there is no row to paint.
 			if ( e.Index == -1 ) { return ; }
 
-			CategoryBase node = grid.Rows.GetRow( e.Index ) as CategoryBase ;
+			CategoryBase node = grid.Items[ e.Index ] as CategoryBase ;
 			CategorySelection.ItransRow row = data.Itrans.FindById( node.Quantity );
 			decimal val = 0 ;
 
@@ -372,13 +372,13 @@ namespace torveTec.PFO2
 			// draw the background
 			if ( (e.State & DrawItemState.Selected) == DrawItemState.Selected )
             {
-				BackBrush.Color = Grid.SelectedBackColor;
-				TextBrush.Color = Grid.SelectedForeColor;
+				BackBrush.Color = Grid.ListSelectedRowColor;
+				TextBrush.Color = Grid.ForeColor;
 			}
             else
             {
 				// Unselected rows alternate colours by index parity.
-				BackBrush.Color = (e.Index % 2 == 0) ? Grid.EvenRowColor : Grid.OddRowColor ;
+				BackBrush.Color = (e.Index % 2 == 0) ? Grid.ListEvenRowColor : Grid.ListOddRowColor ;
 				TextBrush.Color = Grid.ForeColor;
 			}
 			e.Graphics.FillRectangle( BackBrush, e.Bounds );
@@ -393,7 +393,7 @@ namespace torveTec.PFO2
 			e.Graphics.DrawString( row.Description, Font, TextBrush, bounds, format );
 			format.Alignment = StringAlignment.Far ;
 
-			if ( ! row.IsQuantityNull() )
+			if ( ! row.IsQtyNull() )
 			{
 				bounds = CellBounds( 3, e.Bounds );
 				// The quantity is drawn without its sign; the type column and the value column
@@ -401,7 +401,7 @@ namespace torveTec.PFO2
 				val = Math.Abs(row.Qty);
 				e.Graphics.DrawString( val.ToString( "#,#.######" ), Font, TextBrush, bounds, format );
 			}
-			if ( ! row.IsCftxIdNull() )
+			if ( ! row.IsPriceNull() )
 			{
 				bounds = CellBounds( 4, e.Bounds );
 				val = row.Price;
@@ -418,8 +418,8 @@ namespace torveTec.PFO2
 		
 		private Rectangle CellBounds(int column, Rectangle bounds)
         {
-			Rectangle result = Grid.GetColumnBounds( column, bounds ) ;
-			if ( Grid.ShowGridLines )
+			Rectangle result = Grid.CalculateColumnRect( column, bounds ) ;
+			if ( Grid.ListShowColumnLines )
 			{
 				// The cell is narrowed by 2 px when grid lines are drawn, so the text does not run
 				// into them.

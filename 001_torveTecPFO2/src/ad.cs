@@ -35,30 +35,30 @@ namespace torveTec.PFO2
 		protected override void ConfigureGrid()
 		{
 			base.ConfigureGrid();
-			base.I().A().A(false);
-			((ReportPickerBase) base.I().A().A()).c(true);
-			base.I().A().A().c(false);
-			((ReportPickerBase) base.I().A().A()).c(true);
-			base.I().A().A().c(true);
-			base.I().A().A().c(false);
-			base.I().A().A().A(false);
-			base.I().A().A().c(false);
+			this.Host.Settings.ResetPickers();
+			((ReportPickerBase)this.Host.Settings.Accounts).IsSelected = true;
+			this.Host.Settings.Accounts.IsSelected = false;
+			((ReportPickerBase)this.Host.Settings.Period).IsSelected = true;
+			this.Host.Settings.Categories.IsSelected = true;
+			this.Host.Settings.Options.IsSelected = false;
+			this.Host.Settings.GroupBy.Active = false;
+			this.Host.Settings.Tags.IsSelected = false;
 		}
 
 		protected override void PrepareRows()
 		{
 			this.ApplyToolbarState(true);
-			base.I().k();
+			this.ReportList.Items.Clear();
 			if (!base.titleSet)
 			{
-				base.I().J().Clear();
-				base.I().J().A(new ColumnDefinition[] { new ColumnDefinition("+CAT", "Category", false, true, false, 0xaf, StringAlignment.Near), new ColumnDefinition("AMOUNT", "Income", false, true, false, -1, StringAlignment.Far), new ColumnDefinition("AMOUNT DESC", "Expenditure", false, true, false, -1, StringAlignment.Far) });
+				this.ReportList.Columns.Clear();
+				this.ReportList.Columns.AddRange(new ColumnDefinition[] { new ColumnDefinition("+CAT", "Category", false, true, false, 0xaf, StringAlignment.Near), new ColumnDefinition("AMOUNT", "Income", false, true, false, -1, StringAlignment.Far), new ColumnDefinition("AMOUNT DESC", "Expenditure", false, true, false, -1, StringAlignment.Far) });
 				// The column set and view are built once. Later calls only reapply the criteria
 				// filter.
-				this.View = new DataView(base.Grid.A(), base.Criteria, "TRDATE", DataViewRowState.CurrentRows);
+				this.View = new DataView(this.Grid.Trans, base.Criteria, "TRDATE", DataViewRowState.CurrentRows);
 				base.titleSet = true;
 			}
-			base.I().A().a("");
+			this.Host.Settings.Message = "";
 			// Setting RowFilter throws on a malformed expression. The error is shown in place of
 			// the rows rather than propagated.
 			try
@@ -68,7 +68,7 @@ namespace torveTec.PFO2
 			}
 			catch
 			{
-				base.I().A().a("Error : Please check your criteria");
+				this.Host.Settings.Message = "Error : Please check your criteria";
 				return;
 			}
 		}
@@ -76,20 +76,20 @@ namespace torveTec.PFO2
 		protected override void RefreshRows()
 		{
 			base.RefreshRows();
-			this.period = base.I().A().A().c();
-			this.startDate = base.I().A().A().c();
-			this.endDate = base.I().A().A().D();
+			this.period = this.Host.Settings.Period.Period;
+			this.startDate = this.Host.Settings.Period.StartDate;
+			this.endDate = this.Host.Settings.Period.EndDate;
 			// Both totals must start at zero here because SumViewRows and the split sums only ever
 			// add to them.
 			this.totalExpenditure = this.totalIncome = 0M;
 			this.LoadCategoryTotals();
-			base.I().Refresh();
+			this.Host.Refresh();
 		}
 
 		private void LoadCategoryTotals()
 		{
 			ArrayList codes = this.BuildGroupItems();
-			base.I().A().A().Maximum = codes.Count;
+			this.Host.Progress.BusyBar.Maximum = codes.Count;
 			foreach (SortItem c in codes)
 			{
 				string str;
@@ -127,36 +127,36 @@ namespace torveTec.PFO2
 					earned += splitEarned;
 					if (c.Order != -1)
 					{
-						base.I().A().a(c.Order);
+						this.Host.Progress.AdvanceProgress(c.Order);
 						string str2 = (c.Order == -2) ? Localizer.UncategorisedLabel : ((c.Order == -1) ? Localizer.SplitLabel : c.Text);
 						AmountCategory b = new AmountCategory(-2, str2, spent, earned);
-						base.I().J().A(b);
+						this.ReportList.Items.Add(b);
 					}
 				}
-				base.I().A().A().PerformStep();
+				this.Host.Progress.BusyBar.PerformStep();
 			}
 		}
 
 		private void SumSplits(int category, out decimal spent, out decimal earned)
 		{
 			spent = earned = 0M;
-			foreach (CategorySelection.TransSplitRow row in base.Grid.A())
+			foreach (CategorySelection.TransSplitRow row in this.Grid.TransSplit)
 			{
 				CategorySelection.SummaryRow parentRow = row.GetParentRow("FK_TRANS_TRANS_SPLIT") as CategorySelection.SummaryRow;
-				// Split rows count only when their parent transaction is in the selected category
-				// and has Flags -1. The parent's sign decides the column, so a zero parent counts
+				// Split rows count only when their parent transaction is in the selected account
+				// and is split (category -1). The parent's sign decides the column, so a zero parent counts
 				// in neither.
-				if (((parentRow != null) && (parentRow.Category == base.selectedRow)) && (parentRow.Flags == -1))
+				if (((parentRow != null) && (parentRow.AccountId == base.selectedRow)) && (parentRow.Category == -1))
 				{
-					if ((!row.IsCategoryNull() && (row.B() == category)) || (row.IsCategoryNull() && (category == -2)))
+					if ((!row.IsCategoryNull() && (row.Category == category)) || (row.IsCategoryNull() && (category == -2)))
 					{
-						if (parentRow.A() < 0M)
+						if (parentRow.Amount < 0M)
 						{
-							spent += row.A();
+							spent += row.Amount;
 						}
-						else if (parentRow.A() > 0M)
+						else if (parentRow.Amount > 0M)
 						{
-							earned += row.A();
+							earned += row.Amount;
 						}
 					}
 				}
@@ -170,17 +170,17 @@ namespace torveTec.PFO2
 			foreach (DataRowView view in base.View)
 			{
 				CategorySelection.SummaryRow row = (CategorySelection.SummaryRow) view.Row;
-				if (row.A() > 0M)
+				if (row.Amount > 0M)
 				{
-					this.totalIncome += row.A();
-					num2 += row.A();
+					this.totalIncome += row.Amount;
+					num2 += row.Amount;
 				}
 				else
 				{
 					// Non-positive amounts count as expenditure in absolute form, so -25.50 adds
 					// 25.50. Zero amounts land here but add nothing.
-					this.totalExpenditure += Math.Abs(row.A());
-					num += Math.Abs(row.A());
+					this.totalExpenditure += Math.Abs(row.Amount);
+					num += Math.Abs(row.Amount);
 				}
 			}
 			spent = num;
@@ -194,23 +194,23 @@ namespace torveTec.PFO2
 				// Writes 2 followed by the three group-by values. ApplyGroupBy reads the same
 				// values back in the same order.
 				writer.WriteLine(2);
-				writer.WriteLine(base.I().A().A().GetValueText());
-				writer.WriteLine(base.I().A().A().GetValueText());
-				writer.WriteLine(base.I().A().A().GetValueText());
+				writer.WriteLine(this.Host.Settings.Accounts.GetValueText());
+				writer.WriteLine(this.Host.Settings.Period.GetValueText());
+				writer.WriteLine(this.Host.Settings.Categories.GetValueText());
 			}
 		}
 
 		protected override void ApplyGroupBy(ArrayList values)
 		{
 			// values must hold at least one entry. A non-string entry arrives as null.
-			base.I().A().A().D(values[0] as string);
+			this.Host.Settings.Accounts.LoadValueText(values[0] as string);
 			if (values.Count > 1)
 			{
-				base.I().A().A().D(values[1] as string);
+				this.Host.Settings.Period.LoadValueText(values[1] as string);
 			}
 			if (values.Count > 2)
 			{
-				base.I().A().A().D(values[2] as string);
+				this.Host.Settings.Categories.LoadValueText(values[2] as string);
 			}
 		}
 
@@ -220,62 +220,62 @@ namespace torveTec.PFO2
 			Color foreColor;
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
-				foreColor = base.I().O();
-				base.TextBrush.Color = base.I().n();
+				foreColor = SystemColors.HighlightText;
+				base.TextBrush.Color = this.ReportList.ListSelectedRowColor;
 				e.Graphics.FillRectangle(base.TextBrush, e.Bounds);
 			}
 			else
 			{
-				foreColor = base.I().ForeColor;
+				foreColor = this.Host.ForeColor;
 				e.Graphics.FillRectangle(Brushes.White, e.Bounds);
 			}
-			AmountCategory item = base.I().J().A(e.Index) as AmountCategory;
+			AmountCategory item = this.ReportList.Items[e.Index] as AmountCategory;
 			base.TextBrush.Color = foreColor;
 			base.CellFormat.Alignment = StringAlignment.Near;
-			empty = base.I().j(0, e.Bounds);
-			e.Graphics.DrawString(((IGridRow) item).A().ToUpper(), base.I().Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
+			empty = this.ReportList.CalculateColumnRect(0, e.Bounds);
+			e.Graphics.DrawString(item.Text.ToUpper(), this.Host.Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
 			base.CellFormat.Alignment = StringAlignment.Far;
-			empty = base.I().j(base.I().J().A("Expenditure"), e.Bounds);
-			decimal num = item.GetBaseAmount();
+			empty = this.ReportList.CalculateColumnRect(this.ReportList.Columns.FindIndexByText("Expenditure"), e.Bounds);
+			decimal num = ((CategoryBase)item).Amount;
 			// Zero amounts are drawn as an empty cell rather than 0.00.
 			string s = string.Format("{0}", (num != 0M) ? num.ToString("F") : "");
-			e.Graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
-			empty = base.I().j(base.I().J().A("Income"), e.Bounds);
-			num = item.GetAmount();
+			e.Graphics.DrawString(s, this.Host.Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
+			empty = this.ReportList.CalculateColumnRect(this.ReportList.Columns.FindIndexByText("Income"), e.Bounds);
+			num = item.Amount;
 			s = string.Format("{0}", (num != 0M) ? num.ToString("F") : "");
-			e.Graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
+			e.Graphics.DrawString(s, this.Host.Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
 		}
 
 		protected override void PaintGrid(PaintEventArgs e)
 		{
-			e.Graphics.Clear(base.I().J().BackColor);
-			this.DrawTotals(e.Graphics, base.I().J().ClientRectangle);
-			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, base.I().Width, 0);
+			e.Graphics.Clear(this.ReportList.Footer.BackColor);
+			this.DrawTotals(e.Graphics, this.ReportList.Footer.ClientRectangle);
+			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, this.Host.Width, 0);
 		}
 
 		private void DrawTotals(Graphics graphics, Rectangle area)
 		{
 			base.CellFormat.Alignment = StringAlignment.Far;
-			base.TextBrush.Color = base.I().ForeColor;
-			Rectangle bounds2 = base.I().j(base.I().J().A("Expenditure"), area);
+			base.TextBrush.Color = this.Host.ForeColor;
+			Rectangle bounds2 = this.ReportList.CalculateColumnRect(this.ReportList.Columns.FindIndexByText("Expenditure"), area);
 			// AutoScrollPosition.X is zero or negative, so adding it moves the totals left with
 			// the scrolled columns.
-			bounds2.X += base.I().J().AutoScrollPosition.X;
+			bounds2.X += this.ReportList.List.AutoScrollPosition.X;
 			decimal d = Math.Abs(this.totalExpenditure);
 			string s = (d != 0M) ? d.ToString("F") : "";
-			graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) bounds2, base.CellFormat);
-			bounds2 = base.I().j(base.I().J().A("Income"), area);
-			bounds2.X += base.I().J().AutoScrollPosition.X;
+			graphics.DrawString(s, this.Host.Font, base.TextBrush, (RectangleF) bounds2, base.CellFormat);
+			bounds2 = this.ReportList.CalculateColumnRect(this.ReportList.Columns.FindIndexByText("Income"), area);
+			bounds2.X += this.ReportList.List.AutoScrollPosition.X;
 			d = Math.Abs(this.totalIncome);
 			s = (d != 0M) ? d.ToString("F") : "";
-			graphics.DrawString(s, base.I().Font, base.TextBrush, (RectangleF) bounds2, base.CellFormat);
+			graphics.DrawString(s, this.Host.Font, base.TextBrush, (RectangleF) bounds2, base.CellFormat);
 		}
 
 		protected override string GetReportTitle()
 		{
 			string s = string.Format("Cash Flow Summary for {0}", base.selectedName);
 			// The date range line is added only when a period other than All is chosen.
-			if (this.period != PeriodPreset.All)
+			if (this.period != PeriodPreset.None)
 			{
 				s = string.Format("{0}\n{1} - {2}", new object[] { s, this.startDate.ToShortDateString(), this.endDate.ToShortDateString() });
 			}
@@ -652,13 +652,13 @@ namespace torveTec.PFO2
 		public RegistrationForm()
 		{
 			this.InitializeComponent();
-			this.registeredOwner = Localizer.Store.a("RegisteredOwner");
-			this.productId = Localizer.Store.a("ProductID");
-			base.CancelButton = this.wizard.c();
+			this.registeredOwner = Localizer.Store.ReadRegistryValue("RegisteredOwner");
+			this.productId = Localizer.Store.ReadRegistryValue("ProductID");
+			base.CancelButton = this.wizard.CancelButton;
 			this.nameTextBox.TextChanged += new EventHandler(this.OnInputChanged);
 			this.emailTextBox.TextChanged += new EventHandler(this.OnInputChanged);
-			this.wizard.c(new PageChangedHandler(this.OnPageChanged));
-			this.wizard.c(new StepChangedHandler(this.OnStepChanged));
+			this.wizard.BackRestrict += new PageChangedHandler(this.OnPageChanged);
+			this.wizard.ForthRestrict += new StepChangedHandler(this.OnStepChanged);
 			this.sendButton.Click += new EventHandler(this.OnSendClicked);
 		}
 
@@ -666,21 +666,21 @@ namespace torveTec.PFO2
 		{
 			// Requires a name of at least three characters and an e-mail address accepted by
 			// IsValidEmail.
-			this.wizard.E((this.nameTextBox.TextLength >= 3) && this.IsValidEmail(this.emailTextBox.Text));
+			this.wizard.NextEnabled = (this.nameTextBox.TextLength >= 3) && this.IsValidEmail(this.emailTextBox.Text);
 		}
 
 		private void OnSendClicked(object sender, EventArgs e)
 		{
 			// Sends the file at requestPath, which is set only once WriteRequest has run.
-			CategoryGroup.ConfigArchive.A(RegistrationAddress, RegistrationSubject, "", this.requestPath);
-			this.wizard.E(true);
+			MapiMail.MailSender.SendMail(RegistrationAddress, RegistrationSubject, "", this.requestPath);
+			this.wizard.NextEnabled = true;
 		}
 
 		private void OnPageChanged(object sender, PageEventArgs e)
 		{
 			// WriteRequest sets requestPath, so it must run before ShowRequest and before the
 			// request is sent.
-			if (((StepEventArgs) e).A() == 0)
+			if (((StepEventArgs) e).FromIndex == 0)
 			{
 				this.userName = this.nameTextBox.Text;
 				this.userEmail = this.emailTextBox.Text;
@@ -691,16 +691,16 @@ namespace torveTec.PFO2
 
 		private void OnStepChanged(object sender, StepEventArgs e)
 		{
-			if (e.a() == 1)
+			if (e.Index == 1)
 			{
-				this.wizard.E(false);
+				this.wizard.NextEnabled = false;
 			}
 		}
 
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			this.wizard.E(false);
+			this.wizard.NextEnabled = false;
 		}
 
 		private bool IsValidEmail(string address)
@@ -733,7 +733,7 @@ namespace torveTec.PFO2
 			newChild.InnerText = this.registeredOwner;
 			documentElement.AppendChild(newChild);
 			newChild = document.CreateElement("wid");
-			newChild.InnerText = Localizer.Store.bkv(this.productId);
+			newChild.InnerText = Localizer.Store.ComputeHash(this.productId);
 			documentElement.AppendChild(newChild);
 			// Saved in the user's Personal folder under the e-mail address, so a second request
 			// with the same address overwrites the first.
