@@ -48,5 +48,15 @@ namespace torveTec.PFO2 {
             this.StartPosition = FormStartPosition.CenterParent;
             this.ResumeLayout(false);
         }
+
+        protected override void OnLoad(System.EventArgs e) {
+            base.OnLoad(e);
+            // A dialog that leaves the buttons where this constructor put them gets them in its
+            // own bottom right corner.
+            if (this.okButton.Location == new Point(116, 80) && this.ClientSize != new Size(284, 112)) {
+                this.okButton.Location = new Point(this.ClientSize.Width - 168, this.ClientSize.Height - 32);
+                this.cancelButton.Location = new Point(this.ClientSize.Width - 87, this.ClientSize.Height - 32);
+            }
+        }
     }
 }
