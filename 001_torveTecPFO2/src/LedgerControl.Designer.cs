@@ -17,6 +17,8 @@ namespace torveTec.PFO2
 
         public LedgerControl()
         {
+            // -1: no account is shown yet, so no account row's id matches it.
+            _AcctID = -1;
             InitializeComponent();
             _ToolTip = new PieChartForm();
         }

@@ -160,8 +160,8 @@ namespace torveTec.PFO2
             // Stored as "width,collapsed". RestoreViewState splits on the comma and expects both
             // parts.
             form.Config.CfCtrlPoutState
-                = listPanel.ListWidth
-                + "," + listPanel.PanelCollapsed;
+                = listPanel.BarWidth
+                + "," + listPanel.Vertical;
             form.Config.AccountsDetailPanelExpanded = accountBar.IsExpanded;
         }
         internal void RestoreViewState()
@@ -179,13 +179,13 @@ namespace torveTec.PFO2
             // 0, leaves the current width unchanged.
             if (listVisibleWidth > listPanel.MinWidth)
             {
-                listPanel.ListWidth = listVisibleWidth;
+                listPanel.BarWidth = listVisibleWidth;
             }
 
             // The comparison ignores case, so the "True" written by bool.ToString also matches.
             if (widthArray[1].ToLower() == "true")
             {
-                listPanel.Collapse();
+                listPanel.TogglePin();
                 listPanel.SelectTabAt(0);
             }
             if (!form.Config.AccountsDetailPanelExpanded)

@@ -368,7 +368,7 @@ namespace torveTec.PFO2
 		internal void LoadLedger(ref CategorySelection db)
 		{
 			budgetdb = db;
-			List1.Items.Clear();
+			List1.ClearItems();
 			if (periodview != null)
 			{
 				periodview.Dispose();
@@ -591,7 +591,7 @@ namespace torveTec.PFO2
 
 		private void CalculateBarData()
 		{
-			List1.Items.Clear();
+			List1.ClearItems();
 			//automaticly calculate the running totals
 			decimal amt = 0;
 			// The running balance follows the view's current sort order, so each row's Amount is

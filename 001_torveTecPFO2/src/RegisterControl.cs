@@ -173,7 +173,7 @@ namespace torveTec.PFO2 {
 		internal void Bind(ref Ledger data) {
 			ledger = data;
 			sortColumn = 1;
-			Grid.Items.Clear();
+			Grid.ClearItems();
 
 			if (transactionView != null) {
 				transactionView.Dispose();
@@ -196,7 +196,7 @@ namespace torveTec.PFO2 {
 		}
 
 		void LoadRows() {
-			Grid.Items.Clear();
+			Grid.ClearItems();
 
 			CategorySelection.SummaryRow row;
 			AccountNode node;
@@ -666,7 +666,7 @@ namespace torveTec.PFO2 {
 			// The groups are built with the category text, but they are sorted with DateComparer.
 			items.Sort(new DateComparer());
 
-			Grid.Items.Clear();
+			Grid.ClearItems();
 			AccountNode newNode;
 			foreach (CategoryGroup group in items) {
 				newNode = new AccountNode(group.Order);

@@ -127,7 +127,7 @@ namespace torveTec.PFO2
         private void SelectSplit(int index)
         {
             this.splitList1.RemoveAllControls();
-            this.splitList1.Items.Clear();
+            this.splitList1.ClearItems();
             for (int i = 0; i < this.Splits.Count; i++)
             {
                 this.splitList1.Items.Add(new CategoryBase(i));

@@ -266,7 +266,7 @@ namespace torveTec.PFO2
 
 		private void RefreshRows()
         {
-			Grid.Items.Clear();
+			Grid.ClearItems();
 
 			// The running balance starts at zero and builds up in view order, which is sorted by
 			// TRDATE. A null TrValue counts as 0. For example, values 100 and -30 show balances of
@@ -290,7 +290,7 @@ namespace torveTec.PFO2
 		/// Any previous view is disposed. The new view sorts by TRDATE and holds only current rows,
 		/// so deleted rows drop out of the running balance.
 		/// </summary>
-		internal void BindData(ref CategorySelection dataSet){ data = dataSet ; Grid.Items.Clear() ; if ( view != null ) { view.Dispose() ; } view = new System.Data.DataView( (DataTable)data.Itrans, "", "TRDATE", DataViewRowState.CurrentRows ); }
+		internal void BindData(ref CategorySelection dataSet){ data = dataSet ; Grid.ClearItems() ; if ( view != null ) { view.Dispose() ; } view = new System.Data.DataView( (DataTable)data.Itrans, "", "TRDATE", DataViewRowState.CurrentRows ); }
 
         internal void FilterByInvoice(int investmentId)
         {

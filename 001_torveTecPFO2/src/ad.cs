@@ -48,7 +48,7 @@ namespace torveTec.PFO2
 		protected override void PrepareRows()
 		{
 			this.ApplyToolbarState(true);
-			this.ReportList.Items.Clear();
+			this.ReportList.ClearItems();
 			if (!base.titleSet)
 			{
 				this.ReportList.Columns.Clear();
@@ -507,7 +507,7 @@ namespace torveTec.PFO2
 
 		private void LoadPayments()
 		{
-			this.paymentsGrid.Items.Clear();
+			this.paymentsGrid.ClearItems();
 			this.paymentsTotal = 0M;
 			// Only this account's payments (negative AMOUNT) up to the statement date are listed.
 			// Rows whose CLR flag is 2 are left out; SaveClearedFlags writes 2 for checked rows,
@@ -526,7 +526,7 @@ namespace torveTec.PFO2
 
 		private void LoadDeposits()
 		{
-			this.depositsGrid.Items.Clear();
+			this.depositsGrid.ClearItems();
 			this.depositsTotal = 0M;
 			string rowFilter = string.Format("AC_ID = {0} AND TRDATE < #{1}# AND CLR <> 2 AND AMOUNT > 0", this.accountId, this.StatementDate.ToString(this.culture));
 			int rowIndex = 0;
