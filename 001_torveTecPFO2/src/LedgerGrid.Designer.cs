@@ -43,6 +43,7 @@ namespace torveTec.PFO2
 			this.ledger.Columns.AddRange(new ColumnHeaderButton[] { this.tranDateLC, this.refLC, this.descLC, this.amountDescLC, this.amountLC, this.balanceLC });
 			this.ledger.ContextMenuStrip = this.bar_ContextMenuStrip;
 			this.ledger.List.ContextMenuStrip = this.bar_ContextMenuStrip;
+			this.ledger.ColMouseOver = 0;
 			this.ledger.Dock = DockStyle.Fill;
 			this.ledger.Name = "ledger";
 			this.Controls.Add(this.ledger);
