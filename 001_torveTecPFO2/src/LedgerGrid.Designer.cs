@@ -17,7 +17,7 @@ namespace torveTec.PFO2
 		{
 			this.components = new System.ComponentModel.Container();
 			this.ledger = new ListingControl();
-			this.tranDateLC = new ColumnHeaderButton("TRDATE", "Date", true, true, true, 75, StringAlignment.Far);
+			this.tranDateLC = new ColumnHeaderButton("TRDATE", "Date", true, true, true, 85, StringAlignment.Far);
 			this.refLC = new ColumnHeaderButton("REF", "Ref", true, true, true, 50, StringAlignment.Near);
 			this.descLC = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, true, 170, StringAlignment.Near);
 			this.amountDescLC = new ColumnHeaderButton("AMOUNT DESC", "Spent", true, true, true, 75, StringAlignment.Far);

@@ -27,7 +27,7 @@ namespace torveTec.PFO2 {
 			this.menuItem8 = new ToolStripMenuItem();
 			this.findMenuItem = new ToolStripMenuItem();
 			this.markerColumn = new ColumnHeaderButton("", "?", false, false, false, 20, StringAlignment.Center);
-			this.dateColumn = new ColumnHeaderButton("TRDATE", "Date", true, true, true, 75, StringAlignment.Far);
+			this.dateColumn = new ColumnHeaderButton("TRDATE", "Date", true, true, true, 85, StringAlignment.Far);
 			this.numberColumn = new ColumnHeaderButton("REF", "Num", true, true, true, 50, StringAlignment.Near);
 			this.descriptionColumn = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, true, 170, StringAlignment.Near);
 			this.categoryColumn = new ColumnHeaderButton("CAT", "Category", true, true, true, 120, StringAlignment.Near);
