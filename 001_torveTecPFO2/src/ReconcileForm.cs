@@ -31,14 +31,14 @@ namespace torveTec.PFO2
 			this.selectAllDepositsButton = new Button();
 			this.clearDepositsButton = new Button();
 			this.paymentColumn1 = new ColumnHeaderButton("", "", true, false, false, 22, StringAlignment.Center);
-			this.paymentColumn2 = new ColumnHeaderButton("TRDATE", "Date", true, true, false, 75, StringAlignment.Far);
+			this.paymentColumn2 = new ColumnHeaderButton("TRDATE", "Date", true, true, false, 85, StringAlignment.Far);
 			this.paymentColumn3 = new ColumnHeaderButton("REF", "Num", true, true, false, 50, StringAlignment.Near);
-			this.paymentColumn4 = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, false, 150, StringAlignment.Near);
+			this.paymentColumn4 = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, false, 140, StringAlignment.Near);
 			this.paymentColumn5 = new ColumnHeaderButton("AMOUNT", "Amount", true, true, false, 75, StringAlignment.Far);
 			this.depositColumn1 = new ColumnHeaderButton("", "", true, false, false, 22, StringAlignment.Center);
-			this.depositColumn2 = new ColumnHeaderButton("TRDATE", "Date", true, true, false, 75, StringAlignment.Far);
+			this.depositColumn2 = new ColumnHeaderButton("TRDATE", "Date", true, true, false, 85, StringAlignment.Far);
 			this.depositColumn3 = new ColumnHeaderButton("REF", "Num", true, true, false, 50, StringAlignment.Near);
-			this.depositColumn4 = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, false, 150, StringAlignment.Near);
+			this.depositColumn4 = new ColumnHeaderButton("DESCRIPTION", "Description", true, true, false, 140, StringAlignment.Near);
 			this.depositColumn5 = new ColumnHeaderButton("AMOUNT", "Amount", true, true, false, 75, StringAlignment.Far);
 			this.SuspendLayout();
 			this.paymentsGrid.Columns.AddRange(new ColumnHeaderButton[] { this.paymentColumn1, this.paymentColumn2, this.paymentColumn3, this.paymentColumn4, this.paymentColumn5 });

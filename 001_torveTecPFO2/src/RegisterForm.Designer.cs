@@ -92,18 +92,21 @@ namespace torveTec.PFO2
             this.splitList1.Columns.AddRange(new ColumnHeaderButton[] { this.arColumnHeader, this.arColumnHeader2, this.arColumnHeader3, this.arColumnHeader4 });
             this.splitList1.ContextMenuStrip = this.ctxmnu_Transaction;
             this.splitList1.List.ContextMenuStrip = this.ctxmnu_Transaction;
-            this.splitList1.HeaderHeight = 20;
+            this.splitList1.HeaderHeight = 22;
             this.splitList1.Location = new Point(12, 210);
             this.splitList1.Size = new Size(388, 150);
-            this.btn_Clear.Location = new Point(12, 370);
+            // OnLoad sizes the form to the list plus 50 pixels, so the buttons share one row below it.
+            this.btn_Clear.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.btn_Clear.Location = new Point(12, 411);
             this.btn_Clear.Size = new Size(110, 23);
             this.btn_Clear.Text = "&Use Split Total";
             this.btn_Clear.Visible = false;
-            this.btnReset.Location = new Point(128, 370);
+            this.btnReset.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.btnReset.Location = new Point(128, 411);
             this.btnReset.Size = new Size(110, 23);
             this.btnReset.Text = "Clear Sp&lits";
-            this.OkButton.Location = new Point(244, 404);
-            this.CancelButton.Location = new Point(325, 404);
+            this.OkButton.Location = new Point(244, 411);
+            this.CancelButton.Location = new Point(325, 411);
             this.Controls.Add(this.dateTimePicker1);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.textBox1);
