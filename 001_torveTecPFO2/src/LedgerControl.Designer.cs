@@ -118,6 +118,8 @@ namespace torveTec.PFO2
             this.listPanel.Controls.Add(this.containerPanel);
             this.listPanel.Content = this.containerPanel;
             this.listPanel.Dock = DockStyle.Fill;
+            // Starts pinned (Vertical): RestoreViewState unpins it when it was saved collapsed.
+            this.listPanel.Vertical = true;
             this.listPanel.PinHandler.Add(this.recurringPage);
             this.listPanel.PinHandler.Add(this.filterPage);
             // 

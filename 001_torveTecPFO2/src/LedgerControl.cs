@@ -161,7 +161,7 @@ namespace torveTec.PFO2
             // parts.
             form.Config.CfCtrlPoutState
                 = listPanel.BarWidth
-                + "," + listPanel.Vertical;
+                + "," + !listPanel.Vertical;
             form.Config.AccountsDetailPanelExpanded = accountBar.IsExpanded;
         }
         internal void RestoreViewState()

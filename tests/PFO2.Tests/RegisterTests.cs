@@ -1,0 +1,150 @@
+using System;
+using System.Windows.Forms;
+using ShadowDialogs;
+using torveTec.PFO2;
+using Xunit;
+
+namespace PFO2.Tests
+{
+    public class RegisterTests
+    {
+        // The main window behind the licence check, with a new file and the given cash accounts.
+        static FinanceForm NewFile(out int[] accounts, params string[] names)
+        {
+            FinanceForm form = new FinanceForm();
+            form.NewFile();
+            accounts = new int[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                CategorySelection.TransactionRow row = form.Controller.Accounts.NewAccountsRow();
+                row.Name = names[i];
+                row.AccountType = (int)AccountKind.CashFlowAccount;
+                form.Controller.Accounts.AddRow(row);
+                accounts[i] = row.Id;
+            }
+            form.SelectView(accounts[0]);
+            return form;
+        }
+
+        // Answers the next modal dialog of type T: fill it, then close it with OK.
+        static void Answer<T>(Action<T> fill) where T : Form
+        {
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    T dialog = open as T;
+                    if (dialog != null && dialog.Visible)
+                    {
+                        timer.Dispose();
+                        if (fill != null) fill(dialog);
+                        dialog.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        static void Enter(RegisterControl register, string description, decimal amount, params Split[] splits)
+        {
+            Answer<RegisterForm>(d => { d.Description = description; d.Amount = amount; d.Splits.AddRange(splits); });
+            Ui.Field<ToolStripMenuItem>(register, "menuItem1").PerformClick();
+        }
+
+        [Fact]
+        public void EnteredTransactionsMoveTheBalanceAndRunningBalance()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Salary", 100m);
+            Enter(register, "Rent", -30m);
+            Assert.Equal(2, register.Grid.Items.Count);
+            Assert.Equal(70m, register.Balance);
+            Assert.Equal(70m, form.Controller.Accounts.FindById(ids[0]).Balance);
+            Assert.Equal(100m, ((CategoryBase)register.Grid.Items[0]).Amount);
+            Assert.Equal(70m, ((CategoryBase)register.Grid.Items[1]).Amount);
+        }
+
+        [Fact]
+        public void SplitTransactionKeepsItsLinesAndShowsAsSplit()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            CategorySelection.AccountRow food = form.Controller.Category.AddCategoryRow(-1, "Food");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Shop", -60m, new Split(-1, "Bread", food.Id, 40m), new Split(-1, "Fuel", -2, 20m));
+            CategorySelection.SummaryRow row = form.Controller.Trans.FindById(((CategoryBase)register.Grid.Items[0]).Quantity);
+            Assert.Equal(-1, row.Category);
+            Assert.Equal(Localizer.SplitLabel, register.GetCategoryText(row));
+            CategorySelection.TransSplitRow[] lines = row.GetTransSplitRows();
+            Assert.Equal(2, lines.Length);
+            Assert.Equal(food.Id, lines[0].Category);
+            Assert.True(lines[1].IsCategoryNull());
+            Assert.Equal(60m, lines[0].Amount + lines[1].Amount);
+            Assert.Equal(-60m, register.Balance);
+        }
+
+        [Fact]
+        public void TransferCreatesTheTwinAndDeletingItRemovesBoth()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash", "Savings");
+            // The transfer texts come from the configuration, which is read only behind the licence.
+            form.Config.TxFromBegin = "<From";
+            form.Config.TxFromEnd = form.Config.TxToEnd = "";
+            form.Config.TxToBegin = ">To";
+            RegisterControl register = form.CashPanel.TCMgr;
+            Answer<TransferForm>(d => { Ui.Field<ComboBox>(d, "cbToAccount").SelectedIndex = 0; d.Description = "Move"; d.Amount = 50m; });
+            Ui.Field<ToolStripMenuItem>(register, "menuItem3").PerformClick();
+
+            CategorySelection.SummaryRow from = form.Controller.Trans.FindById(((CategoryBase)register.Grid.Items[0]).Quantity);
+            CategorySelection.SummaryRow to = form.Controller.Trans.FindById(from.TxId);
+            Assert.Equal(ids[1], to.AccountId);
+            Assert.Equal(from.Id, to.TxId);
+            Assert.Equal(-50m, from.Amount);
+            Assert.Equal(50m, form.Controller.Accounts.FindById(ids[1]).Balance);
+            Assert.Equal(-50m, register.Balance);
+            Assert.StartsWith("<From Cash", to.Description);
+
+            register.Grid.SelectedIndex = 0;
+            Answer<MessageDialog>(null);
+            Ui.Field<ToolStripMenuItem>(register, "menuItem5").PerformClick();
+            Assert.Empty(register.Grid.Items);
+            Assert.Empty(form.Controller.Trans.Select());
+            Assert.Equal(0m, register.Balance);
+            Assert.Equal(0m, form.Controller.Accounts.FindById(ids[1]).Balance);
+        }
+
+        [Fact]
+        public void ReconcileClearsTheTickedRowsAndDatesTheAccount()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Salary", 100m);
+            Enter(register, "Rent", -30m);
+            string difference = null;
+            Answer<ReconcileStartForm>(start =>
+            {
+                Ui.Field<NumericTextBox>(start, "endingBalanceBox").Value = 70m;
+                Answer<ReconcileForm>(rec =>
+                {
+                    Ui.Field<Button>(rec, "selectAllPaymentsButton").PerformClick();
+                    Ui.Field<Button>(rec, "selectAllDepositsButton").PerformClick();
+                    difference = Ui.Field<Label>(rec, "differenceLabel").Text;
+                    rec.OkButton.PerformClick();
+                });
+            });
+            Ui.Field<ToolStripMenuItem>(register, "menuItem6").PerformClick();
+            Assert.Equal((0m).ToString("F"), difference);
+            foreach (CategorySelection.SummaryRow row in form.Controller.Trans)
+            {
+                Assert.Equal((byte)2, row.Cleared);
+            }
+            Assert.Equal(DateTime.Today, form.Controller.Accounts.FindById(ids[0]).LastRecon);
+        }
+    }
+}
