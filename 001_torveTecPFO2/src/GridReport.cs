@@ -6,6 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Drawing.Printing;
+using App.Drawing;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
@@ -131,13 +133,13 @@ namespace torveTec.PFO2
             this.ConfigureGrid();                       // Form report grid
             // Rows are drawn by this report, so the host needs a fixed row height; 24 is the value
             // every owner-drawn row and hit test relies on.
-            this.Host.SetItemHeight(24);
+            this.ReportList.ListItemHeight = 24;
             // Handlers are added here and removed in DetachEvents; both sides build delegates on
             // the same methods, so a report that is replaced must call ResetEvents or its old
             // handlers keep drawing into the shared host.
-            this.Host.DrawGridItem += new BaseForm.GridDrawHandler(this.Host_DrawItem);   // grid rendering event handler
-            this.Host.GridPaint += new PaintEventHandler(this.Host_Paint);    // Grid itself
-            this.Host.ColumnClick += new BaseForm.ListClickHandler(this.Host_ColumnClick);  // Column sorting event handler
+            this.ReportList.ColumnItemPaint += new PaintItemHandler(this.Host_DrawItem);   // grid rendering event handler
+            this.ReportList.CustomPaint += new PaintEventHandler(this.Host_Paint);    // Grid itself
+            this.ReportList.ColumnClick += new RowSelectHandler(this.Host_ColumnClick);  // Column sorting event handler
 
             // Now initialize printing
             printDocument = new ReportPrintDocument(this);
@@ -155,6 +157,17 @@ namespace torveTec.PFO2
             get
             {
                 return this.host;
+            }
+        }
+
+        /// <summary>
+        /// Grid of the report host
+        /// </summary>
+        protected internal ListingControl ReportList
+        {
+            get
+            {
+                return this.host.ReportList;
             }
         }
 
@@ -257,7 +270,7 @@ namespace torveTec.PFO2
         /// </param>
         protected void ApplyToolbarState(bool flag)
         {
-            this.Host.SetToolbarState(flag);
+            this.Host.Progress.SetShowResults(flag);
             ((Control)this.Host).Refresh();
         }
         /// <summary>
@@ -341,16 +354,16 @@ namespace torveTec.PFO2
         /// </summary>
         /// <param name="mc">Grid control</param>
         /// <param name="e">Event status</param>
-        private void Host_ColumnClick(object mc, BaseForm.ActivationEventArgs e)
+        private void Host_ColumnClick(object mc, IndexEventArgs e)
         {
-            BaseForm.ColumnDefinition cell = this.Host.Columns[e.ColumnIndex];
+            ColumnHeaderButton cell = this.ReportList.Columns[e.Index];
 
-            if (!cell.Sortable)
+            if (!cell.IsVisible)
                 return;
             // A field name starting with "+" marks a column that reloads a saved report instead of
             // sorting; the lookup uses the column's Name, not its FieldName, with the leading "+"
             // stripped.
-            if (cell.FieldName.StartsWith("+"))
+            if (cell.Title.StartsWith("+"))
             {
                 this.LoadFromFile(cell.Name.TrimStart('+'));
             }
@@ -358,7 +371,7 @@ namespace torveTec.PFO2
             {
                 // Sort goes straight to the DataView, so FieldName must be a valid sort expression
                 // for the view's table or this throws.
-                this.View.Sort = cell.FieldName;   // Display as requested by user
+                this.View.Sort = cell.Title;   // Display as requested by user
                 // Rows are rebuilt so the host's row list follows the new view order.
                 this.RefreshRows();
             }
@@ -369,10 +382,10 @@ namespace torveTec.PFO2
         /// </summary>
         protected virtual void ConfigureGrid()
         {
-            this.Host.Toolbar.ShowCriteria(false);               // Hide criteria
-            this.Host.Columns.Clear();                    // Remove all columns
+            this.Host.Settings.ResetPickers();               // Hide criteria
+            this.ReportList.Columns.Clear();                    // Remove all columns
 
-            this.Host.ClearRows();                      // Remove all rows
+            this.ReportList.Items.Clear();                      // Remove all rows
         }
 
         /// <summary>
@@ -389,13 +402,13 @@ namespace torveTec.PFO2
         protected virtual void RefreshRows()
         {
             this.PrepareRows();                       // Prepare rows
-            if (this.Host.Toolbar.AccountSelector.Enabled)
+            if (this.Host.Settings.Accounts.Enabled)
             {
-                selectedRow = this.Host.Toolbar.AccountSelector.SelectedId;                    // Extract account id
+                selectedRow = this.Host.Settings.Accounts.AccountId;                    // Extract account id
 
                 // Account selector id must exist in Accounts; FindById returning no row would fail
                 // on the next line.
-                Ledger.AccountRow field = this.Grid.Accounts.FindById(selectedRow);// Extract required account
+                Ledger.TransactionRow field = this.Grid.Accounts.FindById(selectedRow);// Extract required account
                 selectedName = field.Name;         // Account name
             }
         }
@@ -404,9 +417,9 @@ namespace torveTec.PFO2
         /// </summary>
         protected virtual void DetachEvents()
         {
-            this.Host.DrawGridItem -= new BaseForm.GridDrawHandler(this.Host_DrawItem);
-            this.Host.GridPaint -= new PaintEventHandler(this.Host_Paint);
-            this.Host.ColumnClick -= new BaseForm.ListClickHandler(this.Host_ColumnClick);
+            this.ReportList.ColumnItemPaint -= new PaintItemHandler(this.Host_DrawItem);
+            this.ReportList.CustomPaint -= new PaintEventHandler(this.Host_Paint);
+            this.ReportList.ColumnClick -= new RowSelectHandler(this.Host_ColumnClick);
         }
 
         /// <summary>
@@ -448,26 +461,26 @@ namespace torveTec.PFO2
             string name = string.Empty;
             System.Collections.ArrayList items = new System.Collections.ArrayList();
             // Categories are read in NAME order before the final sort.
-            DataView categories = new DataView(this.Grid.Categories, "", "NAME", DataViewRowState.CurrentRows);
-            Ledger.CategoryItem category, parent;
+            DataView categories = new DataView(this.Grid.Category, "", "NAME", DataViewRowState.CurrentRows);
+            Ledger.AccountRow category, parent;
             foreach (DataRowView item in categories)
             {
-                category = item.Row as Ledger.CategoryItem;
+                category = item.Row as Ledger.AccountRow;
                 name = category.Name;
                 // ParentId of -1 marks a top-level category; others are shown as "Parent:Child",
                 // e.g. "Home:Rent".
                 if (category.ParentId != -1)
                 {
-                    parent = this.Grid.Categories.FindById(category.ParentId);
+                    parent = this.Grid.Category.FindById(category.ParentId);
                     name = string.Format("{0}:{1}", parent.Name, name);
                 }
-                items.Add(new CategoryGroup(name, category.Id));
+                items.Add(new SortItem(name, category.Id));
             }
             // Two blank entries with ids -2 and -1 are added to every list, even when there are no
             // categories, and are sorted with the rest.
-            items.Add(new CategoryGroup("", -2));
-            items.Add(new CategoryGroup("", -1));
-            items.Sort(new DateComparer());
+            items.Add(new SortItem("", -2));
+            items.Add(new SortItem("", -1));
+            items.Sort(new SortItemComparer());
             categories.Dispose();
             return items;
         }
@@ -701,11 +714,11 @@ namespace torveTec.PFO2
             y += this.PrintHeader(e.Graphics);      // Print report header at start of page
             // Only the ungrouped layout is printed here; any other group index goes to
             // PrintDetailPage.
-            if (this.Host.Toolbar.GroupBy.GroupIndex == 0)
+            if (this.Host.Settings.GroupBy.GroupIndex == 0)
             {
                 y += this.PrintColumnHeaders(e, y);          // Print columns header
                 // Loop until we reach the bottom of the page or end of table
-                while (line < linesPerPage && printedRowCount < this.Host.Rows.Count)
+                while (line < linesPerPage && printedRowCount < this.ReportList.Items.Count)
                 {
                     // Get appropriate top and height and print a line
                     top = y + (line * this.PrintDocument.PrintHeight);
@@ -727,7 +740,7 @@ namespace torveTec.PFO2
                     this.printedRowCount++;
                 }
                 // Check if there is more to draw
-                if (printedRowCount < this.Host.Rows.Count)
+                if (printedRowCount < this.ReportList.Items.Count)
                 {
                     e.HasMorePages = true;
                 }
@@ -776,15 +789,15 @@ namespace torveTec.PFO2
         {
             RectangleF rect;
             // Get column names move through each column
-            for (int nxt = 0; nxt < this.Host.Columns.Count; nxt++)
+            for (int nxt = 0; nxt < this.ReportList.Columns.Count; nxt++)
             {
-                if (this.Host.Columns[nxt].Visible)
+                if (this.ReportList.Columns[nxt].Visible)
                 {
-                    rect = this.Host.GetColumnBounds(nxt, e.MarginBounds);
+                    rect = this.ReportList.CalculateColumnRect(nxt, e.MarginBounds);
                     rect.Y = top;                                   // Enforce position
                     rect.Height = this.PrintDocument.PrintHeight;              // Printing line height
-                    this.CellFormat.Alignment = this.Host.Columns[nxt].Alignment;
-                    e.Graphics.DrawString(this.Host.Columns[nxt].Text, this.Host.Font, this.TextBrush, rect, this.CellFormat);
+                    this.CellFormat.Alignment = this.ReportList.Columns[nxt].Alignment;
+                    e.Graphics.DrawString(this.ReportList.Columns[nxt].Text, this.Host.Font, this.TextBrush, rect, this.CellFormat);
                 }
             }
             // Returned height matches the 1.5 lines subtracted when computing linesPerPage; change

@@ -3,6 +3,10 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using App.Drawing;
+using Charts;
+using AccountNode = torveTec.PFO2.CategoryBase;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2 {
 	/// <summary>
@@ -12,7 +16,7 @@ namespace torveTec.PFO2 {
 	internal class InvestmentReport : GridReport {
 		private ArrayList chartData = new ArrayList();
 
-		public InvestmentReport(Ledger ledger, ReportDialog host) : base(ledger, host) {
+		public InvestmentReport(Ledger ledger, ReportHost host) : base(ledger, host) {
 			ShowHeader = false;
 		}
 
@@ -21,39 +25,39 @@ namespace torveTec.PFO2 {
 			// the list always shows every investment account.
 			base.ConfigureGrid();
 
-			((ReportPickerBase)Host.Toolbar.AccountPicker).IsSelected = false;
-			((ReportPickerBase)Host.Toolbar.CategoryPicker).IsSelected = false;
+			((ReportPickerBase)Host.Settings.Accounts).IsSelected = false;
+			((ReportPickerBase)Host.Settings.Categories).IsSelected = false;
 
-			Host.Toolbar.DateRange.SetActive(false);
-			Host.Toolbar.SearchBox.SetActive(false);
+			Host.Settings.Period.IsSelected = false;
+			Host.Settings.Options.IsSelected = false;
 
-			Host.Toolbar.GroupBy.SetEnabled(false);
-			Host.Toolbar.GroupBy.Combo.Items.Clear();
-			Host.Toolbar.GroupBy.Combo.Items.AddRange(new object[] { "", "Type" });
-			Host.Toolbar.GroupBy.Combo.SelectedIndex = 0;
+			Host.Settings.GroupBy.Active = false;
+			Host.Settings.GroupBy.GroupCombo.Items.Clear();
+			Host.Settings.GroupBy.GroupCombo.Items.AddRange(new object[] { "", "Type" });
+			Host.Settings.GroupBy.GroupCombo.SelectedIndex = 0;
 
-			Host.Toolbar.Filter.SetActive(false);
+			Host.Settings.Tags.IsSelected = false;
 
-			Host.Toolbar.ShowSummary = true;
-			Host.Toolbar.ShowChart = true;
-			Host.Toolbar.ShowSummary = true;
+			Host.Settings.SetRunButtonEnabled = true;
+			Host.Settings.RunEnabled = true;
+			Host.Settings.SetRunButtonEnabled = true;
 		}
 
 		protected override void PrepareRows() {
 			ApplyToolbarState(true);
-			ReportList.ClearItems();
-			ReportList.ItemHeight = 32;
+			ReportList.Items.Clear();
+			ReportList.ListItemHeight = 32;
 
 			if (titleSet == false) {
 				ReportList.Columns.Clear();
-				ReportList.Columns.AddRange(new BaseForm.ColumnDefinition("NAME", "Investment", false, true, false, 150, StringAlignment.Near),
-					new BaseForm.ColumnDefinition("", "Quote", false, true, false, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("", "Qty", false, true, false, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("", "Value", false, true, false, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("", "Cost", false, true, false, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("", "Gain/Loss", false, true, false, -1, StringAlignment.Center),
-					new BaseForm.ColumnDefinition("", "Latest Gain/Loss", false, true, false, -1, StringAlignment.Center),
-					new BaseForm.ColumnDefinition("", "Change", false, true, false, -1, StringAlignment.Far));
+				ReportList.Columns.AddRange(new ColumnHeaderButton[] { new ColumnHeaderButton("NAME", "Investment", false, true, false, 150, StringAlignment.Near),
+					new ColumnHeaderButton("", "Quote", false, true, false, -1, StringAlignment.Far),
+					new ColumnHeaderButton("", "Qty", false, true, false, -1, StringAlignment.Far),
+					new ColumnHeaderButton("", "Value", false, true, false, -1, StringAlignment.Far),
+					new ColumnHeaderButton("", "Cost", false, true, false, -1, StringAlignment.Far),
+					new ColumnHeaderButton("", "Gain/Loss", false, true, false, -1, StringAlignment.Center),
+					new ColumnHeaderButton("", "Latest Gain/Loss", false, true, false, -1, StringAlignment.Center),
+					new ColumnHeaderButton("", "Change", false, true, false, -1, StringAlignment.Far) });
 
 				// Only account types above 10 are listed, the same rule the account picker uses
 				// for investments.
@@ -62,7 +66,7 @@ namespace torveTec.PFO2 {
 				titleSet = true;
 			}
 
-			Host.Toolbar.StatusText = "";
+			Host.Settings.Message = "";
 		}
 
 		protected override void RefreshRows() {
@@ -70,7 +74,7 @@ namespace torveTec.PFO2 {
 
 			chartData.Clear();
 			AddAccountRows();
-			Host.Toolbar.Chart.SetData(chartData);
+			Host.Progress.Chart.LoadSlices(chartData);
 
 			ComputeTotals();
 		}
@@ -80,18 +84,18 @@ namespace torveTec.PFO2 {
 
 			// Progress maximum counts all rows, but steps only happen for rows that pass the flag
 			// test, so the bar may stop short.
-			Host.Toolbar.Progress.Maximum = View.Count;
+			Host.Progress.BusyBar.Maximum = View.Count;
 			foreach(DataRowView rowView in View) {
-				Ledger.AccountRow account = rowView.Row as Ledger.AccountRow;
+				Ledger.TransactionRow account = rowView.Row as Ledger.TransactionRow;
 
 				// Accounts with bit 2 set in Flags get no list row and no chart slice.
 				if ((account.Flags & 2) != 2) {
 					ReportList.Items.Add(new AccountNode(account.Id));
 
-					BaseForm.BaseForm slice = new BaseForm.BaseForm(account.Name, (double)account.Balance);
+					PieSlice slice = new PieSlice(account.Name, (double)account.Balance);
 					chartData.Add(slice);
 
-					Host.Toolbar.Progress.PerformStep();
+					Host.Progress.BusyBar.PerformStep();
 				}
 			}
 
@@ -111,15 +115,15 @@ namespace torveTec.PFO2 {
 			// Cost is not reset here; it is passed by ref to GetTotals, which fills it.
 			totals.Value = totals.GainPercent = totals.Gain = totals.LatestGain = totals.GainPercent = 0;
 
-			PortfolioGrid portfolio = Host.Toolbar.AccountTree.Portfolio;
+			PortfolioGrid portfolio = Host.MainWindow.InvestItemsPanel.Holdings;
 
 			// Value comes from the account tree's balance for -2, not from summing the drawn rows,
 			// so it can differ from the visible values.
-			totals.Value = Host.Toolbar.AccountTree.ComputeBalance(-2, true);
-			portfolio.GetTotals(-2, ref totals.Cost, ref totals.Gain, ref totals.LatestGain, ref totals.GainPercent);
+			totals.Value = Host.MainWindow.SchedulePanel.ComputeBalance(-2, true);
+			portfolio.SumHoldings(-2, ref totals.Cost, ref totals.Gain, ref totals.LatestGain, ref totals.GainPercent);
 
 			// GainPercent set by GetTotals is replaced by one computed from value, gain and cost.
-			totals.GainPercent = portfolio.GetChangePercent(totals.Value, totals.Gain, totals.Cost);
+			totals.GainPercent = portfolio.ComputeChange(totals.Value, totals.Gain, totals.Cost);
 		}
 
 		protected override void DrawItem(DrawItemEventArgs e) {
@@ -127,8 +131,8 @@ namespace torveTec.PFO2 {
 			Color textColor;
 
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
-				textColor = ReportList.SelectionForeColor;
-				TextBrush.Color = ReportList.SelectionBackColor;
+				textColor = SystemColors.HighlightText;
+				TextBrush.Color = ReportList.ListSelectedRowColor;
 				e.Graphics.FillRectangle(TextBrush, e.Bounds);
 			} else {
 				textColor = ReportList.ForeColor;
@@ -136,7 +140,7 @@ namespace torveTec.PFO2 {
 			}
 
 			AccountNode node = ReportList.Items[e.Index] as AccountNode;
-			Ledger.AccountRow account = Grid.Accounts.FindById(node.Id);
+			Ledger.TransactionRow account = Grid.Accounts.FindById(node.Id);
 
 			decimal quantity, cost, price, rate, amount, latestCost;
 			DateTime quoteDate;
@@ -144,15 +148,15 @@ namespace torveTec.PFO2 {
 			TextBrush.Color = textColor;
 
 			CellFormat.Alignment = StringAlignment.Near;
-			bounds = ReportList.GetColumnBounds(0, e.Bounds);
+			bounds = ReportList.CalculateColumnRect(0, e.Bounds);
 			e.Graphics.DrawString(account.Name, ReportList.Font, TextBrush, bounds, CellFormat);
 
-			Host.Toolbar.AccountTree.Portfolio.GetHolding(account.Id, out quantity, out cost);
+			Host.MainWindow.InvestItemsPanel.Holdings.GetHoldings(account.Id, out quantity, out cost);
 			// Quotes and rates are asked for as of tomorrow, so a quote dated today is included.
 			quoteDate = DateTime.Today.AddDays(1);
-			price = Host.Toolbar.AccountTree.Portfolio.GetQuote(account.Id, quoteDate, out latestCost);
+			price = Host.MainWindow.InvestItemsPanel.Holdings.GetPrice(account.Id, quoteDate, out latestCost);
 
-			rate = Host.Toolbar.AccountTree.Portfolio.GetRate(quoteDate, account.Id);
+			rate = Host.MainWindow.InvestItemsPanel.Holdings.GetQuantity(quoteDate, account.Id);
 
 			CellFormat.Alignment = StringAlignment.Far;
 			bounds = GetCellBounds(1, e.Bounds);
@@ -182,18 +186,18 @@ namespace torveTec.PFO2 {
 			e.Graphics.DrawString(amount.ToString("N"), ReportList.Font, TextBrush, bounds, CellFormat);
 
 			decimal marketValue = quantity * price, latestValue = rate * latestCost;
-			amount = Host.Toolbar.AccountTree.Portfolio.GetChangePercent(marketValue, latestValue, cost);
+			amount = Host.MainWindow.InvestItemsPanel.Holdings.ComputeChange(marketValue, latestValue, cost);
 			bounds = GetCellBounds(7, e.Bounds);
 			e.Graphics.DrawString(amount.ToString("P"), ReportList.Font, TextBrush, bounds, CellFormat);
 		}
 
 		protected override void PaintGrid(PaintEventArgs e) {
-			e.Graphics.Clear(ReportList.ItemPanel.BackColor);
+			e.Graphics.Clear(ReportList.Footer.BackColor);
 
-			Rectangle bounds = ReportList.ItemPanel.ClientRectangle;
+			Rectangle bounds = ReportList.Footer.ClientRectangle;
 			// Shifting by the scroll offset keeps the totals under their columns when the list is
 			// scrolled sideways.
-			bounds.X += ReportList.ItemPanel.AutoScrollPosition.X;
+			bounds.X += ReportList.Footer.AutoScrollPosition.X;
 
 			DrawTotals(e.Graphics, bounds);
 
@@ -231,9 +235,9 @@ namespace torveTec.PFO2 {
 		}
 
 		private Rectangle GetCellBounds(int column, Rectangle bounds) {
-			Rectangle cell = ReportList.GetColumnBounds(column, bounds);
+			Rectangle cell = ReportList.CalculateColumnRect(column, bounds);
 			
-			if (ReportList.ShowGridLines) {
+			if (ReportList.ListShowColumnLines) {
 				// With grid lines the cell is narrowed by 2 pixels so right-aligned text does not
 				// touch the line.
 				cell.Width -= 2;
@@ -252,7 +256,7 @@ namespace torveTec.PFO2 {
 
 		protected override int PrintDetailPage(System.Drawing.Printing.PrintPageEventArgs e) {
 			// Prints the chart 500 units high at the top margin and reports that height as used.
-			Host.Toolbar.Chart.Print(e, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, 500);
+			Host.Progress.Chart.PrintChart(e, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, 500);
 			return 500;
 		}
 

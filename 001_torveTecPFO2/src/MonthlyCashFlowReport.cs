@@ -3,14 +3,16 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using torveTec.wdBC;
-using torveTec.wdLC;
-using torveTec.wdTabs;
-using torveTec.wdCLib;
-using torveTec.wdPO;
+using BarCharts;
+using App.Drawing;
+using TabControls;
+using ShadowDialogs;
+using App.Controls;
 using System.Globalization;
 using System.Collections;
-using torveTec.wdWizard;
+using CategoryGroup = torveTec.PFO2.SortItem;
+using J = torveTec.PFO2.DetailedRecord;
+using Ledger = torveTec.PFO2.CategorySelection;
 using System.Security;
 using System.ComponentModel;
 
@@ -38,7 +40,7 @@ namespace torveTec.PFO2
             //Print page is landscape
             PrintDocument.DefaultPageSettings.Landscape = true;
             //Attach to the options request
-            Grid.A().A().a(new PickerHandler(OnOptionsClicked));
+            Host.Settings.Options.Picked += new PickerHandler(OnOptionsClicked);
         }
 
         private void OnOptionsClicked(object sender, PickerEventArgs e)
@@ -80,14 +82,14 @@ namespace torveTec.PFO2
                 showTotals = f.ShowTotals;
                 startMonth = f.StartDate;
                 includeSplits = f.IncludeNotes;
-                Grid.k();
+                ReportList.Items.Clear();
             }
         }
 
         protected override void PrepareRows()
         {
             //Reset totals & refresh Report
-            Grid.k();
+            ReportList.Items.Clear();
 
             // Columns and the DataView are built only on first preparation; later changes to
             // monthCount take effect through RefreshRows, which rebuilds the columns.
@@ -96,7 +98,7 @@ namespace torveTec.PFO2
                 BuildColumns();
                 // The view is sorted by TRDATE and filtered by Criteria; its RowFilter is replaced
                 // for every category and month in AddCategoryRows.
-                View = new DataView(Grid.A(), Criteria, "TRDATE", DataViewRowState.CurrentRows);
+                View = new DataView(Grid.Trans, Criteria, "TRDATE", DataViewRowState.CurrentRows);
 
                 titleSet = true;
             }
@@ -106,43 +108,43 @@ namespace torveTec.PFO2
         {
             base.ConfigureGrid();
             ApplyToolbarState(false);
-            Grid.A().A(false);
+            Host.Settings.RunEnabled = false;
 
-            ((ReportPickerBase)Grid.A().A()).IsSelected = true;
-            Grid.A().A().IsSelected = false;
+            ((ReportPickerBase)Host.Settings.Accounts).IsSelected = true;
+            Host.Settings.Accounts.IsSelected = false;
 
-            ((ReportPickerBase)Grid.A().A()).IsSelected = false;
-            Grid.A().A().IsSelected = true;
-            Grid.A().A().IsSelected = true;
+            ((ReportPickerBase)Host.Settings.Period).IsSelected = false;
+            Host.Settings.Categories.IsSelected = true;
+            Host.Settings.Options.IsSelected = true;
 
-            Grid.A().A().A(false);
+            Host.Settings.GroupBy.Active = false;
 
-            Grid.A().A().IsSelected = false;
+            Host.Settings.Tags.IsSelected = false;
 
         }
 
         protected override void DetachEvents()
         {
             base.DetachEvents();
-            Grid.A().A().B(new PickerHandler(OnOptionsClicked));
+            Host.Settings.Options.Picked -= new PickerHandler(OnOptionsClicked);
         }
 
         private void BuildColumns()
         {
             //Clear the controls
-            Grid.J().Clear();
+            ReportList.Columns.Clear();
 
             //Add Report column
-            Grid.J().A(new BaseForm.ColumnDefinition("CAT", "Category", false, true, false, 175, StringAlignment.Near));
+            ReportList.Columns.Add(new ColumnHeaderButton("CAT", "Category", false, true, false, 175, StringAlignment.Near));
 
             //Add month columns
             for (int i = 0; i < monthCount; i++)
             {
-                Grid.J().A(new BaseForm.ColumnDefinition("", "", false, true, false, 65, StringAlignment.Far));
+                ReportList.Columns.Add(new ColumnHeaderButton("", "", false, true, false, 65, StringAlignment.Far));
             }
 
             //Add total column
-            Grid.J().A(new BaseForm.ColumnDefinition("", "Total", false, true, false, -1, StringAlignment.Far));
+            ReportList.Columns.Add(new ColumnHeaderButton("", "Total", false, true, false, -1, StringAlignment.Far));
         }
 
         /// <summary>
@@ -167,8 +169,8 @@ namespace torveTec.PFO2
         {
             //Add divider
             J r = new J(-1, "");
-            ((BaseForm.IGridRow)r).A(BaseForm.ItemLevel.Bold);
-            Grid.J().A(r);
+            r.Kind = RowFlags.Total;
+            ReportList.Items.Add(r);
         }
 
         protected override void RefreshRows()
@@ -176,12 +178,12 @@ namespace torveTec.PFO2
             base.RefreshRows();
 
             //Clear the current data table
-            Grid.k();
+            ReportList.Items.Clear();
             BuildColumns();
 
             // With no categories picked, every group is reported; otherwise only the picked ones
             // are.
-            if (Grid.A().A().c().Count == 0)
+            if (Host.Settings.Categories.Categories.Count == 0)
             {
                 categoryGroups = BuildGroupItems();
             }
@@ -192,7 +194,7 @@ namespace torveTec.PFO2
 
             // One progress step per category per month per block, e.g. 10 groups, both blocks, 12
             // months gives 240 steps, which matches the PerformStep calls in AddCategoryRows.
-            Grid.A().A().Maximum = categoryGroups.Count *
+            Host.Progress.BusyBar.Maximum = categoryGroups.Count *
                                     ((includeIncome && includeExpenses) ? 2 : 1) *
                                         monthCount;
 
@@ -202,8 +204,8 @@ namespace torveTec.PFO2
             {
                 //Add Header
                 r = new J(-1, "Income");
-                ((BaseForm.IGridRow)r).A(BaseForm.ItemLevel.Bold | BaseForm.ItemLevel.Heading);
-                Grid.J().A(r);
+                r.Kind = RowFlags.Total | RowFlags.Title;
+                ReportList.Items.Add(r);
                 AddDivider();
 
                 //Add all income categories
@@ -218,20 +220,20 @@ namespace torveTec.PFO2
             {
                 // Row index where the expenditure block starts, taken before the spacer, so its
                 // totals leave out the income rows above.
-                int j = Grid.J().Count;
+                int j = ReportList.Items.Count;
 
                 if (includeIncome)
                 {
                     //Add spacer
                     r = new J(-1, "");
-                    ((BaseForm.IGridRow)r).A(BaseForm.ItemLevel.Bold | BaseForm.ItemLevel.Spacer);
-                    Grid.J().A(r);
+                    r.Kind = RowFlags.Total | RowFlags.PageBreak;
+                    ReportList.Items.Add(r);
                 }
 
                 //Add Header
                 r = new J(-1, "Expenditure");
-                ((BaseForm.IGridRow)r).A(BaseForm.ItemLevel.Bold | BaseForm.ItemLevel.Heading);
-                Grid.J().A(r);
+                r.Kind = RowFlags.Total | RowFlags.Title;
+                ReportList.Items.Add(r);
                 AddDivider();
 
                 //Add all expense categories
@@ -241,7 +243,7 @@ namespace torveTec.PFO2
                 AddTotals(j);
             }
 
-            Grid.Refresh();
+            ReportList.Refresh();
         }
 
         private void AddCategoryRows(bool income)
@@ -264,18 +266,18 @@ namespace torveTec.PFO2
                 DateTime startDate = endDate.AddMonths(1);
                 CategoryGroup b = categoryGroups[i] as CategoryGroup;
                 cats = new ArrayList();
-                category = string.Format("CAT = {0}", b.cs);
-                header = b.A;
+                category = string.Format("CAT = {0}", b.Order);
+                header = b.Text;
                 // Id -2 stands for uncategorised rows, which are matched with IS NULL; id -1 keeps
                 // the equality filter but gets its own header.
-                if (b.cs == -2)
+                if (b.Order == -2)
                 {
                     category = "CAT IS NULL";
-                    header = Localizer.b;
+                    header = Localizer.UncategorisedLabel;
                 }
-                else if (b.cs == -1)
+                else if (b.Order == -1)
                 {
-                    header = Localizer.C;
+                    header = Localizer.SplitLabel;
                 }
 
                 // Each pass covers the half-open range from endDate to startDate, and startDate
@@ -285,7 +287,7 @@ namespace torveTec.PFO2
                     decimal monthTotal = new decimal(0);
                     DateTime monthEnd = startDate;
                     endDate = startDate.AddMonths(-1);
-                    ((Control)Grid.J().A(j + 1)).Text =
+                    ((Control)ReportList.Columns[j + 1]).Text =
                                         endDate.ToString("MMM yy");
 
                     string dateFilter = BuildDateFilter(endDate, monthEnd, ci);
@@ -300,39 +302,39 @@ namespace torveTec.PFO2
                     {
                         if (income)
                         {
-                            monthTotal += SumSplits(b.cs, endDate, startDate, true);
+                            monthTotal += SumSplits(b.Order, endDate, startDate, true);
                         }
                         else
                         {
                             // Expense splits are added as absolute values so every figure in the
                             // expenditure block is positive.
-                            monthTotal += Math.Abs(SumSplits(b.cs, endDate, startDate, false));
+                            monthTotal += Math.Abs(SumSplits(b.Order, endDate, startDate, false));
                         }
                     }
 
                     // With splits included, category -1 takes its amount from the splits alone, so
                     // the parent transactions are not counted a second time.
-                    if (!includeSplits || b.cs != -1)
+                    if (!includeSplits || b.Order != -1)
                     {
-                        Ledger.TransactionRow2 transaction;
+                        Ledger.SummaryRow transaction;
                         foreach (DataRowView rowView in View)
                         {
-                            transaction = rowView.Row as Ledger.TransactionRow2;
+                            transaction = rowView.Row as Ledger.SummaryRow;
 
                             if (income)
                             {
                                 // Only the sign of each amount decides which block it goes to;
                                 // rows with amount zero add nothing to either block.
-                                if (transaction.A() > new decimal(0))
+                                if (transaction.Amount > new decimal(0))
                                 {
-                                    monthTotal += transaction.A();
+                                    monthTotal += transaction.Amount;
                                 }
                             }
                             else
                             {
-                                if (transaction.A() < new decimal(0))
+                                if (transaction.Amount < new decimal(0))
                                 {
-                                    monthTotal += Math.Abs(transaction.A());
+                                    monthTotal += Math.Abs(transaction.Amount);
                                 }
                             }
                         }
@@ -343,16 +345,16 @@ namespace torveTec.PFO2
 
                     startDate = startDate.AddMonths(-1);
                     //Increment progress bar.
-                    Grid.A().A().PerformStep();
+                    Host.Progress.BusyBar.PerformStep();
                 }
 
                 //Add row
                 if (!hideEmptyRows || catTotal != new decimal(0))
                 {
-                    J o = new J(b.cs, header, true);
-                    o.A(catTotal);
-                    o.A(cats);
-                    Grid.J().A(o);
+                    J o = new J(b.Order, header, true);
+                    o.Amount = catTotal;
+                    o.Items = cats;
+                    ReportList.Items.Add(o);
                 }
             }
         }
@@ -365,28 +367,28 @@ namespace torveTec.PFO2
         private decimal SumSplits(int categoryId, DateTime startDate, DateTime endDate, bool income)
         {
             decimal monthTotal = new decimal(0);
-            Ledger.TransactionRow2 transaction;
+            Ledger.SummaryRow transaction;
             //Iterate over the split transactions
-            foreach (Ledger.ChildRow split in Grid.A())
+            foreach (Ledger.TransSplitRow split in Grid.TransSplit)
             {
-                transaction = split.GetParentRow("FK_TRANS_TRANS_SPLIT") as Ledger.TransactionRow2;
+                transaction = split.GetParentRow("FK_TRANS_TRANS_SPLIT") as Ledger.SummaryRow;
                 if (transaction != null &&
-                        transaction.a() == selectedRow &&
-                        transaction.B() == -1 &&
-                        !(transaction.A() < startDate.Date) &&
-                        !(transaction.A() >= endDate.Date))
+                        transaction.AccountId == selectedRow &&
+                        transaction.Category == -1 &&
+                        !(transaction.TrDate < startDate.Date) &&
+                        !(transaction.TrDate >= endDate.Date))
                 {
                     //Find income & expenses
-                    if (income && transaction.A() < new decimal(0))
+                    if (income && transaction.Amount < new decimal(0))
                         continue;
-                    if (!income && transaction.A() > new decimal(0))
+                    if (!income && transaction.Amount > new decimal(0))
                         continue;
 
                     //Split must match the category
-                    if ((!split.biy() && split.B() == categoryId) ||
-                            (split.biy() && categoryId == -2))
+                    if ((!split.IsCategoryNull() && split.Category == categoryId) ||
+                            (split.IsCategoryNull() && categoryId == -2))
                     {
-                        monthTotal += split.A();
+                        monthTotal += split.Amount;
                     }
                 }
             }
@@ -405,20 +407,20 @@ namespace torveTec.PFO2
             decimal gTotal = new decimal(0);
 
             //Sum the rows in the range
-            for (int i = start; i < Grid.J().Count; i++)
+            for (int i = start; i < ReportList.Items.Count; i++)
             {
-                J r = Grid.J().A(i) as J;
-                if (r.A() == null)
+                J r = ReportList.Items[i] as J;
+                if (r.Items == null)
                     continue;
 
                 for (int j = 0; j < monthCount; j++)
                 {
                     // Each month list holds monthCount boxed decimals, so every row must have been
                     // built with the current monthCount.
-                    totals[j] += (decimal)r.A()[j];
+                    totals[j] += (decimal)r.Items[j];
                 }
 
-                gTotal += r.A();
+                gTotal += r.Amount;
             }
 
             cats.AddRange(totals);
@@ -428,10 +430,10 @@ namespace torveTec.PFO2
 
             //Add the totals row
             J total = new J(-1, "Total");
-            ((BaseForm.IGridRow)total).A(BaseForm.ItemLevel.Bold);
-            total.A(gTotal);
-            total.A(cats);
-            Grid.J().A(total);
+            total.Kind = RowFlags.Total;
+            total.Amount = gTotal;
+            total.Items = cats;
+            ReportList.Items.Add(total);
         }
 
         private ArrayList BuildSelectedGroups()
@@ -439,20 +441,20 @@ namespace torveTec.PFO2
             ArrayList groups = new ArrayList();
             string t;
 
-            foreach (int i in Grid.A().A().c())
+            foreach (int i in Host.Settings.Categories.Categories)
             {
                 if (i == -2)
                 {
-                    t = Localizer.b;
+                    t = Localizer.UncategorisedLabel;
                 }
                 else
                 {
-                    Ledger.CategoryItem sd = Grid.A().a(i);
-                    t = sd.A();
-                    if (sd.a() != -1)
+                    Ledger.AccountRow sd = Grid.Category.FindById(i);
+                    t = sd.Name;
+                    if (sd.ParentId != -1)
                     {
-                        Ledger.CategoryItem temp = Grid.A().a(sd.a());
-                        t = string.Format("{0}:{1}", temp.A(), t);
+                        Ledger.AccountRow temp = Grid.Category.FindById(sd.ParentId);
+                        t = string.Format("{0}:{1}", temp.Name, t);
                     }
                 }
 
@@ -470,8 +472,8 @@ namespace torveTec.PFO2
                 // The format is a leading 3, two picker value lines, then one comma-separated line
                 // of settings; ApplyGroupBy reads the lines back in this order.
                 sw.WriteLine(3);
-                sw.WriteLine(Grid.A().A().GetValueText());
-                sw.WriteLine(Grid.A().A().GetValueText());
+                sw.WriteLine(Host.Settings.Accounts.GetValueText());
+                sw.WriteLine(Host.Settings.Categories.GetValueText());
 
                 string s, str = "{0},{1},{2},{3},{4},{5},{6},{7}";
                 s = string.Format(
@@ -492,9 +494,9 @@ namespace torveTec.PFO2
 
         protected override void ApplyGroupBy(ArrayList list)
         {
-            Grid.A().A().LoadValueText(list[0] as string);
+            Host.Settings.Accounts.LoadValueText(list[0] as string);
             if (list.Count > 1)
-                Grid.A().A().LoadValueText(list[1] as string);
+                Host.Settings.Categories.LoadValueText(list[1] as string);
             if (list.Count > 2)
             {
                 // Expects all eight fields; a shorter line throws IndexOutOfRangeException.
@@ -521,69 +523,69 @@ namespace torveTec.PFO2
             if ((e.State & DrawItemState.Selected)
                 == DrawItemState.Selected)
             {
-                padColor = Grid.O();
-                TextBrush.Color = Grid.n();
+                padColor = SystemColors.HighlightText;
+                TextBrush.Color = ReportList.ListSelectedRowColor;
                 e.Graphics.FillRectangle(TextBrush, e.Bounds);
             }
             else
             {
-                padColor = Grid.ForeColor;
+                padColor = ReportList.ForeColor;
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
             }
 
-            J row = Grid.J().A(e.Index) as J;
+            J row = ReportList.Items[e.Index] as J;
 
             // When printing with totals shown, reaching a spacer row throws, which ends the draw.
-            if (IsPrinting && showTotals && ((int)((BaseForm.IGridRow)row).A() & (int)BaseForm.ItemLevel.Spacer) ==
-                (int)BaseForm.ItemLevel.Spacer)
+            if (IsPrinting && showTotals && ((int)row.Kind & (int)RowFlags.PageBreak) ==
+                (int)RowFlags.PageBreak)
             {
                 throw new Exception();
             }
 
             //Check if it's a heading row
-            if (((int)((BaseForm.IGridRow)row).A() & (int)BaseForm.ItemLevel.Heading) ==
-                (int)BaseForm.ItemLevel.Heading)
+            if (((int)row.Kind & (int)RowFlags.Title) ==
+                (int)RowFlags.Title)
             {
                 r = e.Bounds;
-                r.Width = Grid.K();
+                r.Width = ReportList.ColumnsWidth;
                 e.Graphics.FillRectangle(Brushes.WhiteSmoke, r);
             }
 
             TextBrush.Color = padColor;
             //Draw the first cell - the description
             CellFormat.Alignment = StringAlignment.Near;
-            r = Grid.j(0, e.Bounds);
-            e.Graphics.DrawString(((BaseForm.IGridRow)row).A(),
-                                Grid.Font,
+            r = ReportList.CalculateColumnRect(0, e.Bounds);
+            e.Graphics.DrawString(row.Text,
+                                ReportList.Font,
                                 TextBrush,
                                 r,
                                 CellFormat);
             //Draw the remainder of the cells
-            if (row.A() != null)
+            if (row.Items != null)
             {
                 CellFormat.Alignment = StringAlignment.Far;
                 for (int i = 0; i < monthCount; i++)
                 {
-                    r = Grid.j(i + 1, e.Bounds);
+                    r = ReportList.CalculateColumnRect(i + 1, e.Bounds);
 
-                    decimal cell = (decimal)row.A()[i];
+                    decimal cell = (decimal)row.Items[i];
                     // Zero cells are drawn in silver only when greyZeros is set; "F" uses the
                     // current culture with two decimals.
                     TextBrush.Color = greyZeros && cell == new decimal(0) ?
                                 Color.Silver :
-                                Grid.ForeColor;
+                                ReportList.ForeColor;
                     e.Graphics.DrawString(cell.ToString("F"),
-                                        Grid.Font,
+                                        ReportList.Font,
                                         TextBrush,
                                         r,
                                         CellFormat);
                 }
 
                 //Draw the total column
-                TextBrush.Color = Grid.ForeColor;
-                r = Grid.j(monthCount + 1, e.Bounds);
-                e.Graphics.DrawString(row.A().ToString("F"),
-                            Grid.Font,
+                TextBrush.Color = ReportList.ForeColor;
+                r = ReportList.CalculateColumnRect(monthCount + 1, e.Bounds);
+                e.Graphics.DrawString(row.Amount.ToString("F"),
+                            ReportList.Font,
                             TextBrush,
                             r,
                             CellFormat);

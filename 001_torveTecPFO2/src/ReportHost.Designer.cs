@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using App.Controls;
 
 namespace torveTec.PFO2
 {
@@ -95,10 +96,10 @@ namespace torveTec.PFO2
         protected override void OnClosing(CancelEventArgs e)
         {
             PfoConfig config = mainWindow.Config;
-            config.ReportWindowPosition = string.Format("{0},{1},{2},{3},{4}",
+            config.ReportMgrPosition = string.Format("{0},{1},{2},{3},{4}",
                 this.Left, this.Top, this.Width, this.Height, (int)WindowState);
-            Support.AccountTree splitter = (Support.AccountTree)reportSplitter;
-            mainWindow.Config.ReportSplitterState = string.Format("{0},{1}", splitter.SplitterPosition, splitter.IsCollapsed);
+            LeftDockPanel splitter = reportSplitter;
+            mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.SplitterPosition, splitter.IsCollapsed);
             base.OnClosing(e);
         }
 
@@ -159,7 +160,7 @@ namespace torveTec.PFO2
         private void OnOpenAnotherClick(object sender, EventArgs e)
         {
             ReportPreviewForm preview = new ReportPreviewForm();
-            preview.Format = this.CurrentReport.CellFormat;
+            preview.Document = this.CurrentReport.PrintDocument;
             preview.ShowDialog();
         }
 
@@ -177,7 +178,7 @@ namespace torveTec.PFO2
         {
             char[] separator = new char[] { ',' };
             string[] parts;
-            string position = mainWindow.Config.ReportWindowPosition;
+            string position = mainWindow.Config.ReportMgrPosition;
 
             if (position == null || position == "")
             {
@@ -197,12 +198,12 @@ namespace torveTec.PFO2
                 WindowState = (FormWindowState)values[4];
             }
 
-            if (mainWindow.Config.ReportSplitterState == null)
+            if (mainWindow.Config.RptMgrPoutState == null)
             {
                 return;
             }
-            parts = mainWindow.Config.ReportSplitterState.Split(separator);
-            Support.AccountTree splitter = (Support.AccountTree)reportSplitter;
+            parts = mainWindow.Config.RptMgrPoutState.Split(separator);
+            LeftDockPanel splitter = reportSplitter;
             int splitterPosition;
             int.TryParse(parts[0], out splitterPosition);
             if (splitterPosition > splitter.MinimumPosition)
@@ -219,8 +220,8 @@ namespace torveTec.PFO2
         private void OnOpenClick(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            string folder = this.MainWindow.Config.ReportFolder;
-            dialog.InitialDirectory = folder != null ? folder : this.MainWindow.Config.DataFolder;
+            string folder = this.MainWindow.Config.ReportsFolder;
+            dialog.InitialDirectory = folder != null ? folder : this.MainWindow.Config.PfoFolder;
             dialog.Filter = ReportFileFilter;
             if (dialog.ShowDialog() != DialogResult.OK)
             {
@@ -240,7 +241,7 @@ namespace torveTec.PFO2
                         lines.Add(line);
                     }
                     this.CurrentReport.LoadGroupBy(lines);
-                    this.Settings.SetRunButtonEnabled(true);
+                    this.Settings.SetRunButtonEnabled = true;
                     this.Settings.FocusRunButton();
                 }
             }
@@ -249,8 +250,8 @@ namespace torveTec.PFO2
         private void OnSaveClick(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            string folder = this.MainWindow.Config.ReportFolder;
-            dialog.InitialDirectory = folder != null ? folder : this.MainWindow.Config.DataFolder;
+            string folder = this.MainWindow.Config.ReportsFolder;
+            dialog.InitialDirectory = folder != null ? folder : this.MainWindow.Config.PfoFolder;
             dialog.Filter = this.ReportFilter;
             if (dialog.ShowDialog() == DialogResult.OK)
             {

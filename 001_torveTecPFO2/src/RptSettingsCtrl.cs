@@ -125,7 +125,7 @@ namespace torveTec.PFO2
             this.btnRun.Click += new EventHandler(this.Run);
             this.btnReset.Click += new EventHandler(this.Reset);
             this.cbReport.SelectedIndexChanged += new EventHandler(this.ReportTypeChanged);
-            this.Accounts.CheckChanged(new EventHandler(this.AccountsCheckChanged));
+            this.Accounts.SelectionChanged += new EventHandler(this.AccountsCheckChanged);
         }
 
         #endregion
@@ -137,7 +137,7 @@ namespace torveTec.PFO2
         {
             // The combo index is cast straight to ReportType, so the order of ReportNames must
             // match the enum values; index 0 is "None". This throws if Bind has not yet set rdata.
-            this.rdata.ReportType = (ReportType)this.cbReport.SelectedIndex;
+            this.rdata.SwitchView((ReportType)this.cbReport.SelectedIndex);
         }
 
         private void AccountsCheckChanged(object sender, EventArgs e)
@@ -192,7 +192,7 @@ namespace torveTec.PFO2
             // When no picker gives a clause the criteria is an empty string, not null; Reset is
             // what sets it back to null.
             this.Criteria = sb.ToString();
-            this.rdata.FilterSql = this.Criteria;
+            this.rdata.LoadReport(this.Criteria);
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -225,8 +225,8 @@ namespace torveTec.PFO2
         {
             this.jdata = data;
             this.rdata = rdata;
-            this.Accounts.SetData(this.jdata);
-            this.Categories.SetData(this.jdata);
+            this.Accounts.SetDataSource(this.jdata);
+            this.Categories.SetDataSource(this.jdata);
             this.ResetPickers();
         }
 
@@ -371,7 +371,7 @@ namespace torveTec.PFO2
             // 
             // rptPickerCategory1
             // 
-            this.rptPickerCategory1.Categories = (ArrayList)resources.GetObject("rptPickerCategory1.CheckedCategories");
+            this.rptPickerCategory1.Categories = new ArrayList();
             this.rptPickerCategory1.Location = new System.Drawing.Point(3, 97);
             this.rptPickerCategory1.Name = "rptPickerCategory1";
             this.rptPickerCategory1.Size = new System.Drawing.Size(254, 41);

@@ -1,4 +1,3 @@
-using A;
 using System;
 using System.Collections;
 using System.Data;
@@ -6,6 +5,12 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
+using App.Drawing;
+using Charts;
+using AccountNode = torveTec.PFO2.CategoryBase;
+using ColumnDefinition = App.Drawing.ColumnHeaderButton;
+using Ledger = torveTec.PFO2.CategorySelection;
+using ReportDialog = torveTec.PFO2.ReportHost;
 
 namespace torveTec.PFO2
 {
@@ -26,43 +31,43 @@ namespace torveTec.PFO2
 		protected override void ConfigureGrid()
 		{
 			base.ConfigureGrid();
-			((ReportPickerBase)base.Dialog.A().A()).c(false);
-			((ReportPickerBase)base.Dialog.A().A()).c(false);
-			base.Dialog.A().A().c(false);
-			base.Dialog.A().A().c(false);
+			((ReportPickerBase)base.Host.Settings.Accounts).IsSelected = false;
+			((ReportPickerBase)base.Host.Settings.Categories).IsSelected = false;
+			base.Host.Settings.Period.IsSelected = false;
+			base.Host.Settings.Options.IsSelected = false;
 			// The group list offers only index 0 (no grouping) and index 1 ("Type"). RefreshRows
 			// treats index 1 as grouped.
-			base.Dialog.A().A().A(true);
-			base.Dialog.A().A().A().Items.Clear();
-			base.Dialog.A().A().A().Items.AddRange(new object[]
+			base.Host.Settings.GroupBy.Active = true;
+			base.Host.Settings.GroupBy.GroupCombo.Items.Clear();
+			base.Host.Settings.GroupBy.GroupCombo.Items.AddRange(new object[]
 			{
 				"",
 				"Type"
 			});
-			base.Dialog.A().A().A().SelectedIndex = 0;
-			base.Dialog.A().A().c(false);
-			base.Dialog.A().a(true);
-			base.Dialog.A().A(true);
-			base.Dialog.A().a(true);
+			base.Host.Settings.GroupBy.GroupCombo.SelectedIndex = 0;
+			base.Host.Settings.Tags.IsSelected = false;
+			base.Host.Settings.SetRunButtonEnabled = true;
+			base.Host.Settings.RunEnabled = true;
+			base.Host.Settings.SetRunButtonEnabled = true;
 		}
 
 		protected override void PrepareRows()
 		{
 			this.ApplyToolbarState(true);
-			base.ReportGrid.k();
+			base.ReportList.Items.Clear();
 			// Columns and the view are built once per report; the view is sorted by NAME.
 			if (!this.titleSet)
 			{
-				base.ReportGrid.J().Clear();
-				ColumnCollection columns = base.ReportGrid.J();
+				base.ReportList.Columns.Clear();
+				ColumnCollection columns = base.ReportList.Columns;
 				ColumnDefinition[] array = new ColumnDefinition[2];
 				array[0] = new ColumnDefinition("NAME", "Name", false, true, true, 225, StringAlignment.Near);
 				array[1] = new ColumnDefinition("BALANCE", "Balance", false, true, true, -1, StringAlignment.Far);
-				columns.A(array);
-				this.View = new DataView(base.Grid.A(), "", "NAME", DataViewRowState.CurrentRows);
+				columns.AddRange(array);
+				this.View = new DataView(base.Grid.Accounts, "", "NAME", DataViewRowState.CurrentRows);
 				this.titleSet = true;
 			}
-			base.Dialog.A().a("");
+			base.Host.Settings.Message = "";
 		}
 
 		protected override void RefreshRows()
@@ -72,7 +77,7 @@ namespace torveTec.PFO2
 			// one refresh to the next.
 			this.chartPoints.Clear();
 			this.totalWorth = 0m;
-			if (base.Dialog.A().A().A() == 1)
+			if (base.Host.Settings.GroupBy.GroupIndex == 1)
 			{
 				this.AddGroupedRows();
 			}
@@ -82,7 +87,7 @@ namespace torveTec.PFO2
 				base.View.RowFilter = "";
 				this.AddAccountRows();
 			}
-			base.Dialog.A().A().C(this.chartPoints);
+			base.Host.Progress.Chart.LoadSlices(this.chartPoints);
 		}
 
 		private void AddGroupedRows()
@@ -106,44 +111,44 @@ namespace torveTec.PFO2
 						// any other type Investments. DrawItem treats any id of 0 or more as an
 						// account.
 						AccountNode node = new AccountNode(-1, (value == 1) ? "Cash Flow Accounts" : "Investments");
-						((IGridRow)node).A(ItemLevel.Group);
-						base.ReportGrid.J().A(node);
+						node.Kind = RowFlags.SkipItem;
+						base.ReportList.Items.Add(node);
 						groupTotal = this.AddAccountRows();
 						node = new AccountNode(-2, "");
-						((IGridRow)node).A(ItemLevel.Group);
-						node.A(groupTotal);
-						base.ReportGrid.J().A(node);
+						node.Kind = RowFlags.SkipItem;
+						node.Amount = groupTotal;
+						base.ReportList.Items.Add(node);
 						node = new AccountNode(-3, "");
-						((IGridRow)node).A(ItemLevel.Group);
-						base.ReportGrid.J().A(node);
+						node.Kind = RowFlags.SkipItem;
+						base.ReportList.Items.Add(node);
 					}
 					break;
 				}
 			}
-			base.ReportGrid.Refresh();
+			base.ReportList.Refresh();
 		}
 
 		/// <summary>
-		/// Adds rows from the current view, skipping types 0 and 10 and rows where row.a() has bit
+		/// Adds rows from the current view, skipping types 0 and 10 and rows where row.Flags has bit
 		/// 2 set. Returns their sum and also adds it to totalWorth.
 		/// </summary>
 		private decimal AddAccountRows()
 		{
 			decimal total = new decimal(0);
-			base.Dialog.A().A().Maximum = base.View.Count;
+			base.Host.Progress.BusyBar.Maximum = base.View.Count;
 			foreach (DataRowView dataRowView in base.View)
 			{
-				Ledger.AccountRow row = dataRowView.Row as Ledger.AccountRow;
-				if ((row.a() & 2) != 2 && row.b() != 0 && row.b() != 10)
+				Ledger.TransactionRow row = dataRowView.Row as Ledger.TransactionRow;
+				if ((row.Flags & 2) != 2 && row.AccountType != 0 && row.AccountType != 10)
 				{
-					AccountNode node = new AccountNode(row.A(), row.A());
-					node.A(row.A());
-					BaseForm point = new BaseForm(row.A(), (double)row.A());
+					AccountNode node = new AccountNode(row.Id, row.Name);
+					node.Amount = row.Balance;
+					PieSlice point = new PieSlice(row.Name, (double)row.Balance);
 					this.chartPoints.Add(point);
-					this.totalWorth += row.A();
-					total += row.A();
-					base.ReportGrid.J().A(node);
-					base.Dialog.A().A().PerformStep();
+					this.totalWorth += row.Balance;
+					total += row.Balance;
+					base.ReportList.Items.Add(node);
+					base.Host.Progress.BusyBar.PerformStep();
 				}
 			}
 			return total;
@@ -151,7 +156,7 @@ namespace torveTec.PFO2
 
 		protected override void SaveToFile(string path)
 		{
-			string text = base.Dialog.A().A().bbi();
+			string text = base.Host.Settings.GroupBy.GetGroupText();
 			using (StreamWriter streamWriter = new StreamWriter(path))
 			{
 				streamWriter.WriteLine(4);
@@ -161,7 +166,7 @@ namespace torveTec.PFO2
 
 		protected override void ApplyGroupBy(ArrayList settings)
 		{
-			base.Dialog.A().A().A((string)settings[0]);
+			base.Host.Settings.GroupBy.SetGroupIndexFromText((string)settings[0]);
 		}
 
 		protected override void DrawItem(DrawItemEventArgs e)
@@ -170,75 +175,75 @@ namespace torveTec.PFO2
 			Color forColor;
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
-				forColor = base.ReportGrid.O();
-				base.TextBrush.Color = base.ReportGrid.n();
+				forColor = SystemColors.HighlightText;
+				base.TextBrush.Color = base.ReportList.ListSelectedRowColor;
 				e.Graphics.FillRectangle(base.TextBrush, e.Bounds);
 			}
 			else
 			{
-				forColor = base.ReportGrid.ForeColor;
+				forColor = base.ReportList.ForeColor;
 				e.Graphics.FillRectangle(Brushes.White, e.Bounds);
 			}
 			decimal balance;
-			AccountNode node = base.ReportGrid.J().A(e.Index) as AccountNode;
+			AccountNode node = base.ReportList.Items[e.Index] as AccountNode;
 			// Account row: the name is aligned left and the balance right. Negative balances are
 			// red and zero is left blank.
-			if (node.A() >= 0)
+			if (node.Id >= 0)
 			{
 				base.TextBrush.Color = forColor;
 				base.CellFormat.Alignment = StringAlignment.Near;
-				rectangle = base.ReportGrid.j(0, e.Bounds);
-				e.Graphics.DrawString(node.A(), base.ReportGrid.Font, base.TextBrush, rectangle, base.CellFormat);
+				rectangle = base.ReportList.CalculateColumnRect(0, e.Bounds);
+				e.Graphics.DrawString(node.Text, base.ReportList.Font, base.TextBrush, rectangle, base.CellFormat);
 				base.CellFormat.Alignment = StringAlignment.Far;
-				rectangle = base.ReportGrid.j(base.ReportGrid.J().A("Balance"), e.Bounds);
-				balance = node.A();
+				rectangle = base.ReportList.CalculateColumnRect(base.ReportList.Columns.FindIndexByText("Balance"), e.Bounds);
+				balance = node.Amount;
 				base.TextBrush.Color = ((balance < new decimal(0)) ? Color.Red : forColor);
 				string s = string.Format("{0}", (balance != new decimal(0)) ? balance.ToString("N") : "");
-				e.Graphics.DrawString(s, base.ReportGrid.Font, base.TextBrush, rectangle, base.CellFormat);
+				e.Graphics.DrawString(s, base.ReportList.Font, base.TextBrush, rectangle, base.CellFormat);
 				return;
 			}
 			// Group header: the label is upper-cased on a WhiteSmoke band. Spacer rows (-3) get
 			// only the background.
-			if (node.A() == -1)
+			if (node.Id == -1)
 			{
 				rectangle = e.Bounds;
-				rectangle.Width = base.ReportGrid.K();
+				rectangle.Width = base.ReportList.ColumnsWidth;
 				base.CellFormat.Alignment = StringAlignment.Near;
 				e.Graphics.FillRectangle(Brushes.WhiteSmoke, rectangle);
-				e.Graphics.DrawString(node.A().ToUpper(), base.ReportGrid.Font, base.TextBrush, rectangle, base.CellFormat);
+				e.Graphics.DrawString(node.Text.ToUpper(), base.ReportList.Font, base.TextBrush, rectangle, base.CellFormat);
 				rectangle.Height--;
 				e.Graphics.DrawRectangle(Pens.Gray, rectangle);
 				return;
 			}
-			if (node.A() == -2)
+			if (node.Id == -2)
 			{
 				base.CellFormat.Alignment = StringAlignment.Far;
-				base.TextBrush.Color = base.ReportGrid.ForeColor;
-				rectangle = base.ReportGrid.j(base.ReportGrid.J().A("Balance"), e.Bounds);
-				e.Graphics.DrawString(node.A().ToString("N"), base.ReportGrid.Font, base.TextBrush, rectangle, base.CellFormat);
+				base.TextBrush.Color = base.ReportList.ForeColor;
+				rectangle = base.ReportList.CalculateColumnRect(base.ReportList.Columns.FindIndexByText("Balance"), e.Bounds);
+				e.Graphics.DrawString(node.Amount.ToString("N"), base.ReportList.Font, base.TextBrush, rectangle, base.CellFormat);
 			}
 		}
 
 		protected override void PaintGrid(PaintEventArgs e)
 		{
-			e.Graphics.Clear(base.ReportGrid.J().BackColor);
-			this.DrawTotal(e.Graphics, base.ReportGrid.J().ClientRectangle);
-			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, base.ReportGrid.Width, 0);
+			e.Graphics.Clear(base.ReportList.Footer.BackColor);
+			this.DrawTotal(e.Graphics, base.ReportList.Footer.ClientRectangle);
+			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, base.ReportList.Width, 0);
 		}
 
 		private void DrawTotal(Graphics graphics, Rectangle bounds)
 		{
 			base.CellFormat.Alignment = StringAlignment.Far;
-			base.TextBrush.Color = base.ReportGrid.ForeColor;
-			Rectangle layoutRectangle = base.ReportGrid.j(base.ReportGrid.J().A("Balance"), bounds);
+			base.TextBrush.Color = base.ReportList.ForeColor;
+			Rectangle layoutRectangle = base.ReportList.CalculateColumnRect(base.ReportList.Columns.FindIndexByText("Balance"), bounds);
 			// AutoScrollPosition.X is zero or negative, so adding it keeps the total under the
 			// Balance column when the grid is scrolled.
-			layoutRectangle.X += base.ReportGrid.J().AutoScrollPosition.X;
+			layoutRectangle.X += base.ReportList.Footer.AutoScrollPosition.X;
 			// The total is printed as an absolute value, so a negative total worth has no sign and
 			// is not red.
 			decimal value = Math.Abs(this.totalWorth);
 			string s = (value != new decimal(0)) ? value.ToString("N") : "";
-			graphics.DrawString(s, base.ReportGrid.Font, base.TextBrush, layoutRectangle, base.CellFormat);
+			graphics.DrawString(s, base.ReportList.Font, base.TextBrush, layoutRectangle, base.CellFormat);
 		}
 
 		protected override string GetReportTitle()
@@ -254,7 +259,7 @@ namespace torveTec.PFO2
 		protected override int PrintDetailPage(PrintPageEventArgs e)
 		{
 			// The returned 500 matches the height passed in here, measured from the top margin.
-			base.Dialog.A().A().b(e, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, 500);
+			base.Host.Progress.Chart.PrintChart(e, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, 500);
 			return 500;
 		}
 	}

@@ -5,17 +5,22 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using App.Drawing;
+using Charts;
+using AmountCategory = torveTec.PFO2.DetailedRecord;
+using CategoryGroup = torveTec.PFO2.SortItem;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
 	public partial class TransactionListReport : GridReport
 	{
 		protected decimal TotalSpend = 0, TotalReceive = 0;
-		private DateRangeMode rangeMode;
+		private PeriodPreset rangeMode;
 		private DateTime rangeStart;
 		private DateTime rangeEnd;
 
-		public TransactionListReport(Ledger ledger, ReportDialog host) : base(ledger, host)
+		public TransactionListReport(Ledger ledger, ReportHost host) : base(ledger, host)
 		{
 		}
 
@@ -30,88 +35,89 @@ namespace torveTec.PFO2
 		protected override void ConfigureGrid() {
 			base.ConfigureGrid();
 
-			Host.Toolbar.ShowChart = false;
+			Host.Settings.RunEnabled = false;
 
-			((ReportPickerBase)Host.Toolbar.AccountPicker).IsSelected = true;
+			((ReportPickerBase)Host.Settings.Accounts).IsSelected = true;
 
-			Host.Toolbar.Chart.SetActive(false);
-			((ReportPickerBase)Host.Toolbar.CategoryPicker).IsSelected = true;
-			Host.Toolbar.DateRange.SetActive(true);
-			Host.Toolbar.SearchBox.SetActive(false);
+			Host.Settings.Accounts.IsSelected = false;
+			((ReportPickerBase)Host.Settings.Categories).IsSelected = true;
+			Host.Settings.Period.IsSelected = true;
+			Host.Settings.Options.IsSelected = false;
 
-			Host.Toolbar.GroupBy.SetEnabled(true);
-			Host.Toolbar.GroupBy.Combo.Items.Clear();
-			Host.Toolbar.GroupBy.Combo.Items.AddRange(new object[] { "", "Category" });
-			Host.Toolbar.GroupBy.Combo.SelectedIndex = 0;
+			Host.Settings.GroupBy.Active = true;
+			Host.Settings.GroupBy.GroupCombo.Items.Clear();
+			Host.Settings.GroupBy.GroupCombo.Items.AddRange(new object[] { "", "Category" });
+			Host.Settings.GroupBy.GroupCombo.SelectedIndex = 0;
 
-			Host.Toolbar.Filter.SetActive(true);
+			Host.Settings.Tags.IsSelected = true;
 
 			ArrayList columns;
 
 			columns = new ArrayList();
 			columns.AddRange(new FilterRow[] {
-									 new FilterRow("DESCRIPTION", "Description", ColumnInfo.String),
-									 new FilterRow("REF", "Ref", ColumnInfo.String),
-									 new FilterRow("AMOUNT", "Amount", ColumnInfo.Numeric),
+									 new FilterRow("DESCRIPTION", "Description", ValueKind.String),
+									 new FilterRow("REF", "Ref", ValueKind.String),
+									 new FilterRow("AMOUNT", "Amount", ValueKind.Numeric),
 								 });
-			Host.Toolbar.Filter.SetColumns(columns);
+			Host.Settings.Tags.SetColumns(columns);
 			// Only description, ref and amount can be used in the filter.
-			Host.Toolbar.Filter.SetFilterHandler(new ExportHandler(OnFilterRequested));
+			Host.Settings.Tags.SetFilterHandler(new SelectionHandler(OnFilterRequested));
 		}
 		protected override void PrepareRows()
 		{
-			ReportList.ClearItems();
+			ReportList.Items.Clear();
 			ApplyToolbarState(true);
 
 			if(titleSet == false) {
-				BaseForm.ColumnCollection columns = ReportList.Columns;
+				ColumnCollection columns = ReportList.Columns;
 
 				// Spend and Receive both draw from AMOUNT; which one shows a value depends on the
 				// sign of each row.
-				columns.AddRange(new BaseForm.ColumnDefinition("TRDATE", "Date", true, true, true, 65, StringAlignment.Center),
-					new BaseForm.ColumnDefinition("REF", "Ref", true, true, true, 45, StringAlignment.Near),
-					new BaseForm.ColumnDefinition("DESCRIPTION", "Description", true, true, true, 125, StringAlignment.Near),
-					new BaseForm.ColumnDefinition("+CAT", "Category", true, true, true, 125, StringAlignment.Near),
-					new BaseForm.ColumnDefinition("AMOUNT DESC", "Spend", true, true, true, -1, StringAlignment.Far),
-					new BaseForm.ColumnDefinition("AMOUNT", "Receive", true, true, true, -1, StringAlignment.Far));
+				columns.AddRange(new ColumnHeaderButton[] { new ColumnHeaderButton("TRDATE", "Date", true, true, true, 65, StringAlignment.Center),
+					new ColumnHeaderButton("REF", "Ref", true, true, true, 45, StringAlignment.Near),
+					new ColumnHeaderButton("DESCRIPTION", "Description", true, true, true, 125, StringAlignment.Near),
+					new ColumnHeaderButton("+CAT", "Category", true, true, true, 125, StringAlignment.Near),
+					new ColumnHeaderButton("AMOUNT DESC", "Spend", true, true, true, -1, StringAlignment.Far),
+					new ColumnHeaderButton("AMOUNT", "Receive", true, true, true, -1, StringAlignment.Far) });
 
 				// The view is built once; later calls only change its RowFilter.
-				View = new DataView(Grid.Transactions, Criteria, "TRDATE", DataViewRowState.CurrentRows);
+				View = new DataView(Grid.Trans, Criteria, "TRDATE", DataViewRowState.CurrentRows);
 				titleSet = true;
 			}
 
-			Host.Toolbar.StatusText = "";
+			Host.Settings.Message = "";
 
 			// Criteria may be user-typed and fail to parse; the error goes to the status text and
 			// the old filter stays.
 			try {
 				View.RowFilter = Criteria;
 			} catch {
-				Host.Toolbar.StatusText = "Error : Please check your criteria";
+				Host.Settings.Message = "Error : Please check your criteria";
 			}
 		}
 
 		protected override void RefreshRows() {
 			base.RefreshRows();
 
-			rangeMode = Host.Toolbar.DateRange.Mode;
-			rangeStart = Host.Toolbar.DateRange.From;
-			rangeEnd = Host.Toolbar.DateRange.To;
+			rangeMode = Host.Settings.Period.Period;
+			rangeStart = Host.Settings.Period.StartDate;
+			rangeEnd = Host.Settings.Period.EndDate;
 
 			// Running totals reset on each refresh, since SumAmounts adds into them for every row.
 			TotalSpend = TotalReceive = 0;
 			decimal ignored;
 			// Group-by index 1 is "Category"; index 0, the empty entry, lists rows ungrouped.
-			if(Host.Toolbar.GroupBy.SelectedIndex == 1)
+			if(Host.Settings.GroupBy.GroupIndex == 1)
 				AddGroupedRows();
 			else
 				SumAmounts(out ignored, out ignored);
 
-			int categoryColumn = ReportList.Columns.IndexOfField("+CAT");
+			int categoryColumn = ReportList.Columns.FindIndexByTitle("+CAT");
 			// When grouped by category the category column is hidden, since the group header
 			// already names it.
-			ReportList.Columns[categoryColumn].SetVisible(Host.Toolbar.GroupBy.SelectedIndex != 1);
+			ReportList.Columns[categoryColumn].Visible = Host.Settings.GroupBy.GroupIndex != 1;
 
+			UpdateChart();
 			ReportList.Refresh();
 		}
 
@@ -127,10 +133,10 @@ namespace torveTec.PFO2
 				string filter;
 
 				// Group id -2 collects transactions with no category; -1 is captioned as split.
-				if (group.Id == -2) {
+				if (group.Order == -2) {
 					filter = string.Format("CAT IS NULL AND {0}", Criteria);
 				} else {
-					filter = string.Format("CAT = {0} AND {1}", group.Id, Criteria);
+					filter = string.Format("CAT = {0} AND {1}", group.Order, Criteria);
 				}
 
 				// Each group narrows the shared view; the plain Criteria filter is only set back
@@ -141,16 +147,16 @@ namespace torveTec.PFO2
 				receive = zero;
 				spend = zero;
 
-				Host.Toolbar.Progress.Maximum = View.Count;
+				Host.Progress.BusyBar.Maximum = View.Count;
 
 				if (View.Count > 0) {
-					Host.Toolbar.ReportProgress(group.Id);
+					Host.Progress.AdvanceProgress(group.Order);
 
-					string caption = group.Id == -2 ? CaptionText.Uncategorized : group.Id == -1 ? CaptionText.Split : group.Name;
+					string caption = group.Order == -2 ? Localizer.UncategorisedLabel : group.Order == -1 ? Localizer.SplitLabel : group.Text;
 					// Item ids -1 and -2 mark header and subtotal rows; real transaction ids are
 					// never negative here.
 					AmountCategory item = new AmountCategory(-1, caption);
-					item.SetLevel(BaseForm.ItemLevel.Group);
+					item.Kind = RowFlags.SkipItem;
 					ReportList.Items.Add(item);
 
 					// SumAmounts adds the transaction rows, so they land between the header and
@@ -158,10 +164,10 @@ namespace torveTec.PFO2
 					SumAmounts(out spend, out receive);
 
 					item = new AmountCategory(-2, "", spend, receive);
-					item.SetLevel(BaseForm.ItemLevel.Group);
+					item.Kind = RowFlags.SkipItem;
 					ReportList.Items.Add(item);
 
-					Host.Toolbar.Progress.PerformStep();
+					Host.Progress.BusyBar.PerformStep();
 
 				}
 			}
@@ -172,7 +178,7 @@ namespace torveTec.PFO2
 			decimal received = 0;
 
 			foreach(DataRowView rowView in View) {
-				Ledger.TransactionRow2 transaction = rowView.Row as Ledger.TransactionRow2;
+				Ledger.SummaryRow transaction = rowView.Row as Ledger.SummaryRow;
 
 				ReportList.Items.Add(new AmountCategory(transaction.Id));
 
@@ -186,7 +192,7 @@ namespace torveTec.PFO2
 					spent += System.Math.Abs(transaction.Amount);
 				}
 
-				Host.Toolbar.Progress.PerformStep();
+				Host.Progress.BusyBar.PerformStep();
 			}
 
 			spend = spent;
@@ -201,7 +207,7 @@ namespace torveTec.PFO2
 			ArrayList groups = new ArrayList();
 
 			foreach(AmountCategory item in ReportList.Items) {
-				Ledger.TransactionRow2 transaction = Grid.Transactions.FindById(item.Id);
+				Ledger.SummaryRow transaction = Grid.Trans.FindById(item.Id);
 
 				string categoryText = GetCategoryText(transaction);
 
@@ -209,12 +215,12 @@ namespace torveTec.PFO2
 				groups.Add(new CategoryGroup(categoryText, transaction.Id));
 			}
 
-			groups.Sort(new DateComparer());
+			groups.Sort(new SortItemComparer());
 
-			ReportList.ClearItems();
+			ReportList.Items.Clear();
 
 			foreach (CategoryGroup group in groups) {
-				AmountCategory item = new AmountCategory(group.Id);
+				AmountCategory item = new AmountCategory(group.Order);
 				ReportList.Items.Add(item);
 			}
 
@@ -226,11 +232,11 @@ namespace torveTec.PFO2
 				// The first line is 1, ahead of the picker values in a fixed order that
 				// ApplyGroupBy reads back.
 				writer.WriteLine(1);
-				writer.WriteLine(Host.Toolbar.AccountPicker.GetValueText());
-				writer.WriteLine(Host.Toolbar.CategoryPicker.GetValueText());
-				writer.WriteLine(Host.Toolbar.PeriodPicker.GetValueText());
-				writer.WriteLine(Host.Toolbar.SearchBox.GetText());
-				writer.WriteLine(Host.Toolbar.TypePicker.GetValueText());
+				writer.WriteLine(Host.Settings.Accounts.GetValueText());
+				writer.WriteLine(Host.Settings.Categories.GetValueText());
+				writer.WriteLine(Host.Settings.Period.GetValueText());
+				writer.WriteLine(Host.Settings.GroupBy.GetGroupText());
+				writer.WriteLine(Host.Settings.Tags.GetValueText());
 			}
 		}
 
@@ -240,33 +246,33 @@ namespace torveTec.PFO2
 		/// those pickers as they are.
 		/// </summary>
 		protected override void ApplyGroupBy(ArrayList values) {
-			Host.Toolbar.AccountPicker.SetValueText(values[0] as string);
+			Host.Settings.Accounts.LoadValueText(values[0] as string);
 
-			if (values.Count > 1) Host.Toolbar.CategoryPicker.SetValueText(values[1] as string);
-			if (values.Count > 2) Host.Toolbar.PeriodPicker.SetValueText(values[2] as string);
-			if (values.Count > 3) Host.Toolbar.SearchBox.SetText(values[3] as string);
-			if (values.Count > 4) Host.Toolbar.TypePicker.SetValueText(values[4] as string);
+			if (values.Count > 1) Host.Settings.Categories.LoadValueText(values[1] as string);
+			if (values.Count > 2) Host.Settings.Period.LoadValueText(values[2] as string);
+			if (values.Count > 3) Host.Settings.GroupBy.SetGroupIndexFromText(values[3] as string);
+			if (values.Count > 4) Host.Settings.Tags.LoadValueText(values[4] as string);
 		}
 
 		private void UpdateChart() {
 			ArrayList slices = new ArrayList();
 
 			string caption = "";
-			BaseForm.BaseForm slice;
+			PieSlice slice;
 
 			// Every subtotal row (-2) takes its caption from the last header row (-1) before it.
 			foreach (AmountCategory item in ReportList.Items) {
 				if (item.Id == -1) {
-					caption = item.GetText();
+					caption = item.Text;
 				}
 
 				if (item.Id == -2) {
-					slice = new BaseForm.BaseForm(caption, (double)(item.GetAmount() - item.GetBaseAmount()));
+					slice = new PieSlice(caption, (double)(item.Amount - ((CategoryBase)item).Amount));
 					slices.Add(slice);
 				}
 			}
 
-			Host.Toolbar.Chart.SetData(slices);
+			Host.Progress.Chart.LoadSlices(slices);
 		}
 
 		protected override void DrawItem(DrawItemEventArgs e) {
@@ -274,8 +280,8 @@ namespace torveTec.PFO2
 			Rectangle bounds = Rectangle.Empty;
 			Color textColor;
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
-				textColor = ReportList.SelectionForeColor;
-				TextBrush.Color = ReportList.SelectionBackColor;
+				textColor = SystemColors.HighlightText;
+				TextBrush.Color = ReportList.ListSelectedRowColor;
 				e.Graphics.FillRectangle(TextBrush, e.Bounds);
 			} else {
 				textColor = ReportList.ForeColor;
@@ -283,7 +289,7 @@ namespace torveTec.PFO2
 			}
 
 			AmountCategory item = ReportList.Items[e.Index] as AmountCategory;
-			Ledger.TransactionRow2 transaction = Grid.Transactions.FindById(item.Id);
+			Ledger.SummaryRow transaction = Grid.Trans.FindById(item.Id);
 
 			string amountText;
 			// Negative ids are header or subtotal rows and have no transaction of their own.
@@ -292,70 +298,70 @@ namespace torveTec.PFO2
 				if (item.Id == -1) {
 					bounds = e.Bounds;
 					// Headers span the full width of all columns, not just one cell.
-					bounds.Width = ReportList.TotalWidth;
+					bounds.Width = ReportList.ColumnsWidth;
 					
 					CellFormat.Alignment = StringAlignment.Near;
 
 					e.Graphics.FillRectangle(Brushes.WhiteSmoke, bounds);
-					e.Graphics.DrawString(item.GetText().ToUpper(), ReportList.Font, TextBrush, bounds, CellFormat);
+					e.Graphics.DrawString(item.Text.ToUpper(), ReportList.Font, TextBrush, bounds, CellFormat);
 					
 					bounds.Height -= 1;
 					e.Graphics.DrawRectangle(Pens.Gray, bounds);
 				} else {
 					CellFormat.Alignment = StringAlignment.Near;
 					// Bounds is still empty here, so this text has no area to draw in.
-					e.Graphics.DrawString(item.GetText().ToUpper(), ReportList.Font, TextBrush, bounds, CellFormat);
+					e.Graphics.DrawString(item.Text.ToUpper(), ReportList.Font, TextBrush, bounds, CellFormat);
 
 					CellFormat.Alignment = StringAlignment.Far;
 
-					bounds = ReportList.GetColumnBounds(ReportList.Columns.IndexOfCaption("Spend"), e.Bounds);
+					bounds = ReportList.CalculateColumnRect(ReportList.Columns.FindIndexByText("Spend"), e.Bounds);
 					// The subtotal's Spend cell shows the base amount and the Receive cell the
 					// amount, both in brackets.
-					amountText = string.Format("[{0}]", item.GetBaseAmount().ToString("F"));
+					amountText = string.Format("[{0}]", ((CategoryBase)item).Amount.ToString("F"));
 					e.Graphics.DrawString(amountText, ReportList.Font, TextBrush, bounds, CellFormat);
 
-					bounds = ReportList.GetColumnBounds(ReportList.Columns.IndexOfCaption("Receive"), e.Bounds);
-					amountText = string.Format("[{0}]", item.GetAmount().ToString("F"));
+					bounds = ReportList.CalculateColumnRect(ReportList.Columns.FindIndexByText("Receive"), e.Bounds);
+					amountText = string.Format("[{0}]", item.Amount.ToString("F"));
 					e.Graphics.DrawString(amountText, ReportList.Font, TextBrush, bounds, CellFormat);
 				}
 			} else {
 				for (int column = 0; column < ReportList.Columns.Count; column++) {
-					BaseForm.ColumnDefinition definition = ReportList.Columns[column];
+					ColumnHeaderButton definition = ReportList.Columns[column];
 					
 					if(definition.Visible) {
-						bounds = ReportList.GetColumnBounds(column, e.Bounds);
+						bounds = ReportList.CalculateColumnRect(column, e.Bounds);
 						CellFormat.Alignment = StringAlignment.Far;
 	
-						if (column == ReportList.Columns.IndexOfCaption("Spend")) {
+						if (column == ReportList.Columns.FindIndexByText("Spend")) {
 							// Zero shows under Spend as 0.00 and Receive stays blank, matching how
 							// SumAmounts counts it.
 							text = transaction.Amount > 0 ? "" : Math.Abs(transaction.Amount).ToString("F");
 							e.Graphics.DrawString(text, ReportList.Font, TextBrush, bounds, CellFormat);
-						} else if(column == ReportList.Columns.IndexOfCaption("Receive")) {
+						} else if(column == ReportList.Columns.FindIndexByText("Receive")) {
 							text = transaction.Amount < 0 ? "" : transaction.Amount.ToString("F");
 							e.Graphics.DrawString(text, ReportList.Font, TextBrush, bounds, CellFormat);
-						} else if(column == ReportList.Columns.IndexOfField("+CAT")) {
+						} else if(column == ReportList.Columns.FindIndexByTitle("+CAT")) {
 							CellFormat.Alignment = StringAlignment.Near;
 							e.Graphics.DrawString(GetCategoryText(transaction), ReportList.Font, TextBrush, bounds, CellFormat);
 						} else {
-							DrawCell(definition.FieldName, transaction, bounds, e.Graphics, textColor);
+							DrawCell(definition.Title, transaction, bounds, e.Graphics, textColor);
 						}
 					}
 				}
 			}
 		}
 
-		private string GetCategoryText(Ledger.TransactionRow2 transaction) {
+		private string GetCategoryText(Ledger.SummaryRow transaction) {
 			string text = "";
 
 			if (transaction.IsCategoryNull()) {
 				text = "";
-			} else if(transaction.CategoryId == -1) {
-				text = CaptionText.Split;
+			} else if(transaction.Category == -1) {
+				text = Localizer.SplitLabel;
 			} else {
-				Ledger.CategoryItem category = Grid.Categories.FindById(transaction.CategoryId);
+				Ledger.AccountRow category = Grid.Category.FindById(transaction.Category);
 				if(category != null) {
-					Ledger.CategoryItem parent = Grid.Categories.FindById(category.ParentId);
+					Ledger.AccountRow parent = Grid.Category.FindById(category.ParentId);
 					// Shown as "Parent:Child" when a parent exists, else just the category name;
 					// unknown ids give an empty string.
 					text = string.Format("{0}{1}{2}", parent != null ? parent.Name : "", parent != null ? ":" : "", category.Name);
@@ -367,9 +373,9 @@ namespace torveTec.PFO2
 
 		protected override void PaintGrid(PaintEventArgs e)
 		{
-			e.Graphics.Clear(ReportList.ItemPanel.BackColor);
+			e.Graphics.Clear(ReportList.Footer.BackColor);
 
-			DrawTotals(e.Graphics, ReportList.ItemPanel.ClientRectangle);
+			DrawTotals(e.Graphics, ReportList.Footer.ClientRectangle);
 
 			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, ReportList.Width, 0);
 
@@ -378,8 +384,8 @@ namespace torveTec.PFO2
 		private void DrawTotals(Graphics graphics, Rectangle bounds)
 		{
 			CellFormat.Alignment = StringAlignment.Far;
-			Rectangle cell = ReportList.GetColumnBounds(ReportList.Columns.IndexOfCaption("Spend"), bounds);
-			cell.X += ReportList.ItemPanel.AutoScrollPosition.X;
+			Rectangle cell = ReportList.CalculateColumnRect(ReportList.Columns.FindIndexByText("Spend"), bounds);
+			cell.X += ReportList.Footer.AutoScrollPosition.X;
 
 			decimal total;
 			total = Math.Abs(TotalSpend);
@@ -387,8 +393,8 @@ namespace torveTec.PFO2
 			string text = total != 0 ? total.ToString("F") : "";
 			graphics.DrawString(text, ReportList.Font, TextBrush, cell, CellFormat);
 
-			cell = ReportList.GetColumnBounds(ReportList.Columns.IndexOfCaption("Receive"), bounds);
-			cell.X += ReportList.ItemPanel.AutoScrollPosition.X;
+			cell = ReportList.CalculateColumnRect(ReportList.Columns.FindIndexByText("Receive"), bounds);
+			cell.X += ReportList.Footer.AutoScrollPosition.X;
 
 			total = Math.Abs(TotalReceive);
 			text = total != 0 ? total.ToString("F") : "";
@@ -403,7 +409,7 @@ namespace torveTec.PFO2
 		protected override string GetReportTitle() {
 			string title = string.Format("Transaction List for {0}", selectedName);
 			// The title adds the date range on a second line unless the range is All.
-			if (rangeMode != DateRangeMode.All)
+			if (rangeMode != PeriodPreset.None)
 				title = string.Format("{0}\n{1} - {2}", title, rangeStart.ToShortDateString(), rangeEnd.ToShortDateString());
 
 			return title;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
+using App.Drawing;
+using AmountCategory = torveTec.PFO2.DetailedRecord;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
@@ -35,14 +38,14 @@ namespace torveTec.PFO2
             base.ConfigureGrid();           // Reset grid
 
             // Further customization
-            this.Host.Toolbar.ShowCriteria(false);      // Hide criteria
-            ((ReportPickerBase)this.Host.Toolbar.AccountFilter).IsSelected = true;
-            this.Host.Toolbar.DateFilter.IsSelected = true;
-            ((ReportPickerBase)this.Host.Toolbar.CategoryFilter).IsSelected = true;
-            this.Host.Toolbar.PayeeFilter.IsSelected = false;
-            this.Host.Toolbar.MemoFilter.IsSelected = false;
-            this.Host.Toolbar.GroupBy.Active = false;
-            this.Host.Toolbar.AmountFilter.IsSelected = false;
+            this.Host.Settings.ResetPickers();      // Hide criteria
+            ((ReportPickerBase)this.Host.Settings.Accounts).IsSelected = true;
+            this.Host.Settings.Accounts.IsSelected = true;
+            ((ReportPickerBase)this.Host.Settings.Period).IsSelected = true;
+            this.Host.Settings.Categories.IsSelected = false;
+            this.Host.Settings.Options.IsSelected = false;
+            this.Host.Settings.GroupBy.Active = false;
+            this.Host.Settings.Tags.IsSelected = false;
         }
 
         /// <summary>
@@ -53,17 +56,17 @@ namespace torveTec.PFO2
             // Base functionality
             this.ApplyToolbarState(false);
             // Rows are cleared on every refresh; RefreshRows adds them again from the view.
-            this.Host.ClearRows();
+            this.ReportList.Items.Clear();
 
             // Set up columns and data once
             if (!titleSet)
             {
-                this.Host.Columns.Clear();   // Remove all columns
+                this.ReportList.Columns.Clear();   // Remove all columns
                 // Column order is fixed: DrawItem reads bounds by index 0 to 5 in this order.
-                BaseForm.ColumnDefinition[] fields =
+                ColumnHeaderButton[] fields =
                  {
                     // Date
-                    new BaseForm.ColumnDefinition(
+                    new ColumnHeaderButton(
                     "TRDATE",                   // Field name
                     "Date",                     // Column text
                     false,
@@ -73,7 +76,7 @@ namespace torveTec.PFO2
                     StringAlignment.Far),       // Text alignment
 
                     // Type
-                    new BaseForm.ColumnDefinition(
+                    new ColumnHeaderButton(
                     "TRTYPE",                   // Field name
                     "Type",                     // Column text
                     false,
@@ -83,7 +86,7 @@ namespace torveTec.PFO2
                     StringAlignment.Center),       // Text alignment
 
                     // Description
-                    new BaseForm.ColumnDefinition(
+                    new ColumnHeaderButton(
                     "DESCRIPTION",              // Row field name
                     "Description",              // Column text
                     false,
@@ -93,7 +96,7 @@ namespace torveTec.PFO2
                     StringAlignment.Near),       // Text alignment
 
                     // Quantity
-                    new BaseForm.ColumnDefinition(
+                    new ColumnHeaderButton(
                     "QTY",                      // Field name for this column
                     "Qty",                      // Column text
                     false,
@@ -103,7 +106,7 @@ namespace torveTec.PFO2
                     StringAlignment.Far),       // Text alignment
 
                     // Unit price
-                    new BaseForm.ColumnDefinition(
+                    new ColumnHeaderButton(
                     "PRICE",                    // Field name for this column
                     "Unit Price",               // Column text
                     false,
@@ -113,7 +116,7 @@ namespace torveTec.PFO2
                     StringAlignment.Far),       // Text alignment
 
                     // Value
-                    new BaseForm.ColumnDefinition(
+                    new ColumnHeaderButton(
                     "trvalue",                     // Row field name
                     "Value",                    // Column text
                     false,
@@ -123,11 +126,11 @@ namespace torveTec.PFO2
                     StringAlignment.Far),       // Text alignment
                 };
 
-                this.Host.Columns.AddRange(fields);
+                this.ReportList.Columns.AddRange(fields);
 
                 // Initialize data..should be invoked once
                 this.View = new DataView(
-                    this.Grid.Transactions,
+                    this.Grid.Itrans,
                     "",
                     "TRDATE",
                     DataViewRowState.CurrentRows);
@@ -136,7 +139,7 @@ namespace torveTec.PFO2
             }
 
             // Perform filtering..revert back if not possible
-            this.Host.Toolbar.SetStatus("");
+            this.Host.Settings.Message = "";
             try
             {
                 // A bad criteria string keeps the previous filter and only shows a status message.
@@ -145,7 +148,7 @@ namespace torveTec.PFO2
             catch (System.Exception)
             {
                 // Report invalid criteria
-                this.Host.Toolbar.SetStatus("Error : Please check your criteria");
+                this.Host.Settings.Message = "Error : Please check your criteria";
             }
         }
 
@@ -155,18 +158,18 @@ namespace torveTec.PFO2
             base.RefreshRows();
 
             // Extended functionality
-            this.Host.Toolbar.Progress.Maximum = this.View.Count;                // Max step value
-            cardId = this.Host.Toolbar.AccountSelector.SelectedId;
+            this.Host.Progress.BusyBar.Maximum = this.View.Count;                // Max step value
+            cardId = this.Host.Settings.Accounts.AccountId;
 
-            Ledger.TransactionRow entry;
+            Ledger.ItransRow entry;
             AmountCategory item;
 
             foreach (DataRowView currentItem in this.View)
             {
-                entry = currentItem.Row as Ledger.TransactionRow;
+                entry = currentItem.Row as Ledger.ItransRow;
                 item = new AmountCategory(entry.Id);
-                this.Host.Rows.Add(item);              // Add to collection
-                this.Host.Toolbar.Progress.PerformStep();       // Update progress bar
+                this.ReportList.Items.Add(item);              // Add to collection
+                this.Host.Progress.BusyBar.PerformStep();       // Update progress bar
             }
             ((Control)this.Host).Refresh();
         }
@@ -179,16 +182,16 @@ namespace torveTec.PFO2
                 // First line is the file version; readers expect the two picker values on the next
                 // two lines.
                 fp.WriteLine(5);           // File version
-                fp.WriteLine(this.Host.Toolbar.PrimaryPicker.GetValueText());
-                fp.WriteLine(this.Host.Toolbar.SecondaryPicker.GetValueText());
+                fp.WriteLine(this.Host.Settings.Accounts.GetValueText());
+                fp.WriteLine(this.Host.Settings.Period.GetValueText());
             }
         }
 
         protected override void ApplyGroupBy(System.Collections.ArrayList state)
         {
             // Saved state must hold at least two entries, in the order written by SaveToFile.
-            this.Host.Toolbar.PrimaryPicker.SetValueText(state[0] as string);
-            this.Host.Toolbar.SecondaryPicker.SetValueText(state[1] as string);
+            this.Host.Settings.Accounts.LoadValueText(state[0] as string);
+            this.Host.Settings.Period.LoadValueText(state[1] as string);
         }
 
         protected override void DrawItem(DrawItemEventArgs e)
@@ -197,10 +200,10 @@ namespace torveTec.PFO2
             Color foreColor;
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
-                foreColor = this.Host.SelectionForeColor;                            // Paint selection color
+                foreColor = SystemColors.HighlightText;                            // Paint selection color
                 // Text brush is used for the background fill here; its color is reset to the text
                 // color before any text is drawn.
-                this.TextBrush.Color = this.Host.SelectionBackColor;
+                this.TextBrush.Color = this.ReportList.ListSelectedRowColor;
                 e.Graphics.FillRectangle(this.TextBrush, e.Bounds);
             }
             else
@@ -209,15 +212,15 @@ namespace torveTec.PFO2
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
             }
             decimal f;
-            AmountCategory currentRow = this.Host.Rows[e.Index] as AmountCategory;
+            AmountCategory currentRow = this.ReportList.Items[e.Index] as AmountCategory;
             // Each row holds only a transaction id; the transaction is looked up again on every
             // draw.
-            Ledger.TransactionRow entry = this.Grid.Transactions.FindById(currentRow.Id);
+            Ledger.ItransRow entry = this.Grid.Itrans.FindById(currentRow.Id);
             this.TextBrush.Color = foreColor;
 
             // DueDate right aligned
             this.CellFormat.Alignment = StringAlignment.Far;
-            rectDraw = this.Host.GetColumnBounds(0, e.Bounds);
+            rectDraw = this.ReportList.CalculateColumnRect(0, e.Bounds);
             e.Graphics.DrawString(
                 entry.TrDate.ToShortDateString(),
                 this.Host.Font,
@@ -227,7 +230,7 @@ namespace torveTec.PFO2
 
             // Type centered
             this.CellFormat.Alignment = StringAlignment.Center;
-            rectDraw = this.Host.GetColumnBounds(1, e.Bounds);
+            rectDraw = this.ReportList.CalculateColumnRect(1, e.Bounds);
             e.Graphics.DrawString(
                 Enum.GetName(typeof(TransactionType), entry.TrType),
                 this.Host.Font,
@@ -237,7 +240,7 @@ namespace torveTec.PFO2
 
             // Description left aligned
             this.CellFormat.Alignment = StringAlignment.Near;
-            rectDraw = this.Host.GetColumnBounds(2, e.Bounds);
+            rectDraw = this.ReportList.CalculateColumnRect(2, e.Bounds);
             e.Graphics.DrawString(
                 entry.Description,
                 this.Host.Font,
@@ -249,7 +252,7 @@ namespace torveTec.PFO2
             this.CellFormat.Alignment = StringAlignment.Far;
             if (!entry.IsQtyNull())
             {
-                rectDraw = this.Host.GetColumnBounds(3, e.Bounds);
+                rectDraw = this.ReportList.CalculateColumnRect(3, e.Bounds);
                 // Quantity is shown without sign; "#,#" prints nothing for a zero quantity.
                 f = Math.Abs(entry.Qty);
                 e.Graphics.DrawString(
@@ -263,7 +266,7 @@ namespace torveTec.PFO2
             // Unit price display if exists..right aligned
             if (!entry.IsPriceNull())
             {
-                rectDraw = this.Host.GetColumnBounds(4, e.Bounds);
+                rectDraw = this.ReportList.CalculateColumnRect(4, e.Bounds);
                 f = entry.Price;
                 e.Graphics.DrawString(
                     f.ToString("#,0.00####"),
@@ -274,7 +277,7 @@ namespace torveTec.PFO2
             }
 
             // Value of transaction
-            rectDraw = this.Host.GetColumnBounds(5, e.Bounds);
+            rectDraw = this.ReportList.CalculateColumnRect(5, e.Bounds);
             f = entry.TrValue;
             e.Graphics.DrawString(
                 f.ToString("N"),

@@ -2,6 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
+using Borders;
+using ShadowDialogs;
+using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
 {
@@ -45,7 +48,7 @@ namespace torveTec.PFO2
 
             // A click on the group panel or label moves focus to the button so the whole area acts
             // as one control.
-            kc.MouseDown += new MouseEventHandler(OnPickAreaMouseDown);
+            mainHeaderBar1.MouseDown += new MouseEventHandler(OnPickAreaMouseDown);
             label.MouseDown += new MouseEventHandler(OnPickAreaMouseDown);
             pickButton.Click += new EventHandler(OnPickButtonClick);
         }
@@ -64,7 +67,7 @@ namespace torveTec.PFO2
         {
             base.OnLoad(e);
             // The button takes its caption from the group panel once the control is loaded.
-            pickButton.Text = kc.A();
+            pickButton.Text = mainHeaderBar1.Caption();
         }
 
         /// <summary>
@@ -146,33 +149,33 @@ namespace torveTec.PFO2
 
         private void InitializeComponent()
         {
-            kc = new BaseForm.GroupPanel();
+            mainHeaderBar1 = new TitledGroupBox();
             label = new Label();
             pickButton = new ComboStyleButton();
-            kc.SuspendLayout();
+            mainHeaderBar1.SuspendLayout();
             SuspendLayout();
             // 
             // wdGroupBox2
             // 
-            kc.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            kc.A(ContentAlignment.MiddleCenter);
-            kc.A(SystemColors.ActiveBorder);
-            kc.A("Z");
-            kc.Controls.Add(pickButton);
-            kc.Controls.Add(label);
-            kc.A(DateComparer.GroupBoxStyle.RoundedHeader);
-            kc.ForeColor = SystemColors.ControlText;
-            kc.A(45f);
-            kc.a(Color.White);
-            kc.B(SystemColors.Control);
-            kc.a(true);
-            kc.Location = new Point(2, 0);
-            kc.Name = "wdGroupBox2";
-            kc.Size = new Size(246, 40);
-            kc.TabIndex = 0;
-            kc.TabStop = true;
-            kc.A(HorizontalAlignment.Left);
-            kc.A(true);
+            mainHeaderBar1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            mainHeaderBar1.SetImageAlignment(ContentAlignment.MiddleCenter);
+            mainHeaderBar1.SetBorderColor(SystemColors.ActiveBorder);
+            mainHeaderBar1.SetCaption("Z");
+            mainHeaderBar1.Controls.Add(pickButton);
+            mainHeaderBar1.Controls.Add(label);
+            mainHeaderBar1.SetEdges(BorderEdges.Top);
+            mainHeaderBar1.ForeColor = SystemColors.ControlText;
+            mainHeaderBar1.SetGradientAngle(45f);
+            mainHeaderBar1.SetGradientStartColor(Color.White);
+            mainHeaderBar1.SetGradientEndColor(SystemColors.Control);
+            mainHeaderBar1.SetFillBackground(true);
+            mainHeaderBar1.Location = new Point(2, 0);
+            mainHeaderBar1.Name = "wdGroupBox2";
+            mainHeaderBar1.Size = new Size(246, 40);
+            mainHeaderBar1.TabIndex = 0;
+            mainHeaderBar1.TabStop = true;
+            mainHeaderBar1.SetCaptionAlignment(HorizontalAlignment.Left);
+            mainHeaderBar1.SetRoundCorners(true);
             // 
             // label1
             // 
@@ -199,10 +202,10 @@ namespace torveTec.PFO2
             // 
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
-            Controls.Add(kc);
+            Controls.Add(mainHeaderBar1);
             Name = "RptPickerBase";
             Size = new Size(250, 41);
-            kc.ResumeLayout(false);
+            mainHeaderBar1.ResumeLayout(false);
             ResumeLayout(false);
         }
     }
@@ -236,10 +239,10 @@ namespace torveTec.PFO2
 
         private void InitializeComponent()
         {
-            kc.SuspendLayout();
+            mainHeaderBar1.SuspendLayout();
             SuspendLayout();
-            kc.A("&Account");
-            kc.TabIndex = 0;
+            mainHeaderBar1.SetCaption("&Account");
+            mainHeaderBar1.TabIndex = 0;
             pickButton.TabIndex = 0;
             // 
             // RptPickerAccount
@@ -247,7 +250,7 @@ namespace torveTec.PFO2
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
             Name = "RptPickerAccount";
-            kc.ResumeLayout(false);
+            mainHeaderBar1.ResumeLayout(false);
             ResumeLayout(false);
         }
 
@@ -279,7 +282,7 @@ namespace torveTec.PFO2
             // hidden.
             accountId = bg.GetSelectedId();
 
-            SetDisplayText(bg.A());
+            SetDisplayText(bg.GetSelectedName());
 
             base.OnPickClicked();
         }
@@ -313,10 +316,10 @@ namespace torveTec.PFO2
             // is reset to -1.
             int.TryParse(data, out accountId);
 
-            Ledger.AccountRow temp = DataSource.A().a(accountId);
+            CategorySelection.TransactionRow temp = DataSource.Accounts.FindById(accountId);
             if (temp != null)
             {
-                SetDisplayText(temp.A());
+                SetDisplayText(temp.Name);
             }
             else
             {
