@@ -6,7 +6,7 @@ namespace torveTec.PFO2 {
     using System.Windows.Forms;
     using System.ComponentModel;
     using System.Globalization;
-    using torveTec.Tabs;
+    using Charts;
     
     public partial class PieChartForm : Form {
         private const string m_UNCATEGORISED = "UnCategorised";
@@ -43,31 +43,31 @@ namespace torveTec.PFO2 {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PieChartForm));
-            this.wdPieChart2D1 = new global::BaseForm.PieChart();
+            this.wdPieChart2D1 = new PieChart();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
             // 
             // wdPieChart2D1
             // 
             this.wdPieChart2D1.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
-            this.wdPieChart2D1.BackColor1 = System.Drawing.Color.White;
+            this.wdPieChart2D1.BackgroundAccent = System.Drawing.Color.White;
             this.wdPieChart2D1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.wdPieChart2D1.ChartPadding = new System.Windows.Forms.Padding(3);
-            this.wdPieChart2D1.HighlightSelected = true;
-            this.wdPieChart2D1.HighlightWidth = 1;
-            this.wdPieChart2D1.HoverIndex = 0;
+            this.wdPieChart2D1.CanvasMargin = new System.Windows.Forms.Padding(3);
+            this.wdPieChart2D1.AutoResize = true;
+            this.wdPieChart2D1.HiddenImageIndex = 1;
+            this.wdPieChart2D1.ShownImageIndex = 0;
             this.wdPieChart2D1.ImageList = this.imageList1;
-            this.wdPieChart2D1.LegendMargin = 2;
+            this.wdPieChart2D1.InnerMargin = 2;
             this.wdPieChart2D1.Location = new System.Drawing.Point(5, 5);
             this.wdPieChart2D1.Name = "wdPieChart2D1";
             this.wdPieChart2D1.Size = new System.Drawing.Size(360, 198);
-            this.wdPieChart2D1.OutLineColor = System.Drawing.Color.Gray;
-            this.wdPieChart2D1.Slices = ((System.Collections.ArrayList)(resources.GetObject("wdPieChart2D1.Slices")));
+            this.wdPieChart2D1.BorderColor = System.Drawing.Color.Gray;
+            this.wdPieChart2D1.Slices = new System.Collections.ArrayList();
             this.wdPieChart2D1.TabIndex = 0;
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "Open.png");
             this.imageList1.Images.SetKeyName(1, "Close.png");
@@ -140,19 +140,19 @@ namespace torveTec.PFO2 {
             }
         }
 
-        private void wdPieChart2D1_SliceClicked(object sender, global::BaseForm.AccountTotal e)
+        private void wdPieChart2D1_SliceClicked(object sender, SliceEventArgs e)
         {
             // Only left clicks drill down or back up.
             if (MouseButtons != MouseButtons.Left) return;
             // At category level a click on a slice opens its transactions; at either level, index
             // -1 (outside any slice) goes back to the category view.
-            if (IsDrillDown && e.Index != -1)
+            if (IsDrillDown && e.SliceIndex != -1)
             {
-                IntegerSetting appCat = m_dile[e.Index] as IntegerSetting;
+                IntegerSetting appCat = m_dile[e.SliceIndex] as IntegerSetting;
                 DrillDownData(appCat.GetStoredValue());
                 SetFormText(appCat.GetStoredValue());
             }
-            else if (e.Index == -1)
+            else if (e.SliceIndex == -1)
             {
                 ShowIncomeExpenseCategories();
                 // -3 brings the title back to the plain title once the level has changed.
@@ -160,18 +160,18 @@ namespace torveTec.PFO2 {
             }
         }
 
-        private void wdPieChart2D1_MouseOver(object sender, global::BaseForm.AccountTotal e)
+        private void wdPieChart2D1_MouseOver(object sender, SliceEventArgs e)
         {
             if (IsDrillDown)
             {
-                if (e.Index != -1)
+                if (e.SliceIndex != -1)
                     Cursor = Cursors.PanSouth;
                 else
                     Cursor = Cursors.Default;
             }
             else
             {
-                if (e.Index == -1)
+                if (e.SliceIndex == -1)
                     Cursor = Cursors.PanNorth;
                 else
                     Cursor = Cursors.Default;
@@ -201,7 +201,7 @@ namespace torveTec.PFO2 {
             }
             // One view is kept and its RowFilter is rewritten for each category, rather than
             // making a new view every time.
-            m_dataView = new DataView(m_pFODataSet.AccBalance, "", "TRDATE", DataViewRowState.CurrentRows);
+            m_dataView = new DataView(m_pFODataSet.Trans, "", "TRDATE", DataViewRowState.CurrentRows);
 
             ShowIncomeExpenseCategories();
         }
@@ -210,7 +210,7 @@ namespace torveTec.PFO2 {
         {
             IsDrillDown = true;
             GetIncomesExpensesSlices();
-            wdPieChart2D1.DataSlices = m_dile;
+            wdPieChart2D1.LoadSlices(m_dile);
             AutoSizeBox();
         }
 
@@ -218,7 +218,7 @@ namespace torveTec.PFO2 {
         {
             IsDrillDown = false;
             GetTransactionSlices(catID);
-            wdPieChart2D1.DataSlices = m_dile;
+            wdPieChart2D1.LoadSlices(m_dile);
             AutoSizeBox();
         }
 
@@ -242,9 +242,9 @@ namespace torveTec.PFO2 {
                     catName = m_SPLIT;
                 else
                 {
-                    // FindById returns null for an unknown ID, which would make row.NAME throw.
-                    CategorySelection.AccountRow row = m_pFODataSet.Categories.FindById(catId);
-                    catName = row.NAME;
+                    // FindById returns null for an unknown ID, which would make row.Name throw.
+                    CategorySelection.AccountRow row = m_pFODataSet.Category.FindById(catId);
+                    catName = row.Name;
                 }
 
                 Text = string.Format("{0} : {1}", m_title, catName);
@@ -275,7 +275,7 @@ namespace torveTec.PFO2 {
                 );
 
             // build Dataview signifying transaction level
-            DataView dv = new DataView(m_pFODataSet.AccBalance,
+            DataView dv = new DataView(m_pFODataSet.Trans,
                         df,
                         "TRDATE",
                         DataViewRowState.CurrentRows);
@@ -283,8 +283,8 @@ namespace torveTec.PFO2 {
             foreach (DataRowView view in dv)
             {
                 CategorySelection.SummaryRow row = view.Row as CategorySelection.SummaryRow;
-                global::BaseForm.BaseForm des = new global::BaseForm.BaseForm(string.Format("{1} {0}",
-                    row.DESCRIPTION, row.TRDATE.ToString("dd MMM")), Math.Abs((double)row.AMOUNT));
+                PieSlice des = new PieSlice(string.Format("{1} {0}",
+                    row.Description, row.TrDate.ToString("dd MMM")), Math.Abs((double)row.Amount));
                 m_dile.Add(des);
             }
 
@@ -293,7 +293,7 @@ namespace torveTec.PFO2 {
 
         private void GetIncomesExpensesSlices() {
             m_dile.Clear();
-            DataView dvAc = new DataView(m_pFODataSet.Categories,
+            DataView dvAc = new DataView(m_pFODataSet.Category,
                         "",
                         "NAME", //ordered by name
                         DataViewRowState.CurrentRows);
@@ -304,7 +304,7 @@ namespace torveTec.PFO2 {
             // built m_dile list from account list
             foreach (DataRowView view in dvAc) {
                 CategorySelection.AccountRow row = view.Row as CategorySelection.AccountRow;
-                GetIncomesExpensesSlices(row.ID, row.NAME);
+                GetIncomesExpensesSlices(row.Id, row.Name);
             }
 
             // The synthetic slices are added after the real categories: -2 for uncategorised and
@@ -330,7 +330,7 @@ namespace torveTec.PFO2 {
             string df =
             String.Format("AC_ID = {0} AND (TRDATE >= #{1}# AND TRDATE < #{2}#) AND {3} AND AMOUNT {4} 0 {5}",
                 AccountFilterID, MonthStart.Date.ToString(memberformatter), MonthEnd.Date.ToString(memberformatter),
-                catFilter, (ShowPartBalance) ? ">" : "<", m_owner.ActPickerDisplayer.FilterID //applie da filter
+                catFilter, (ShowPartBalance) ? ">" : "<", m_owner.CashPanel.FilterKey //applie da filter
                 );
 
             dvFilter.RowFilter = df;
@@ -341,7 +341,7 @@ namespace torveTec.PFO2 {
             foreach ( DataRowView view in m_dataView)
             {
                 CategorySelection.SummaryRow row = view.Row as CategorySelection.SummaryRow;
-                total += (double)row.AMOUNT;
+                total += (double)row.Amount;
             }
             {
                 // Categories whose total is zero get no slice, so slice indices do not match
