@@ -1,5 +1,7 @@
 namespace torveTec.PFO2
 {
+    using App.Drawing;
+
     partial class FilterControl
     {
         /// <summary> 
@@ -7,12 +9,14 @@ namespace torveTec.PFO2
         /// </summary>
         private System.ComponentModel.IContainer components;
 
-        private Support.ColumnDefinition fieldColumn;
-        private Support.ColumnDefinition operatorColumn;
-        private Support.ColumnDefinition valueColumn;
+        private ColumnHeaderButton fieldColumn;
+        private ColumnHeaderButton operatorColumn;
+        private ColumnHeaderButton valueColumn;
         private System.Windows.Forms.Button applyButton;
         private System.Windows.Forms.Button clearButton;
         private System.Windows.Forms.Panel buttonPanel;
+        private ListingControl criteriaTable;
+        private CategoryPicker2 categoryPicker;
 
         /// <summary> 
         /// Clean up any resources being used.
@@ -26,5 +30,78 @@ namespace torveTec.PFO2
             base.Dispose(disposing);
         }
 
+        private void InitializeComponent()
+        {
+            this.criteriaTable = new ListingControl();
+            this.fieldColumn = new ColumnHeaderButton("", "Field", false, true, false, 90, System.Drawing.StringAlignment.Near);
+            this.operatorColumn = new ColumnHeaderButton("", "Operator", false, true, false, 90, System.Drawing.StringAlignment.Near);
+            this.valueColumn = new ColumnHeaderButton("", "Value", false, true, false, 150, System.Drawing.StringAlignment.Near);
+            this.categoryPicker = new CategoryPicker2();
+            this.buttonPanel = new System.Windows.Forms.Panel();
+            this.applyButton = new System.Windows.Forms.Button();
+            this.clearButton = new System.Windows.Forms.Button();
+            this.buttonPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // criteriaTable
+            // 
+            this.criteriaTable.Columns.AddRange(new ColumnHeaderButton[] { this.fieldColumn, this.operatorColumn, this.valueColumn });
+            this.criteriaTable.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.criteriaTable.Name = "criteriaTable";
+            this.criteriaTable.TabIndex = 0;
+            // 
+            // buttonPanel
+            // 
+            this.buttonPanel.Controls.Add(this.applyButton);
+            this.buttonPanel.Controls.Add(this.clearButton);
+            this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.buttonPanel.Name = "buttonPanel";
+            this.buttonPanel.Size = new System.Drawing.Size(340, 32);
+            this.buttonPanel.TabIndex = 1;
+            this.applyButton.Location = new System.Drawing.Point(180, 4);
+            this.applyButton.Name = "applyButton";
+            this.applyButton.Size = new System.Drawing.Size(75, 23);
+            this.applyButton.TabIndex = 0;
+            this.applyButton.Text = "&Apply";
+            this.clearButton.Location = new System.Drawing.Point(260, 4);
+            this.clearButton.Name = "clearButton";
+            this.clearButton.Size = new System.Drawing.Size(75, 23);
+            this.clearButton.TabIndex = 1;
+            this.clearButton.Text = "&Clear";
+            // 
+            // FilterControl
+            // 
+            this.Controls.Add(this.criteriaTable);
+            this.Controls.Add(this.buttonPanel);
+            this.Name = "FilterControl";
+            this.Size = new System.Drawing.Size(340, 200);
+            this.buttonPanel.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// One row per criterion in the fixed order the filter builders read: description, category,
+        /// reference, amount, to date, from date; each with its operator list and value box.
+        /// </summary>
+        private void SetupCriteria()
+        {
+            string[] fields = { "Description", "Category", "Reference", "Amount", "To Date", "From Date" };
+            string[][] operators = { textOperators, categoryOperators, textOperators, amountOperators, dateOperators, dateOperators };
+            for (int row = 0; row < fields.Length; row++)
+            {
+                criteriaTable.Items.Add(new ItemBase(fields[row]));
+                System.Windows.Forms.Label label = new System.Windows.Forms.Label();
+                label.Text = fields[row];
+                System.Windows.Forms.ComboBox operatorBox = new System.Windows.Forms.ComboBox();
+                operatorBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+                operatorBox.Items.AddRange(operators[row]);
+                operatorBox.SelectedIndex = 0;
+                System.Windows.Forms.Control input = row == 1 ? (System.Windows.Forms.Control)categoryPicker
+                    : row >= 4 ? new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Short } : new System.Windows.Forms.TextBox();
+                criteriaTable.AddControl(label, 0, row);
+                criteriaTable.AddControl(operatorBox, 1, row);
+                criteriaTable.AddControl(input, 2, row);
+            }
+        }
     }
 }

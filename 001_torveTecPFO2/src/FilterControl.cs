@@ -40,9 +40,9 @@ namespace torveTec.PFO2
         {
 
             // Setting every operator back to the blank entry switches off every row.
-            for (int row = 0; row < criteriaTable.Rows.Count; row++)
+            for (int row = 0; row < criteriaTable.Items.Count; row++)
             {
-                var operatorBox = criteriaTable.GetControl(row, 1) as ComboBox;
+                var operatorBox = criteriaTable.GetControl(1, row) as ComboBox;
                 operatorBox.SelectedIndex = 0;
             }
             ledger.ResetView();
@@ -63,6 +63,7 @@ namespace torveTec.PFO2
         {
             ledger = ledgerControl;
             database = db;
+            categoryPicker.BindLedger(ref db);
         }
 
         private void ApplyFilter()
@@ -80,12 +81,12 @@ namespace torveTec.PFO2
         {
             StringBuilder filter = new StringBuilder();
             string clause = "";
-            for (int row = 0; row < criteriaTable.Rows.Count; row++)
+            for (int row = 0; row < criteriaTable.Items.Count; row++)
             {
-                ComboBox operatorBox = (ComboBox)criteriaTable.GetControl(row, 1);
+                ComboBox operatorBox = (ComboBox)criteriaTable.GetControl(1, row);
                 if (operatorBox.SelectedIndex >= 1)
                 {
-                    Control input = criteriaTable.GetControl(row, 2);
+                    Control input = criteriaTable.GetControl(2, row);
                     int mode = operatorBox.SelectedIndex;
                     // Rows have fixed meanings: 0 is description, 1 category, 2 reference and 3
                     // amount.
@@ -121,10 +122,10 @@ namespace torveTec.PFO2
             // inclusive range.
             for (int row = 4; row <= 5; row++)
             {
-                ComboBox operatorBox = (ComboBox)criteriaTable.GetControl(row, 1);
+                ComboBox operatorBox = (ComboBox)criteriaTable.GetControl(1, row);
                 if (operatorBox.SelectedIndex >= 1)
                 {
-                    Control input = criteriaTable.GetControl(row, 2);
+                    Control input = criteriaTable.GetControl(2, row);
                     int mode = operatorBox.SelectedIndex;
                     switch (row)
                     {
@@ -231,7 +232,7 @@ namespace torveTec.PFO2
             clause.Append(string.Format(" (CAT {0} {1}", op, categoryId));
             // Only direct children are added. Grandchildren are not.
             string childFilter = string.Format("PARENT_ID = {0}", categoryId);
-            DataView children = new DataView(database.Categories, childFilter, "", DataViewRowState.CurrentRows);
+            DataView children = new DataView(database.Category, childFilter, "", DataViewRowState.CurrentRows);
             foreach (DataRowView rowView in children)
             {
                 CategorySelection.AccountRow child = rowView.Row as CategorySelection.AccountRow;
