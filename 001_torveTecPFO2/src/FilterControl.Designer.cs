@@ -97,7 +97,7 @@ namespace torveTec.PFO2
                 operatorBox.Items.AddRange(operators[row]);
                 operatorBox.SelectedIndex = 0;
                 System.Windows.Forms.Control input = row == 1 ? (System.Windows.Forms.Control)categoryPicker
-                    : row >= 4 ? new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Short } : new System.Windows.Forms.TextBox();
+                    : row >= 4 ? (System.Windows.Forms.Control)new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Short } : new System.Windows.Forms.TextBox();
                 criteriaTable.AddControl(label, 0, row);
                 criteriaTable.AddControl(operatorBox, 1, row);
                 criteriaTable.AddControl(input, 2, row);

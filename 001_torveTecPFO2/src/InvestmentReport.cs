@@ -115,7 +115,7 @@ namespace torveTec.PFO2 {
 			// Cost is not reset here; it is passed by ref to GetTotals, which fills it.
 			totals.Value = totals.GainPercent = totals.Gain = totals.LatestGain = totals.GainPercent = 0;
 
-			PortfolioGrid portfolio = Host.MainWindow.InvestItemsPanel.Holdings;
+			PortfolioGrid portfolio = Host.MainWindow.ExpensesPanel;
 
 			// Value comes from the account tree's balance for -2, not from summing the drawn rows,
 			// so it can differ from the visible values.
@@ -151,12 +151,12 @@ namespace torveTec.PFO2 {
 			bounds = ReportList.CalculateColumnRect(0, e.Bounds);
 			e.Graphics.DrawString(account.Name, ReportList.Font, TextBrush, bounds, CellFormat);
 
-			Host.MainWindow.InvestItemsPanel.Holdings.GetHoldings(account.Id, out quantity, out cost);
+			Host.MainWindow.ExpensesPanel.GetHoldings(account.Id, out quantity, out cost);
 			// Quotes and rates are asked for as of tomorrow, so a quote dated today is included.
 			quoteDate = DateTime.Today.AddDays(1);
-			price = Host.MainWindow.InvestItemsPanel.Holdings.GetPrice(account.Id, quoteDate, out latestCost);
+			price = Host.MainWindow.ExpensesPanel.GetPrice(account.Id, quoteDate, out latestCost);
 
-			rate = Host.MainWindow.InvestItemsPanel.Holdings.GetQuantity(quoteDate, account.Id);
+			rate = Host.MainWindow.ExpensesPanel.GetQuantity(quoteDate, account.Id);
 
 			CellFormat.Alignment = StringAlignment.Far;
 			bounds = GetCellBounds(1, e.Bounds);
@@ -186,7 +186,7 @@ namespace torveTec.PFO2 {
 			e.Graphics.DrawString(amount.ToString("N"), ReportList.Font, TextBrush, bounds, CellFormat);
 
 			decimal marketValue = quantity * price, latestValue = rate * latestCost;
-			amount = Host.MainWindow.InvestItemsPanel.Holdings.ComputeChange(marketValue, latestValue, cost);
+			amount = Host.MainWindow.ExpensesPanel.ComputeChange(marketValue, latestValue, cost);
 			bounds = GetCellBounds(7, e.Bounds);
 			e.Graphics.DrawString(amount.ToString("P"), ReportList.Font, TextBrush, bounds, CellFormat);
 		}
