@@ -712,9 +712,9 @@ namespace torveTec.PFO2
             int linesPerPage = (temporary.Height - (int)(this.PrintDocument.PrintHeight * 1.5)) / this.PrintDocument.PrintHeight; // Total lines per page, 1.5*line height for column headers
             this.TextBrush.Color = this.Host.ForeColor;
             y += this.PrintHeader(e.Graphics);      // Print report header at start of page
-            // Only the ungrouped layout is printed here; any other group index goes to
-            // PrintDetailPage.
-            if (this.Host.Settings.GroupBy.GroupIndex == 0)
+            // Only the ungrouped layout is printed here (index 0, or -1 for a report without
+            // group-by entries); any other group index goes to PrintDetailPage.
+            if (this.Host.Settings.GroupBy.GroupIndex <= 0)
             {
                 y += this.PrintColumnHeaders(e, y);          // Print columns header
                 // Loop until we reach the bottom of the page or end of table
