@@ -92,7 +92,7 @@ namespace torveTec.PFO2 {
 				if ((account.Flags & 2) != 2) {
 					ReportList.Items.Add(new AccountNode(account.Id));
 
-					PieSlice slice = new PieSlice(account.Name, (double)account.Balance);
+					Measurement slice = new Measurement(account.Name, (double)account.Balance);
 					chartData.Add(slice);
 
 					Host.Progress.BusyBar.PerformStep();

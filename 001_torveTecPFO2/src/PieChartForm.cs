@@ -49,11 +49,11 @@ namespace torveTec.PFO2 {
             // 
             // wdPieChart2D1
             // 
-            this.wdPieChart2D1.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
-            this.wdPieChart2D1.BackgroundAccent = System.Drawing.Color.White;
-            this.wdPieChart2D1.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.wdPieChart2D1.BackgroundAccent = System.Drawing.SystemColors.GradientActiveCaption;
+            this.wdPieChart2D1.CanvasBackColor = System.Drawing.Color.White;
+            this.wdPieChart2D1.CanvasBorderStyle = System.Windows.Forms.BorderStyle.None;
             this.wdPieChart2D1.CanvasMargin = new System.Windows.Forms.Padding(3);
-            this.wdPieChart2D1.AutoResize = true;
+            this.wdPieChart2D1.ShowBorder = true;
             this.wdPieChart2D1.HiddenImageIndex = 1;
             this.wdPieChart2D1.ShownImageIndex = 0;
             this.wdPieChart2D1.ImageList = this.imageList1;
@@ -283,7 +283,7 @@ namespace torveTec.PFO2 {
             foreach (DataRowView view in dv)
             {
                 CategorySelection.SummaryRow row = view.Row as CategorySelection.SummaryRow;
-                PieSlice des = new PieSlice(string.Format("{1} {0}",
+                Measurement des = new Measurement(string.Format("{1} {0}",
                     row.Description, row.TrDate.ToString("dd MMM")), Math.Abs((double)row.Amount));
                 m_dile.Add(des);
             }

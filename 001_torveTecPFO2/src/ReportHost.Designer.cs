@@ -99,7 +99,7 @@ namespace torveTec.PFO2
             config.ReportMgrPosition = string.Format("{0},{1},{2},{3},{4}",
                 this.Left, this.Top, this.Width, this.Height, (int)WindowState);
             LeftDockPanel splitter = reportSplitter;
-            mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.SplitterPosition, splitter.IsCollapsed);
+            mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.POut.Width, !splitter.Vertical);
             base.OnClosing(e);
         }
 
@@ -206,14 +206,14 @@ namespace torveTec.PFO2
             LeftDockPanel splitter = reportSplitter;
             int splitterPosition;
             int.TryParse(parts[0], out splitterPosition);
-            if (splitterPosition > splitter.MinimumPosition)
+            if (splitterPosition > splitter.MinWidth)
             {
-                splitter.SplitterPosition = splitterPosition;
+                splitter.POut.Width = splitterPosition;
             }
             if (parts[1].ToLower() == "true")
             {
-                splitter.Collapse();
-                splitter.SetCollapsedPanel(0);
+                splitter.TogglePin();
+                splitter.SelectTabAt(0);
             }
         }
 

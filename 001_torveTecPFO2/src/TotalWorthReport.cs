@@ -143,7 +143,7 @@ namespace torveTec.PFO2
 				{
 					AccountNode node = new AccountNode(row.Id, row.Name);
 					node.Amount = row.Balance;
-					PieSlice point = new PieSlice(row.Name, (double)row.Balance);
+					Measurement point = new Measurement(row.Name, (double)row.Balance);
 					this.chartPoints.Add(point);
 					this.totalWorth += row.Balance;
 					total += row.Balance;

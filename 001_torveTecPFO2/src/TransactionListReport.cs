@@ -258,7 +258,7 @@ namespace torveTec.PFO2
 			ArrayList slices = new ArrayList();
 
 			string caption = "";
-			PieSlice slice;
+			Measurement slice;
 
 			// Every subtotal row (-2) takes its caption from the last header row (-1) before it.
 			foreach (AmountCategory item in ReportList.Items) {
@@ -267,7 +267,7 @@ namespace torveTec.PFO2
 				}
 
 				if (item.Id == -2) {
-					slice = new PieSlice(caption, (double)(item.Amount - ((CategoryBase)item).Amount));
+					slice = new Measurement(caption, (double)(item.Amount - ((CategoryBase)item).Amount));
 					slices.Add(slice);
 				}
 			}
