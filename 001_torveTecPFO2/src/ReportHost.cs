@@ -101,6 +101,7 @@ namespace torveTec.PFO2
             // 
             this.settingsPage.Controls.Add(this.settingsControl);
             this.settingsPage.Name = "settingsPage";
+            this.settingsPage.Caption = "Settings";
             this.settingsPage.Title = "Report Settings";
             this.settingsControl.Dock = DockStyle.Fill;
             this.settingsControl.Name = "settingsControl";
