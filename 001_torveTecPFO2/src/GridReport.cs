@@ -385,7 +385,7 @@ namespace torveTec.PFO2
             this.Host.Settings.ResetPickers();               // Hide criteria
             this.ReportList.Columns.Clear();                    // Remove all columns
 
-            this.ReportList.Items.Clear();                      // Remove all rows
+            this.ReportList.ClearItems();                      // Remove all rows
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace torveTec.PFO2 {
 
 		protected override void PrepareRows() {
 			ApplyToolbarState(true);
-			ReportList.Items.Clear();
+			ReportList.ClearItems();
 			ReportList.ListItemHeight = 32;
 
 			if (titleSet == false) {

@@ -82,14 +82,14 @@ namespace torveTec.PFO2
                 showTotals = f.ShowTotals;
                 startMonth = f.StartDate;
                 includeSplits = f.IncludeNotes;
-                ReportList.Items.Clear();
+                ReportList.ClearItems();
             }
         }
 
         protected override void PrepareRows()
         {
             //Reset totals & refresh Report
-            ReportList.Items.Clear();
+            ReportList.ClearItems();
 
             // Columns and the DataView are built only on first preparation; later changes to
             // monthCount take effect through RefreshRows, which rebuilds the columns.
@@ -178,7 +178,7 @@ namespace torveTec.PFO2
             base.RefreshRows();
 
             //Clear the current data table
-            ReportList.Items.Clear();
+            ReportList.ClearItems();
             BuildColumns();
 
             // With no categories picked, every group is reported; otherwise only the picked ones

@@ -54,7 +54,7 @@ namespace torveTec.PFO2
 		protected override void PrepareRows()
 		{
 			this.ApplyToolbarState(true);
-			base.ReportList.Items.Clear();
+			base.ReportList.ClearItems();
 			// Columns and the view are built once per report; the view is sorted by NAME.
 			if (!this.titleSet)
 			{

@@ -65,7 +65,7 @@ namespace torveTec.PFO2
 		}
 		protected override void PrepareRows()
 		{
-			ReportList.Items.Clear();
+			ReportList.ClearItems();
 			ApplyToolbarState(true);
 
 			if(titleSet == false) {
@@ -217,7 +217,7 @@ namespace torveTec.PFO2
 
 			groups.Sort(new SortItemComparer());
 
-			ReportList.Items.Clear();
+			ReportList.ClearItems();
 
 			foreach (CategoryGroup group in groups) {
 				AmountCategory item = new AmountCategory(group.Order);

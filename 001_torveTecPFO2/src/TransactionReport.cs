@@ -56,7 +56,7 @@ namespace torveTec.PFO2
             // Base functionality
             this.ApplyToolbarState(false);
             // Rows are cleared on every refresh; RefreshRows adds them again from the view.
-            this.ReportList.Items.Clear();
+            this.ReportList.ClearItems();
 
             // Set up columns and data once
             if (!titleSet)
