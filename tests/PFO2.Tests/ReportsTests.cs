@@ -1,0 +1,101 @@
+using System;
+using System.Windows.Forms;
+using Charts;
+using torveTec.PFO2;
+using Xunit;
+
+namespace PFO2.Tests
+{
+    public class ReportsTests
+    {
+        static readonly DateTime Month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+
+        /// <summary>A new ledger with account 7 holding +100 (no category), -30 and -20 (Food, id 5) this month.</summary>
+        static FinanceForm Ledger()
+        {
+            FinanceForm form = new FinanceForm();
+            form.NewFile();
+            CategorySelection db = form.Controller;
+            CategorySelection.TransactionRow account = db.Accounts.NewAccountsRow();
+            account.Id = 7; account.Name = "Bank"; account.AccountType = 1; account.Flags = 0; account.Balance = 50;
+            db.Accounts.Rows.Add(account);
+            db.Category.AddCategoryRow(-1, "Food").Id = 5;
+            decimal[] amounts = { 100, -30, -20 };
+            for (int i = 0; i < amounts.Length; i++)
+            {
+                CategorySelection.SummaryRow row = db.Trans.NewTransRow();
+                row.Id = 70 + i; row.AccountId = 7; row.TrDate = Month.AddDays(i); row.Description = "T" + i; row.Amount = amounts[i];
+                if (amounts[i] < 0) row.Category = 5;
+                db.Trans.Rows.Add(row);
+            }
+            return form;
+        }
+
+        /// <summary>Opens the report window as Tools > Reports does, picks the transaction list for account 7.</summary>
+        static ReportHost TransactionList(FinanceForm form)
+        {
+            ReportHost host = new ReportHost(form.Controller, form);
+            host.Show();
+            host.Settings.ReportList.SelectedIndex = (int)ReportType.TransactionList;
+            host.Settings.Accounts.AccountId = 7;
+            host.Settings.RunEnabled = true;
+            return host;
+        }
+
+        static void Run(ReportHost host)
+        {
+            Ui.Field<Button>(host.Settings, "btnRun").PerformClick();
+        }
+
+        [Fact]
+        public void TheTransactionListShowsTheAccountsRowsWithTheirSpendAndReceiveTotals()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                Run(host);
+                GridReport report = Ui.Field<GridReport>(host, "currentReport");
+                Assert.Equal("AC_ID = 7", host.Settings.Criteria);
+                Assert.Equal(3, host.ReportList.Items.Count);
+                Assert.Equal(50m, Ui.Field<decimal>(report, "TotalSpend"));
+                Assert.Equal(100m, Ui.Field<decimal>(report, "TotalReceive"));
+
+                // Grouped by category: a header, the rows and a subtotal per category, one chart slice each.
+                host.Settings.GroupBy.GroupIndex = 1;
+                Run(host);
+                Assert.Equal(7, host.ReportList.Items.Count);
+                Assert.Equal(2, host.Progress.Chart.Slices.Count);
+            }
+        }
+
+        [Fact]
+        public void TheFilterPanelNarrowsTheTransactionList()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                ComboBox amountOperator = Ui.Field<ComboBox>(host.Settings.Tags.Rows[2], "operatorBox");
+                amountOperator.SelectedIndex = 2;
+                Ui.Field<TextBox>(host.Settings.Tags.Rows[2], "valueBox").Text = "-25";
+                Run(host);
+                Assert.Equal("AC_ID = 7 AND AMOUNT >= -25", host.Settings.Criteria);
+                Assert.Equal(2, host.ReportList.Items.Count);
+            }
+        }
+
+        [Fact]
+        public void ThePieChartFormShowsTheMonthsExpensesByCategory()
+        {
+            using (FinanceForm form = Ledger())
+            using (PieChartForm pie = new PieChartForm())
+            {
+                CategorySelection db = form.Controller;
+                pie.LoadData(ref db, 7, form, Month, false);
+                PieChart chart = Ui.Field<PieChart>(pie, "wdPieChart2D1");
+                PieSlice slice = (PieSlice)Assert.Single(chart.Slices);
+                Assert.Equal("Food", slice.Label);
+                Assert.Equal(50, slice.Value);
+            }
+        }
+    }
+}
