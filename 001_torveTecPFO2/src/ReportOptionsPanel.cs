@@ -41,9 +41,9 @@ namespace torveTec.PFO2
             startPicker.CustomFormat = "MMM yyyy";
             Controls.Add(startPicker);
             y += 32;
+            ClientSize = new Size(210, y + 32);
             OkButton.Location = new Point(40, y);
             CancelButton.Location = new Point(121, y);
-            ClientSize = new Size(210, y + 32);
             ControlBox = false;
             FormBorderStyle = FormBorderStyle.FixedSingle;
             StartPosition = FormStartPosition.Manual;
