@@ -99,7 +99,7 @@ namespace torveTec.PFO2
             config.ReportMgrPosition = string.Format("{0},{1},{2},{3},{4}",
                 this.Left, this.Top, this.Width, this.Height, (int)WindowState);
             LeftDockPanel splitter = reportSplitter;
-            mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.POut.Width, !splitter.Vertical);
+            mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.BarWidth, !splitter.Vertical);
             base.OnClosing(e);
         }
 
@@ -208,7 +208,7 @@ namespace torveTec.PFO2
             int.TryParse(parts[0], out splitterPosition);
             if (splitterPosition > splitter.MinWidth)
             {
-                splitter.POut.Width = splitterPosition;
+                splitter.BarWidth = splitterPosition;
             }
             if (parts[1].ToLower() == "true")
             {

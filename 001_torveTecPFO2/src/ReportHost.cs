@@ -92,7 +92,7 @@ namespace torveTec.PFO2
             this.reportSplitter.PinHandler.Add(this.settingsPage);
             this.reportSplitter.Dock = DockStyle.Fill;
             this.reportSplitter.MaxWidth = 400;
-            this.reportSplitter.POut.Width = 295;
+            this.reportSplitter.BarWidth = 295;
             this.reportSplitter.Vertical = true;
             this.reportSplitter.Name = "reportSplitter";
             this.reportSplitter.TabIndex = 1;
