@@ -2282,7 +2282,7 @@ namespace torveTec.PFO2 {
             }
             public string Number {
                 get {
-                    if (this.IsNameNull()) {
+                    if (this.IsNumberNull()) {
                         return string.Empty;
                     }
                     return ((string)(this[this.tableAccounts.NumberColumn]));
@@ -2370,11 +2370,11 @@ namespace torveTec.PFO2 {
                 }
             }
             [DebuggerNonUserCode()]
-            public bool IsIdNull() {
+            public bool IsNameNull() {
                 return this.IsNull(this.tableAccounts.NameColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetIdNull() {
+            public void SetNameNull() {
                 this[this.tableAccounts.NameColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
@@ -2386,67 +2386,67 @@ namespace torveTec.PFO2 {
                 this[this.tableAccounts.BalanceColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsNumberNull() {
+            public bool IsFlagsNull() {
                 return this.IsNull(this.tableAccounts.FlagsColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetNumberNull() {
+            public void SetFlagsNull() {
                 this[this.tableAccounts.FlagsColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsWebNull() {
+            public bool IsParentIdNull() {
                 return this.IsNull(this.tableAccounts.ParentIdColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetWebNull() {
+            public void SetParentIdNull() {
                 this[this.tableAccounts.ParentIdColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsDescriptionNull() {
+            public bool IsBankNull() {
                 return this.IsNull(this.tableAccounts.BankColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetDescriptionNull() {
+            public void SetBankNull() {
                 this[this.tableAccounts.BankColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsNoteNull() {
+            public bool IsCodeNull() {
                 return this.IsNull(this.tableAccounts.CodeColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetNoteNull() {
+            public void SetCodeNull() {
                 this[this.tableAccounts.CodeColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsNameNull() {
+            public bool IsNumberNull() {
                 return this.IsNull(this.tableAccounts.NumberColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetNameNull() {
+            public void SetNumberNull() {
                 this[this.tableAccounts.NumberColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsFlagsNull() {
+            public bool IsWebNull() {
                 return this.IsNull(this.tableAccounts.WebColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetFlagsNull() {
+            public void SetWebNull() {
                 this[this.tableAccounts.WebColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsParentIdNull() {
+            public bool IsDescriptionNull() {
                 return this.IsNull(this.tableAccounts.DescriptionColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetParentIdNull() {
+            public void SetDescriptionNull() {
                 this[this.tableAccounts.DescriptionColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsBankNull() {
+            public bool IsNoteNull() {
                 return this.IsNull(this.tableAccounts.NoteColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetBankNull() {
+            public void SetNoteNull() {
                 this[this.tableAccounts.NoteColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
@@ -2547,9 +2547,9 @@ namespace torveTec.PFO2 {
                     this[this.tableTrans.RefColumn] = value;
                 }
             }
-            public string Category {
+            public string Description {
                 get {
-                    if (this.IsCategoryNull()) {
+                    if (this.IsDescriptionNull()) {
                         return string.Empty;
                     }
                     return ((string)(this[this.tableTrans.DescriptionColumn]));
@@ -2558,7 +2558,7 @@ namespace torveTec.PFO2 {
                     this[this.tableTrans.DescriptionColumn] = value;
                 }
             }
-            public int Flags {
+            public int Category {
                 get {
                     try {
                         return ((int)(this[this.tableTrans.CategoryColumn]));
@@ -2571,7 +2571,7 @@ namespace torveTec.PFO2 {
                     this[this.tableTrans.CategoryColumn] = value;
                 }
             }
-            public int Amount {
+            public int Flags {
                 get {
                     try {
                         return ((int)(this[this.tableTrans.FlagsColumn]));
@@ -2584,7 +2584,7 @@ namespace torveTec.PFO2 {
                     this[this.tableTrans.FlagsColumn] = value;
                 }
             }
-            public decimal AmountValue {
+            public decimal Amount {
                 get {
                     try {
                         return ((decimal)(this[this.tableTrans.AmountColumn]));
@@ -2680,35 +2680,35 @@ namespace torveTec.PFO2 {
                 this[this.tableTrans.RefColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsCategoryNull() {
+            public bool IsDescriptionNull() {
                 return this.IsNull(this.tableTrans.DescriptionColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetCategoryNull() {
+            public void SetDescriptionNull() {
                 this[this.tableTrans.DescriptionColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsFlagsNull() {
+            public bool IsCategoryNull() {
                 return this.IsNull(this.tableTrans.CategoryColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetFlagsNull() {
+            public void SetCategoryNull() {
                 this[this.tableTrans.CategoryColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsAmountNull() {
+            public bool IsFlagsNull() {
                 return this.IsNull(this.tableTrans.FlagsColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetAmountNull() {
+            public void SetFlagsNull() {
                 this[this.tableTrans.FlagsColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsAmountValueNull() {
+            public bool IsAmountNull() {
                 return this.IsNull(this.tableTrans.AmountColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetAmountValueNull() {
+            public void SetAmountNull() {
                 this[this.tableTrans.AmountColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
@@ -3065,51 +3065,51 @@ namespace torveTec.PFO2 {
                 this[this.tableRecur.AmountColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsTxToAccountNull() {
+            public bool IsTrTypeNull() {
                 return this.IsNull(this.tableRecur.TrTypeColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetTxToAccountNull() {
+            public void SetTrTypeNull() {
                 this[this.tableRecur.TrTypeColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsTrTypeNull() {
+            public bool IsNoteNull() {
                 return this.IsNull(this.tableRecur.NoteColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetTrTypeNull() {
+            public void SetNoteNull() {
                 this[this.tableRecur.NoteColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsNoteNull() {
+            public bool IsRemindNull() {
                 return this.IsNull(this.tableRecur.RemindColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetNoteNull() {
+            public void SetRemindNull() {
                 this[this.tableRecur.RemindColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsRemindNull() {
+            public bool IsEveryNull() {
                 return this.IsNull(this.tableRecur.EveryColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetRemindNull() {
+            public void SetEveryNull() {
                 this[this.tableRecur.EveryColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsEveryNull() {
+            public bool IsSplitNull() {
                 return this.IsNull(this.tableRecur.SplitColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetEveryNull() {
+            public void SetSplitNull() {
                 this[this.tableRecur.SplitColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsSplitNull() {
+            public bool IsAutoNull() {
                 return this.IsNull(this.tableRecur.AutoColumn);
             }
             [DebuggerNonUserCode()]
-            public void SetSplitNull() {
+            public void SetAutoNull() {
                 this[this.tableRecur.AutoColumn] = System.Convert.DBNull;
             }
         }
@@ -3521,31 +3521,31 @@ namespace torveTec.PFO2 {
                 this[this.tableItrans.DescriptionColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsCftxIdNull() {
+            public bool IsPriceNull() {
                 return this.IsNull(this.tableItrans.PriceColumn);
             }
             [DebuggerNonUserCode()]
-            public void IsPriceNull() {
+            public void SetPriceNull() {
                 this[this.tableItrans.PriceColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsQuantityNull() {
+            public bool IsQtyNull() {
                 return this.IsNull(this.tableItrans.QtyColumn);
             }
             [DebuggerNonUserCode()]
-            public void IsQtyNull() {
+            public void SetQtyNull() {
                 this[this.tableItrans.QtyColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsAmountValueNull() {
+            public bool IsAmountNull() {
                 return this.IsNull(this.tableItrans.AmountColumn);
             }
             [DebuggerNonUserCode()]
-            public void IsAmountNull() {
+            public void SetAmountNull() {
                 this[this.tableItrans.AmountColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsTradeValueNull() {
+            public bool IsTrValueNull() {
                 return this.IsNull(this.tableItrans.TrValueColumn);
             }
             [DebuggerNonUserCode()]
@@ -3553,11 +3553,11 @@ namespace torveTec.PFO2 {
                 this[this.tableItrans.TrValueColumn] = System.Convert.DBNull;
             }
             [DebuggerNonUserCode()]
-            public bool IsCashFlowTxIdNull() {
+            public bool IsCftxIdNull() {
                 return this.IsNull(this.tableItrans.CftxIdColumn);
             }
             [DebuggerNonUserCode()]
-            public void IsTrValueNull() {
+            public void SetCftxIdNull() {
                 this[this.tableItrans.CftxIdColumn] = System.Convert.DBNull;
             }
         }
