@@ -1,6 +1,10 @@
 using System;
 using System.Data;
 using System.IO;
+using ZipWriter = ICSharpCode.SharpZipLib.Zip.ZipOutputStream;
+using ZipEntry = ICSharpCode.SharpZipLib.Zip.ZipEntry;
+using ConfigArchive = ICSharpCode.SharpZipLib.Zip.ZipFile;
+using IZipFinishable = ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream;
 
 namespace torveTec.PFO2
 {
@@ -83,7 +87,7 @@ namespace torveTec.PFO2
 		}
 
 		internal void SaveDataFile(CategorySelection dt, string fileName, string entryName, string content) {
-			string path = System.IO.Path.Combine(host.Settings.DataFolder, fileName);
+			string path = System.IO.Path.Combine(host.Config.PfoFolder, fileName);
 			path = System.IO.Path.ChangeExtension (path, ".pfo");			
 			ZipWriter zip = new ZipWriter (System.IO.File.Create (path));
 			zip.SetLevel (9);

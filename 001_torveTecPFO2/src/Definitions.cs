@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using torveTec.PFO2;
 using Support;
+using Borders;
+using IGridRow = App.Drawing.ItemBase;
+using AmountBox = ShadowDialogs.NumericTextBox;
+using AccountTree = Preferences.GradientPanel;
+using GroupPanel = ShadowDialogs.TitledGroupBox;
 namespace torveTec.PFO2
 {
 	public delegate void SelectionHandler(object sender, FilterChangedEventArgs e);
@@ -106,22 +111,22 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.jt;
+				return this.quantity;
 			}
 			set
 			{
-				this.jt = value;
+				this.quantity = value;
 			}
 		}
 		public decimal Amount
 		{
 			get
 			{
-				return this.ju;
+				return this.amount;
 			}
 			set
 			{
-				this.ju = value;
+				this.amount = value;
 			}
 		}
 	}
@@ -131,22 +136,22 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.jv;
+				return this.items;
 			}
 			set
 			{
-				this.jv = value;
+				this.items = value;
 			}
 		}
 		public bool Flagged
 		{
 			get
 			{
-				return this.jw;
+				return this.flagged;
 			}
 			set
 			{
-				this.jw = value;
+				this.flagged = value;
 			}
 		}
 		/// <summary>
@@ -157,11 +162,11 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.jx;
+				return this.amount;
 			}
 			set
 			{
-				this.jx = value;
+				this.amount = value;
 			}
 		}
 		internal DetailedRecord(int id) : base(id)
@@ -175,7 +180,7 @@ namespace torveTec.PFO2
 		/// </summary>
 		internal DetailedRecord(int id, string sName, bool bSelected) : base(id, sName)
 		{
-			this.jw = bSelected;
+			this.flagged = bSelected;
 		}
 	}
 	public class SmallInputControl : AmountBox
@@ -192,148 +197,148 @@ namespace torveTec.PFO2
 	{
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && this.aby != null)
+			if (disposing && this.components != null)
 			{
-				this.aby.Dispose();
+				this.components.Dispose();
 			}
 			base.Dispose(disposing);
 		}
 		private void InitializeComponent()
 		{
-			this.abz = new System.Windows.Forms.RadioButton();
-			this.aca = new System.Windows.Forms.RadioButton();
-			this.acb = new System.Windows.Forms.RadioButton();
-			this.acc = new System.Windows.Forms.RadioButton();
-			this.acd = new System.Windows.Forms.CheckBox();
-			this.ace = new GroupPanel();
-			this.acf = new GroupPanel();
-			this.acg = new GroupPanel();
-			this.aci = new System.Windows.Forms.CheckBox();
-			this.ach = new System.Windows.Forms.CheckBox();
-			((System.Windows.Forms.Control)this.ace).SuspendLayout();
-			((System.Windows.Forms.Control)this.acf).SuspendLayout();
-			((System.Windows.Forms.Control)this.acg).SuspendLayout();
+			this.rbHome = new System.Windows.Forms.RadioButton();
+			this.rbLastAcc = new System.Windows.Forms.RadioButton();
+			this.rbLast = new System.Windows.Forms.RadioButton();
+			this.rbNone = new System.Windows.Forms.RadioButton();
+			this.chkTips = new System.Windows.Forms.CheckBox();
+			this.groupDataFile = new GroupPanel();
+			this.groupAccount = new GroupPanel();
+			this.groupRecurring = new GroupPanel();
+			this.chkShowReminder = new System.Windows.Forms.CheckBox();
+			this.chkAuto = new System.Windows.Forms.CheckBox();
+			((System.Windows.Forms.Control)this.groupDataFile).SuspendLayout();
+			((System.Windows.Forms.Control)this.groupAccount).SuspendLayout();
+			((System.Windows.Forms.Control)this.groupRecurring).SuspendLayout();
 			((System.Windows.Forms.Control)this).SuspendLayout();
-			this.abz.AutoSize = true;
-			this.abz.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.abz.Location = new System.Drawing.Point(27, 47);
-			this.abz.Name = "rbHome";
-			this.abz.Size = new System.Drawing.Size(59, 18);
-			this.abz.TabIndex = 1;
-			this.abz.Text = "&Home";
-			this.abz.UseVisualStyleBackColor = true;
-			this.aca.AutoSize = true;
-			this.aca.Checked = true;
-			this.aca.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.aca.Location = new System.Drawing.Point(27, 23);
-			this.aca.Name = "rbLastAcc";
-			this.aca.Size = new System.Drawing.Size(77, 18);
-			this.aca.TabIndex = 0;
-			this.aca.TabStop = true;
-			this.aca.Text = "Last &used";
-			this.aca.UseVisualStyleBackColor = true;
-			this.acb.AutoSize = true;
-			this.acb.Checked = true;
-			this.acb.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.acb.Location = new System.Drawing.Point(27, 23);
-			this.acb.Name = "rbLast";
-			this.acb.Size = new System.Drawing.Size(100, 18);
-			this.acb.TabIndex = 0;
-			this.acb.TabStop = true;
-			this.acb.Text = "&Load last used";
-			this.acb.UseVisualStyleBackColor = true;
-			this.acc.AutoSize = true;
-			this.acc.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.acc.Location = new System.Drawing.Point(27, 47);
-			this.acc.Name = "rbNone";
-			this.acc.Size = new System.Drawing.Size(57, 18);
-			this.acc.TabIndex = 1;
-			this.acc.Text = "&None";
-			this.acc.UseVisualStyleBackColor = true;
-			this.acd.AutoSize = true;
-			this.acd.Location = new System.Drawing.Point(238, 147);
-			this.acd.Name = "chkTips";
-			this.acd.Size = new System.Drawing.Size(76, 17);
-			this.acd.TabIndex = 3;
-			this.acd.Text = "Show &Tips";
-			this.acd.UseVisualStyleBackColor = true;
-			this.ace.A(System.Drawing.ContentAlignment.MiddleCenter);
-			this.ace.A(System.Drawing.SystemColors.ActiveBorder);
-			this.ace.A("DataFile");
-			((System.Windows.Forms.Control)this.ace).Controls.Add(this.acb);
-			((System.Windows.Forms.Control)this.ace).Controls.Add(this.acc);
-			this.ace.A((DateComparer.GroupBoxStyle)5);
-			this.ace.A(0f);
-			this.ace.a(System.Drawing.Color.Empty);
-			this.ace.B(System.Drawing.Color.Empty);
-			this.ace.a(false);
-			((System.Windows.Forms.Control)this.ace).Location = new System.Drawing.Point(19, 36);
-			((System.Windows.Forms.Control)this.ace).Name = "wdGroupBox1";
-			((System.Windows.Forms.Control)this.ace).Size = new System.Drawing.Size(131, 70);
-			((System.Windows.Forms.Control)this.ace).TabIndex = 0;
-			this.ace.A(System.Windows.Forms.HorizontalAlignment.Left);
-			this.ace.A(false);
-			this.acf.A(System.Drawing.ContentAlignment.MiddleCenter);
-			this.acf.A(System.Drawing.SystemColors.ActiveBorder);
-			this.acf.A("Account");
-			((System.Windows.Forms.Control)this.acf).Controls.Add(this.abz);
-			((System.Windows.Forms.Control)this.acf).Controls.Add(this.aca);
-			this.acf.A((DateComparer.GroupBoxStyle)5);
-			this.acf.A(0f);
-			this.acf.a(System.Drawing.Color.Empty);
-			this.acf.B(System.Drawing.Color.Empty);
-			this.acf.a(false);
-			((System.Windows.Forms.Control)this.acf).Location = new System.Drawing.Point(19, 123);
-			((System.Windows.Forms.Control)this.acf).Name = "wdGroupBoxAccount";
-			((System.Windows.Forms.Control)this.acf).Size = new System.Drawing.Size(131, 70);
-			((System.Windows.Forms.Control)this.acf).TabIndex = 1;
-			this.acf.A(System.Windows.Forms.HorizontalAlignment.Left);
-			this.acf.A(false);
-			this.acg.A(System.Drawing.ContentAlignment.MiddleCenter);
-			this.acg.A(System.Drawing.SystemColors.ActiveBorder);
-			this.acg.A("Recurring Transactions");
-			((System.Windows.Forms.Control)this.acg).Controls.Add(this.aci);
-			((System.Windows.Forms.Control)this.acg).Controls.Add(this.ach);
-			this.acg.A((DateComparer.GroupBoxStyle)15);
-			this.acg.A(0f);
-			this.acg.a(System.Drawing.Color.Empty);
-			this.acg.B(System.Drawing.Color.Empty);
-			this.acg.a(false);
-			((System.Windows.Forms.Control)this.acg).Location = new System.Drawing.Point(186, 36);
-			((System.Windows.Forms.Control)this.acg).Name = "wdGroupBox2";
-			((System.Windows.Forms.Control)this.acg).Size = new System.Drawing.Size(181, 70);
-			((System.Windows.Forms.Control)this.acg).TabIndex = 2;
-			this.acg.A(System.Windows.Forms.HorizontalAlignment.Left);
-			this.acg.A(false);
-			this.aci.AutoSize = true;
-			this.aci.Location = new System.Drawing.Point(12, 47);
-			this.aci.Name = "chkShowReminder";
-			this.aci.Size = new System.Drawing.Size(132, 17);
-			this.aci.TabIndex = 1;
-			this.aci.Text = "&Show reminder pop up";
-			this.aci.UseVisualStyleBackColor = true;
-			this.ach.AutoSize = true;
-			this.ach.Location = new System.Drawing.Point(12, 23);
-			this.ach.Name = "chkAuto";
-			this.ach.Size = new System.Drawing.Size(162, 17);
-			this.ach.TabIndex = 0;
-			this.ach.Text = "&Enable automatic processing";
-			this.ach.UseVisualStyleBackColor = true;
+			this.rbHome.AutoSize = true;
+			this.rbHome.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.rbHome.Location = new System.Drawing.Point(27, 47);
+			this.rbHome.Name = "rbHome";
+			this.rbHome.Size = new System.Drawing.Size(59, 18);
+			this.rbHome.TabIndex = 1;
+			this.rbHome.Text = "&Home";
+			this.rbHome.UseVisualStyleBackColor = true;
+			this.rbLastAcc.AutoSize = true;
+			this.rbLastAcc.Checked = true;
+			this.rbLastAcc.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.rbLastAcc.Location = new System.Drawing.Point(27, 23);
+			this.rbLastAcc.Name = "rbLastAcc";
+			this.rbLastAcc.Size = new System.Drawing.Size(77, 18);
+			this.rbLastAcc.TabIndex = 0;
+			this.rbLastAcc.TabStop = true;
+			this.rbLastAcc.Text = "Last &used";
+			this.rbLastAcc.UseVisualStyleBackColor = true;
+			this.rbLast.AutoSize = true;
+			this.rbLast.Checked = true;
+			this.rbLast.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.rbLast.Location = new System.Drawing.Point(27, 23);
+			this.rbLast.Name = "rbLast";
+			this.rbLast.Size = new System.Drawing.Size(100, 18);
+			this.rbLast.TabIndex = 0;
+			this.rbLast.TabStop = true;
+			this.rbLast.Text = "&Load last used";
+			this.rbLast.UseVisualStyleBackColor = true;
+			this.rbNone.AutoSize = true;
+			this.rbNone.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.rbNone.Location = new System.Drawing.Point(27, 47);
+			this.rbNone.Name = "rbNone";
+			this.rbNone.Size = new System.Drawing.Size(57, 18);
+			this.rbNone.TabIndex = 1;
+			this.rbNone.Text = "&None";
+			this.rbNone.UseVisualStyleBackColor = true;
+			this.chkTips.AutoSize = true;
+			this.chkTips.Location = new System.Drawing.Point(238, 147);
+			this.chkTips.Name = "chkTips";
+			this.chkTips.Size = new System.Drawing.Size(76, 17);
+			this.chkTips.TabIndex = 3;
+			this.chkTips.Text = "Show &Tips";
+			this.chkTips.UseVisualStyleBackColor = true;
+			this.groupDataFile.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.groupDataFile.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.groupDataFile.SetCaption("DataFile");
+			((System.Windows.Forms.Control)this.groupDataFile).Controls.Add(this.rbLast);
+			((System.Windows.Forms.Control)this.groupDataFile).Controls.Add(this.rbNone);
+			this.groupDataFile.SetEdges((BorderEdges)5);
+			this.groupDataFile.SetGradientAngle(0f);
+			this.groupDataFile.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.groupDataFile.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.groupDataFile.SetFillBackground(false);
+			((System.Windows.Forms.Control)this.groupDataFile).Location = new System.Drawing.Point(19, 36);
+			((System.Windows.Forms.Control)this.groupDataFile).Name = "wdGroupBox1";
+			((System.Windows.Forms.Control)this.groupDataFile).Size = new System.Drawing.Size(131, 70);
+			((System.Windows.Forms.Control)this.groupDataFile).TabIndex = 0;
+			this.groupDataFile.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.groupDataFile.SetRoundCorners(false);
+			this.groupAccount.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.groupAccount.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.groupAccount.SetCaption("Account");
+			((System.Windows.Forms.Control)this.groupAccount).Controls.Add(this.rbHome);
+			((System.Windows.Forms.Control)this.groupAccount).Controls.Add(this.rbLastAcc);
+			this.groupAccount.SetEdges((BorderEdges)5);
+			this.groupAccount.SetGradientAngle(0f);
+			this.groupAccount.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.groupAccount.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.groupAccount.SetFillBackground(false);
+			((System.Windows.Forms.Control)this.groupAccount).Location = new System.Drawing.Point(19, 123);
+			((System.Windows.Forms.Control)this.groupAccount).Name = "wdGroupBoxAccount";
+			((System.Windows.Forms.Control)this.groupAccount).Size = new System.Drawing.Size(131, 70);
+			((System.Windows.Forms.Control)this.groupAccount).TabIndex = 1;
+			this.groupAccount.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.groupAccount.SetRoundCorners(false);
+			this.groupRecurring.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.groupRecurring.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.groupRecurring.SetCaption("Recurring Transactions");
+			((System.Windows.Forms.Control)this.groupRecurring).Controls.Add(this.chkShowReminder);
+			((System.Windows.Forms.Control)this.groupRecurring).Controls.Add(this.chkAuto);
+			this.groupRecurring.SetEdges((BorderEdges)15);
+			this.groupRecurring.SetGradientAngle(0f);
+			this.groupRecurring.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.groupRecurring.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.groupRecurring.SetFillBackground(false);
+			((System.Windows.Forms.Control)this.groupRecurring).Location = new System.Drawing.Point(186, 36);
+			((System.Windows.Forms.Control)this.groupRecurring).Name = "wdGroupBox2";
+			((System.Windows.Forms.Control)this.groupRecurring).Size = new System.Drawing.Size(181, 70);
+			((System.Windows.Forms.Control)this.groupRecurring).TabIndex = 2;
+			this.groupRecurring.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.groupRecurring.SetRoundCorners(false);
+			this.chkShowReminder.AutoSize = true;
+			this.chkShowReminder.Location = new System.Drawing.Point(12, 47);
+			this.chkShowReminder.Name = "chkShowReminder";
+			this.chkShowReminder.Size = new System.Drawing.Size(132, 17);
+			this.chkShowReminder.TabIndex = 1;
+			this.chkShowReminder.Text = "&Show reminder pop up";
+			this.chkShowReminder.UseVisualStyleBackColor = true;
+			this.chkAuto.AutoSize = true;
+			this.chkAuto.Location = new System.Drawing.Point(12, 23);
+			this.chkAuto.Name = "chkAuto";
+			this.chkAuto.Size = new System.Drawing.Size(162, 17);
+			this.chkAuto.TabIndex = 0;
+			this.chkAuto.Text = "&Enable automatic processing";
+			this.chkAuto.UseVisualStyleBackColor = true;
 			((System.Windows.Forms.Control)this).BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-			base.A("At Startup");
-			base.A(24);
-			((System.Windows.Forms.Control)this).Controls.Add(this.acg);
-			((System.Windows.Forms.Control)this).Controls.Add(this.acd);
-			((System.Windows.Forms.Control)this).Controls.Add(this.acf);
-			((System.Windows.Forms.Control)this).Controls.Add(this.ace);
+			base.Caption = "At Startup";
+			base.HeaderHeight = 24;
+			((System.Windows.Forms.Control)this).Controls.Add(this.groupRecurring);
+			((System.Windows.Forms.Control)this).Controls.Add(this.chkTips);
+			((System.Windows.Forms.Control)this).Controls.Add(this.groupAccount);
+			((System.Windows.Forms.Control)this).Controls.Add(this.groupDataFile);
 			((System.Windows.Forms.Control)this).Name = "PrefsStartPage";
 			((System.Windows.Forms.Control)this).Size = new System.Drawing.Size(385, 215);
-			((System.Windows.Forms.Control)this.ace).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.ace).PerformLayout();
-			((System.Windows.Forms.Control)this.acf).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.acf).PerformLayout();
-			((System.Windows.Forms.Control)this.acg).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.acg).PerformLayout();
+			((System.Windows.Forms.Control)this.groupDataFile).ResumeLayout(false);
+			((System.Windows.Forms.Control)this.groupDataFile).PerformLayout();
+			((System.Windows.Forms.Control)this.groupAccount).ResumeLayout(false);
+			((System.Windows.Forms.Control)this.groupAccount).PerformLayout();
+			((System.Windows.Forms.Control)this.groupRecurring).ResumeLayout(false);
+			((System.Windows.Forms.Control)this.groupRecurring).PerformLayout();
 			((System.Windows.Forms.Control)this).ResumeLayout(false);
 			((System.Windows.Forms.Control)this).PerformLayout();
 		}
@@ -341,55 +346,55 @@ namespace torveTec.PFO2
 		{
 			get
 			{
-				return this.acc.Checked;
+				return this.rbNone.Checked;
 			}
 			set
 			{
-				this.acc.Checked = value;
+				this.rbNone.Checked = value;
 			}
 		}
 		internal bool HomeRadioChecked
 		{
 			get
 			{
-				return this.abz.Checked;
+				return this.rbHome.Checked;
 			}
 			set
 			{
-				this.abz.Checked = value;
+				this.rbHome.Checked = value;
 			}
 		}
 		internal bool ShowTips
 		{
 			get
 			{
-				return this.acd.Checked;
+				return this.chkTips.Checked;
 			}
 			set
 			{
-				this.acd.Checked = value;
+				this.chkTips.Checked = value;
 			}
 		}
 		internal bool AutomaticProcessing
 		{
 			get
 			{
-				return this.ach.Checked;
+				return this.chkAuto.Checked;
 			}
 			set
 			{
-				this.ach.Checked = value;
+				this.chkAuto.Checked = value;
 			}
 		}
 		internal bool ShowReminder
 		{
 			get
 			{
-				return this.aci.Checked;
+				return this.chkShowReminder.Checked;
 			}
 			set
 			{
-				this.aci.Checked = value;
+				this.chkShowReminder.Checked = value;
 			}
 		}
 		/// <summary>
@@ -397,7 +402,7 @@ namespace torveTec.PFO2
 		/// </summary>
 		private void OnLoadLastCheckedChanged(object sender, System.EventArgs e)
 		{
-			((System.Windows.Forms.Control)this.acf).Enabled = this.acb.Checked;
+			((System.Windows.Forms.Control)this.groupAccount).Enabled = this.rbLast.Checked;
 		}
 	}
 	public partial class AccountListControl : System.Windows.Forms.UserControl
@@ -408,22 +413,22 @@ namespace torveTec.PFO2
 			{
 				get
 				{
-					return this.adj;
+					return this.amount;
 				}
 				set
 				{
-					this.adj = value;
+					this.amount = value;
 				}
 			}
 			public int Count
 			{
 				get
 				{
-					return this.adi;
+					return this.count;
 				}
 				set
 				{
-					this.adi = value;
+					this.count = value;
 				}
 			}
 		}
@@ -446,6 +451,7 @@ namespace torveTec.PFO2
 		internal static string UncategorisedLabel;
 		internal static string SplitLabel;
 		internal static LicenceChecker Store;
+		internal static AccountTotal Totals;
 		internal Localizer()
 		{
 		}
@@ -467,7 +473,7 @@ namespace torveTec.PFO2
 			UncategorisedLabel = "<Category not Set>";
 			SplitLabel = "<Split>";
 			Store = new LicenceChecker();
-			baf = new AccountTotal();
+			Totals = new AccountTotal();
 		}
 	}
 	public partial class ReportPeriodPopup : OptionsFormBase
@@ -489,36 +495,36 @@ namespace torveTec.PFO2
 		}
 		private void InitializeComponent()
 		{
-			this.bai = new GroupPanel();
+			this.groupPeriod = new GroupPanel();
 			this.periodLabel = new System.Windows.Forms.Label();
 			this.periodCombo = new System.Windows.Forms.ComboBox();
-			this.bak = new GroupPanel();
+			this.groupDates = new GroupPanel();
 			this.endLabel = new System.Windows.Forms.Label();
 			this.startLabel = new System.Windows.Forms.Label();
 			this.endPicker = new System.Windows.Forms.DateTimePicker();
 			this.startPicker = new System.Windows.Forms.DateTimePicker();
-			((System.Windows.Forms.Control)this.bai).SuspendLayout();
-			((System.Windows.Forms.Control)this.bak).SuspendLayout();
+			((System.Windows.Forms.Control)this.groupPeriod).SuspendLayout();
+			((System.Windows.Forms.Control)this.groupDates).SuspendLayout();
 			base.SuspendLayout();
 			this.OkButton.Location = new System.Drawing.Point(14, 110);
 			this.CancelButton.Location = new System.Drawing.Point(95, 110);
-			((System.Windows.Forms.Control)this.bai).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-			this.bai.A(System.Drawing.ContentAlignment.MiddleCenter);
-			this.bai.A(System.Drawing.SystemColors.ActiveBorder);
-			this.bai.A((string)null);
-			((System.Windows.Forms.Control)this.bai).Controls.Add(this.periodLabel);
-			((System.Windows.Forms.Control)this.bai).Controls.Add(this.periodCombo);
-			this.bai.A((DateComparer.GroupBoxStyle)15);
-			this.bai.A(0f);
-			this.bai.a(System.Drawing.Color.Empty);
-			this.bai.B(System.Drawing.Color.Empty);
-			this.bai.a(false);
-			((System.Windows.Forms.Control)this.bai).Location = new System.Drawing.Point(2, 2);
-			((System.Windows.Forms.Control)this.bai).Name = "wdGroupBox1";
-			((System.Windows.Forms.Control)this.bai).Size = new System.Drawing.Size(178, 46);
-			((System.Windows.Forms.Control)this.bai).TabIndex = 0;
-			this.bai.A(System.Windows.Forms.HorizontalAlignment.Left);
-			this.bai.A(false);
+			((System.Windows.Forms.Control)this.groupPeriod).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+			this.groupPeriod.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.groupPeriod.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.groupPeriod.SetCaption((string)null);
+			((System.Windows.Forms.Control)this.groupPeriod).Controls.Add(this.periodLabel);
+			((System.Windows.Forms.Control)this.groupPeriod).Controls.Add(this.periodCombo);
+			this.groupPeriod.SetEdges((BorderEdges)15);
+			this.groupPeriod.SetGradientAngle(0f);
+			this.groupPeriod.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.groupPeriod.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.groupPeriod.SetFillBackground(false);
+			((System.Windows.Forms.Control)this.groupPeriod).Location = new System.Drawing.Point(2, 2);
+			((System.Windows.Forms.Control)this.groupPeriod).Name = "wdGroupBox1";
+			((System.Windows.Forms.Control)this.groupPeriod).Size = new System.Drawing.Size(178, 46);
+			((System.Windows.Forms.Control)this.groupPeriod).TabIndex = 0;
+			this.groupPeriod.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.groupPeriod.SetRoundCorners(false);
 			this.periodLabel.AutoSize = true;
 			this.periodLabel.Location = new System.Drawing.Point(17, 18);
 			this.periodLabel.Name = "label3";
@@ -531,26 +537,26 @@ namespace torveTec.PFO2
 			this.periodCombo.Name = "cbPeriod";
 			this.periodCombo.Size = new System.Drawing.Size(90, 21);
 			this.periodCombo.TabIndex = 0;
-			((System.Windows.Forms.Control)this.bak).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-			this.bak.A(System.Drawing.ContentAlignment.MiddleCenter);
-			this.bak.A(System.Drawing.SystemColors.ActiveBorder);
-			this.bak.A((string)null);
-			((System.Windows.Forms.Control)this.bak).Controls.Add(this.endLabel);
-			((System.Windows.Forms.Control)this.bak).Controls.Add(this.startLabel);
-			((System.Windows.Forms.Control)this.bak).Controls.Add(this.endPicker);
-			((System.Windows.Forms.Control)this.bak).Controls.Add(this.startPicker);
-			this.bak.A((DateComparer.GroupBoxStyle)15);
-			((System.Windows.Forms.Control)this.bak).Enabled = false;
-			this.bak.A(0f);
-			this.bak.a(System.Drawing.Color.Empty);
-			this.bak.B(System.Drawing.Color.Empty);
-			this.bak.a(false);
-			((System.Windows.Forms.Control)this.bak).Location = new System.Drawing.Point(2, 55);
-			((System.Windows.Forms.Control)this.bak).Name = "wdGroupBoxDates";
-			((System.Windows.Forms.Control)this.bak).Size = new System.Drawing.Size(178, 71);
-			((System.Windows.Forms.Control)this.bak).TabIndex = 1;
-			this.bak.A(System.Windows.Forms.HorizontalAlignment.Left);
-			this.bak.A(false);
+			((System.Windows.Forms.Control)this.groupDates).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+			this.groupDates.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+			this.groupDates.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+			this.groupDates.SetCaption((string)null);
+			((System.Windows.Forms.Control)this.groupDates).Controls.Add(this.endLabel);
+			((System.Windows.Forms.Control)this.groupDates).Controls.Add(this.startLabel);
+			((System.Windows.Forms.Control)this.groupDates).Controls.Add(this.endPicker);
+			((System.Windows.Forms.Control)this.groupDates).Controls.Add(this.startPicker);
+			this.groupDates.SetEdges((BorderEdges)15);
+			((System.Windows.Forms.Control)this.groupDates).Enabled = false;
+			this.groupDates.SetGradientAngle(0f);
+			this.groupDates.SetGradientStartColor(System.Drawing.Color.Empty);
+			this.groupDates.SetGradientEndColor(System.Drawing.Color.Empty);
+			this.groupDates.SetFillBackground(false);
+			((System.Windows.Forms.Control)this.groupDates).Location = new System.Drawing.Point(2, 55);
+			((System.Windows.Forms.Control)this.groupDates).Name = "wdGroupBoxDates";
+			((System.Windows.Forms.Control)this.groupDates).Size = new System.Drawing.Size(178, 71);
+			((System.Windows.Forms.Control)this.groupDates).TabIndex = 1;
+			this.groupDates.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+			this.groupDates.SetRoundCorners(false);
 			this.endLabel.AutoSize = true;
 			this.endLabel.Location = new System.Drawing.Point(24, 17);
 			this.endLabel.Name = "label2";
@@ -576,20 +582,20 @@ namespace torveTec.PFO2
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			base.ClientSize = new System.Drawing.Size(182, 138);
 			this.ControlBox = false;
-			base.Controls.Add(this.bak);
-			base.Controls.Add(this.bai);
+			base.Controls.Add(this.groupDates);
+			base.Controls.Add(this.groupPeriod);
 			base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Name = "RptPickerPeriodPopup";
 			base.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "";
 			base.Controls.SetChildIndex(this.CancelButton, 0);
 			base.Controls.SetChildIndex(this.OkButton, 0);
-			base.Controls.SetChildIndex(this.bai, 0);
-			base.Controls.SetChildIndex(this.bak, 0);
-			((System.Windows.Forms.Control)this.bai).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.bai).PerformLayout();
-			((System.Windows.Forms.Control)this.bak).ResumeLayout(false);
-			((System.Windows.Forms.Control)this.bak).PerformLayout();
+			base.Controls.SetChildIndex(this.groupPeriod, 0);
+			base.Controls.SetChildIndex(this.groupDates, 0);
+			((System.Windows.Forms.Control)this.groupPeriod).ResumeLayout(false);
+			((System.Windows.Forms.Control)this.groupPeriod).PerformLayout();
+			((System.Windows.Forms.Control)this.groupDates).ResumeLayout(false);
+			((System.Windows.Forms.Control)this.groupDates).PerformLayout();
 			base.ResumeLayout(false);
 		}
 		/// <summary>
@@ -662,7 +668,7 @@ namespace torveTec.PFO2
 		}
 		private void OnPeriodChanged(object sender, System.EventArgs e)
 		{
-			((System.Windows.Forms.Control)this.bak).Enabled = (this.periodCombo.SelectedIndex == 3);
+			((System.Windows.Forms.Control)this.groupDates).Enabled = (this.periodCombo.SelectedIndex == 3);
 			DateTime today = DateTime.Today;
 			// None and Custom leave the pickers as they are.
 			switch ((PeriodPreset)this.periodCombo.SelectedIndex)

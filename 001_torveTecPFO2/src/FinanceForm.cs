@@ -5,6 +5,15 @@ using System.Data;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using ShadowDialogs;
+using Ledger = torveTec.PFO2.CategorySelection;
+using BudgetController = torveTec.PFO2.AccountDetailPanel;
+using InvestmentGroupAccountPanel = torveTec.PFO2.InvestmentSetControl;
+using ReportView = torveTec.PFO2.InvestmentSummaryControl;
+using PortfolioView = torveTec.PFO2.PortfolioGrid;
+using SummaryDialog = torveTec.PFO2.NewAccountForm;
+using LicenceDialog = torveTec.PFO2.RegistrationForm;
+using AboutBox = torveTec.PFO2.AboutForm;
 
 namespace torveTec.PFO2
 {
@@ -94,7 +103,7 @@ namespace torveTec.PFO2
 
 		Ledger _Controller;
 		PfoConfig _Handler;
-		ReportAccess _MenuHandler;
+		DataFileManager _MenuHandler;
 
 		bool starting = false;
 		bool isLoaded = false;
@@ -129,14 +138,14 @@ namespace torveTec.PFO2
 		/// </summary>
 		public FinanceForm()
 		{
-			beo();
+			InitializeComponent();
 
 			DoubleClick += delegate(object sender, EventArgs e) { FinanceForm_DoubleClick((object)null, (EventArgs)null); };
 			
 			#region SET UP OBJECTS
 				_Handler = new PfoConfig(this);
 				
-				MenuHandler = new ReportAccess(this);
+				Document = new DataFileManager(this);
 				_panel_Cash.Dock = System.Windows.Forms.DockStyle.Fill;
 				_panel_Budget.Dock = System.Windows.Forms.DockStyle.Fill;
 				SchedulePanel.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -162,9 +171,9 @@ namespace torveTec.PFO2
 		/// </summary>
 		private bool bCheckLicence()
 		{
-			if (Localizer.bae.A())
+			if (Localizer.Store.HasLicenceFile)
 			{
-				Localizer.bae.A(this);
+				Localizer.Store.LoadLicence(this);
 			}
 			else
 			{
@@ -180,7 +189,7 @@ namespace torveTec.PFO2
 				importing = true;
 				return false;
 			}
-			else if (!Localizer.bae.C())
+			else if (!Localizer.Store.CheckLicence())
 			{
 				bCantContinue = true;
 				return false;
@@ -193,7 +202,7 @@ namespace torveTec.PFO2
 
 		private void FinanceForm_DoubleClick(object sender, EventArgs e)
 		{
-			B((object)null, (EventArgs)null);
+			mnuFileNew_Click((object)null, (EventArgs)null);
 		}
 
 		#endregion
@@ -228,27 +237,27 @@ namespace torveTec.PFO2
 			
 			// The last file is reopened only when it is set and still exists; a vanished file is
 			// forgotten so it is not tried again.
-			if (Config.A() == false && Config.a() != string.Empty)
+			if (Config.StartWithNone == false && Config.DataFileName != string.Empty)
 			{
-				if (File.Exists(Config.a()))
+				if (File.Exists(Config.DataFileName))
 				{
-					if (this.OpenDataFile(Config.a()))
+					if (this.OpenDataFile(Config.DataFileName))
 					{
-						if (Config.a() || (Config.A() == -255))
+						if (Config.DataHomeAtStart || (Config.DataActiveAccountID == -255))
 							this.SelectView(-255);
 						else
-							SchedulePanel.A().A((object)Config.A());
+							SchedulePanel.Tree.SelectByValue((object)Config.DataActiveAccountID);
 					}						
 				}
 				else
-					Config.a("");
+					Config.DataFileName = "";
 			}
 				
-			if (Config.F())
+			if (Config.FirstTimeRun)
 				ShowSummary();
 			
-			if (Config.G())
-				ShowStartupDialog(Config.F() ? 0 : -1);
+			if (Config.TipsAtStart)
+				ShowStartupDialog(Config.FirstTimeRun ? 0 : -1);
 			
 		}
 		
@@ -284,27 +293,27 @@ namespace torveTec.PFO2
 
 			_panel_schedule.BindLedger(ref _Controller);
 			_panel_Cash.BindLedgerTable(ref _Controller);
-			_panel_Budget.A(ref _Controller);
+			_panel_Budget.BindDataSet(ref _Controller);
 			PanelTop.LoadDataSet(ref _Controller);
 			NetWorthPanel.SetLedger(ref _Controller);
-			_panel_Assets.A(ref _Controller);
-			ExpensesPanel.A(ref _Controller);
-			InvestItemsPanel.LoadDataSet(ref _Controller);
+			_panel_Assets.BindDatabase(ref _Controller);
+			ExpensesPanel.BindLedger(ref _Controller);
+			InvestItemsPanel.BindDatabase(ref _Controller);
 			InvestPanel.BindLedger(ref _Controller);
 		}
 
 		private void ControllerStart(bool loadData)
 		{
 			SetTitle();
-			_panel_schedule.B();
+			_panel_schedule.LoadTree();
 			_panel_Cash.SubscribeToTable();			
-			_panel_Budget.b();
+			_panel_Budget.SubscribeEvents();
 			NetWorthPanel.InitializeBindings();
 			PanelTop.RefreshView();
-			_panel_Assets.a();
-			ExpensesPanel.a();
+			_panel_Assets.RefreshHoldings();
+			ExpensesPanel.RefreshData();
 			InvestPanel.SubscribeLedger();
-			InvestItemsPanel.BindDataSet();
+			InvestItemsPanel.RefreshSummary();
 			// The panels are started only after all are bound in InitControllers, so the two calls
 			// must stay in that order.
 			IsLoaded = false;
@@ -330,16 +339,16 @@ namespace torveTec.PFO2
 			if (Controller != null)
 				SaveCurrent();
 
-			Config.a("");
+			Config.DataFileName = "";
 			
 			InitControllers();
 			
-			d();
+			SetTitle();
 
 			// starting marks an unnamed session, so the next save shows a Save As dialog.
 			starting = true;
 			
-			Controller.A(true);
+			Document.IsModified = true;
 
 			ControllerStart(true);
 			
@@ -351,13 +360,13 @@ namespace torveTec.PFO2
 		private bool OpenDataFile(string filename)
 		{
 			// A file the ledger rejects leaves the current session and configuration untouched.
-			if (!_Controller.bcb(filename))
+			if (!Document.LoadDataFile(filename))
 				return false;
 
-			Config.a(filename);
+			Config.DataFileName = filename;
 			InitControllers();		
 	
-			bool _completed = _Controller.bbu();
+			bool _completed = Document.ReadDataFile(_Controller, filename);
 
 			if (_completed)
 			{
@@ -368,7 +377,7 @@ namespace torveTec.PFO2
 				((Control)aer).Visible = true;
 			}
 			else				
-				Config.a("");
+				Config.DataFileName = "";
 
 			// True is returned even when loading fails after the check passed; in that case the
 			// stored file name is cleared.
@@ -387,7 +396,7 @@ namespace torveTec.PFO2
 				RaiseDataChanged();
 
 			//open saveas dialog for new file
-			if (Config.A() != "" || ChooseDataFolder())
+			if (Config.PfoFolder != "" || ChooseDataFolder())
 			{
 				bool cancelled = false;
 				// A save happens on changes, on a new unnamed session, or when the ledger's own
@@ -397,14 +406,14 @@ namespace torveTec.PFO2
 						(
 							Controller.HasChanges() ||
 							starting ||
-							Controller.B()
+							Document.IsModified
 						)
 					)
 				{
 					if (starting)
 					{
 						SaveFileDialog sd = new SaveFileDialog();
-						sd.InitialDirectory = Config.A();
+						sd.InitialDirectory = Config.PfoFolder;
 						sd.AddExtension = true;
 						sd.DefaultExt = const_pfoExt;
 						sd.Filter = const_pfoFilter;
@@ -413,7 +422,7 @@ namespace torveTec.PFO2
 							cancelled = true;
 						else
 						{
-							Config.a(sd.FileName);
+							Config.DataFileName = sd.FileName;
 							SetTitle();
 						}
 					}
@@ -421,7 +430,7 @@ namespace torveTec.PFO2
 					// still cleared below.
 					if (!cancelled)
 					{
-						Controller.bbv();
+						Document.SaveDataFile(Controller, Config.DataFileName, Document.DateEntryName, Document.FileDate.ToString("s"));
 						Controller.AcceptChanges();
 					}
 				}
@@ -444,14 +453,14 @@ namespace torveTec.PFO2
 			OptionsDialog sfl = new OptionsDialog(this);
 			// The dialog's values are copied back only on OK and accepted only if the chosen
 			// folder exists.
-			sfl.A(Config.A());
+			sfl.DataFolder = Config.PfoFolder;
 			if (sfl.ShowDialog() == DialogResult.OK)
 			{
-				Config.A(sfl.A());
-				Config.a(sfl.a());
-				Config.A(sfl.A());
+				Config.PfoFolder = sfl.DataFolder;
+				Config.DataHomeAtStart = sfl.SelectHome;
+				Config.StartWithNone = sfl.LoadNothing;
 
-				if (Directory.Exists(Config.A()))
+				if (Directory.Exists(Config.PfoFolder))
 					return true;
 			}
 			return false;
@@ -472,7 +481,7 @@ namespace torveTec.PFO2
 			DataSet _dataSet = null;
 
 			OpenFileDialog od = new OpenFileDialog();
-			od.InitialDirectory = Config.A();
+			od.InitialDirectory = Config.PfoFolder;
 			od.Filter = const_pfoFilter;
 
 			if (od.ShowDialog() == DialogResult.OK)
@@ -482,7 +491,7 @@ namespace torveTec.PFO2
 				SetProgressStatus("Importing Previous Version ...", true, true);
 				// Maximum 14 leaves room for the steps taken below.
 				ProgressBar.Maximum = 14;
-				string _tempDir = System.Environment.ExpandEnvironmentVariables("%TEMP%");
+				string _tempDir = Path.GetTempPath();
 				string _tempPath = string.Format("{0}\\{1}", _tempDir, "oldpfo.tmp");
 
 				#region  LOAD VERSION 1
@@ -493,9 +502,9 @@ namespace torveTec.PFO2
 
 				try
 				{
-					RegisterControl.LegacyConverter.A(inputstream, outfile);
+					LegacyConverter.Convert(inputstream, outfile);
 				}
-				catch (DateComparer.LegacyFormatException)
+				catch (LegacyFormatException)
 				{
 					ShowProgress("OOPS - Not a version 1 datafile", false);
 					errored = true;
@@ -510,13 +519,13 @@ namespace torveTec.PFO2
 				{
 					// The file name is cleared and starting set, so the imported data is treated
 					// as a new unnamed session and the next save asks for a name.
-					Config.a("");
+					Config.DataFileName = "";
 					InitControllers();
 
 					starting = true;
-					Controller.A(true);					
+					Document.IsModified = true;					
 
-					Controller.A("");
+					Document.Password = "";
 
 					_dataSet = new DataSet();
 					using (FileStream inF = File.OpenRead(_tempPath))
@@ -584,50 +593,50 @@ namespace torveTec.PFO2
 		// !reset account values from transactions account
 		private void ImportAccounts(ref DataSet _dataSet)
 		{
-			Ledger.AccountRow item;
+			CategorySelection.TransactionRow item;
 			foreach (DataRow aRow in _dataSet.Tables["ACCOUNTS"].Rows)
 			{
-				item = _Controller.A().bfk();
-				item.A(aRow["NAME"].ToString());
-				item.A((decimal)aRow["BALANCE"]);
-				item.a((int)aRow["FLAGS"]);
-				item.a(aRow["BANK"].ToString());
-				item.c(aRow["DESCRIPTION"].ToString());
-				item.C(aRow["WEB"].ToString());
-				item.b(1);
+				item = _Controller.Accounts.NewAccountsRow();
+				item.Name = aRow["NAME"].ToString();
+				item.Balance = (decimal)aRow["BALANCE"];
+				item.Flags = (int)aRow["FLAGS"];
+				item.Bank = aRow["BANK"].ToString();
+				item.Description = aRow["DESCRIPTION"].ToString();
+				item.Web = aRow["WEB"].ToString();
+				item.AccountType = 1;
 
 				// A null date in the old file becomes today for the last transaction and is
 				// cleared for the last reconciliation.
 				if (aRow["LAST_TRANS"].GetType() != System.Type.GetType("System.DBNull"))
-					item.A((DateTime)aRow["LAST_TRANS"]);
+					item.LastTrans = (DateTime)aRow["LAST_TRANS"];
 				else
-					item.A(DateTime.Today);
+					item.LastTrans = DateTime.Today;
 
 				if (aRow["LAST_RECON"].GetType() != System.Type.GetType("System.DBNull"))
-					item.a((DateTime)aRow["LAST_RECON"]);
+					item.LastRecon = (DateTime)aRow["LAST_RECON"];
 				else
-					item.bhe();
+					item.SetLastReconNull();
 
-				item.A((int)aRow["AC_ID"]);
-				item.B(aRow["SORT_CODE"].ToString());
-				item.b(aRow["ACNUMBER"].ToString());
-				item.D(aRow["COMMENT"].ToString());
+				item.Id = (int)aRow["AC_ID"];
+				item.Code = aRow["SORT_CODE"].ToString();
+				item.Number = aRow["ACNUMBER"].ToString();
+				item.Note = aRow["COMMENT"].ToString();
 
-				_Controller.A().Rows.Add(item);
+				_Controller.Accounts.Rows.Add(item);
 			}
 		}
 
 		private void ImportCategories(ref DataSet _dataSet)
 		{
-			Ledger.CategoryItem item;
+			CategorySelection.AccountRow item;
 			foreach (DataRow aRow in _dataSet.Tables["CATEGORY"].Rows)
 			{
-				item = _Controller.A().bfq();
-				item.A((int)aRow["CAT_ID"]);				
-				item.A(aRow["NAME"].ToString());
-				item.a((int)aRow["PARENT_ID"]);				
+				item = _Controller.Category.NewCategoryRow();
+				item.Id = (int)aRow["CAT_ID"];
+				item.Name = aRow["NAME"].ToString();
+				item.ParentId = (int)aRow["PARENT_ID"];
 
-				_Controller.A().Rows.Add(item);
+				_Controller.Category.Rows.Add(item);
 			}
 		}
 
@@ -639,11 +648,11 @@ namespace torveTec.PFO2
 			string[] _array = txt.Split(':');
 
 			if (_array.Length > 0 && _array[_array.Length - 1].Length > 0)
-				foreach (Ledger.CategoryItem c in _Controller.A())
+				foreach (CategorySelection.AccountRow c in _Controller.Category)
 				{
-					if (c.A().Equals(_array[_array.Length - 1]))
+					if (c.Name.Equals(_array[_array.Length - 1]))
 					{
-						return c.A();
+						return c.Id;
 					}
 				}
 
@@ -653,44 +662,44 @@ namespace torveTec.PFO2
 		// !set split transactions back to -1 !
 		private void ResetSplitCategories()
 		{
-			foreach (Ledger.TransactionRow2 s in _Controller.A().Rows)
+			foreach (CategorySelection.SummaryRow s in _Controller.Trans.Rows)
 			{
 				// A transaction with split rows has its category set to -1, because its categories
 				// live on the splits.
 				if (s.GetChildRows("FK_TRANS_TRANS_SPLIT").Length > 0)
 				{
-					s.B(-1);
+					s.Category = -1;
 				}
 			}
 		}
 
 		private void ImportTransactions(ref DataSet _dataSet)
 		{
-			Ledger.TransactionRow2 item;
+			CategorySelection.SummaryRow item;
 
 			foreach (DataRow aRow in _dataSet.Tables["TRANS"].Rows)
 			{
-				item = _Controller.A().bfn();
-				item.A((int)aRow["TR_ID"]);
-				item.a((int)aRow["AC_ID"]);
-				item.A((DateTime)aRow["TRDATE"]);
-				item.A(aRow["REF"].ToString());
-				item.b((int)aRow["FLAGS"]);
+				item = _Controller.Trans.NewTransRow();
+				item.Id = (int)aRow["TR_ID"];
+				item.AccountId = (int)aRow["AC_ID"];
+				item.TrDate = (DateTime)aRow["TRDATE"];
+				item.Reference = aRow["REF"].ToString();
+				item.Flags = (int)aRow["FLAGS"];
 				// Old flag values are remapped: 8 becomes 4, 4 becomes 3, anything above 8 becomes
 				// 0; others pass through.
-				if (item.b() == 8)
-					item.b(4);
-				else if (item.b() == 4)
-					item.b(3);
-				else if(item.b() > 8)
-					item.b(0);
+				if (item.Flags == 8)
+					item.Flags = 4;
+				else if (item.Flags == 4)
+					item.Flags = 3;
+				else if(item.Flags > 8)
+					item.Flags = 0;
 
 				int _clr = (int)aRow["CLR"];
 				// Convert.ToByte throws for a value outside 0..255.
-				item.A(Convert.ToByte(_clr));
-				item.a(aRow["PAYEE"].ToString());
-				item.B(aRow["MEMO"].ToString());
-				item.C((int)aRow["TX"]);
+				item.Cleared = Convert.ToByte(_clr);
+				item.Description = aRow["PAYEE"].ToString();
+				item.Note = aRow["MEMO"].ToString();
+				item.TxId = (int)aRow["TX"];
 				decimal _value = new decimal(0);
 				// The old file kept money in and out in separate columns; a positive receive
 				// amount wins, otherwise the spend amount is stored negated, e.g. spend 25.00
@@ -699,34 +708,34 @@ namespace torveTec.PFO2
 					_value = (decimal)aRow["RECEIVE"];
 				else
 					_value = -(decimal)aRow["SPEND"];
-				item.A(_value);
+				item.Amount = _value;
 				int _cat = FindCategoryId(aRow["CAT"].ToString());
 				if (_cat == -2)
-					item.bhq(); //cat = -1;
+					item.SetCategoryNull(); //cat = -1;
 				else
-					item.B(_cat); // !set category number
+					item.Category = _cat; // !set category number
 
-				_Controller.A().Rows.Add(item);
+				_Controller.Trans.Rows.Add(item);
 			}
 		}
 
 		// !reset TX Acount for transactions
 		private void UpdateTransferMemos()
 		{
-			Ledger.TransactionRow2 row;
-			Ledger.AccountRow _acc;
+			CategorySelection.SummaryRow row;
+			CategorySelection.TransactionRow _acc;
 
-			foreach (Ledger.TransactionRow2 item in _Controller.A().Rows)
+			foreach (CategorySelection.SummaryRow item in _Controller.Trans.Rows)
 			{
 				// -1 means no transfer; the payee gets "to" or "from" plus the other account's
 				// name, depending on whether the amount is negative.
-				if (item.C() != -1)
+				if (item.TxId != -1)
 				{
-					row = _Controller.A().a(item.C());
+					row = _Controller.Trans.FindById(item.TxId);
 					if (row != null)
 					{
-						_acc = row.GetParentRow("FK_ACCOUNTS_TRANS") as Ledger.AccountRow;
-						item.a(string.Format("{0} {1} {2}", item.a(), (item.A() < decimal.Zero ? "to" : "from"), _acc.A()));
+						_acc = row.GetParentRow("FK_ACCOUNTS_TRANS") as CategorySelection.TransactionRow;
+						item.Description = string.Format("{0} {1} {2}", item.Description, (item.Amount < decimal.Zero ? "to" : "from"), _acc.Name);
 					}
 				}
 			}
@@ -734,139 +743,139 @@ namespace torveTec.PFO2
 
 		private void ImportRecurring(ref DataSet _dataSet)
 		{
-			Ledger.RecurringRow newItem;
+			CategorySelection.RecurRow newItem;
 			int _cat;
 
 			foreach (DataRow aRow in _dataSet.Tables["RECUR"].Rows)
 			{
-				newItem = _Controller.A().bft();
-				newItem.A((int)aRow["RECUR_ID"]);
-				newItem.B(aRow["MEMO"].ToString());
-				newItem.a(aRow["PAYEE"].ToString());
-				newItem.a((int)aRow["AC_ID"]);
-				newItem.A((DateTime)aRow["DUE_DATE"]);
-				newItem.A(aRow["REF"].ToString());
-				newItem.c((int)aRow["REMIND"]);
-				newItem.D((int)aRow["EVERY"]);
-				newItem.b((int)aRow["FLAGS"]);
-				newItem.C((int)aRow["TX_TO_AC"]);
-				newItem.d((int)aRow["SPLIT"]);
-				newItem.A(Convert.ToByte((int)aRow["TR_TYPE"]));
-				newItem.A((decimal)aRow["AMOUNT"]);
-				if (newItem.A() == 0)
-					newItem.A(-newItem.A());
+				newItem = _Controller.Recur.NewRecurRow();
+				newItem.Id = (int)aRow["RECUR_ID"];
+				newItem.Note = aRow["MEMO"].ToString();
+				newItem.Description = aRow["PAYEE"].ToString();
+				newItem.AccountId = (int)aRow["AC_ID"];
+				newItem.DueDate = (DateTime)aRow["DUE_DATE"];
+				newItem.Reference = aRow["REF"].ToString();
+				newItem.Remind = (int)aRow["REMIND"];
+				newItem.Every = (int)aRow["EVERY"];
+				newItem.Flags = (int)aRow["FLAGS"];
+				newItem.TxToAccount = (int)aRow["TX_TO_AC"];
+				newItem.Split = (int)aRow["SPLIT"];
+				newItem.TrType = Convert.ToByte((int)aRow["TR_TYPE"]);
+				newItem.Amount = (decimal)aRow["AMOUNT"];
+				if (newItem.Amount == 0)
+					newItem.Amount = -newItem.Amount;
 				_cat = FindCategoryId(aRow["CAT"].ToString());
 				if (_cat == -2)
-					newItem.bik(); //cat = -1;
+					newItem.SetCategoryNull(); //cat = -1;
 				else
-					newItem.B(_cat); // !set category number
+					newItem.Category = _cat; // !set category number
 
-				_Controller.A().Rows.Add(newItem);
+				_Controller.Recur.Rows.Add(newItem);
 			};
 		}
 
 		private void ImportSplits(ref DataSet _dataSet)
 		{
-			Ledger.ChildRow newItem;
+			CategorySelection.TransSplitRow newItem;
 			int _cat;
 
 			foreach (DataRow aRow in _dataSet.Tables["TRANS_SPLIT"].Rows)
 			{
-				newItem = _Controller.A().bfw();
-				newItem.A((int)aRow["ID"]);
-				newItem.a((int)aRow["TR_ID"]);
-				newItem.A(aRow["NOTE"].ToString());
-				newItem.A((decimal)aRow["AMOUNT"]);
+				newItem = _Controller.TransSplit.NewTransSplitRow();
+				newItem.Id = (int)aRow["ID"];
+				newItem.TrId = (int)aRow["TR_ID"];
+				newItem.Note = aRow["NOTE"].ToString();
+				newItem.Amount = (decimal)aRow["AMOUNT"];
 
 				_cat = FindCategoryId(aRow["NAME"].ToString());
 				if (_cat == -2)
-					newItem.biz(); //cat = -1;
+					newItem.SetCategoryNull(); //cat = -1;
 				else
-					newItem.B(_cat); // !set category number
+					newItem.Category = _cat; // !set category number
 
-				_Controller.A().Rows.Add(newItem);
+				_Controller.TransSplit.Rows.Add(newItem);
 
 			};
 		}
 
 		private void ImportInvestments(ref DataSet _dataSet)
 		{
-			Ledger.AccountRow item;
+			CategorySelection.TransactionRow item;
 
 			foreach (DataRow aRow in _dataSet.Tables["INVESTMENT"].Rows)
 			{
-				item = _Controller.A().bfk();
-				item.A(aRow["NAME"].ToString());
+				item = _Controller.Accounts.NewAccountsRow();
+				item.Name = aRow["NAME"].ToString();
 				// Imported investments are stored as ordinary account rows with the fixed values
 				// used for investments.
-				item.B(-2);
-				item.A((decimal)aRow["BALANCE"]);
-				item.c(aRow["DESCRIPTION"].ToString());
-				item.a(aRow["FIN_INST"].ToString());
-				item.C(aRow["WEB"].ToString());
-				item.b(11);
+				item.ParentId = -2;
+				item.Balance = (decimal)aRow["BALANCE"];
+				item.Description = aRow["DESCRIPTION"].ToString();
+				item.Bank = aRow["FIN_INST"].ToString();
+				item.Web = aRow["WEB"].ToString();
+				item.AccountType = 11;
 
 				if (aRow["LAST_TRANS"].GetType() != System.Type.GetType("System.DBNull"))
-					item.A((DateTime)aRow["LAST_TRANS"]);
+					item.LastTrans = (DateTime)aRow["LAST_TRANS"];
 				else
-					item.A(DateTime.Today);		
+					item.LastTrans = DateTime.Today;
 
-				item.A((int)aRow["INV_ID"]);
-				item.B(aRow["DIV"].ToString());
-				item.b(aRow["INUMBER"].ToString());
-				item.D(aRow["NOTE"].ToString());
+				item.Id = (int)aRow["INV_ID"];
+				item.Code = aRow["DIV"].ToString();
+				item.Number = aRow["INUMBER"].ToString();
+				item.Note = aRow["NOTE"].ToString();
 
-				_Controller.A().Rows.Add(item);
+				_Controller.Accounts.Rows.Add(item);
 			}
 		}
 
 		private void ImportInvestmentTransactions(ref DataSet _dataSet)
 		{
-			Ledger.TransactionRow item;
+			CategorySelection.ItransRow item;
 			decimal _qty;
 
 			foreach (DataRow aRow in _dataSet.Tables["ITRANS"].Rows)
 			{
-				item = _Controller.A().bgc();
-				item.a((int)aRow["INV_ID"]);
-				item.B((int)aRow["TRTYPE"]);
-				item.A((DateTime)aRow["TRDATE"]);
-				item.A(aRow["DESCRIPTION"].ToString());
-				item.B((decimal)aRow["AMOUNT"]);
+				item = _Controller.Itrans.NewItransRow();
+				item.InvId = (int)aRow["INV_ID"];
+				item.TrType = (int)aRow["TRTYPE"];
+				item.TrDate = (DateTime)aRow["TRDATE"];
+				item.Description = aRow["DESCRIPTION"].ToString();
+				item.Amount = (decimal)aRow["AMOUNT"];
 
 				// Type 2 carries only an amount; for the other types the total is price times
 				// quantity, and type 0 negates the quantity, e.g. price 2.50 and quantity 10 give
 				// -25.00 for type 0.
-				if (item.B() == 2)
+				if (item.TrType == 2)
 				{
-					item.b(item.B());
-					item.bju();
-					item.bjt();
+					item.TrValue = item.Amount;
+					item.SetPriceNull();
+					item.SetQtyNull();
 				}
 				else
 				{
-					item.A((decimal)aRow["PRICE"]);
+					item.Price = (decimal)aRow["PRICE"];
 					_qty = (decimal)aRow["QTY"];
-					item.a(item.B() == 0 ? -_qty : _qty);
-					item.b(item.A() * item.a());
+					item.Qty = item.TrType == 0 ? -_qty : _qty;
+					item.TrValue = item.Price * item.Qty;
 				}
 				
-				_Controller.A().Rows.Add(item);
+				_Controller.Itrans.Rows.Add(item);
 			}
 		}
 
 		private void ImportPrices(ref DataSet _dataSet)
 		{
-			Ledger.BudgetRow item;
+			CategorySelection.TransactionRecord item;
 
 			foreach (DataRow aRow in _dataSet.Tables["IPRICES"].Rows)
 			{
-				item = _Controller.A().bgf();
-				item.a((int)aRow["INV_ID"]);
-				item.A((DateTime)aRow["TRDATE"]);
-				item.A((decimal)aRow["PRICE"]);
+				item = _Controller.Iprices.NewIpricesRow();
+				item.InvId = (int)aRow["INV_ID"];
+				item.TrDate = (DateTime)aRow["TRDATE"];
+				item.Price = (decimal)aRow["PRICE"];
 
-				_Controller.A().Rows.Add(item);
+				_Controller.Iprices.Rows.Add(item);
 			}
 		}
 		#endregion
@@ -928,7 +937,7 @@ namespace torveTec.PFO2
 			get { return _Handler; }
 		}        
 
-		internal ReportAccess MenuHandler
+		internal DataFileManager Document
 		{
 			get { return _MenuHandler; }
 			set { _MenuHandler = value; }
@@ -971,14 +980,15 @@ namespace torveTec.PFO2
 			BackupForm _frm = new BackupForm(this, const_pfoExt);
 			if (_frm.ShowDialog() == DialogResult.OK)
 			{
-				Config.f(_frm.AppendDate);
-				Config.e(_frm.FolderPath);
+				Config.BackupAppendDate = _frm.AppendDate;
+				Config.BackupFolder = _frm.FolderPath;
+				Document.SaveDataFile(Controller, Path.Combine(_frm.FolderPath, _frm.FullNameText), Document.DateEntryName, Document.FileDate.ToString("s"));
 			}
 		}
 
 		private void mnuFileRestore_Click(object sender, EventArgs e)
 		{
-			Controller.bcc();
+			Document.RestoreBackup(Controller);
 		}
 		#endregion
 		
@@ -1014,6 +1024,7 @@ namespace torveTec.PFO2
 
 		private void mnuViewEOY_Click(object sender, EventArgs e)
 		{
+			new PeriodEndCopyForm(ref _Controller, this).ShowDialog();
 		}
 		#endregion
 
@@ -1030,36 +1041,36 @@ namespace torveTec.PFO2
 
 		private void mnuToolsOptions_Click(object sender, EventArgs e)
 		{
-			global::OptionsDialog _frm = new global::OptionsDialog(ref _Controller);
-			_frm.A(Config.A());
-			_frm.a(Config.e());
-			_frm.B(Config.d());
-			_frm.a(Config.A());
-			_frm.B(Config.a());
-			_frm.A(Config.G());
-			_frm.b(Config.g());
-			_frm.C(Config.H());
-			_frm.b(Config.F());
-			_frm.C(Config.f());
-			_frm.c(Config.G());
-			_frm.D(Config.g());
-			_frm.A(Config.b());
+			PreferencesDialog _frm = new PreferencesDialog(ref _Controller);
+			_frm.DataFolder = Config.PfoFolder;
+			_frm.BackupFolder = Config.BackupFolder;
+			_frm.ReportsFolder = Config.ReportsFolder;
+			_frm.LoadNothing = Config.StartWithNone;
+			_frm.SelectHome = Config.DataHomeAtStart;
+			_frm.ShowTips = Config.TipsAtStart;
+			_frm.AutoProcess = Config.AutoProcessRecurringTransactions;
+			_frm.ShowReminder = Config.ShowOverDueReminder;
+			_frm.TxFromBegin = Config.TxFromBegin;
+			_frm.TxFromEnd = Config.TxFromEnd;
+			_frm.TxToBegin = Config.TxToBegin;
+			_frm.TxToEnd = Config.TxToEnd;
+			_frm.TransferCategoryId = Config.RptInvestmentTransferCategoryID;
 
 			if (_frm.ShowDialog() == DialogResult.OK)
 			{
-				Config.A(_frm.A());
-				Config.e(_frm.a());
-				Config.d(_frm.B());
-				Config.A(_frm.a());
-				Config.a(_frm.B());
-				Config.G(_frm.A());
-				Config.g(_frm.b());
-				Config.H(_frm.C());
-				Config.F(_frm.b());
-				Config.f(_frm.C());
-				Config.G(_frm.c());
-				Config.g(_frm.D());
-				Config.B(_frm.A());
+				Config.PfoFolder = _frm.DataFolder;
+				Config.BackupFolder = _frm.BackupFolder;
+				Config.ReportsFolder = _frm.ReportsFolder;
+				Config.StartWithNone = _frm.LoadNothing;
+				Config.DataHomeAtStart = _frm.SelectHome;
+				Config.TipsAtStart = _frm.ShowTips;
+				Config.AutoProcessRecurringTransactions = _frm.AutoProcess;
+				Config.ShowOverDueReminder = _frm.ShowReminder;
+				Config.TxFromBegin = _frm.TxFromBegin;
+				Config.TxFromEnd = _frm.TxFromEnd;
+				Config.TxToBegin = _frm.TxToBegin;
+				Config.TxToEnd = _frm.TxToEnd;
+				Config.RptInvestmentTransferCategoryID = _frm.TransferCategoryId;
 			}
 		}
 
@@ -1098,10 +1109,10 @@ namespace torveTec.PFO2
 								
 			_frm.SetVersionText(string.Format("Version: {0}.{1}.{2}", MyVersion.Major, MyVersion.Minor, MyVersion.Build));
 
-			if (!Localizer.bae.a())
-				_frm.SetUserName(string.Format("Registered to: {0}", Localizer.bae.A()));
+			if (!Localizer.Store.IsEvaluation)
+				_frm.SetUserName(string.Format("Registered to: {0}", Localizer.Store.LicenseeName));
 			else
-				_frm.SetUserName(Localizer.bad);
+				_frm.SetUserName(Localizer.EvaluationLabel);
 
 			((Form)_frm).ShowDialog();
 		}
@@ -1114,16 +1125,16 @@ namespace torveTec.PFO2
 		{
 			// The title shows only the file name without folder or extension, e.g. "PFO -
 			// accounts" for C:\data\accounts.pfo.
-			Text = string.Format("{0} - {1}", Application.ProductName, Path.GetFileNameWithoutExtension(Config.a()));
+			Text = string.Format("{0} - {1}", Application.ProductName, Path.GetFileNameWithoutExtension(Config.DataFileName));
 		}
 
 		private void ShowStartupDialog(int mode)
 		{
-			BaseForm.IGridRow dlg = new BaseForm.IGridRow(Application.ProductName, mode);
-			dlg.A(Config.G());
+			TipsForm dlg = new TipsForm(Application.ProductName, mode);
+			dlg.SetShowAtStartup(Config.TipsAtStart);
 			((Form)dlg).Size = new Size(350, 200);
 			((Form)dlg).ShowDialog();
-			Config.G(dlg.A());
+			Config.TipsAtStart = dlg.ShowAtStartup;
 		}
 
 		private void ShowSummary()
@@ -1155,15 +1166,15 @@ namespace torveTec.PFO2
 			this.Cursor = Cursors.WaitCursor;
 
 			curr_selection = i;
-			Config.A(i);
+			Config.DataActiveAccountID = i;
 			// Non-negative values are account row keys and pick the panel by the account's kind;
 			// -255, -1 and -2 are fixed views for the top panel, the net worth panel and the
 			// investment group panel. Any other negative value changes the stored selection but
 			// shows nothing.
 			if (i >= 0)
 			{
-				Ledger.AccountRow d = _Controller.A().a(i);
-				switch ((AccountKind)d.b())
+				CategorySelection.TransactionRow d = _Controller.Accounts.FindById(i);
+				switch ((AccountKind)d.AccountType)
 				{
 					case AccountKind.CashFlowGroup:
 						{
@@ -1181,14 +1192,14 @@ namespace torveTec.PFO2
 						}
 					case AccountKind.Budget:
 						{
-							_panel_Budget.B(i);
+							_panel_Budget.ShowRow(i);
 
 							DoTabsShow(_panel_Budget);
 							break;
 						}
 					case AccountKind.InvestmentGroup:
 						{
-							InvestItemsPanel.ShowGroup(i);
+							InvestItemsPanel.ShowSet(i);
 
 							DoTabsShow(InvestItemsPanel);
 							break;
@@ -1220,7 +1231,7 @@ namespace torveTec.PFO2
 			}
 			else if (i == -2)
 			{
-				InvestItemsPanel.ShowGroup(-2);
+				InvestItemsPanel.ShowSet(-2);
 				DoTabsShow(InvestItemsPanel);
 			}
 
@@ -1230,7 +1241,7 @@ namespace torveTec.PFO2
 
 		private void DoTabsShow(Control ctrl)
 		{
-			foreach (Control c in ((BaseForm.AccountTree)aer).J().Controls)
+			foreach (Control c in panelMain.Controls)
 			{
 				// Only the chosen panel stays enabled; every other child of the container is
 				// disabled.
@@ -1269,7 +1280,7 @@ namespace torveTec.PFO2
 		#region ARGS FOR TABS AND WINDOW SIZE
 		private void SetupWindow()
 		{
-			if (Config.ConfigArchive() == null || Config.ConfigArchive() == "")
+			if (Config.ReportPanelPosition == null || Config.ReportPanelPosition == "")
 			{
 				Size = new Size(610, 450);
 				this.StartPosition = FormStartPosition.CenterScreen;
@@ -1278,7 +1289,7 @@ namespace torveTec.PFO2
 
 			// The saved layout is "left,top,width,height,state" as written by SaveFormSize; fewer
 			// than five parts throws on indexing, and a non-numeric part throws in Convert.
-			string[] _arrDims = Config.ConfigArchive().Split(',');
+			string[] _arrDims = Config.ReportPanelPosition.Split(',');
 			int[] _intDims = new int[_arrDims.Length];
 			for (int loop = 0; loop < _arrDims.Length; loop++)
 				_intDims[loop] = Math.Abs(Convert.ToInt32(_arrDims[loop]));
@@ -1290,10 +1301,10 @@ namespace torveTec.PFO2
 
 		private void RestoreTab()
 		{
-			if (Config.b() == null)
+			if (Config.TcSummaryPoutState == null)
 				return;
 
-			string _args = Config.b();
+			string _args = Config.TcSummaryPoutState;
 
 			string[] _arrDims = _args.Split(',');
 
@@ -1302,15 +1313,15 @@ namespace torveTec.PFO2
 
 			// The saved tab index is applied only when it is greater than the current value; a
 			// missing or unparsable index parses to 0 and is not applied.
-			if (_tabIndex > ((BaseForm.AccountTree)aer).J())
-				((BaseForm.AccountTree)aer).K(_tabIndex);
+			if (_tabIndex > aer.MinimumWidth)
+				aer.ListWidth = _tabIndex;
 
 			// The saved string must hold at least two comma-separated parts, or indexing the
 			// second part throws.
 			if (_arrDims[1].ToLower() == "true")
 			{
-				((BaseForm.AccountTree)aer).i();
-				((BaseForm.AccountTree)aer).I(0);
+				aer.Collapse();
+				aer.SelectPanel(0);
 			}
 		}
 		
@@ -1321,9 +1332,9 @@ namespace torveTec.PFO2
 			// A minimized window saves an empty layout, so the next start falls back to the
 			// default 610x450 centred window instead of restoring a minimized one.
 			if (s == FormWindowState.Minimized)
-				Config.B("");
+				Config.ReportPanelPosition = "";
 			else
-				Config.B(string.Format("{0},{1},{2},{3},{4}", this.Left, this.Top, this.Width, this.Height, (int)s));
+				Config.ReportPanelPosition = string.Format("{0},{1},{2},{3},{4}", this.Left, this.Top, this.Width, this.Height, (int)s);
 		}
 
 		private void SaveTab()
@@ -1331,10 +1342,10 @@ namespace torveTec.PFO2
 			SaveFormSize();
 			// The tab state is written as two comma-separated values, the same layout RestoreTab
 			// reads back.
-			Config.b(string.Format("{0},{1}", ((BaseForm.AccountTree)aer).K(), ((BaseForm.AccountTree)aer).J()));
+			Config.TcSummaryPoutState = string.Format("{0},{1}", aer.ListWidth, aer.PanelCollapsed);
 			_panel_NetWorth.UpdateMainFormHeader();
 			_panel_Cash.SaveViewState();
-			_panel_Budget.a();
+			_panel_Budget.SaveHeader();
 			_panel_Top.SaveLayout();
 			_panelInvestItems.PersistGroupState();
 			_panelInvest.ApplySettings();
@@ -1346,7 +1357,7 @@ namespace torveTec.PFO2
 
 			_panel_NetWorth.RefreshHeaderIfVisible();
 			_panel_Cash.RestoreViewState();
-			_panel_Budget.B();
+			_panel_Budget.ValidateAndPrompt();
 			_panel_Top.ExpandCollapsedSections();
 			_panelInvestItems.ExpandIfCollapsed();
 			_panelInvest.RestoreLayout();

@@ -162,7 +162,7 @@ namespace torveTec.PFO2
 		/// <summary>
 		/// Checks run in a fixed order: signature, then evaluation handling, then version, then
 		/// machine. Evaluation licences skip the version and machine checks. A failure shows its
-		/// message through mainForm.A and returns false.
+		/// message through mainForm.ShowMessage and returns false.
 		/// </summary>
 		internal bool CheckLicence()
 		{
@@ -173,10 +173,10 @@ namespace torveTec.PFO2
 			}
 			else if (this.IsEvaluation)
 			{
-				if (this.mainForm.A().B() <= 0)
+				if (this.mainForm.Config.TrialDaysRemaining <= 0)
 				{
 					this.IsRegistered = true;
-					this.mainForm.A("Evaluation period has expired.\\nTo continue using PFO, please purchase a licence.", true);
+					this.mainForm.ShowMessage("Evaluation period has expired.\\nTo continue using PFO, please purchase a licence.", true);
 					return false;
 				}
 				return true;
@@ -193,7 +193,7 @@ namespace torveTec.PFO2
 			{
 				return true;
 			}
-			this.mainForm.A(message, true);
+			this.mainForm.ShowMessage(message, true);
 			return false;
 		}
 
@@ -298,12 +298,12 @@ namespace torveTec.PFO2
 			// The timer stays stopped while the modal reminder is open, so ticks cannot stack. It
 			// restarts below with a new interval.
 			this.reminderTimer.Stop();
-			if (this.mainForm.A().F())
+			if (this.mainForm.Config.FirstTimeRun)
 			{
 				return;
 			}
-			int daysLeft = this.mainForm.A().B();
-			ReminderForm reminder = new ReminderForm(CaptionText.bae);
+			int daysLeft = this.mainForm.Config.TrialDaysRemaining;
+			ReminderForm reminder = new ReminderForm(Localizer.Store);
 			reminder.UpdateDaysRemaining(daysLeft);
 			reminder.ShowDialog(this.mainForm);
 			reminder.Dispose();

@@ -437,7 +437,7 @@ namespace torveTec.PFO2
             }
 
             // The date checks apply only to evaluation builds.
-            if (Localizer.Current.IsEvaluation && !FileDateVerified())
+            if (Localizer.Store.IsEvaluation && !FileDateVerified())
                 return false;
 
             return true;
@@ -454,11 +454,11 @@ namespace torveTec.PFO2
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
             // A null resolver stops the loaded document from fetching external resources.
             doc.XmlResolver = null;
-            global::CategoryGroup.ConfigArchive decoder;
+            ICSharpCode.SharpZipLib.Zip.ZipFile decoder;
 
             try
             {
-                decoder = new global::CategoryGroup.ConfigArchive(System.IO.File.Open
+                decoder = new ICSharpCode.SharpZipLib.Zip.ZipFile(System.IO.File.Open
                     (cfgFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             }
             catch
@@ -479,7 +479,7 @@ namespace torveTec.PFO2
 
             // The archive is closed before the missing-entry result is acted on, so both paths
             // release the file.
-            decoder.CloseZipFile();
+            decoder.Close();
 
             if (!dataFound)
                 return false;
