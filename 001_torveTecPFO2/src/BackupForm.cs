@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Borders;
 
 namespace torveTec.PFO2
 {
@@ -48,12 +49,12 @@ namespace torveTec.PFO2
 		  tbFolder.TextChanged  += new EventHandler( OnFolderChanged );
 
 		  // Preset
-		  this.FolderPath       = editor.Settings.BackupFolder;
-		  this.AppendDate  	 = editor.Settings.BackupDate;
-		  ckDate.Checked        = editor.Settings.BackupDate;
+		  this.FolderPath       = editor.Config.BackupFolder;
+		  this.AppendDate  	 = editor.Config.BackupAppendDate;
+		  ckDate.Checked        = editor.Config.BackupAppendDate;
 		  // Setting the name raises TextChanged, which builds the preview and runs the readiness
 		  // check, so this must come after the handlers are attached.
-		  tbName.Text           = Path.GetFileNameWithoutExtension( editor.Settings.BackupFile );
+		  tbName.Text           = Path.GetFileNameWithoutExtension( editor.Config.DataFileName );
 
 	   } // BackupForm
 
@@ -62,7 +63,7 @@ namespace torveTec.PFO2
 		  FolderBrowserDialog browser = new FolderBrowserDialog();
 
 		  // The browser starts at the saved folder, not the one currently shown.
-		  browser.SelectedPath        = editor.Settings.BackupFolder;
+		  browser.SelectedPath        = editor.Config.BackupFolder;
 
 		  if ( browser.ShowDialog() == DialogResult.OK )
 			 tbFolder.Text             = browser.SelectedPath;
@@ -98,7 +99,7 @@ namespace torveTec.PFO2
 	   {
 		  // Confirmation needs both a name and a folder; the folder box is read-only, so it
 		  // changes only through Browse or FolderPath.
-		  bd.Enabled                 = tbName.TextLength > 0 && tbFolder.TextLength > 0;
+		  OkButton.Enabled           = tbName.TextLength > 0 && tbFolder.TextLength > 0;
 	   } // OnReady
 
 	   #region インスペクタ管理フィールドの破棄
@@ -126,10 +127,10 @@ namespace torveTec.PFO2
 
 	   private void InitializeComponent()
 	   {
-	         this.wdGroupBox1 = new BaseForm.GroupPanel();
+	         this.wdGroupBox1 = new ShadowDialogs.TitledGroupBox();
 	         this.tbFolder = new System.Windows.Forms.TextBox();
 	         this.btnFolder = new System.Windows.Forms.Button();
-	         this.wdGroupBox2 = new BaseForm.GroupPanel();
+	         this.wdGroupBox2 = new ShadowDialogs.TitledGroupBox();
 	         this.label1 = new System.Windows.Forms.Label();
 	         this.lblFullName = new System.Windows.Forms.Label();
 	         this.ckDate = new System.Windows.Forms.CheckBox();
@@ -140,31 +141,31 @@ namespace torveTec.PFO2
 	         // 
 	         // bd
 	         // 
-	         this.bd.Enabled = false;
-	         this.bd.Location = new System.Drawing.Point(133, 195);
+	         this.OkButton.Enabled = false;
+	         this.OkButton.Location = new System.Drawing.Point(133, 195);
 	         // 
 	         // be
 	         // 
-	         this.be.Location = new System.Drawing.Point(214, 195);
+	         this.CancelButton.Location = new System.Drawing.Point(214, 195);
 	         // 
 	         // wdGroupBox1
 	         // 
-	         this.wdGroupBox1.Alignment = System.Drawing.ContentAlignment.MiddleCenter;
-	         this.wdGroupBox1.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-	         this.wdGroupBox1.Caption = "Backup Folder";
+	         this.wdGroupBox1.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+	         this.wdGroupBox1.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+	         this.wdGroupBox1.SetCaption("Backup Folder");
 	         this.wdGroupBox1.Controls.Add(this.tbFolder);
 	         this.wdGroupBox1.Controls.Add(this.btnFolder);
-	         this.wdGroupBox1.GroupStyle = DateComparer.GroupBoxStyle.All;
-	         this.wdGroupBox1.CornerRadius = 0F;
-	         this.wdGroupBox1.GradientColor1 = System.Drawing.Color.Empty;
-	         this.wdGroupBox1.GradientColor2 = System.Drawing.Color.Empty;
-	         this.wdGroupBox1.GradientOn = false;
+	         this.wdGroupBox1.SetEdges(BorderEdges.All);
+	         this.wdGroupBox1.SetGradientAngle(0F);
+	         this.wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+	         this.wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+	         this.wdGroupBox1.SetFillBackground(false);
 	         this.wdGroupBox1.Location = new System.Drawing.Point(12, 12);
 	         this.wdGroupBox1.Name = "wdGroupBox1";
 	         this.wdGroupBox1.Size = new System.Drawing.Size(393, 64);
 	         this.wdGroupBox1.TabIndex = 0;
-	         this.wdGroupBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-	         this.wdGroupBox1.WordWrap = false;
+	         this.wdGroupBox1.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+	         this.wdGroupBox1.SetRoundCorners(false);
 	         // 
 	         // tbFolder
 	         // 
@@ -189,24 +190,24 @@ namespace torveTec.PFO2
 	         // wdGroupBox2
 	         // 
 	         this.wdGroupBox2.BackColor = System.Drawing.SystemColors.Control;
-	         this.wdGroupBox2.Alignment = System.Drawing.ContentAlignment.MiddleRight;
-	         this.wdGroupBox2.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-	         this.wdGroupBox2.Caption = "Backup File";
+	         this.wdGroupBox2.SetImageAlignment(System.Drawing.ContentAlignment.MiddleRight);
+	         this.wdGroupBox2.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
+	         this.wdGroupBox2.SetCaption("Backup File");
 	         this.wdGroupBox2.Controls.Add(this.label1);
 	         this.wdGroupBox2.Controls.Add(this.lblFullName);
 	         this.wdGroupBox2.Controls.Add(this.ckDate);
 	         this.wdGroupBox2.Controls.Add(this.tbName);
-	         this.wdGroupBox2.GroupStyle = DateComparer.GroupBoxStyle.All;
-	         this.wdGroupBox2.CornerRadius = 0F;
-	         this.wdGroupBox2.GradientColor1 = System.Drawing.Color.Empty;
-	         this.wdGroupBox2.GradientColor2 = System.Drawing.Color.Empty;
-	         this.wdGroupBox2.GradientOn = false;
+	         this.wdGroupBox2.SetEdges(BorderEdges.All);
+	         this.wdGroupBox2.SetGradientAngle(0F);
+	         this.wdGroupBox2.SetGradientStartColor(System.Drawing.Color.Empty);
+	         this.wdGroupBox2.SetGradientEndColor(System.Drawing.Color.Empty);
+	         this.wdGroupBox2.SetFillBackground(false);
 	         this.wdGroupBox2.Location = new System.Drawing.Point(12, 92);
 	         this.wdGroupBox2.Name = "wdGroupBox2";
 	         this.wdGroupBox2.Size = new System.Drawing.Size(393, 86);
 	         this.wdGroupBox2.TabIndex = 1;
-	         this.wdGroupBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-	         this.wdGroupBox2.WordWrap = false;
+	         this.wdGroupBox2.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+	         this.wdGroupBox2.SetRoundCorners(false);
 	         // 
 	         // label1
 	         // 
@@ -250,8 +251,8 @@ namespace torveTec.PFO2
 	         this.Controls.Add(this.wdGroupBox1);
 	         this.Name = "BackupForm";
 	         this.Text = "Backup";
-	         this.Controls.SetChildIndex(this.be, 0);
-	         this.Controls.SetChildIndex(this.bd, 0);
+	         this.Controls.SetChildIndex(this.CancelButton, 0);
+	         this.Controls.SetChildIndex(this.OkButton, 0);
 	         this.Controls.SetChildIndex(this.wdGroupBox1, 0);
 	         this.Controls.SetChildIndex(this.wdGroupBox2, 0);
 	         this.wdGroupBox1.ResumeLayout(false);
@@ -261,10 +262,10 @@ namespace torveTec.PFO2
 	         this.ResumeLayout(false);
 
 	   } // InitializeComponent
-	   private BaseForm.GroupPanel wdGroupBox1;
+	   private ShadowDialogs.TitledGroupBox wdGroupBox1;
 	   private System.Windows.Forms.TextBox tbFolder;
 	   private System.Windows.Forms.Button btnFolder;
-	   private BaseForm.GroupPanel wdGroupBox2;
+	   private ShadowDialogs.TitledGroupBox wdGroupBox2;
 	   private System.Windows.Forms.CheckBox ckDate;
 	   private System.Windows.Forms.TextBox tbName;
 	   private System.Windows.Forms.Label lblFullName;

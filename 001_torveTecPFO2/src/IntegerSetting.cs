@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using BaseForm = Charts.PieSlice;
 
 namespace torveTec.PFO2
 {
@@ -8,6 +9,11 @@ namespace torveTec.PFO2
 	internal class IntegerSetting : BaseForm
 	{
 		private int storedValue;
+
+		public IntegerSetting(string text, double value, int id) : base(text, value)
+		{
+			storedValue = id;
+		}
 
 		public int GetStoredValue()
 		{

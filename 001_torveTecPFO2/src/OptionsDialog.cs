@@ -4,6 +4,7 @@ namespace torveTec.PFO2
 	using global::System.ComponentModel;
 	using global::System.Drawing;
 	using global::System.Windows.Forms;
+	using global::Borders;
 
 	/// <summary>
 	/// Options dialog for the data folder and startup choices. Values are read back through the
@@ -19,15 +20,15 @@ namespace torveTec.PFO2
 
 		private Button btnCancel;
 
-		private global::BaseForm.HorizontalLine horzLine1;
+		private global::ShadowDialogs.HorizontalSeparator horzLine1;
 
-		private global::BaseForm.GroupPanel groupDataFolder;
+		private global::ShadowDialogs.TitledGroupBox groupDataFolder;
 
 		private TextBox tbFolder;
 
 		private Button btnFolder;
 
-		private global::BaseForm.GroupPanel groupStartup;
+		private global::ShadowDialogs.TitledGroupBox groupStartup;
 
 		private RadioButton rbLast;
 
@@ -95,7 +96,7 @@ namespace torveTec.PFO2
 			FolderBrowserDialog folderDialog = new FolderBrowserDialog();
 			// The browser opens at the folder stored in settings, not at the text currently in the
 			// box.
-			folderDialog.SelectedPath = this.mainForm.Settings.DataFolder;
+			folderDialog.SelectedPath = this.mainForm.Config.PfoFolder;
 			if (folderDialog.ShowDialog() == DialogResult.OK)
 			{
 				this.tbFolder.Text = folderDialog.SelectedPath;
@@ -107,8 +108,8 @@ namespace torveTec.PFO2
 			base.OnLoad(e);
 			// Runs after the constructor, so the stored settings override the checked defaults set
 			// in the designer code.
-			this.rbNone.Checked = this.mainForm.Settings.LoadNothing;
-			this.rbHome.Checked = this.mainForm.Settings.SelectHome;
+			this.rbNone.Checked = this.mainForm.Config.StartWithNone;
+			this.rbHome.Checked = this.mainForm.Config.DataHomeAtStart;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -125,11 +126,11 @@ namespace torveTec.PFO2
 		{
 			this.btnOK = new Button();
 			this.btnCancel = new Button();
-			this.horzLine1 = new global::BaseForm.HorizontalLine();
-			this.groupDataFolder = new global::BaseForm.GroupPanel();
+			this.horzLine1 = new global::ShadowDialogs.HorizontalSeparator();
+			this.groupDataFolder = new global::ShadowDialogs.TitledGroupBox();
 			this.tbFolder = new TextBox();
 			this.btnFolder = new Button();
-			this.groupStartup = new global::BaseForm.GroupPanel();
+			this.groupStartup = new global::ShadowDialogs.TitledGroupBox();
 			this.panel1 = new Panel();
 			this.rbHome = new RadioButton();
 			this.rbLastAcc = new RadioButton();
@@ -157,30 +158,29 @@ namespace torveTec.PFO2
 			this.btnCancel.UseVisualStyleBackColor = true;
 			this.horzLine1.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 			this.horzLine1.BackColor = Color.Transparent;
-			this.horzLine1.Vertical = false;
 			this.horzLine1.Location = new Point(0, 164);
 			this.horzLine1.Name = "wdHorzLine1";
 			this.horzLine1.Size = new Size(420, 2);
-			this.horzLine1.LineStyle = Border3DStyle.Etched;
+			this.horzLine1.SetBorderStyle(Border3DStyle.Etched);
 			this.horzLine1.TabIndex = 2;
 			this.horzLine1.TabStop = false;
 			this.groupDataFolder.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-			this.groupDataFolder.ImageAlign = ContentAlignment.MiddleCenter;
-			this.groupDataFolder.BorderColor = SystemColors.ActiveBorder;
-			this.groupDataFolder.Caption = "Data Folder";
+			this.groupDataFolder.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.groupDataFolder.SetBorderColor(SystemColors.ActiveBorder);
+			this.groupDataFolder.SetCaption("Data Folder");
 			this.groupDataFolder.Controls.Add(this.tbFolder);
 			this.groupDataFolder.Controls.Add(this.btnFolder);
-			this.groupDataFolder.Style = global::DateComparer.GroupBoxStyle.All;
-			this.groupDataFolder.CornerRadius = 0f;
-			this.groupDataFolder.GradientStartColor = Color.Empty;
-			this.groupDataFolder.GradientEndColor = Color.Empty;
-			this.groupDataFolder.UseGradient = false;
+			this.groupDataFolder.SetEdges(BorderEdges.All);
+			this.groupDataFolder.SetGradientAngle(0f);
+			this.groupDataFolder.SetGradientStartColor(Color.Empty);
+			this.groupDataFolder.SetGradientEndColor(Color.Empty);
+			this.groupDataFolder.SetFillBackground(false);
 			this.groupDataFolder.Location = new Point(12, 8);
 			this.groupDataFolder.Name = "wdGroupBox1";
 			this.groupDataFolder.Size = new Size(393, 64);
 			this.groupDataFolder.TabIndex = 3;
-			this.groupDataFolder.CaptionAlign = HorizontalAlignment.Left;
-			this.groupDataFolder.ShowShadow = false;
+			this.groupDataFolder.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.groupDataFolder.SetRoundCorners(false);
 			this.tbFolder.Location = new Point(9, 22);
 			this.tbFolder.Name = "tbFolder";
 			this.tbFolder.Size = new Size(310, 21);
@@ -193,25 +193,25 @@ namespace torveTec.PFO2
 			this.btnFolder.TabIndex = 3;
 			this.btnFolder.Text = "&Browse";
 			this.btnFolder.UseVisualStyleBackColor = true;
-			this.groupStartup.ImageAlign = ContentAlignment.MiddleCenter;
-			this.groupStartup.BorderColor = SystemColors.ActiveBorder;
-			this.groupStartup.Caption = "At Startup";
+			this.groupStartup.SetImageAlignment(ContentAlignment.MiddleCenter);
+			this.groupStartup.SetBorderColor(SystemColors.ActiveBorder);
+			this.groupStartup.SetCaption("At Startup");
 			this.groupStartup.Controls.Add(this.panel1);
 			this.groupStartup.Controls.Add(this.rbLast);
 			this.groupStartup.Controls.Add(this.rbNone);
-			this.groupStartup.Style = global::DateComparer.GroupBoxStyle.All;
+			this.groupStartup.SetEdges(BorderEdges.All);
 			this.groupStartup.ForeColor = SystemColors.ControlText;
-			this.groupStartup.CornerRadius = 0f;
-			this.groupStartup.GradientStartColor = Color.Empty;
-			this.groupStartup.GradientEndColor = Color.Empty;
-			this.groupStartup.UseGradient = false;
+			this.groupStartup.SetGradientAngle(0f);
+			this.groupStartup.SetGradientStartColor(Color.Empty);
+			this.groupStartup.SetGradientEndColor(Color.Empty);
+			this.groupStartup.SetFillBackground(false);
 			this.groupStartup.Location = new Point(12, 78);
 			this.groupStartup.Name = "groupBox1";
 			this.groupStartup.Size = new Size(393, 74);
 			this.groupStartup.TabIndex = 4;
 			this.groupStartup.Text = "On Start up";
-			this.groupStartup.CaptionAlign = HorizontalAlignment.Left;
-			this.groupStartup.ShowShadow = false;
+			this.groupStartup.SetCaptionAlignment(HorizontalAlignment.Left);
+			this.groupStartup.SetRoundCorners(false);
 			this.panel1.Controls.Add(this.rbHome);
 			this.panel1.Controls.Add(this.rbLastAcc);
 			this.panel1.Location = new Point(211, 12);

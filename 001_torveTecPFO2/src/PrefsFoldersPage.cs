@@ -1,5 +1,8 @@
 using System;
 using System.Windows.Forms;
+using Borders;
+using AccountTree = Preferences.GradientPanel;
+using GroupPanel = ShadowDialogs.TitledGroupBox;
 
 namespace torveTec.PFO2
 {
@@ -66,22 +69,22 @@ namespace torveTec.PFO2
             // 
             this.wdGroupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.wdGroupBox1.Caption = "Data Folder";
-            this.wdGroupBox1.CaptionAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.wdGroupBox1.CaptionBackColor = System.Drawing.SystemColors.ActiveBorder;
+            this.wdGroupBox1.SetCaption("Data Folder");
+            this.wdGroupBox1.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+            this.wdGroupBox1.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
             this.wdGroupBox1.Controls.Add(this.tbDataFolder);
             this.wdGroupBox1.Controls.Add(this.btnDataFolder);
-            this.wdGroupBox1.CornerRadius = GroupBoxStyle.All;
-            this.wdGroupBox1.FillPercent = 0F;
-            this.wdGroupBox1.InnerColor = System.Drawing.Color.Empty;
-            this.wdGroupBox1.OuterColor = System.Drawing.Color.Empty;
-            this.wdGroupBox1.Outlined = false;
+            this.wdGroupBox1.SetEdges(BorderEdges.All);
+            this.wdGroupBox1.SetGradientAngle(0F);
+            this.wdGroupBox1.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.wdGroupBox1.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.wdGroupBox1.SetFillBackground(false);
             this.wdGroupBox1.Location = new System.Drawing.Point(3, 36);
             this.wdGroupBox1.Name = "wdGroupBox1";
             this.wdGroupBox1.Size = new System.Drawing.Size(379, 50);
             this.wdGroupBox1.TabIndex = 0;
-            this.wdGroupBox1.TitleAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.wdGroupBox1.TitleOutlined = false;
+            this.wdGroupBox1.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            this.wdGroupBox1.SetRoundCorners(false);
             // 
             // tbDataFolder
             // 
@@ -111,22 +114,22 @@ namespace torveTec.PFO2
             // 
             this.wdGroupBox2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.wdGroupBox2.Caption = "Backup Folder";
-            this.wdGroupBox2.CaptionAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.wdGroupBox2.CaptionBackColor = System.Drawing.SystemColors.ActiveBorder;
+            this.wdGroupBox2.SetCaption("Backup Folder");
+            this.wdGroupBox2.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+            this.wdGroupBox2.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
             this.wdGroupBox2.Controls.Add(this.tbBackupFolder);
             this.wdGroupBox2.Controls.Add(this.btnBackupFolder);
-            this.wdGroupBox2.CornerRadius = GroupBoxStyle.All;
-            this.wdGroupBox2.FillPercent = 0F;
-            this.wdGroupBox2.InnerColor = System.Drawing.Color.Empty;
-            this.wdGroupBox2.OuterColor = System.Drawing.Color.Empty;
-            this.wdGroupBox2.Outlined = false;
+            this.wdGroupBox2.SetEdges(BorderEdges.All);
+            this.wdGroupBox2.SetGradientAngle(0F);
+            this.wdGroupBox2.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.wdGroupBox2.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.wdGroupBox2.SetFillBackground(false);
             this.wdGroupBox2.Location = new System.Drawing.Point(3, 92);
             this.wdGroupBox2.Name = "wdGroupBox2";
             this.wdGroupBox2.Size = new System.Drawing.Size(379, 50);
             this.wdGroupBox2.TabIndex = 1;
-            this.wdGroupBox2.TitleAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.wdGroupBox2.TitleOutlined = false;
+            this.wdGroupBox2.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            this.wdGroupBox2.SetRoundCorners(false);
             // 
             // tbBackupFolder
             // 
@@ -156,22 +159,22 @@ namespace torveTec.PFO2
             // 
             this.wdGroupBox3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.wdGroupBox3.Caption = "Reports Folder";
-            this.wdGroupBox3.CaptionAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.wdGroupBox3.CaptionBackColor = System.Drawing.SystemColors.ActiveBorder;
+            this.wdGroupBox3.SetCaption("Reports Folder");
+            this.wdGroupBox3.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
+            this.wdGroupBox3.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
             this.wdGroupBox3.Controls.Add(this.tbReportsFolder);
             this.wdGroupBox3.Controls.Add(this.btnReportsFolder);
-            this.wdGroupBox3.CornerRadius = GroupBoxStyle.All;
-            this.wdGroupBox3.FillPercent = 0F;
-            this.wdGroupBox3.InnerColor = System.Drawing.Color.Empty;
-            this.wdGroupBox3.OuterColor = System.Drawing.Color.Empty;
-            this.wdGroupBox3.Outlined = false;
+            this.wdGroupBox3.SetEdges(BorderEdges.All);
+            this.wdGroupBox3.SetGradientAngle(0F);
+            this.wdGroupBox3.SetGradientStartColor(System.Drawing.Color.Empty);
+            this.wdGroupBox3.SetGradientEndColor(System.Drawing.Color.Empty);
+            this.wdGroupBox3.SetFillBackground(false);
             this.wdGroupBox3.Location = new System.Drawing.Point(3, 148);
             this.wdGroupBox3.Name = "wdGroupBox3";
             this.wdGroupBox3.Size = new System.Drawing.Size(379, 50);
             this.wdGroupBox3.TabIndex = 2;
-            this.wdGroupBox3.TitleAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.wdGroupBox3.TitleOutlined = false;
+            this.wdGroupBox3.SetCaptionAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            this.wdGroupBox3.SetRoundCorners(false);
             // 
             // tbReportsFolder
             // 
@@ -200,7 +203,7 @@ namespace torveTec.PFO2
             // PrefsFoldersPage
             // 
             this.Caption = "Folders";
-            this.CaptionHeight = 24;
+            this.HeaderHeight = 24;
             this.Controls.Add(this.wdGroupBox3);
             this.Controls.Add(this.wdGroupBox2);
             this.Controls.Add(this.wdGroupBox1);
@@ -214,6 +217,11 @@ namespace torveTec.PFO2
             this.wdGroupBox3.PerformLayout();
             this.ResumeLayout(false);
 
+        }
+
+        public PrefsFoldersPage()
+        {
+            InitializeComponent();
         }
 
         // Internal Methods (6) 

@@ -27,7 +27,7 @@ namespace torveTec.PFO2
         /// <summary>
         /// Chart view of results
         /// </summary>
-        internal BaseForm.PieChart Chart
+        internal Charts.PieChart Chart
         {
             get
             {
@@ -38,7 +38,7 @@ namespace torveTec.PFO2
         /// <summary>
         /// Summary view of results
         /// </summary>
-        internal BaseForm.SummaryView Summary
+        internal App.Drawing.ListingControl Summary
         {
             get
             {
@@ -53,7 +53,7 @@ namespace torveTec.PFO2
         {
             // One flag drives both, so the busy panel never stays visible while disabled or the
             // reverse.
-            this.busyPanel.Visible = this.busyPanel.Enabled = value;
+            this.panel1.Visible = this.panel1.Enabled = value;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -83,7 +83,7 @@ namespace torveTec.PFO2
         {
             get
             {
-                return this.busyIndicator.Position;
+                return this.progress.Value;
             }
         }
 
@@ -98,7 +98,7 @@ namespace torveTec.PFO2
 
         internal void AdvanceProgress(int g)
         {
-            this.busyIndicator.Advance(g);
+            this.progress.Increment(g);
         }
 
         /// <summary>
