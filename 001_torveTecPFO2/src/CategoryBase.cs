@@ -5,24 +5,25 @@ namespace torveTec.PFO2
 	/// </summary>
 	internal partial class CategoryBase
 	{
-		private int id;
 		private int quantity;
 		private decimal amount;
 
 		internal CategoryBase(int id)
 		{
-			this.id = id;
+			this.quantity = id;
 		}
 
 		internal CategoryBase(int id, string name) : base(name)
 		{
-			this.id = id;
+			this.quantity = id;
 		}
 
+		/// <summary>
+		/// The record's id, which the rows keep as their Quantity.
+		/// </summary>
 		public int Id
 		{
-			get { return this.id; }
-			set { this.id = value; }
+			get { return this.quantity; }
 		}
 	}
 
@@ -31,5 +32,14 @@ namespace torveTec.PFO2
 		private System.Collections.ArrayList items;
 		private bool flagged;
 		private decimal amount;
+
+		/// <summary>
+		/// A total row: the base Amount takes baseAmount and this row's Amount takes amount.
+		/// </summary>
+		internal DetailedRecord(int id, string sName, decimal baseAmount, decimal amount) : base(id, sName)
+		{
+			base.Amount = baseAmount;
+			this.amount = amount;
+		}
 	}
 }

@@ -28,15 +28,6 @@ namespace torveTec.PFO2
 		}
 
 		/// <summary>
-		/// The same question with Yes, No and Cancel; Yes gives OK.
-		/// </summary>
-		internal DialogResult YesNoCancel(string m, string title)
-		{
-			using (MessageDialog dlg = new MessageDialog())
-				return dlg.Show(m + MSG_PROMPT2, title, MessageButtons.YesNoCancel, MessageIcon.Question);
-		}
-
-		/// <summary>
 		/// Refills the account tree and shows the current view again; a view whose account is gone
 		/// falls back to the home view.
 		/// </summary>
@@ -53,6 +44,11 @@ namespace torveTec.PFO2
 		private void mnuToolsPasswords_Click(object sender, EventArgs e)
 		{
 			Document.ChangePassword();
+		}
+
+		private void mnuToolsCategories_Click(object sender, EventArgs e)
+		{
+			_panel_schedule.OpenCategoriesWindow();
 		}
 	}
 }

@@ -202,7 +202,7 @@ namespace torveTec.PFO2
 
 		private void FinanceForm_DoubleClick(object sender, EventArgs e)
 		{
-			mnuFileNew_Click((object)null, (EventArgs)null);
+			mnuAboutAbout_Click((object)null, (EventArgs)null);
 		}
 
 		#endregion
@@ -314,6 +314,8 @@ namespace torveTec.PFO2
 			ExpensesPanel.RefreshData();
 			InvestPanel.SubscribeLedger();
 			InvestItemsPanel.RefreshSummary();
+			if (Config.AutoProcessRecurringTransactions)
+				CashPanel.TransShortcut.ProcessDueItems();
 			// The panels are started only after all are bound in InitControllers, so the two calls
 			// must stay in that order.
 			IsLoaded = false;
@@ -1041,36 +1043,36 @@ namespace torveTec.PFO2
 
 		private void mnuToolsOptions_Click(object sender, EventArgs e)
 		{
-			PreferencesDialog _frm = new PreferencesDialog(ref _Controller);
-			_frm.DataFolder = Config.PfoFolder;
-			_frm.BackupFolder = Config.BackupFolder;
-			_frm.ReportsFolder = Config.ReportsFolder;
-			_frm.LoadNothing = Config.StartWithNone;
-			_frm.SelectHome = Config.DataHomeAtStart;
-			_frm.ShowTips = Config.TipsAtStart;
-			_frm.AutoProcess = Config.AutoProcessRecurringTransactions;
-			_frm.ShowReminder = Config.ShowOverDueReminder;
-			_frm.TxFromBegin = Config.TxFromBegin;
-			_frm.TxFromEnd = Config.TxFromEnd;
-			_frm.TxToBegin = Config.TxToBegin;
-			_frm.TxToEnd = Config.TxToEnd;
-			_frm.TransferCategoryId = Config.RptInvestmentTransferCategoryID;
+			AccountRecordView _frm = new AccountRecordView(ref _Controller);
+			_frm.Description = Config.PfoFolder;
+			_frm.Notes = Config.BackupFolder;
+			_frm.Code = Config.ReportsFolder;
+			_frm.IsHidden = Config.StartWithNone;
+			_frm.IsLocked = Config.DataHomeAtStart;
+			_frm.IsActive = Config.TipsAtStart;
+			_frm.IsCleared = Config.AutoProcessRecurringTransactions;
+			_frm.IsReconciled = Config.ShowOverDueReminder;
+			_frm.DisplayLabel = Config.TxFromBegin;
+			_frm.Caption = Config.TxFromEnd;
+			_frm.Tooltip = Config.TxToBegin;
+			_frm.Hint = Config.TxToEnd;
+			_frm.SortOrder = Config.RptInvestmentTransferCategoryID;
 
 			if (_frm.ShowDialog() == DialogResult.OK)
 			{
-				Config.PfoFolder = _frm.DataFolder;
-				Config.BackupFolder = _frm.BackupFolder;
-				Config.ReportsFolder = _frm.ReportsFolder;
-				Config.StartWithNone = _frm.LoadNothing;
-				Config.DataHomeAtStart = _frm.SelectHome;
-				Config.TipsAtStart = _frm.ShowTips;
-				Config.AutoProcessRecurringTransactions = _frm.AutoProcess;
-				Config.ShowOverDueReminder = _frm.ShowReminder;
-				Config.TxFromBegin = _frm.TxFromBegin;
-				Config.TxFromEnd = _frm.TxFromEnd;
-				Config.TxToBegin = _frm.TxToBegin;
-				Config.TxToEnd = _frm.TxToEnd;
-				Config.RptInvestmentTransferCategoryID = _frm.TransferCategoryId;
+				Config.PfoFolder = _frm.Description;
+				Config.BackupFolder = _frm.Notes;
+				Config.ReportsFolder = _frm.Code;
+				Config.StartWithNone = _frm.IsHidden;
+				Config.DataHomeAtStart = _frm.IsLocked;
+				Config.TipsAtStart = _frm.IsActive;
+				Config.AutoProcessRecurringTransactions = _frm.IsCleared;
+				Config.ShowOverDueReminder = _frm.IsReconciled;
+				Config.TxFromBegin = _frm.DisplayLabel;
+				Config.TxFromEnd = _frm.Caption;
+				Config.TxToBegin = _frm.Tooltip;
+				Config.TxToEnd = _frm.Hint;
+				Config.RptInvestmentTransferCategoryID = _frm.SortOrder;
 			}
 		}
 

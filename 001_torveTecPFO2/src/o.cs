@@ -159,7 +159,7 @@ public class ReportPicker : ReportPickerBase
     {
         this.mainHeaderBar1.SuspendLayout();
         this.SuspendLayout();
-        this.mainHeaderBar1.HeaderText = "Report &Options";
+        this.mainHeaderBar1.SetCaption("Report &Options");
         this.pickButton.Text = "Z";
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.Name = "RptPickerOptions";
