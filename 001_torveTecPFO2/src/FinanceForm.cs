@@ -218,7 +218,9 @@ namespace torveTec.PFO2
 			// form that could not start.
 			if (bCantContinue || importing)
 			{
-				Application.Exit();				
+				// Posted, so the exit comes from the running message loop; under Mono an exit asked
+				// for before the loop runs is lost and the empty window stays.
+				BeginInvoke(new MethodInvoker(Application.Exit));
 				return;
 			}
 
@@ -1315,15 +1317,15 @@ namespace torveTec.PFO2
 
 			// The saved tab index is applied only when it is greater than the current value; a
 			// missing or unparsable index parses to 0 and is not applied.
-			if (_tabIndex > aer.MinimumWidth)
-				aer.ListWidth = _tabIndex;
+			if (_tabIndex > aer.MinWidth)
+				aer.BarWidth = _tabIndex;
 
 			// The saved string must hold at least two comma-separated parts, or indexing the
 			// second part throws.
 			if (_arrDims[1].ToLower() == "true")
 			{
-				aer.Collapse();
-				aer.SelectPanel(0);
+				aer.TogglePin();
+				aer.SelectTabAt(0);
 			}
 		}
 		
@@ -1344,7 +1346,7 @@ namespace torveTec.PFO2
 			SaveFormSize();
 			// The tab state is written as two comma-separated values, the same layout RestoreTab
 			// reads back.
-			Config.TcSummaryPoutState = string.Format("{0},{1}", aer.ListWidth, aer.PanelCollapsed);
+			Config.TcSummaryPoutState = string.Format("{0},{1}", aer.BarWidth, aer.Vertical);
 			_panel_NetWorth.UpdateMainFormHeader();
 			_panel_Cash.SaveViewState();
 			_panel_Budget.SaveHeader();

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using BaseForm = Charts.PieSlice;
+using BaseForm = Charts.Measurement;
 
 namespace torveTec.PFO2
 {
