@@ -218,9 +218,10 @@ namespace torveTec.PFO2
 			// form that could not start.
 			if (bCantContinue || importing)
 			{
-				// Posted, so the exit comes from the running message loop; under Mono an exit asked
-				// for before the loop runs is lost and the empty window stays.
-				BeginInvoke(new MethodInvoker(Application.Exit));
+				Application.Exit();				
+				// Under Mono an exit asked for before the message loop runs is lost and the window
+				// would stay and go on to OnShown, so the process ends here.
+				Environment.Exit(0);
 				return;
 			}
 
