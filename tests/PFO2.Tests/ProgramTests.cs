@@ -1,0 +1,126 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using torveTec.PFO2;
+using Xunit;
+
+namespace PFO2.Tests
+{
+    public class ProgramTests
+    {
+        static string TempFile(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), name);
+        }
+
+        [Fact]
+        public void NewFileShowsTheHomeViewAndBindsTheAccountTreeToTheNewLedger()
+        {
+            // No licence lies beside the tests: the constructor's check fails quietly.
+            using (FinanceForm form = new FinanceForm())
+            {
+                form.NewFile();
+                Assert.NotNull(form.Controller);
+                Assert.True(form.PanelTop.Enabled);
+                Assert.False(form.CashPanel.Enabled);
+                Assert.Same(form.Controller, Ui.Field<CategorySelection>(form.SchedulePanel, "m_pfo"));
+            }
+        }
+
+        static FinanceForm FormWithAccount(string name)
+        {
+            FinanceForm form = new FinanceForm();
+            form.Config.PfoFolder = Path.GetTempPath();
+            form.NewFile();
+            CategorySelection.TransactionRow account = form.Controller.Accounts.NewAccountsRow();
+            account.Id = 7;
+            account.Name = name;
+            account.Balance = 12.5m;
+            form.Controller.Accounts.Rows.Add(account);
+            return form;
+        }
+
+        [Fact]
+        public void ALedgerSavedToAPfoFileLoadsBackWithItsRowsAndPeriodDate()
+        {
+            string path = TempFile("core-save.pfo");
+            using (FinanceForm form = FormWithAccount("Bank"))
+            {
+                form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "2020-03-31T00:00:00");
+                CategorySelection copy = new CategorySelection();
+                Assert.True(form.Document.LoadDataFile(path));
+                Assert.True(form.Document.ReadDataFile(copy, path));
+                Assert.Equal("Bank", copy.Accounts.FindById(7).Name);
+                Assert.Equal(12.5m, copy.Accounts.FindById(7).Balance);
+                Assert.True(form.Document.DateLoaded);
+                Assert.Equal(new System.DateTime(2020, 3, 31), form.Document.FileDate);
+            }
+        }
+
+        /// <summary>Types the password into the prompt once it shows, then presses OK or Cancel.</summary>
+        static bool OpenWithPassword(FinanceForm form, string path, string typed, bool ok)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                PasswordPromptForm prompt = Application.OpenForms.OfType<PasswordPromptForm>().FirstOrDefault();
+                if (prompt == null) return;
+                timer.Stop();
+                Ui.Field<TextBox>(prompt, "tbPassword").Text = typed;
+                (ok ? prompt.OkButton : prompt.CancelButton).PerformClick();
+            };
+            timer.Start();
+            return form.Document.LoadDataFile(path);
+        }
+
+        [Fact]
+        public void APasswordProtectedFileOpensOnlyWithItsPassword()
+        {
+            string path = TempFile("core-password.pfo");
+            using (FinanceForm form = FormWithAccount("Savings"))
+            {
+                form.Document.Password = "secret";
+                form.Document.IsModified = true;
+                form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
+                form.Document.Password = "";
+                Assert.False(OpenWithPassword(form, path, "wrong", false));
+                Assert.True(OpenWithPassword(form, path, "secret", true));
+                Assert.Equal("secret", form.Document.Password);
+            }
+        }
+
+        [Fact]
+        public void TheConfigurationIsSavedAsAnArchiveAndReadBackAtTheNextStart()
+        {
+            using (FinanceForm form = new FinanceForm())
+            {
+                form.Config.PfoFolder = "/data/pfo";
+                form.Config.TxToBegin = ">Transfer to";
+                form.Config.SaveConfigFile();
+                form.Config.PfoFolder = form.Config.TxToBegin = "";
+                Assert.True(form.Config.ValidateConfiguration());
+                Assert.Equal("/data/pfo", form.Config.PfoFolder);
+                Assert.Equal(">Transfer to", form.Config.TxToBegin);
+            }
+        }
+
+        [Fact]
+        public void TheVersion1ImportConvertsAVersion1FileAndRefusesAnyOtherFile()
+        {
+            string v1 = "<PFO><ACCOUNTS><AC_ID>3</AC_ID><NAME>Bank</NAME><BALANCE>10</BALANCE></ACCOUNTS>"
+                + "<TRANS><TR_ID>1</TR_ID><AC_ID>3</AC_ID><TRDATE>2004-02-01T00:00:00</TRDATE><SPEND>25.00</SPEND></TRANS></PFO>";
+            MemoryStream converted = new MemoryStream();
+            LegacyConverter.Convert(new MemoryStream(Encoding.UTF8.GetBytes(v1)), converted);
+            System.Data.DataSet data = new System.Data.DataSet();
+            converted.Position = 0;
+            data.ReadXml(converted);
+            Assert.Equal(25.00m, (decimal)data.Tables["TRANS"].Rows[0]["SPEND"]);
+            Assert.Equal(0m, (decimal)data.Tables["TRANS"].Rows[0]["RECEIVE"]);
+
+            foreach (string other in new[] { "PK\u0003\u0004 a version 2 zip", "<x><y>1</y></x>" })
+                Assert.Throws<LegacyFormatException>(() =>
+                    LegacyConverter.Convert(new MemoryStream(Encoding.UTF8.GetBytes(other)), new MemoryStream()));
+        }
+    }
+}
