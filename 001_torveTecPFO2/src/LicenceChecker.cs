@@ -214,8 +214,8 @@ namespace torveTec.PFO2
 		{
 			RegistryKey localMachine = Registry.LocalMachine;
 			RegistryKey registryKey = localMachine.OpenSubKey("Software\\Microsoft\\Windows NT\\CurrentVersion");
-			// Throws NullReferenceException if the key or the named value is absent.
-			return registryKey.GetValue(name, null).ToString();
+			// An absent key or value (Mono's registry has no Windows product data) reads as empty.
+			return registryKey == null ? string.Empty : Convert.ToString(registryKey.GetValue(name, null));
 		}
 
 		private bool IsForCurrentVersion()

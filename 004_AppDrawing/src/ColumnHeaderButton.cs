@@ -243,6 +243,17 @@ namespace App.Drawing
 				this.linePen	= value;
 			}
 		}
+		/// <summary>
+		/// A column shown or hidden by its owner is packed in or out of the header at once, as
+		/// the header's own column menu does.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Parent != null && Parent.Parent is ListingControl)
+				Listing.PackHeaderControls();
+		}
+
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);

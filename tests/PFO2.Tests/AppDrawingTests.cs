@@ -102,6 +102,17 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void HidingAColumnPacksTheNextOneIntoItsPlace()
+        {
+            ListingControl grid = Show(new ListingControl(), 1);
+            int first = grid.Columns[0].Left;
+            grid.Columns[0].Visible = false;
+            Assert.Equal(first, grid.Columns[1].Left);
+            grid.Columns[0].Visible = true;
+            Assert.Equal(120, grid.Columns[1].Left - grid.Columns[0].Left);
+        }
+
+        [Fact]
         public void HeaderClickRaisesColumnClickAndMarksTheColumn()
         {
             ListingControl grid = Show(new ListingControl(), 1);
