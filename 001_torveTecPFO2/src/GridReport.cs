@@ -408,7 +408,7 @@ namespace torveTec.PFO2
 
                 // Account selector id must exist in Accounts; FindById returning no row would fail
                 // on the next line.
-                Ledger.TransactionRow field = this.Grid.Accounts.FindById(selectedRow);// Extract required account
+                CategorySelection.TransactionRow field = this.Grid.Accounts.FindById(selectedRow);// Extract required account
                 selectedName = field.Name;         // Account name
             }
         }
@@ -462,10 +462,10 @@ namespace torveTec.PFO2
             System.Collections.ArrayList items = new System.Collections.ArrayList();
             // Categories are read in NAME order before the final sort.
             DataView categories = new DataView(this.Grid.Category, "", "NAME", DataViewRowState.CurrentRows);
-            Ledger.AccountRow category, parent;
+            CategorySelection.AccountRow category, parent;
             foreach (DataRowView item in categories)
             {
-                category = item.Row as Ledger.AccountRow;
+                category = item.Row as CategorySelection.AccountRow;
                 name = category.Name;
                 // ParentId of -1 marks a top-level category; others are shown as "Parent:Child",
                 // e.g. "Home:Rent".

@@ -86,7 +86,7 @@ namespace torveTec.PFO2 {
 			// test, so the bar may stop short.
 			Host.Progress.BusyBar.Maximum = View.Count;
 			foreach(DataRowView rowView in View) {
-				Ledger.TransactionRow account = rowView.Row as Ledger.TransactionRow;
+				CategorySelection.TransactionRow account = rowView.Row as CategorySelection.TransactionRow;
 
 				// Accounts with bit 2 set in Flags get no list row and no chart slice.
 				if ((account.Flags & 2) != 2) {
@@ -140,7 +140,7 @@ namespace torveTec.PFO2 {
 			}
 
 			AccountNode node = ReportList.Items[e.Index] as AccountNode;
-			Ledger.TransactionRow account = Grid.Accounts.FindById(node.Id);
+			CategorySelection.TransactionRow account = Grid.Accounts.FindById(node.Id);
 
 			decimal quantity, cost, price, rate, amount, latestCost;
 			DateTime quoteDate;

@@ -316,10 +316,10 @@ namespace torveTec.PFO2
                     // the parent transactions are not counted a second time.
                     if (!includeSplits || b.Order != -1)
                     {
-                        Ledger.SummaryRow transaction;
+                        CategorySelection.SummaryRow transaction;
                         foreach (DataRowView rowView in View)
                         {
-                            transaction = rowView.Row as Ledger.SummaryRow;
+                            transaction = rowView.Row as CategorySelection.SummaryRow;
 
                             if (income)
                             {
@@ -367,11 +367,11 @@ namespace torveTec.PFO2
         private decimal SumSplits(int categoryId, DateTime startDate, DateTime endDate, bool income)
         {
             decimal monthTotal = new decimal(0);
-            Ledger.SummaryRow transaction;
+            CategorySelection.SummaryRow transaction;
             //Iterate over the split transactions
-            foreach (Ledger.TransSplitRow split in Grid.TransSplit)
+            foreach (CategorySelection.TransSplitRow split in Grid.TransSplit)
             {
-                transaction = split.GetParentRow("FK_TRANS_TRANS_SPLIT") as Ledger.SummaryRow;
+                transaction = split.GetParentRow("FK_TRANS_TRANS_SPLIT") as CategorySelection.SummaryRow;
                 if (transaction != null &&
                         transaction.AccountId == selectedRow &&
                         transaction.Category == -1 &&
@@ -449,11 +449,11 @@ namespace torveTec.PFO2
                 }
                 else
                 {
-                    Ledger.AccountRow sd = Grid.Category.FindById(i);
+                    CategorySelection.AccountRow sd = Grid.Category.FindById(i);
                     t = sd.Name;
                     if (sd.ParentId != -1)
                     {
-                        Ledger.AccountRow temp = Grid.Category.FindById(sd.ParentId);
+                        CategorySelection.AccountRow temp = Grid.Category.FindById(sd.ParentId);
                         t = string.Format("{0}:{1}", temp.Name, t);
                     }
                 }

@@ -138,7 +138,7 @@ namespace torveTec.PFO2
 			base.Host.Progress.BusyBar.Maximum = base.View.Count;
 			foreach (DataRowView dataRowView in base.View)
 			{
-				Ledger.TransactionRow row = dataRowView.Row as Ledger.TransactionRow;
+				CategorySelection.TransactionRow row = dataRowView.Row as CategorySelection.TransactionRow;
 				if ((row.Flags & 2) != 2 && row.AccountType != 0 && row.AccountType != 10)
 				{
 					AccountNode node = new AccountNode(row.Id, row.Name);

@@ -178,7 +178,7 @@ namespace torveTec.PFO2
 			decimal received = 0;
 
 			foreach(DataRowView rowView in View) {
-				Ledger.SummaryRow transaction = rowView.Row as Ledger.SummaryRow;
+				CategorySelection.SummaryRow transaction = rowView.Row as CategorySelection.SummaryRow;
 
 				ReportList.Items.Add(new AmountCategory(transaction.Id));
 
@@ -207,7 +207,7 @@ namespace torveTec.PFO2
 			ArrayList groups = new ArrayList();
 
 			foreach(AmountCategory item in ReportList.Items) {
-				Ledger.SummaryRow transaction = Grid.Trans.FindById(item.Id);
+				CategorySelection.SummaryRow transaction = Grid.Trans.FindById(item.Id);
 
 				string categoryText = GetCategoryText(transaction);
 
@@ -289,7 +289,7 @@ namespace torveTec.PFO2
 			}
 
 			AmountCategory item = ReportList.Items[e.Index] as AmountCategory;
-			Ledger.SummaryRow transaction = Grid.Trans.FindById(item.Id);
+			CategorySelection.SummaryRow transaction = Grid.Trans.FindById(item.Id);
 
 			string amountText;
 			// Negative ids are header or subtotal rows and have no transaction of their own.
@@ -351,7 +351,7 @@ namespace torveTec.PFO2
 			}
 		}
 
-		private string GetCategoryText(Ledger.SummaryRow transaction) {
+		private string GetCategoryText(CategorySelection.SummaryRow transaction) {
 			string text = "";
 
 			if (transaction.IsCategoryNull()) {
@@ -359,9 +359,9 @@ namespace torveTec.PFO2
 			} else if(transaction.Category == -1) {
 				text = Localizer.SplitLabel;
 			} else {
-				Ledger.AccountRow category = Grid.Category.FindById(transaction.Category);
+				CategorySelection.AccountRow category = Grid.Category.FindById(transaction.Category);
 				if(category != null) {
-					Ledger.AccountRow parent = Grid.Category.FindById(category.ParentId);
+					CategorySelection.AccountRow parent = Grid.Category.FindById(category.ParentId);
 					// Shown as "Parent:Child" when a parent exists, else just the category name;
 					// unknown ids give an empty string.
 					text = string.Format("{0}{1}{2}", parent != null ? parent.Name : "", parent != null ? ":" : "", category.Name);

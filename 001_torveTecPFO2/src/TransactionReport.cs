@@ -161,12 +161,12 @@ namespace torveTec.PFO2
             this.Host.Progress.BusyBar.Maximum = this.View.Count;                // Max step value
             cardId = this.Host.Settings.Accounts.AccountId;
 
-            Ledger.ItransRow entry;
+            CategorySelection.ItransRow entry;
             AmountCategory item;
 
             foreach (DataRowView currentItem in this.View)
             {
-                entry = currentItem.Row as Ledger.ItransRow;
+                entry = currentItem.Row as CategorySelection.ItransRow;
                 item = new AmountCategory(entry.Id);
                 this.ReportList.Items.Add(item);              // Add to collection
                 this.Host.Progress.BusyBar.PerformStep();       // Update progress bar
@@ -215,7 +215,7 @@ namespace torveTec.PFO2
             AmountCategory currentRow = this.ReportList.Items[e.Index] as AmountCategory;
             // Each row holds only a transaction id; the transaction is looked up again on every
             // draw.
-            Ledger.ItransRow entry = this.Grid.Itrans.FindById(currentRow.Id);
+            CategorySelection.ItransRow entry = this.Grid.Itrans.FindById(currentRow.Id);
             this.TextBrush.Color = foreColor;
 
             // DueDate right aligned
