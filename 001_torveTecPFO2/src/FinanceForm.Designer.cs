@@ -8,7 +8,7 @@ namespace torveTec.PFO2
 	{
 		// The left slide-out: its tab page holds the account tree, its content panel (panelMain)
 		// the view panels.
-		private App.Controls.LeftDockPanel aer;
+		private App.Controls.LeftDockPanel leftDock;
 		private App.Controls.TabPage accountsPage;
 		private ToolStripMenuItem mnuFileBackup;
 		private ToolStripMenuItem mnuFileRestore;
@@ -65,7 +65,7 @@ namespace torveTec.PFO2
 			this.statusStrip1 = new StatusStrip();
 			this.lblStatus = new ToolStripStatusLabel();
 			this.progressBar = new ToolStripProgressBar();
-			this.aer = new App.Controls.LeftDockPanel();
+			this.leftDock = new App.Controls.LeftDockPanel();
 			this.accountsPage = new App.Controls.TabPage();
 			this.panelMain = new Panel();
 			this._panel_schedule = new AccountTreeControl();
@@ -79,7 +79,7 @@ namespace torveTec.PFO2
 			this._panelExpenses = new PortfolioGrid();
 			this.mnuTop.SuspendLayout();
 			this.statusStrip1.SuspendLayout();
-			this.aer.SuspendLayout();
+			this.leftDock.SuspendLayout();
 			this.panelMain.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -157,7 +157,7 @@ namespace torveTec.PFO2
 			this.mnuViewAssets.Click += delegate(object sender, EventArgs e) { SelectView(-2); };
 			this.mnuViewSchedule.Name = "mnuViewSchedule";
 			this.mnuViewSchedule.Text = "Account &Tree";
-			this.mnuViewSchedule.Click += delegate(object sender, EventArgs e) { aer.TogglePin(); };
+			this.mnuViewSchedule.Click += delegate(object sender, EventArgs e) { leftDock.TogglePin(); };
 			this.mnuViewRefresh.Name = "mnuViewRefresh";
 			this.mnuViewRefresh.ShortcutKeys = Keys.F5;
 			this.mnuViewRefresh.Text = "&Refresh";
@@ -226,17 +226,17 @@ namespace torveTec.PFO2
 			this.progressBar.Step = 1;
 			this.progressBar.Visible = false;
 			// 
-			// aer: hidden until a data file is opened or made
+			// leftDock: hidden until a data file is opened or made
 			// 
-			this.aer.Controls.Add(this.panelMain);
-			this.aer.Content = this.panelMain;
-			this.aer.Dock = DockStyle.Fill;
-			this.aer.Images = this.imageList1;
-			this.aer.Name = "aer";
-			this.aer.PinHandler.Add(this.accountsPage);
-			this.aer.Size = new Size(610, 404);
-			this.aer.TabIndex = 1;
-			this.aer.Visible = false;
+			this.leftDock.Controls.Add(this.panelMain);
+			this.leftDock.Content = this.panelMain;
+			this.leftDock.Dock = DockStyle.Fill;
+			this.leftDock.Images = this.imageList1;
+			this.leftDock.Name = "leftDock";
+			this.leftDock.PinHandler.Add(this.accountsPage);
+			this.leftDock.Size = new Size(610, 404);
+			this.leftDock.TabIndex = 1;
+			this.leftDock.Visible = false;
 			// 
 			// accountsPage
 			// 
@@ -269,7 +269,7 @@ namespace torveTec.PFO2
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(610, 450);
-			this.Controls.Add(this.aer);
+			this.Controls.Add(this.leftDock);
 			this.Controls.Add(this.statusStrip1);
 			this.Controls.Add(this.mnuTop);
 			this.MainMenuStrip = this.mnuTop;
@@ -281,7 +281,7 @@ namespace torveTec.PFO2
 			this.statusStrip1.ResumeLayout(false);
 			this.statusStrip1.PerformLayout();
 			this.panelMain.ResumeLayout(false);
-			this.aer.ResumeLayout(false);
+			this.leftDock.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -358,7 +358,7 @@ namespace torveTec.PFO2
 			ControllerStart(true);
 			
 			SelectView(-255);
-			((Control)aer).Visible = true;
+			((Control)leftDock).Visible = true;
 		}
 
 
@@ -379,7 +379,7 @@ namespace torveTec.PFO2
 				ControllerStart(true);
 				_Controller.AcceptChanges();
 				starting = false;
-				((Control)aer).Visible = true;
+				((Control)leftDock).Visible = true;
 			}
 			else				
 				Config.DataFileName = "";
@@ -585,7 +585,7 @@ namespace torveTec.PFO2
 
 				this.Cursor = Cursors.Default;
 				ClearProgress();
-				((Control)aer).Visible = true;
+				((Control)leftDock).Visible = true;
 			}
 		}
 
@@ -1318,15 +1318,15 @@ namespace torveTec.PFO2
 
 			// The saved tab index is applied only when it is greater than the current value; a
 			// missing or unparsable index parses to 0 and is not applied.
-			if (_tabIndex > aer.MinWidth)
-				aer.BarWidth = _tabIndex;
+			if (_tabIndex > leftDock.MinWidth)
+				leftDock.BarWidth = _tabIndex;
 
 			// The saved string must hold at least two comma-separated parts, or indexing the
 			// second part throws.
 			if (_arrDims[1].ToLower() == "true")
 			{
-				aer.TogglePin();
-				aer.SelectTabAt(0);
+				leftDock.TogglePin();
+				leftDock.SelectTabAt(0);
 			}
 		}
 		
@@ -1347,7 +1347,7 @@ namespace torveTec.PFO2
 			SaveFormSize();
 			// The tab state is written as two comma-separated values, the same layout RestoreTab
 			// reads back.
-			Config.TcSummaryPoutState = string.Format("{0},{1}", aer.BarWidth, aer.Vertical);
+			Config.TcSummaryPoutState = string.Format("{0},{1}", leftDock.BarWidth, leftDock.Vertical);
 			_panel_NetWorth.UpdateMainFormHeader();
 			_panel_Cash.SaveViewState();
 			_panel_Budget.SaveHeader();
