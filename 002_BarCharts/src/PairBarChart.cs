@@ -82,6 +82,12 @@ namespace BarCharts
             {
                 MinValue = 0;
             }
+            // Likewise, when every value is negative the maximum is pulled up to zero, so the bars
+            // hang from a zero line at the top and one value still spans a range.
+            if (MaxValue < 0 && MinValue < 0)
+            {
+                MaxValue = 0;
+            }
             
             UpdateScale();
             UpdatePadding();

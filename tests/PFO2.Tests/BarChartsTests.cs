@@ -80,6 +80,11 @@ namespace PFO2.Tests
             Assert.Equal(chart.ChartPadding.Top, Get(chart, "ZeroLevel"));
             Assert.Equal(0f, bar.Bounds.Y);
             Assert.Equal(AreaHeight(chart), bar.Bounds.Height, 2);
+
+            // One negative value alone still spans a range, so the grid can be drawn.
+            chart.LoadSeries(new ArrayList { new DataPoint("c", -30) });
+            using (Bitmap image = new Bitmap(chart.Width, chart.Height))
+                chart.DrawToBitmap(image, new Rectangle(Point.Empty, chart.Size));
         }
 
         [Fact]
