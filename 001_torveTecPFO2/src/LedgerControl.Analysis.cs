@@ -45,6 +45,9 @@ namespace torveTec.PFO2
                     }
                 }
             }
+            // The chart keeps its old bars when loaded with none, so with no category it is hidden
+            // rather than left showing (and hovering) totals that are gone.
+            accountTree.Visible = points.Count > 0;
             accountTree.LoadSeries(points);
         }
 

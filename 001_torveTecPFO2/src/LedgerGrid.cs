@@ -462,8 +462,8 @@ namespace torveTec.PFO2
 
 		void bar_ContextMenuStrip_Opening(object sender, CancelEventArgs e)
 		{
-			// New and Edit are shown only while a row is selected.
-			itemNew.Visible = itemEdit.Visible = List1.SelectedIndices.Count > 0;
+			// Edit and Delete are shown only while a row is selected.
+			itemDelete.Visible = itemEdit.Visible = List1.SelectedIndices.Count > 0;
 		}
 
 		void budget_ClickNew(object sender, System.EventArgs e)

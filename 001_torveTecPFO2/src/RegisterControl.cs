@@ -855,9 +855,9 @@ namespace torveTec.PFO2 {
 					case 'R': continue;
 					case 'D': dRow1.TrDate = ParseQifDate(s); break;
 					case 'C':
-						// The value after C is checked from its second character; "X" sets status
-						// 2 (shown as •) and anything else sets 1 (shown as †).
-						if (s.Substring(1).StartsWith("X")) {
+						// "X" (reconciled) sets status 2 (shown as •) and anything else sets 1
+						// (shown as †).
+						if (s.StartsWith("X")) {
 							dRow1.Cleared = (byte)2;
 						} else {
 							dRow1.Cleared = (byte)1;
@@ -881,7 +881,8 @@ namespace torveTec.PFO2 {
 					case 'S':
 						dRow1.Category = -1;
 
-						PendingEntry splitData = new PendingEntry();
+						// A split line with no category is stored as a null category (-2).
+						PendingEntry splitData = new PendingEntry { CategoryId = -2 };
 
 						// The split keeps the id of the new row so that AddPendingSplits can
 						// attach it after the row is added.
@@ -1290,9 +1291,9 @@ namespace torveTec.PFO2 {
 			// Both account totals are moved by the same amounts written to the rows, so each total
 			// stays equal to the sum of its rows without a full recount.
 			AddToBalance(upPerson.Amount, upPerson.AccountId);
-			AddToBalance(downPerson.Amount);
+			AddToBalance(downPerson.Amount, downPerson.AccountId);
 
-			TouchAccount();
+			TouchAccount(downPerson.AccountId);
 
 			TouchAccount(upPerson.AccountId);
 

@@ -35,7 +35,7 @@ namespace torveTec.PFO2
 		protected override void ConfigureGrid()
 		{
 			base.ConfigureGrid();
-			this.Host.Settings.ResetPickers();
+			this.Host.Settings.RunEnabled = false;
 			((ReportPickerBase)this.Host.Settings.Accounts).IsSelected = true;
 			this.Host.Settings.Accounts.IsSelected = false;
 			((ReportPickerBase)this.Host.Settings.Period).IsSelected = true;

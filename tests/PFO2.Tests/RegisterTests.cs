@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
 using ShadowDialogs;
 using torveTec.PFO2;
@@ -145,6 +147,72 @@ namespace PFO2.Tests
                 Assert.Equal((byte)2, row.Cleared);
             }
             Assert.Equal(DateTime.Today, form.Controller.Accounts.FindById(ids[0]).LastRecon);
+        }
+        [Fact]
+        public void QifImportKeepsTheReconciledStatusAndUncategorisedSplits()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            string path = Path.Combine(Path.GetTempPath(), "register.qif");
+            File.WriteAllText(path, "!Type:Bank\nD12/25/2020\nT-60.00\nCX\nPShop\nS\nEBread\n$60.00\n^\n!Type:Cat\nNFood\n^\n");
+            // Mono's open dialog is a plain form: type the file name and press Open.
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (!open.Visible || open.GetType().Name != "DialogForm") continue;
+                    timer.Dispose();
+                    foreach (Control c in open.Controls) if (c is ComboBox) c.Text = path;
+                    foreach (Control c in open.Controls) if (c.Text == "Open") ((Button)c).PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+            RegisterControl register = form.CashPanel.TCMgr;
+            Ui.Field<ToolStripMenuItem>(register, "menuItem7").PerformClick();
+
+            CategorySelection.SummaryRow row = form.Controller.Trans.FindById(((CategoryBase)Assert.Single(register.Grid.Items)).Quantity);
+            Assert.Equal((byte)2, row.Cleared);
+            Assert.True(Assert.Single(row.GetTransSplitRows()).IsCategoryNull());
+            Assert.Equal(-60m, register.Balance);
+        }
+
+        [Fact]
+        public void ARecurringTransferPostedElsewhereMovesOnlyItsOwnAccounts()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash", "Current", "Savings");
+            form.Config.TxFromBegin = form.Config.TxFromEnd = form.Config.TxToBegin = form.Config.TxToEnd = "";
+            form.Controller.Recur.AddRecurRow(form.Controller.Accounts.FindById(ids[1]), DateTime.Today, "", "Save", -2, 0, 40m, ids[2], 0, "", 0, (int)RecurrenceInterval.Monthly, -1, true);
+
+            form.CashPanel.TransShortcut.ProcessDueItems();
+
+            Assert.Equal(0m, form.Controller.Accounts.FindById(ids[0]).Balance);
+            Assert.Equal(-40m, form.Controller.Accounts.FindById(ids[1]).Balance);
+            Assert.Equal(40m, form.Controller.Accounts.FindById(ids[2]).Balance);
+        }
+
+        [Fact]
+        public void TheFirstBudgetItemIsAddedFromTheEmptyLedgersMenu()
+        {
+            FinanceForm form = new FinanceForm();
+            form.NewFile();
+            CategorySelection.TransactionRow food = form.Controller.Accounts.NewAccountsRow();
+            food.Name = "Food";
+            food.AccountType = (int)AccountKind.Budget;
+            form.Controller.Accounts.AddRow(food);
+            form.Controller.Budget.AddBudgetRow(food, 0, 120m, 0, DateTime.Today);
+            form.SelectView(food.Id);
+            LedgerGrid ledger = form.BudgetPanel.LedgerView;
+
+            Ui.Call(ledger, "bar_ContextMenuStrip_Opening", ledger, new CancelEventArgs());
+            Assert.False(Ui.Field<ToolStripMenuItem>(ledger, "itemDelete").Available);
+            ToolStripMenuItem newItem = Ui.Field<ToolStripMenuItem>(ledger, "itemNew");
+            Assert.True(newItem.Available);
+            Answer<frm_NewLedgerItem>(d => { d.Description = "Bread"; d.AmountValue = -30m; });
+            newItem.PerformClick();
+            Assert.Equal(-30m, form.BudgetPanel.Indicator.Actual);
         }
     }
 }
