@@ -93,9 +93,6 @@ namespace torveTec.PFO2
             foreach (DataRowView row in m_dView)
             {
                 CategorySelection.TransSplitRow dr = row.Row as CategorySelection.TransSplitRow;
-                // Each pass writes Total, but the loop then overwrites it with the running sum, so
-                // the last written value is what stays.
-                this.Total = dr.Amount;
                 // A row with a null HierarchyID becomes category -2, which GetHierarchy shows as
                 // an empty category.
                 Split objSplitTransaction = new Split(dr.Id, dr.Note, dr.IsCategoryNull() ? -2 : dr.Category, dr.Amount);

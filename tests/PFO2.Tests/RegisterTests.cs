@@ -87,6 +87,13 @@ namespace PFO2.Tests
             Assert.True(lines[1].IsCategoryNull());
             Assert.Equal(60m, lines[0].Amount + lines[1].Amount);
             Assert.Equal(-60m, register.Balance);
+
+            // Opened again for editing, the lines still add up to the amount, so OK is offered.
+            bool okEnabled = false;
+            register.Grid.SelectedIndex = 0;
+            Answer<RegisterForm>(d => okEnabled = d.OkButton.Enabled);
+            Ui.Field<ToolStripMenuItem>(register, "menuItem4").PerformClick();
+            Assert.True(okEnabled);
         }
 
         [Fact]
