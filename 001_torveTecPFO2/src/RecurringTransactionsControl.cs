@@ -917,6 +917,8 @@ namespace torveTec.PFO2
                                                                                         rp, 
                                                                                         rw.Id ); 
                
+                // The register lists the new rows, as AddNewTransaction has it do for the others.
+                ( (FinanceForm)( TopLevelControl ) ).CashPanel.TCMgr.RefreshSort();
                 
             }
             else

@@ -186,18 +186,27 @@ namespace PFO2.Tests
         }
 
         [Fact]
-        public void ARecurringTransferPostedElsewhereMovesOnlyItsOwnAccounts()
+        public void RecurringTransfersMoveTheirOwnAccountsAndAreListedWhenEnteredNow()
         {
             int[] ids;
             FinanceForm form = NewFile(out ids, "Cash", "Current", "Savings");
             form.Config.TxFromBegin = form.Config.TxFromEnd = form.Config.TxToBegin = form.Config.TxToEnd = "";
-            form.Controller.Recur.AddRecurRow(form.Controller.Accounts.FindById(ids[1]), DateTime.Today, "", "Save", -2, 0, 40m, ids[2], 0, "", 0, (int)RecurrenceInterval.Monthly, -1, true);
-
+            CategorySelection.RecurDataTable recur = form.Controller.Recur;
+            recur.AddRecurRow(form.Controller.Accounts.FindById(ids[1]), DateTime.Today, "", "Save", -2, 0, 40m, ids[2], 0, "", 0, (int)RecurrenceInterval.Monthly, -1, true);
             form.CashPanel.TransShortcut.ProcessDueItems();
-
             Assert.Equal(0m, form.Controller.Accounts.FindById(ids[0]).Balance);
             Assert.Equal(-40m, form.Controller.Accounts.FindById(ids[1]).Balance);
             Assert.Equal(40m, form.Controller.Accounts.FindById(ids[2]).Balance);
+
+            // Entered now from the shown account's list, the transfer shows in its register.
+            recur.AddRecurRow(form.Controller.Accounts.FindById(ids[0]), DateTime.Today, "", "Pay", -2, 0, 10m, ids[2], 0, "", 0, (int)RecurrenceInterval.Monthly, -1, false);
+            form.SelectView(ids[1]);
+            form.SelectView(ids[0]);
+            Ui.Field<App.Drawing.ListingControl>(form.CashPanel.TransShortcut, "m_vtop").SelectedIndex = 0;
+            Answer<RecurringEditForm>(null);
+            Ui.Call(form.CashPanel.TransShortcut, "btnNew_Click", form, EventArgs.Empty);
+            Assert.Single(form.CashPanel.TCMgr.Grid.Items);
+            Assert.Equal(-10m, form.CashPanel.TCMgr.Balance);
         }
 
         [Fact]
