@@ -155,6 +155,7 @@ namespace PFO2.Tests
             }
             Assert.Equal(DateTime.Today, form.Controller.Accounts.FindById(ids[0]).LastRecon);
         }
+
         [Fact]
         public void QifImportKeepsTheReconciledStatusAndUncategorisedSplits()
         {
