@@ -213,6 +213,8 @@ namespace torveTec.PFO2
 			int start = db.Accounts.Rows.IndexOf(i);
 			SetCaption(i != null ? i.Name : "Accounts", ((FinanceForm)TopLevelControl).GetGroupName(i != null ? (AccountKind)i.AccountType : AccountKind.CashFlowGroup));
 			accountDetail.SetPosition(start);
+			// The root has no details of its own; the table's first account would show instead.
+			accountDetail.Visible = i != null;
 
 			BringToFront();
 			Visible = true;

@@ -455,7 +455,8 @@ namespace torveTec.PFO2
 			this.ClearBindings();
 			this.tbName.DataBindings.Add(new Binding("TEXT", this.ledger, "accounts.name"));
 			this.tbNote.DataBindings.Add(new Binding("TEXT", this.ledger, "accounts.note"));
-			this.catPickerCtrl1.DataBindings.Add(new Binding("CatID", this.ledger, "budget.cat"));
+			// A new budget has no category: its null CAT shows as -2 (none) and is written back as null.
+			this.catPickerCtrl1.DataBindings.Add(new Binding("CatID", this.ledger, "budget.cat", true, DataSourceUpdateMode.OnValidation, -2));
 			this.dtpStart.DataBindings.Add(new Binding("VALUE", this.ledger, "budget.startdate"));
 			this.cbPeriod.DataBindings.Add(new Binding("SELECTEDINDEX", this.ledger, "budget.period"));
 			this.ntGoal.DataBindings.Add("VALUE", this.ledger, "budget.goal");
@@ -574,6 +575,15 @@ namespace torveTec.PFO2
 				this.printBoth = dialog.PrintBoth;
 			}
 			dialog.Dispose();
+		}
+
+		/// <summary>
+		/// Unhooks the options dialog too, so a report chosen later does not open this one's.
+		/// </summary>
+		protected override void DetachEvents()
+		{
+			base.DetachEvents();
+			this.Host.Settings.Options.Picked -= new PickerHandler(this.OnOptionsClicked);
 		}
 
 		protected override void ConfigureGrid()

@@ -179,6 +179,8 @@ namespace torveTec.PFO2
         protected override void OnVisibleChanged(EventArgs e) {
             base.OnVisibleChanged(e);
             if (this.Visible) {
+                // Refilled on each opening, so categories added since the last one are listed.
+                catListCtrl1.BindLedger(ref m_ledger);
                 UpdateActPickerDisplayer();
                 catListCtrl1.Focus();
             }

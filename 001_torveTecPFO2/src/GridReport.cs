@@ -688,7 +688,7 @@ namespace torveTec.PFO2
         /// Paint grid
         /// </summary>
         /// <param name="e">Graphics status</param>
-        protected virtual void PaintGrid(PaintEventArgs e) { }
+        protected virtual void PaintGrid(PaintEventArgs e) { e.Graphics.Clear(this.ReportList.Footer.BackColor); }
 
         /// <summary>
         /// Draw the current page of report

@@ -150,6 +150,9 @@ namespace torveTec.PFO2
             this.Progress.BusyBar.Visible = true;
             this.Progress.BusyBar.Value = 0;
             this.CurrentReport.ApplyCriteria(criteria);
+            // Mono repaints only a form's direct children on Refresh, so the grid and the totals in
+            // its footer are repainted here.
+            this.reportList.Refresh();
             this.Progress.AdvanceProgress(0);
             newWindowMenuItem.Enabled = !disableAnotherReport;
             saveMenuItem.Enabled = this.CurrentReport.ShowHeader;

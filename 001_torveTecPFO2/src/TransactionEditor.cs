@@ -85,6 +85,7 @@ namespace torveTec.PFO2
             // TransactionEditor
             // 
             this.AutoScroll = true;
+            this.Dock = DockStyle.Fill;
             this.Controls.Add(this.transactionPanel);
             this.Controls.Add(this.headerPanel);
             this.Name = "TransactionEditor";

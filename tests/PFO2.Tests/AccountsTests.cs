@@ -82,11 +82,14 @@ namespace PFO2.Tests
 			FinanceForm form = NewLedger();
 			AddAccount(form, "Current", 1, 0m);
 			int id = AddAccount(form, "Food", 2, 120m);
+			AddAccount(form, "Rent", 2, 500m); // budgets have no category yet
 			form.SelectView(id);
 
 			Assert.Equal(120m, form.BudgetPanel.Indicator.Budget);
 			Assert.Equal(0m, form.BudgetPanel.Indicator.Actual);
-			Assert.Equal("Food", Find<BudgetDetailControl>(form.BudgetPanel).Controls["tbName"].Text);
+			BudgetDetailControl details = Find<BudgetDetailControl>(form.BudgetPanel);
+			Assert.Equal("Food", details.Controls["tbName"].Text);
+			Assert.Equal("120.00", details.Controls["ntGoal"].Text);
 		}
 
 		[Fact]

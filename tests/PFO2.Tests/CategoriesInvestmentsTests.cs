@@ -64,10 +64,17 @@ namespace PFO2.Tests
             host.Controls.Add(manager);
             host.Show();
             manager.LoadCategories(ref data);
+            var picker = new CategoryPicker2();
+            picker.BindLedger(ref data);
 
             WithDialog<CategoryEditForm>(() => Call(manager, "OnAddClick", null, EventArgs.Empty), d => d.Name = "Food");
             CategorySelection.AccountRow row = data.Category.Cast<CategorySelection.AccountRow>().Single(r => r.Name == "Food");
             Assert.Equal(-1, row.ParentId);
+            // A picker bound before the category was added lists it when it opens.
+            var popup = (CategoryPopup)Field(picker, "popup");
+            popup.Show();
+            Assert.Same(row, ((CategoryTreeView)Field(popup, "catListCtrl1")).arListBox.Root.Childs[0].Tag);
+            popup.Dispose();
 
             ((TextBox)Field(manager, "tbEdit")).Text = "Groceries";
             Call(manager, "CommitEdit");

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Charts;
 using torveTec.PFO2;
@@ -80,6 +81,42 @@ namespace PFO2.Tests
                 Run(host);
                 Assert.Equal("AC_ID = 7 AND AMOUNT >= -25", host.Settings.Criteria);
                 Assert.Equal(2, host.ReportList.Items.Count);
+            }
+        }
+
+        [Fact]
+        public void AReportOpensOnlyItsOwnOptionsAndPaintsItsTotals()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.InvPerformance;
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.MonthlyIE;
+                bool performanceOptions = false;
+                Timer timer = new Timer { Interval = 20 };
+                timer.Tick += delegate
+                {
+                    foreach (OptionsFormBase dialog in Application.OpenForms.OfType<OptionsFormBase>().Where(d => d.Visible).ToArray())
+                    {
+                        performanceOptions |= dialog is PerformanceOptionsForm;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                Ui.Call(host.Settings.Options, "OnPickClicked");
+                timer.Dispose();
+                Assert.False(performanceOptions);
+
+                // The summary's totals are drawn in the grid's footer after the run.
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.IESummary;
+                host.Settings.Accounts.AccountId = 7;
+                host.Settings.RunEnabled = true;
+                Application.DoEvents();
+                int footerPaints = 0;
+                host.ReportList.CustomPaint += delegate { footerPaints++; };
+                Run(host);
+                Application.DoEvents();
+                Assert.NotEqual(0, footerPaints);
             }
         }
 
