@@ -330,6 +330,8 @@ namespace torveTec.PFO2
 		internal void SetStartDate(DateTime value)
 		{
 			this.dtpStart.Value = value;
+			// Stored in the budget row at once: the binding itself writes only when the box is left.
+			this.dtpStart.DataBindings[0].WriteValue();
 		}
 
 		public BudgetDetailControl()

@@ -93,6 +93,32 @@ namespace PFO2.Tests
 		}
 
 		[Fact]
+		public void EndingTheBudgetPeriodStartsTheNextOneToday()
+		{
+			FinanceForm form = NewLedger();
+			int id = AddAccount(form, "Food", 2, 120m);
+			CategorySelection.BudgetRow budget = form.Controller.Accounts.FindById(id).GetBudgetRows()[0];
+			budget.StartDate = DateTime.Today.AddMonths(-2);
+			AddAccount(form, "Rent", 2, 500m); // shown now; Food's start shows when it is chosen again
+			Assert.NotEqual(IntPtr.Zero, Find<BudgetDetailControl>(form.BudgetPanel).Controls["dtpStart"].Handle);
+			form.SelectView(id);
+
+			EventHandler confirm = null;
+			confirm = delegate
+			{
+				Form dialog = Application.OpenForms.OfType<ShadowDialogs.MessageDialog>().FirstOrDefault();
+				if (dialog == null || !dialog.Visible) return;
+				Application.Idle -= confirm;
+				dialog.DialogResult = DialogResult.OK;
+			};
+			Application.Idle += confirm;
+			typeof(AccountDetailPanel).GetMethod("OnClosePeriodClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.BudgetPanel, new object[] { null, EventArgs.Empty });
+
+			Assert.Equal(DateTime.Today, budget.StartDate.Date);
+			Assert.Equal("Period Opening Balance", form.Controller.Trans.Cast<CategorySelection.SummaryRow>().Single(t => t.AccountId == id).Description);
+		}
+
+		[Fact]
 		public void HiddenAccountIsLeftOutOfTheGroupTotal()
 		{
 			FinanceForm form = NewLedger();
