@@ -126,6 +126,8 @@ namespace App.Drawing
                 // sibling stays marked expanded and sorted.
                 ForceExpand(prevNode, index);
 			}
+			else
+				return null; // like Outdent: a first child has no sibling above to go under
 			this.RebuildAndSelect(nodeCandidate,true);
 			return nodeCandidate;
 		}

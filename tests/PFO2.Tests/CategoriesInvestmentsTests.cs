@@ -79,6 +79,19 @@ namespace PFO2.Tests
             ((TextBox)Field(manager, "tbEdit")).Text = "Groceries";
             Call(manager, "CommitEdit");
             Assert.Equal("Groceries", row.Name);
+
+            // Added under the chosen Groceries, promoted, then made its sub category again.
+            WithDialog<CategoryEditForm>(() => Call(manager, "OnAddClick", null, EventArgs.Empty), d => d.Name = "Bread");
+            CategorySelection.AccountRow bread = data.Category.Cast<CategorySelection.AccountRow>().Single(r => r.Name == "Bread");
+            var tree = (App.Drawing.TreeListView)Field(Field(manager, "categoryTree"), "listBox1");
+            tree.SelectByValue(bread);
+            Call(manager, "OnPromoteClick", null, EventArgs.Empty);
+            Assert.Equal(-1, bread.ParentId);
+            Call(manager, "OnMakeSubClick", null, EventArgs.Empty);
+            Assert.Equal(row.Id, bread.ParentId);
+            tree.SelectByValue(row);
+            Call(manager, "OnMakeSubClick", null, EventArgs.Empty); // the first one has nothing above it
+            Assert.Equal(-1, row.ParentId);
             host.Dispose();
         }
 
