@@ -82,11 +82,40 @@ namespace PFO2.Tests
 			FinanceForm form = NewLedger();
 			AddAccount(form, "Current", 1, 0m);
 			int id = AddAccount(form, "Food", 2, 120m);
+			AddAccount(form, "Rent", 2, 500m); // budgets have no category yet
 			form.SelectView(id);
 
 			Assert.Equal(120m, form.BudgetPanel.Indicator.Budget);
 			Assert.Equal(0m, form.BudgetPanel.Indicator.Actual);
-			Assert.Equal("Food", Find<BudgetDetailControl>(form.BudgetPanel).Controls["tbName"].Text);
+			BudgetDetailControl details = Find<BudgetDetailControl>(form.BudgetPanel);
+			Assert.Equal("Food", details.Controls["tbName"].Text);
+			Assert.Equal("120.00", details.Controls["ntGoal"].Text);
+		}
+
+		[Fact]
+		public void EndingTheBudgetPeriodStartsTheNextOneToday()
+		{
+			FinanceForm form = NewLedger();
+			int id = AddAccount(form, "Food", 2, 120m);
+			CategorySelection.BudgetRow budget = form.Controller.Accounts.FindById(id).GetBudgetRows()[0];
+			budget.StartDate = DateTime.Today.AddMonths(-2);
+			AddAccount(form, "Rent", 2, 500m); // shown now; Food's start shows when it is chosen again
+			Assert.NotEqual(IntPtr.Zero, Find<BudgetDetailControl>(form.BudgetPanel).Controls["dtpStart"].Handle);
+			form.SelectView(id);
+
+			EventHandler confirm = null;
+			confirm = delegate
+			{
+				Form dialog = Application.OpenForms.OfType<ShadowDialogs.MessageDialog>().FirstOrDefault();
+				if (dialog == null || !dialog.Visible) return;
+				Application.Idle -= confirm;
+				dialog.DialogResult = DialogResult.OK;
+			};
+			Application.Idle += confirm;
+			typeof(AccountDetailPanel).GetMethod("OnClosePeriodClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.BudgetPanel, new object[] { null, EventArgs.Empty });
+
+			Assert.Equal(DateTime.Today, budget.StartDate.Date);
+			Assert.Equal("Period Opening Balance", form.Controller.Trans.Cast<CategorySelection.SummaryRow>().Single(t => t.AccountId == id).Description);
 		}
 
 		[Fact]

@@ -64,14 +64,34 @@ namespace PFO2.Tests
             host.Controls.Add(manager);
             host.Show();
             manager.LoadCategories(ref data);
+            var picker = new CategoryPicker2();
+            picker.BindLedger(ref data);
 
             WithDialog<CategoryEditForm>(() => Call(manager, "OnAddClick", null, EventArgs.Empty), d => d.Name = "Food");
             CategorySelection.AccountRow row = data.Category.Cast<CategorySelection.AccountRow>().Single(r => r.Name == "Food");
             Assert.Equal(-1, row.ParentId);
+            // A picker bound before the category was added lists it when it opens.
+            var popup = (CategoryPopup)Field(picker, "popup");
+            popup.Show();
+            Assert.Same(row, ((CategoryTreeView)Field(popup, "catListCtrl1")).arListBox.Root.Childs[0].Tag);
+            popup.Dispose();
 
             ((TextBox)Field(manager, "tbEdit")).Text = "Groceries";
             Call(manager, "CommitEdit");
             Assert.Equal("Groceries", row.Name);
+
+            // Added under the chosen Groceries, promoted, then made its sub category again.
+            WithDialog<CategoryEditForm>(() => Call(manager, "OnAddClick", null, EventArgs.Empty), d => d.Name = "Bread");
+            CategorySelection.AccountRow bread = data.Category.Cast<CategorySelection.AccountRow>().Single(r => r.Name == "Bread");
+            var tree = (App.Drawing.TreeListView)Field(Field(manager, "categoryTree"), "listBox1");
+            tree.SelectByValue(bread);
+            Call(manager, "OnPromoteClick", null, EventArgs.Empty);
+            Assert.Equal(-1, bread.ParentId);
+            Call(manager, "OnMakeSubClick", null, EventArgs.Empty);
+            Assert.Equal(row.Id, bread.ParentId);
+            tree.SelectByValue(row);
+            Call(manager, "OnMakeSubClick", null, EventArgs.Empty); // the first one has nothing above it
+            Assert.Equal(-1, row.ParentId);
             host.Dispose();
         }
 
