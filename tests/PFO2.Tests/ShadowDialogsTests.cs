@@ -101,6 +101,22 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void NumericTextBoxWritesAValidEntryBackToItsBinding()
+        {
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add("Goal", typeof(decimal));
+            table.Rows.Add(5m);
+            NumericTextBox box = new NumericTextBox();
+            using (Form form = Ui.Host(box))
+            {
+                box.DataBindings.Add("Value", table, "Goal");
+                box.Text = "42";
+                Ui.Call(box, "OnValidating", new CancelEventArgs());
+                Assert.Equal(42m, table.Rows[0]["Goal"]);
+            }
+        }
+
+        [Fact]
         public void PaletteHandsOutItsColoursInTurnAndWraps()
         {
             ColorPalette palette = new ColorPalette();

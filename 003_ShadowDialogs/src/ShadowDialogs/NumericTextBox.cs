@@ -117,6 +117,7 @@ namespace ShadowDialogs
             {
                 this.SetHasError(false);
             }
+            base.OnValidating(e);
         }
 
         protected override void OnValidated(EventArgs e)
@@ -144,6 +145,7 @@ namespace ShadowDialogs
             // Rewrites the text in the same format as the Value setter, turning an empty box into
             // "0.00".
             this.Text = string.Format("{0:0.00####}", value);
+            base.OnValidated(e);
         }
 
     }
