@@ -55,10 +55,6 @@ namespace torveTec.PFO2
                     parent.Childs.AddNode(new App.Drawing.TreeNode(row.Name, row));
                 }
             }
-            if (listBox1.Root.HasChildren())
-            {
-                listBox1.SelectByValue(listBox1.Root.Childs[0].Tag);
-            }
         }
     }
 }
