@@ -52,21 +52,21 @@ namespace torveTec.PFO2
 
 		/// <summary>
 		/// Replaces the ledger's rows with those of a chosen backup; the next save writes them to
-		/// the data file in use.
+		/// the data file in use. The backup is read apart first and merged whole, so a file that
+		/// cannot be read leaves the ledger as it was and the shown views never meet a half-read row.
 		/// </summary>
 		internal void RestoreBackup(CategorySelection dt)
 		{
 			OpenFileDialog dialog = new OpenFileDialog();
 			dialog.InitialDirectory = host.Config.BackupFolder;
 			dialog.Filter = "PFO Data files (*.pfo)|*.pfo";
-			if (dialog.ShowDialog() != DialogResult.OK || !this.LoadDataFile(dialog.FileName))
+			CategorySelection backup = new CategorySelection();
+			if (dialog.ShowDialog() != DialogResult.OK || !this.LoadDataFile(dialog.FileName) || !this.ReadDataFile(backup, dialog.FileName))
 				return;
 			dt.Clear();
-			if (this.ReadDataFile(dt, dialog.FileName))
-			{
-				this.IsModified = true;
-				this.RefreshHostView();
-			}
+			dt.Merge(backup);
+			this.IsModified = true;
+			this.RefreshHostView();
 		}
 	}
 }

@@ -91,6 +91,35 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void RestoringABackupPutsItsRowsBackUnderTheShownAccount()
+        {
+            string path = TempFile("core-backup.pfo");
+            using (FinanceForm form = FormWithAccount("Bank"))
+            {
+                form.Controller.Accounts.FindById(7).AccountType = (int)AccountKind.CashFlowAccount;
+                form.SelectView(7);
+                form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
+                form.Controller.Accounts.FindById(7).Name = "Renamed";
+                // Picks the backup in the Open dialog; a message box (a failed read) is closed.
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms.OfType<Form>().ToArray())
+                        if (open is ShadowDialogs.MessageDialog) open.Close();
+                        else if (open.Text == "Open" && open.Visible)
+                        {
+                            open.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
+                            open.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        }
+                };
+                timer.Start();
+                Ui.Field<ToolStripMenuItem>(form, "mnuFileRestore").PerformClick();
+                timer.Dispose();
+                Assert.Equal("Bank", form.Controller.Accounts.FindById(7).Name);
+            }
+        }
+
+        [Fact]
         public void TheConfigurationIsSavedAsAnArchiveAndReadBackAtTheNextStart()
         {
             using (FinanceForm form = new FinanceForm())
