@@ -330,6 +330,8 @@ namespace torveTec.PFO2
 		{
 			// Save is offered only when the ledger reports unsaved changes.
 			mnuFileSave.Enabled = _Controller != null && _Controller.HasChanges();
+			// Backup, restore and the period-end copy work on the open ledger.
+			mnuFileBackup.Enabled = mnuFileRestore.Enabled = mnuFilePeriodEnd.Enabled = _Controller != null;
 		}
 
 		private void mnuFileNew_Click(object sender, EventArgs e)

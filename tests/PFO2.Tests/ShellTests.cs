@@ -42,9 +42,15 @@ namespace PFO2.Tests
         public void MenuItemsCallTheirHandlers()
         {
             FinanceForm form = new FinanceForm();
+            // Backup, restore and the period-end copy are offered only with a data file open.
+            MethodInfo fileOpening = typeof(FinanceForm).GetMethod("mnuFile_DropDownOpening", BindingFlags.Instance | BindingFlags.NonPublic);
+            fileOpening.Invoke(form, new object[] { null, EventArgs.Empty });
+            Assert.False(Field<ToolStripMenuItem>(form, "mnuFilePeriodEnd").Enabled);
             Field<ToolStripMenuItem>(form, "mnuFileNew").PerformClick();
             Assert.NotNull(form.Controller);
             Assert.True(form.PanelTop.Enabled);
+            fileOpening.Invoke(form, new object[] { null, EventArgs.Empty });
+            Assert.True(Field<ToolStripMenuItem>(form, "mnuFileBackup").Enabled);
 
             Field<ToolStripMenuItem>(form, "mnuViewAssets").PerformClick();
             Assert.True(form.InvestItemsPanel.Enabled);
