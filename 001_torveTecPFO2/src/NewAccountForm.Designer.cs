@@ -33,6 +33,7 @@ namespace torveTec.PFO2 {
 			this.label2.Text		= "Folder for the portfolio file:";
 			this.tbLocation.Location	= new Point(12, 36);
 			this.tbLocation.Size		= new Size(330, 20);
+			this.tbLocation.ReadOnly	= true;
 			this.tbLocation.TabIndex	= 0;
 			this.btBrowse.Location	= new Point(348, 35);
 			this.btBrowse.Size		= new Size(27, 22);
