@@ -52,11 +52,14 @@ namespace torveTec.PFO2
         }
 
         /// <summary>
-        /// The category picker lists the ledger's categories.
+        /// The category picker lists the ledger's categories; with no data file open there are
+        /// none to pick from, so it stays disabled.
         /// </summary>
         internal void BindLedger(ref CategorySelection ledger)
         {
-            this.catPicker.BindLedger(ref ledger);
+            this.catPicker.Enabled = ledger != null;
+            if (ledger != null)
+                this.catPicker.BindLedger(ref ledger);
         }
 
         private void AddLabel(string text, int y)

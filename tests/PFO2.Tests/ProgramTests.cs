@@ -120,6 +120,32 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void ToolsOptionsShowsAndSetsTheConfigurationAlsoWithNoDataFileOpen()
+        {
+            using (FinanceForm form = new FinanceForm())
+            {
+                form.Config.TxToBegin = ">To";
+                string shown = null;
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    AccountRecordView options = Application.OpenForms.OfType<AccountRecordView>().FirstOrDefault();
+                    if (options == null) return;
+                    timer.Dispose();
+                    shown = options.Tooltip;
+                    options.Tooltip = "Transfer to ";
+                    options.IsHidden = false;
+                    options.OkButton.PerformClick();
+                };
+                timer.Start();
+                Ui.Field<ToolStripMenuItem>(form, "mnuToolsOptions").PerformClick();
+                Assert.Equal(">To", shown);
+                Assert.Equal("Transfer to ", form.Config.TxToBegin);
+                Assert.False(form.Config.StartWithNone);
+            }
+        }
+
+        [Fact]
         public void TheConfigurationIsSavedAsAnArchiveAndReadBackAtTheNextStart()
         {
             using (FinanceForm form = new FinanceForm())
