@@ -100,6 +100,7 @@ namespace PFO2.Tests
                 form.SelectView(7);
                 form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
                 form.Controller.Accounts.FindById(7).Name = "Renamed";
+                form.Config.BackupFolder = Path.GetTempPath();
                 // Picks the backup in the Open dialog; a message box (a failed read) is closed.
                 Timer timer = new Timer { Interval = 100 };
                 timer.Tick += delegate
