@@ -32,7 +32,8 @@ namespace torveTec.PFO2
             // 
             // chart
             // 
-            this.chart.Dock = DockStyle.Fill;
+            // The pie chart sizes its own width to its legend, so it is anchored, not docked.
+            this.chart.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             this.chart.Name = "chart";
             this.chart.Visible = false;
             // 

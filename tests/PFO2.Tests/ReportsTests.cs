@@ -66,6 +66,13 @@ namespace PFO2.Tests
                 Run(host);
                 Assert.Equal(7, host.ReportList.Items.Count);
                 Assert.Equal(2, host.Progress.Chart.Slices.Count);
+
+                // The shown chart settles at its own size instead of being laid out again and again.
+                int resized = 0;
+                host.Progress.Chart.Resize += delegate { resized++; };
+                for (int i = 0; i < 5; i++)
+                    Application.DoEvents();
+                Assert.True(resized < 3, resized + " resizes");
             }
         }
 
