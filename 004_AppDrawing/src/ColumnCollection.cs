@@ -118,20 +118,11 @@ namespace App.Drawing
 		}
 
 		/// <summary>
-		/// Summed width of the visible columns.
+		/// Summed width of the visible columns, as the list sums them.
 		/// </summary>
 		public int TotalWidth
 		{
-			get
-			{
-				int width = 0;
-				foreach (ColumnHeaderButton col in List)
-				{
-					if (col.Visible)
-						width += col.Width;
-				}
-				return width;
-			}
+			get { return listing.List.TotalWidth(); }
 		}
 
 		protected override void OnInsertComplete(int index_,	object value_)

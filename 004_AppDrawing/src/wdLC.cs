@@ -1192,8 +1192,7 @@ namespace App.Drawing
         /// </summary>
         private void ShutdownNodes()
         {
-            this.List.ResetSelection();
-            this.Items.Clear();
+            this.ClearItems();
         }
         /// <summary>
         /// List row under the mouse cursor, or -1.
