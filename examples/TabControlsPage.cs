@@ -6,7 +6,7 @@ namespace Examples
 {
     static partial class Program
     {
-        /// <summary>008: a TabHost with three tabs, each of a different slope style.</summary>
+        /// <summary>008: a TabHost with three tabs, sloped to the right.</summary>
         static Control TabControlsPage()
         {
             TabHost host = new TabHost();
