@@ -34,7 +34,6 @@ namespace torveTec.PFO2
 		private CheckBox reportsBox;
 		private Button okButton;
 		private Button cancelButton;
-		private AccountFormMode mode;
 
 		internal int AcType
 		{
@@ -82,7 +81,6 @@ namespace torveTec.PFO2
 		{
 			this.InitializeComponent();
 			this.Owner = owner;
-			this.mode = mode;
 			switch (mode)
 			{
 				case AccountFormMode.AccSet:

@@ -14,14 +14,6 @@ namespace torveTec.PFO2
 		private ZipFile archive;
 
 		/// <summary>
-		/// The data file in use; empty for a new file that has not been saved yet.
-		/// </summary>
-		internal string FilePath
-		{
-			get { return host.Config.DataFileName; }
-		}
-
-		/// <summary>
 		/// Reads the data entry into the ledger and, when the file has one, its period end date.
 		/// LoadDataFile checks the password first.
 		/// </summary>
