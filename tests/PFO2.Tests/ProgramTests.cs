@@ -14,20 +14,6 @@ namespace PFO2.Tests
             return Path.Combine(Path.GetTempPath(), name);
         }
 
-        [Fact]
-        public void NewFileShowsTheHomeViewAndBindsTheAccountTreeToTheNewLedger()
-        {
-            // No licence lies beside the tests: the constructor's check fails quietly.
-            using (FinanceForm form = new FinanceForm())
-            {
-                form.NewFile();
-                Assert.NotNull(form.Controller);
-                Assert.True(form.PanelTop.Enabled);
-                Assert.False(form.CashPanel.Enabled);
-                Assert.Same(form.Controller, Ui.Field<CategorySelection>(form.SchedulePanel, "m_pfo"));
-            }
-        }
-
         static FinanceForm FormWithAccount(string name)
         {
             FinanceForm form = new FinanceForm();

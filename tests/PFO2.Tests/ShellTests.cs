@@ -10,11 +10,6 @@ namespace PFO2.Tests
 {
     public class ShellTests
     {
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
         /// <summary>A main window behind the licence check, with a new file holding one account.</summary>
         static FinanceForm NewFile(out int accountId)
         {
@@ -45,14 +40,16 @@ namespace PFO2.Tests
             // Backup, restore and the period-end copy are offered only with a data file open.
             MethodInfo fileOpening = typeof(FinanceForm).GetMethod("mnuFile_DropDownOpening", BindingFlags.Instance | BindingFlags.NonPublic);
             fileOpening.Invoke(form, new object[] { null, EventArgs.Empty });
-            Assert.False(Field<ToolStripMenuItem>(form, "mnuFilePeriodEnd").Enabled);
-            Field<ToolStripMenuItem>(form, "mnuFileNew").PerformClick();
+            Assert.False(Ui.Field<ToolStripMenuItem>(form, "mnuFilePeriodEnd").Enabled);
+            Ui.Field<ToolStripMenuItem>(form, "mnuFileNew").PerformClick();
             Assert.NotNull(form.Controller);
             Assert.True(form.PanelTop.Enabled);
+            Assert.False(form.CashPanel.Enabled);
+            Assert.Same(form.Controller, Ui.Field<CategorySelection>(form.SchedulePanel, "m_pfo"));
             fileOpening.Invoke(form, new object[] { null, EventArgs.Empty });
-            Assert.True(Field<ToolStripMenuItem>(form, "mnuFileBackup").Enabled);
+            Assert.True(Ui.Field<ToolStripMenuItem>(form, "mnuFileBackup").Enabled);
 
-            Field<ToolStripMenuItem>(form, "mnuViewAssets").PerformClick();
+            Ui.Field<ToolStripMenuItem>(form, "mnuViewAssets").PerformClick();
             Assert.True(form.InvestItemsPanel.Enabled);
             Assert.False(form.PanelTop.Enabled);
         }
@@ -78,11 +75,11 @@ namespace PFO2.Tests
             AddAccount(form, "Closed", -1, 1, 7m, 1);
             form.PanelTop.RefreshView();
 
-            ListView list = Field<ListView>(form.PanelTop, "summaryList");
+            ListView list = Ui.Field<ListView>(form.PanelTop, "summaryList");
             Assert.Equal(2, list.Items.Count);
             Assert.Equal("Bank", list.Items[0].Text);
             Assert.Equal(50m.ToString("N"), list.Items[1].SubItems[1].Text);
-            Assert.Equal(150m.ToString("N"), Field<DropDownPanel>(form.PanelTop, "summaryPanel").Value);
+            Assert.Equal(150m.ToString("N"), Ui.Field<DropDownPanel>(form.PanelTop, "summaryPanel").Value);
         }
 
         [Fact]
