@@ -8,7 +8,7 @@ namespace torveTec.PFO2
 	/// The budget item dialog: date, reference, description and signed amount of one entry in a
 	/// budget account's ledger.
 	/// </summary>
-	public class frm_NewLedgerItem : Form
+	public class frm_NewLedgerItem : OptionsFormBase
 	{
 		private Label dateLabel;
 		private DateTimePicker datePicker;
@@ -18,8 +18,6 @@ namespace torveTec.PFO2
 		private TextBox descriptionBox;
 		private Label amountLabel;
 		private ShadowDialogs.NumericTextBox amountBox;
-		private Button okButton;
-		private Button cancelButton;
 
 		/// <summary>
 		/// The name of the item, shown in the caption after New or Edit.
@@ -73,8 +71,6 @@ namespace torveTec.PFO2
 			this.descriptionBox = new TextBox();
 			this.amountLabel = new Label();
 			this.amountBox = new ShadowDialogs.NumericTextBox();
-			this.okButton = new Button();
-			this.cancelButton = new Button();
 			this.SuspendLayout();
 			this.dateLabel.AutoSize = true;
 			this.dateLabel.Location = new Point(8, 12);
@@ -102,26 +98,11 @@ namespace torveTec.PFO2
 			this.amountBox.Location = new Point(90, 86);
 			this.amountBox.Size = new Size(100, 20);
 			this.amountBox.TabIndex = 7;
-			this.okButton.DialogResult = DialogResult.OK;
-			this.okButton.Location = new Point(134, 118);
-			this.okButton.Size = new Size(75, 23);
-			this.okButton.TabIndex = 8;
-			this.okButton.Text = "OK";
-			this.cancelButton.DialogResult = DialogResult.Cancel;
-			this.cancelButton.Location = new Point(215, 118);
-			this.cancelButton.Size = new Size(75, 23);
-			this.cancelButton.TabIndex = 9;
-			this.cancelButton.Text = "Cancel";
-			this.AcceptButton = this.okButton;
-			this.CancelButton = this.cancelButton;
+			this.OkButton.TabIndex = 8;
+			this.CancelButton.TabIndex = 9;
 			this.ClientSize = new Size(300, 150);
 			this.Controls.AddRange(new Control[] { this.dateLabel, this.datePicker, this.referenceLabel, this.referenceBox,
-				this.descriptionLabel, this.descriptionBox, this.amountLabel, this.amountBox, this.okButton, this.cancelButton });
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
+				this.descriptionLabel, this.descriptionBox, this.amountLabel, this.amountBox });
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
