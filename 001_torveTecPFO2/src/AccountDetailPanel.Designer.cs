@@ -125,7 +125,7 @@ namespace torveTec.PFO2
             this.ResumeLayout(false);
         }
 
-        //// <summary>
+        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         protected override void Dispose(bool disposing)

@@ -9,7 +9,6 @@ namespace torveTec.PFO2
     /// </summary>
     public class TransactionEditor : UserControl
     {
-        private System.ComponentModel.IContainer components;
         private DropDownPanel headerPanel;
         private PortfolioGrid balanceView;
         private Button btnPrices;
@@ -17,15 +16,6 @@ namespace torveTec.PFO2
         private TransactionGrid transactionGrid;
         private CategorySelection data;
         private int accountId;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
