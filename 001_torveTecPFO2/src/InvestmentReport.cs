@@ -7,6 +7,7 @@ using App.Drawing;
 using Charts;
 using AccountNode = torveTec.PFO2.CategoryBase;
 using Ledger = torveTec.PFO2.CategorySelection;
+using ReportDialog = torveTec.PFO2.ReportHost;
 
 namespace torveTec.PFO2 {
 	/// <summary>
@@ -16,7 +17,7 @@ namespace torveTec.PFO2 {
 	internal class InvestmentReport : GridReport {
 		private ArrayList chartData = new ArrayList();
 
-		public InvestmentReport(Ledger ledger, ReportHost host) : base(ledger, host) {
+		public InvestmentReport(Ledger ledger, ReportDialog host) : base(ledger, host) {
 			ShowHeader = false;
 		}
 

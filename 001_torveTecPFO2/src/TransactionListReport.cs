@@ -10,6 +10,7 @@ using Charts;
 using AmountCategory = torveTec.PFO2.DetailedRecord;
 using CategoryGroup = torveTec.PFO2.SortItem;
 using Ledger = torveTec.PFO2.CategorySelection;
+using ReportDialog = torveTec.PFO2.ReportHost;
 
 namespace torveTec.PFO2
 {
@@ -20,7 +21,7 @@ namespace torveTec.PFO2
 		private DateTime rangeStart;
 		private DateTime rangeEnd;
 
-		public TransactionListReport(Ledger ledger, ReportHost host) : base(ledger, host)
+		public TransactionListReport(Ledger ledger, ReportDialog host) : base(ledger, host)
 		{
 		}
 
