@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using torveTec.PFO2;
 using Xunit;
@@ -15,16 +14,6 @@ namespace PFO2.Tests
             var form = new FinanceForm();
             form.NewFile();
             return form;
-        }
-
-        static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         // Runs a handler that opens a modal dialog of type T; fill sets it up before OK.
@@ -67,30 +56,30 @@ namespace PFO2.Tests
             var picker = new CategoryPicker2();
             picker.BindLedger(ref data);
 
-            WithDialog<CategoryEditForm>(() => Call(manager, "OnAddClick", null, EventArgs.Empty), d => d.Name = "Food");
+            WithDialog<CategoryEditForm>(() => Ui.Call(manager, "OnAddClick", manager, EventArgs.Empty), d => d.Name = "Food");
             CategorySelection.AccountRow row = data.Category.Cast<CategorySelection.AccountRow>().Single(r => r.Name == "Food");
             Assert.Equal(-1, row.ParentId);
             // A picker bound before the category was added lists it when it opens.
-            var popup = (CategoryPopup)Field(picker, "popup");
+            var popup = Ui.Field<CategoryPopup>(picker, "popup");
             popup.Show();
-            Assert.Same(row, ((CategoryTreeView)Field(popup, "catListCtrl1")).arListBox.Root.Childs[0].Tag);
+            Assert.Same(row, Ui.Field<CategoryTreeView>(popup, "catListCtrl1").arListBox.Root.Childs[0].Tag);
             popup.Dispose();
 
-            ((TextBox)Field(manager, "tbEdit")).Text = "Groceries";
-            Call(manager, "CommitEdit");
+            Ui.Field<TextBox>(manager, "tbEdit").Text = "Groceries";
+            Ui.Call(manager, "CommitEdit");
             Assert.Equal("Groceries", row.Name);
 
             // Added under the chosen Groceries, promoted, then made its sub category again.
-            WithDialog<CategoryEditForm>(() => Call(manager, "OnAddClick", null, EventArgs.Empty), d => d.Name = "Bread");
+            WithDialog<CategoryEditForm>(() => Ui.Call(manager, "OnAddClick", manager, EventArgs.Empty), d => d.Name = "Bread");
             CategorySelection.AccountRow bread = data.Category.Cast<CategorySelection.AccountRow>().Single(r => r.Name == "Bread");
-            var tree = (App.Drawing.TreeListView)Field(Field(manager, "categoryTree"), "listBox1");
+            var tree = Ui.Field<CategoryTreeView>(manager, "categoryTree").arListBox;
             tree.SelectByValue(bread);
-            Call(manager, "OnPromoteClick", null, EventArgs.Empty);
+            Ui.Call(manager, "OnPromoteClick", manager, EventArgs.Empty);
             Assert.Equal(-1, bread.ParentId);
-            Call(manager, "OnMakeSubClick", null, EventArgs.Empty);
+            Ui.Call(manager, "OnMakeSubClick", manager, EventArgs.Empty);
             Assert.Equal(row.Id, bread.ParentId);
             tree.SelectByValue(row);
-            Call(manager, "OnMakeSubClick", null, EventArgs.Empty); // the first one has nothing above it
+            Ui.Call(manager, "OnMakeSubClick", manager, EventArgs.Empty); // the first one has nothing above it
             Assert.Equal(-1, row.ParentId);
             host.Dispose();
         }
@@ -102,7 +91,7 @@ namespace PFO2.Tests
             CategorySelection data = program.Controller;
             var account = AddAccount(data, "Bank", (int)AccountKind.CashFlowAccount, -1);
             RecurringTransactionsControl recurring = program.CashPanel.TransShortcut;
-            WithDialog<RecurringEditForm>(() => Call(recurring, "AddNewRow"), d =>
+            WithDialog<RecurringEditForm>(() => Ui.Call(recurring, "AddNewRow"), d =>
             {
                 d.SelectedAccountName = "Bank";
                 d.DescriptionText = "Rent";
@@ -130,8 +119,8 @@ namespace PFO2.Tests
             data.Iprices.AddIpricesRow(shares, DateTime.Today, 5m, 0m);
             program.SelectView(shares.Id);
 
-            object grid = Field(program.InvestPanel, "transactionGrid");
-            WithDialog<InvestmentTransactionForm>(() => Call(grid, "OnAddClick", null, EventArgs.Empty), d =>
+            object grid = Ui.Field<object>(program.InvestPanel, "transactionGrid");
+            WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty), d =>
             {
                 d.SetTransactionType(TransactionType.Buy);
                 d.SetQuantity(10m);
