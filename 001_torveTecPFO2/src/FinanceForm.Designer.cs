@@ -157,7 +157,7 @@ namespace torveTec.PFO2
 			this.mnuViewAssets.Click += delegate(object sender, EventArgs e) { SelectView(-2); };
 			this.mnuViewSchedule.Name = "mnuViewSchedule";
 			this.mnuViewSchedule.Text = "Account &Tree";
-			this.mnuViewSchedule.Click += delegate(object sender, EventArgs e) { leftDock.TogglePin(); };
+			this.mnuViewSchedule.Click += delegate(object sender, EventArgs e) { leftDock.TogglePin(); leftDock.SelectTabAt(0); };
 			this.mnuViewRefresh.Name = "mnuViewRefresh";
 			this.mnuViewRefresh.ShortcutKeys = Keys.F5;
 			this.mnuViewRefresh.Text = "&Refresh";

@@ -228,12 +228,12 @@ namespace torveTec.PFO2
 
         private void AdjustForSize()
         {
-            // Centres the bar horizontally. Math.Max pins it to the left edge when the control is
+            // Centres the bar horizontally. Math.Max pins it to the left edge when the content is
             // narrower than the bar.
-            accountBar.Location = new Point(Math.Max(0, (Width - accountBar.Width) / 2), 0);
+            accountBar.Location = new Point(Math.Max(0, (listPanel.Content.Width - accountBar.Width) / 2), 0);
             summaryPanel.Location = new Point(0, accountBar.Bottom);
             // The summary panel fills the list height minus the bar's height.
-            summaryPanel.Size = new Size(Width, listPanel.Content.Height - accountBar.Height);
+            summaryPanel.Size = new Size(listPanel.Content.Width, listPanel.Content.Height - accountBar.Height);
 
         }
 

@@ -29,6 +29,7 @@ namespace torveTec.PFO2
 			this.Controls.Add(this.lblPrompt);
 			this.Controls.Add(this.tbPassword);
 			this.Text = "Password";
+			this.OkButton.DialogResult = DialogResult.None;
 			this.OkButton.Click += new EventHandler(this.OnOkClick);
 		}
 
@@ -40,8 +41,10 @@ namespace torveTec.PFO2
 		private void OnOkClick(object sender, EventArgs e)
 		{
 			if (this.manager.HashPassword(this.Password) == this.manager.PasswordHash)
+			{
+				this.DialogResult = DialogResult.OK;
 				return;
-			this.DialogResult = DialogResult.None;
+			}
 			this.lblPrompt.Text = "Wrong password, try again:";
 			this.tbPassword.SelectAll();
 		}

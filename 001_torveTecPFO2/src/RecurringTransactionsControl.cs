@@ -586,6 +586,7 @@ namespace torveTec.PFO2
         {
             List.ClearItems();
             m_oState.Clear();
+            hasState = false;
             string strColumn;
             if (FilterByAccount)
             {
@@ -604,8 +605,6 @@ namespace torveTec.PFO2
                 CategorySelection.RecurRow row = (CategorySelection.RecurRow)oView.Row;
                 if (System.DateTime.Today > row.DueDate)
                 {
-                    // This flag is set but never reset here, so once any overdue item is found it
-                    // stays true for later calls.
                     hasState = true;
                     if (!FilterByAccount)
                     {
@@ -1137,7 +1136,8 @@ namespace torveTec.PFO2
             row.TrDate = frm.TransactionDate;
             row.Reference = frm.ReferenceText;
             row.Description = frm.DescriptionText;
-            row.Category = frm.CategoryId;
+            if (frm.CategoryId != -2)
+                row.Category = frm.CategoryId;
             // The sign comes from the type: type 0 stores the amount as positive and other types
             // as negative.
             row.Amount = frm.TypeIndex == 0 ? frm.Amount : -frm.Amount;
@@ -1178,7 +1178,10 @@ namespace torveTec.PFO2
             row.DueDate = frm.DueDate;
             row.Remind = frm.RemindDays;
             row.Every = frm.RecursIndex;
-            row.Category = frm.CategoryId;
+            if (frm.CategoryId == -2)
+                row.SetCategoryNull();
+            else
+                row.Category = frm.CategoryId;
             row.Auto = frm.AutoProcess;
             row.TxToAccount = frm.SelectedTransferAccountId;
 
@@ -1216,7 +1219,7 @@ namespace torveTec.PFO2
                 if(rw.TxToAccount!=-1)
                 {
                     
-                    ((FinanceForm)TopLevelControl).CashPanel.TCMgr.CreateTransfer(rw.TxToAccount, rw.AccountId, DateTime.Today, rw.Reference, rw.Description, rw.Category, rw.Note, rw.Flags, rw.Amount, rw.Id);
+                    ((FinanceForm)TopLevelControl).CashPanel.TCMgr.CreateTransfer(rw.TxToAccount, rw.AccountId, DateTime.Today, rw.Reference, rw.Description, rw.IsCategoryNull() ? -2 : rw.Category, rw.Note, rw.Flags, rw.Amount, rw.Id);
                 }
                 else
                 {
@@ -1239,7 +1242,8 @@ namespace torveTec.PFO2
             oRow.TrDate = row.DueDate;
             oRow.Reference = row.Reference;
             oRow.Description = row.Description;
-            oRow.Category = row.Category;
+            if (!row.IsCategoryNull())
+                oRow.Category = row.Category;
             oRow.Amount = row.Amount;
             oRow.Flags = row.Flags;
             oRow.Note = row.Note;

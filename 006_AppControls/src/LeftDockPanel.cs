@@ -174,6 +174,8 @@ namespace App.Controls
 				// Starts collapseTimer once the panel has fully slid out.
 				collapseTimer.Start();
 				Expanded = false;
+				// A panel pinned while slid in now leaves the content the room beside it.
+				UpdateLayout();
 			}
 		}
 

@@ -44,20 +44,23 @@ namespace PFO2.Tests
             }
         }
 
-        /// <summary>Types the password into the prompt once it shows, then presses OK or Cancel.</summary>
-        static bool OpenWithPassword(FinanceForm form, string path, string typed, bool ok)
+        /// <summary>Types each password into the prompt and presses OK; Cancel once they run out.</summary>
+        static bool OpenWithPassword(FinanceForm form, string path, params string[] typed)
         {
+            int n = 0;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
-                PasswordPromptForm prompt = Application.OpenForms.OfType<PasswordPromptForm>().FirstOrDefault();
+                PasswordPromptForm prompt = Application.OpenForms.OfType<PasswordPromptForm>().FirstOrDefault(p => p.Visible);
                 if (prompt == null) return;
-                timer.Stop();
-                Ui.Field<TextBox>(prompt, "tbPassword").Text = typed;
-                (ok ? prompt.OkButton : prompt.CancelButton).PerformClick();
+                if (n == typed.Length) { prompt.CancelButton.PerformClick(); return; }
+                Ui.Field<TextBox>(prompt, "tbPassword").Text = typed[n++];
+                prompt.OkButton.PerformClick();
             };
             timer.Start();
-            return form.Document.LoadDataFile(path);
+            bool opened = form.Document.LoadDataFile(path);
+            timer.Dispose();
+            return opened;
         }
 
         [Fact]
@@ -70,8 +73,8 @@ namespace PFO2.Tests
                 form.Document.IsModified = true;
                 form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
                 form.Document.Password = "";
-                Assert.False(OpenWithPassword(form, path, "wrong", false));
-                Assert.True(OpenWithPassword(form, path, "secret", true));
+                Assert.False(OpenWithPassword(form, path, "wrong"));
+                Assert.True(OpenWithPassword(form, path, "wrong", "secret"));
                 Assert.Equal("secret", form.Document.Password);
             }
         }

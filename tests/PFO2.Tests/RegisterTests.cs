@@ -211,6 +211,53 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void RecurringItemsPostedWithNoCategoryAreFoundByTheNoCategoryFilter()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RecurringTransactionsControl recurring = form.CashPanel.TransShortcut;
+            Answer<RecurringEditForm>(d => { d.DescriptionText = "Gym"; d.Amount = 15m; d.DueDate = DateTime.Today; d.AutoProcess = true; });
+            Ui.Field<ToolStripMenuItem>(form.CashPanel.TCMgr, "menuItem2").PerformClick();
+            recurring.ProcessDueItems();
+            // Entered now as well, from the account's list.
+            Ui.Field<App.Drawing.ListingControl>(recurring, "m_vtop").SelectedIndex = 0;
+            Answer<RecurringEditForm>(null);
+            Ui.Call(recurring, "btnNew_Click", form, EventArgs.Empty);
+
+            FilterControl filter = Ui.Field<FilterControl>(form.CashPanel, "filterBinder");
+            Ui.Call(filter, "OnLoad", EventArgs.Empty);
+            ((ComboBox)Ui.Field<App.Drawing.ListingControl>(filter, "criteriaTable").GetControl(1, 1)).SelectedIndex = 1; // Category Equals (none)
+            Ui.Call(filter, "OnApplyClick", filter, EventArgs.Empty);
+            Assert.Equal(2, form.CashPanel.TCMgr.Grid.Items.Count);
+        }
+
+        [Fact]
+        public void TheOverdueReminderStaysShutOnceNothingIsOverdue()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            form.Config.ShowOverDueReminder = true;
+            CategorySelection.RecurRow item = form.Controller.Recur.AddRecurRow(form.Controller.Accounts.FindById(ids[0]), DateTime.Today.AddDays(-7), "", "Phone", -2, 0, -20m, -1, 0, "", 0, (int)RecurrenceInterval.Monthly, -1, false);
+            Timer reminder = Ui.Field<Timer>(Ui.Field<RecurringTransactionsControl>(form.PanelTop, "recurringList"), "timer1");
+            form.SelectView(-255);
+            Assert.True(reminder.Enabled);
+            reminder.Stop();
+            item.DueDate = DateTime.Today.AddMonths(1);
+            form.SelectView(ids[0]);
+            form.SelectView(-255);
+            Assert.False(reminder.Enabled);
+        }
+
+        [Fact]
+        public void TheAnalysisFitsTheViewBesideItsSlideOut()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            Control content = Ui.Field<Control>(form.CashPanel, "containerPanel");
+            Assert.Equal(content.Width, Ui.Field<Control>(form.CashPanel, "summaryPanel").Width);
+        }
+
+        [Fact]
         public void TheFirstBudgetItemIsAddedFromTheEmptyLedgersMenu()
         {
             FinanceForm form = new FinanceForm();
