@@ -79,5 +79,33 @@ namespace torveTec.PFO2
                 row.Value.Text = "";
             }
         }
+
+        /// <summary>
+        /// Each row's operator index and value as "index,value", the rows joined by tabs
+        /// </summary>
+        protected override string FormatValueText()
+        {
+            string[] values = new string[rows.Count];
+            for (int i = 0; i < rows.Count; i++)
+                values[i] = string.Format("{0},{1}", ((FilterRow)rows[i]).Operator.SelectedIndex, ((FilterRow)rows[i]).Value.Text);
+            return string.Join("\t", values);
+        }
+
+        protected override void ParseAccountId(string data)
+        {
+            string[] values = data.Split('\t');
+            for (int i = 0; i < rows.Count && i < values.Length; i++)
+            {
+                FilterRow row = (FilterRow)rows[i];
+                string[] parts = values[i].Split(new char[] { ',' }, 2);
+                int index;
+                // A line saved before the filter was kept is empty and leaves the rows as they are.
+                if (int.TryParse(parts[0], out index))
+                {
+                    row.Operator.SelectedIndex = index;
+                    row.Value.Text = parts[1];
+                }
+            }
+        }
     }
 }

@@ -383,6 +383,7 @@ namespace torveTec.PFO2
         protected virtual void ConfigureGrid()
         {
             this.Host.Settings.ResetPickers();               // Hide criteria
+            this.Host.Settings.GroupBy.GroupCombo.Items.Clear(); // No group-by entries (index -1) until the report adds its own
             this.ReportList.Columns.Clear();                    // Remove all columns
 
             this.ReportList.ClearItems();                      // Remove all rows

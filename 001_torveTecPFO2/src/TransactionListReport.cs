@@ -268,7 +268,7 @@ namespace torveTec.PFO2
 				}
 
 				if (item.Id == -2) {
-					slice = new Measurement(caption, (double)(item.Amount - ((CategoryBase)item).Amount));
+					slice = new Measurement(caption, Math.Abs((double)(item.Amount - ((CategoryBase)item).Amount)));
 					slices.Add(slice);
 				}
 			}

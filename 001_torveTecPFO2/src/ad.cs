@@ -47,7 +47,7 @@ namespace torveTec.PFO2
 
 		protected override void PrepareRows()
 		{
-			this.ApplyToolbarState(true);
+			this.ApplyToolbarState(false);
 			this.ReportList.ClearItems();
 			if (!base.titleSet)
 			{
@@ -143,10 +143,12 @@ namespace torveTec.PFO2
 			foreach (CategorySelection.TransSplitRow row in this.Grid.TransSplit)
 			{
 				CategorySelection.SummaryRow parentRow = row.GetParentRow("FK_TRANS_TRANS_SPLIT") as CategorySelection.SummaryRow;
-				// Split rows count only when their parent transaction is in the selected account
-				// and is split (category -1). The parent's sign decides the column, so a zero parent counts
-				// in neither.
-				if (((parentRow != null) && (parentRow.AccountId == base.selectedRow)) && (parentRow.Category == -1))
+				// Split rows count only when their parent transaction is in the selected account,
+				// is split (category -1) and is dated in the period, and the split's category is picked
+				// (or none is). The parent's sign decides the column, so a zero parent counts in neither.
+				if (((parentRow != null) && (parentRow.AccountId == base.selectedRow)) && (parentRow.Category == -1)
+					&& ((this.period == PeriodPreset.None) || ((parentRow.TrDate >= this.startDate) && (parentRow.TrDate < this.endDate.AddDays(1.0))))
+					&& ((this.Host.Settings.Categories.Categories.Count == 0) || this.Host.Settings.Categories.Categories.Contains(category)))
 				{
 					if ((!row.IsCategoryNull() && (row.Category == category)) || (row.IsCategoryNull() && (category == -2)))
 					{

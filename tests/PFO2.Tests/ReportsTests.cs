@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Charts;
@@ -66,6 +68,7 @@ namespace PFO2.Tests
                 Run(host);
                 Assert.Equal(7, host.ReportList.Items.Count);
                 Assert.Equal(2, host.Progress.Chart.Slices.Count);
+                Assert.All(host.Progress.Chart.Slices.Cast<PieSlice>(), slice => Assert.True(slice.Value > 0));
 
                 // The shown chart settles at its own size instead of being laid out again and again.
                 int resized = 0;
@@ -77,7 +80,7 @@ namespace PFO2.Tests
         }
 
         [Fact]
-        public void TheFilterPanelNarrowsTheTransactionList()
+        public void TheFilterPanelNarrowsTheTransactionListAndASavedReportKeepsIt()
         {
             using (FinanceForm form = Ledger())
             using (ReportHost host = TransactionList(form))
@@ -88,6 +91,67 @@ namespace PFO2.Tests
                 Run(host);
                 Assert.Equal("AC_ID = 7 AND AMOUNT >= -25", host.Settings.Criteria);
                 Assert.Equal(2, host.ReportList.Items.Count);
+
+                // Saved, then opened as File > Open Report reads the file: its first line picks the report, the rest are its settings.
+                string file = Path.GetTempFileName();
+                Ui.Field<GridReport>(host, "currentReport").SaveAs(file);
+                string[] lines = File.ReadAllLines(file);
+                File.Delete(file);
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.None;
+                host.Settings.ReportList.SelectedIndex = int.Parse(lines[0]);
+                Ui.Field<GridReport>(host, "currentReport").LoadGroupBy(new ArrayList(lines.Skip(1).ToArray()));
+                host.Settings.RunEnabled = true;
+                Run(host);
+                Assert.Equal("AC_ID = 7 AND AMOUNT >= -25", host.Settings.Criteria);
+                Assert.Equal(2, host.ReportList.Items.Count);
+            }
+        }
+
+        [Fact]
+        public void TheCashFlowSummaryCountsOnlyTheSplitsOfItsPeriodAndPickedCategories()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                // Two split transactions of 15: Food dated last month, Fun (not picked) this month.
+                CategorySelection db = form.Controller;
+                db.Category.AddCategoryRow(-1, "Fun").Id = 6;
+                for (int i = 0; i < 2; i++)
+                {
+                    CategorySelection.SummaryRow row = db.Trans.NewTransRow();
+                    row.Id = 80 + i; row.AccountId = 7; row.TrDate = Month.AddDays(4 * i - 1); row.Description = "S" + i; row.Amount = -15; row.Category = -1;
+                    db.Trans.Rows.Add(row);
+                    db.TransSplit.AddTransSplitRow(row, 5 + i, "", 15, -1);
+                }
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.IESummary;
+                host.Settings.Accounts.AccountId = 7;
+                host.Settings.Period.Period = PeriodPreset.CurrentMonth;
+                host.Settings.Period.StartDate = Month;
+                host.Settings.Period.EndDate = Month.AddMonths(1).AddDays(-1);
+                host.Settings.Categories.Categories.Add(5);
+                host.Settings.RunEnabled = true;
+                Run(host);
+                DetailedRecord food = (DetailedRecord)Assert.Single(host.ReportList.Items.Cast<object>());
+                Assert.Equal("Food", food.Text);
+                Assert.Equal(50m, ((CategoryBase)food).Amount);
+                Assert.Equal(50m, Ui.Field<decimal>(Ui.Field<GridReport>(host, "currentReport"), "totalExpenditure"));
+                // The summary loads no chart, so none is shown.
+                Assert.False(host.Progress.Chart.Visible);
+            }
+        }
+
+        [Fact]
+        public void AReportWithoutGroupByPrintsUngroupedAfterAGroupedRun()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                host.Settings.GroupBy.GroupIndex = 1;
+                Run(host);
+                // A page prints its rows only for group index 0 or -1 (GridReport.PrintPage); printing
+                // itself needs an installed printer under Mono, so the index it reads is checked.
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.MonthlyIE;
+                Assert.Equal(-1, host.Settings.GroupBy.GroupIndex);
             }
         }
 
