@@ -57,7 +57,7 @@ namespace torveTec.PFO2 {
 
         private void m_buttonLet_Click(Object sender, EventArgs e) {
             if ( m_target != null ) {
-                m_target.Text = string.Format( "{0:N}", m_result );
+                m_target.Text = string.Format( "{0:F}", m_result );
             }
         }
 

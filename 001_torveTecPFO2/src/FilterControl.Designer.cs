@@ -56,16 +56,20 @@ namespace torveTec.PFO2
             this.buttonPanel.Controls.Add(this.clearButton);
             this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.buttonPanel.Name = "buttonPanel";
-            this.buttonPanel.Size = new System.Drawing.Size(340, 32);
+            this.buttonPanel.Size = new System.Drawing.Size(340, 58);
             this.buttonPanel.TabIndex = 1;
-            this.applyButton.Location = new System.Drawing.Point(180, 4);
+            // The slide-out is narrow (75 to 150 pixels), so the buttons stand one above the other
+            // and take its width.
+            this.applyButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.applyButton.Location = new System.Drawing.Point(4, 4);
             this.applyButton.Name = "applyButton";
-            this.applyButton.Size = new System.Drawing.Size(75, 23);
+            this.applyButton.Size = new System.Drawing.Size(332, 23);
             this.applyButton.TabIndex = 0;
             this.applyButton.Text = "&Apply";
-            this.clearButton.Location = new System.Drawing.Point(260, 4);
+            this.clearButton.Anchor = this.applyButton.Anchor;
+            this.clearButton.Location = new System.Drawing.Point(4, 31);
             this.clearButton.Name = "clearButton";
-            this.clearButton.Size = new System.Drawing.Size(75, 23);
+            this.clearButton.Size = new System.Drawing.Size(332, 23);
             this.clearButton.TabIndex = 1;
             this.clearButton.Text = "&Clear";
             // 

@@ -130,7 +130,7 @@ namespace torveTec.PFO2
                     switch (row)
                     {
                         case 4://to date
-                            clause = BuildDateClause(mode, input, "<=", "TRDATE");
+                            clause = BuildDateClause(mode, input, "<", "TRDATE");
                             break;
                         case 5://from date
                             clause = BuildDateClause(mode, input, ">=", "TRDATE");
@@ -200,8 +200,10 @@ namespace torveTec.PFO2
 
         private string BuildDateClause(int mode, Control input, string op, string column)
         {
-            // This throws on text that is not a date in the current culture.
-            DateTime date = DateTime.Parse(input.Text);
+            // This throws on text that is not a date in the current culture. Entries keep their time
+            // of day, so a To Date counts before the next day: 5 December filters on TRDATE before
+            // 6 December.
+            DateTime date = DateTime.Parse(input.Text).AddDays(op == "<" ? 1 : 0);
             // The #...# literal is written in en-US month/day order whatever the user's culture.
             string dateText = date.ToString(new CultureInfo("en-US", false));
             return string.Format("{0} {1} #{2}#", column, op, dateText);

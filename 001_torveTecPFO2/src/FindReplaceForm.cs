@@ -233,6 +233,9 @@ namespace torveTec.PFO2
 			this.FindNext();
 		}
     	private void OnReplaceClick(object sender, EventArgs e) {
+    		// The search starts at the highlighted row, so the match Find Next showed is the one replaced.
+    		if (this.register.Grid.SelectedIndices.Count > 0)
+    			this._selIndex = (int)this.register.Grid.SelectedIndices[0];
     		this.ReplaceCurrent();	
     	}
 		private void OnReplaceAllClick(object sender, EventArgs e) {

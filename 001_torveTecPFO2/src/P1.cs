@@ -97,7 +97,7 @@ namespace torveTec.PFO2
                 // an empty category.
                 Split objSplitTransaction = new Split(dr.Id, dr.Note, dr.IsCategoryNull() ? -2 : dr.Category, dr.Amount);
                 this.Splits.Add(objSplitTransaction);
-                m_fSplitTotal += dr.Amount;
+                m_fSplitTotal += Math.Abs(dr.Amount);
             }
 			// Reading and writing Total back runs the getter once more, which sets the OK and
 			// clear buttons for the loaded splits.
@@ -208,8 +208,8 @@ namespace torveTec.PFO2
         private void btn_Clear_Click(object sender, System.EventArgs e)
         {
             this.Splits.Clear();
-            CheckNew();
             SelectSplit(-1);
+            CheckNew();
         }
         private void SplitList1_Resize(object sender, System.EventArgs e)
         {
@@ -354,7 +354,7 @@ namespace torveTec.PFO2
             base.OnLoad(e);
             if (!this.DesignMode)
             {
-                this.Height = splitList1.Top
+                this.Height = splitList1.Top + splitList1.HeaderHeight
                     + splitList1.List.Height
                     + splitList1.Footer.Height
                     + 50 + SystemInformation.CaptionHeight;

@@ -97,16 +97,16 @@ namespace torveTec.PFO2
             this.splitList1.Size = new Size(388, 150);
             // OnLoad sizes the form to the list plus 50 pixels, so the buttons share one row below it.
             this.btn_Clear.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btn_Clear.Location = new Point(12, 411);
+            this.btn_Clear.Location = new Point(12, 372);
             this.btn_Clear.Size = new Size(110, 23);
             this.btn_Clear.Text = "&Use Split Total";
             this.btn_Clear.Visible = false;
             this.btnReset.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.btnReset.Location = new Point(128, 411);
+            this.btnReset.Location = new Point(128, 372);
             this.btnReset.Size = new Size(110, 23);
             this.btnReset.Text = "Clear Sp&lits";
-            this.OkButton.Location = new Point(244, 411);
-            this.CancelButton.Location = new Point(325, 411);
+            this.OkButton.Location = new Point(244, 372);
+            this.CancelButton.Location = new Point(325, 372);
             this.Controls.Add(this.dateTimePicker1);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.textBox1);
@@ -119,7 +119,7 @@ namespace torveTec.PFO2
             this.Controls.Add(this.splitList1);
             this.Controls.Add(this.btn_Clear);
             this.Controls.Add(this.btnReset);
-            this.ClientSize = new Size(412, 437);
+            this.ClientSize = new Size(412, 404);
             this.Text = "Transaction";
             this.ResumeLayout(false);
             this.PerformLayout();

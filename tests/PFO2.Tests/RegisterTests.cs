@@ -55,6 +55,13 @@ namespace PFO2.Tests
             Ui.Field<ToolStripMenuItem>(register, "menuItem1").PerformClick();
         }
 
+        // Adds a split line through the entry dialog's own Add Split item.
+        static void AddLine(RegisterForm entry, decimal amount)
+        {
+            Answer<SplitTransactionForm>(d => d.Amount = amount);
+            Ui.Field<ToolStripMenuItem>(entry, "mnu_Add").PerformClick();
+        }
+
         [Fact]
         public void EnteredTransactionsMoveTheBalanceAndRunningBalance()
         {
@@ -94,6 +101,82 @@ namespace PFO2.Tests
             Answer<RegisterForm>(d => okEnabled = d.OkButton.Enabled);
             Ui.Field<ToolStripMenuItem>(register, "menuItem4").PerformClick();
             Assert.True(okEnabled);
+        }
+
+        [Fact]
+        public void ClearSplitsThenMatchingLinesLetTheEntryBeSaved()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            Exception painted = null;
+            System.Threading.ThreadExceptionEventHandler caught = (s, e) => painted = e.Exception;
+            Application.ThreadException += caught;
+            bool useTotalShown = false, okEnabled = false;
+            Answer<RegisterForm>(d =>
+            {
+                d.Amount = -100m;
+                AddLine(d, 30m);
+                Button useTotal = Ui.Field<Button>(d, "btn_Clear");
+                useTotalShown = useTotal.Visible && d.ClientRectangle.Contains(useTotal.Bounds);
+                Ui.Field<Button>(d, "btnReset").PerformClick();
+                AddLine(d, 60m);
+                AddLine(d, 40m);
+                okEnabled = d.OkButton.Enabled;
+            });
+            Ui.Field<ToolStripMenuItem>(form.CashPanel.TCMgr, "menuItem1").PerformClick();
+            Application.ThreadException -= caught;
+            Assert.True(useTotalShown);
+            Assert.Null(painted);
+            Assert.True(okEnabled);
+            Assert.Equal(2, form.Controller.TransSplit.Rows.Count);
+        }
+
+        [Fact]
+        public void ReplaceChangesTheMatchFindNextHighlighted()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Shop A", -10m);
+            Enter(register, "Shop B", -20m);
+            register.Grid.SelectedIndex = -1;
+            Ui.Field<ToolStripMenuItem>(register, "findMenuItem").PerformClick();
+            FindReplaceForm find = Ui.Field<FindReplaceForm>(register, "findReplace");
+            Ui.Field<TextBox>(find, "tbFind").Text = "Shop";
+            Ui.Field<TextBox>(find, "tbReplace").Text = "Store";
+            Ui.Field<CheckBox>(find, "ckField").Checked = false;
+            Ui.Field<Button>(find, "btnNext").PerformClick();
+            Ui.Field<Button>(find, "btnReplace").PerformClick();
+            Assert.Equal("Store A", form.Controller.Trans.FindById(((CategoryBase)register.Grid.Items[0]).Quantity).Description);
+        }
+
+        [Fact]
+        public void FilterToDateKeepsThatDaysEntriesAndItsButtonsFitTheSlideOut()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Shop", -20m);
+            FilterControl filter = Ui.Field<FilterControl>(form.CashPanel, "filterBinder");
+            Ui.Call(filter, "OnLoad", EventArgs.Empty);
+            // The To Date picker starts at today, the day the entry was made.
+            ((ComboBox)Ui.Field<App.Drawing.ListingControl>(filter, "criteriaTable").GetControl(1, 4)).SelectedIndex = 1;
+            Ui.Call(filter, "OnApplyClick", filter, EventArgs.Empty);
+            Assert.Single(register.Grid.Items);
+            filter.Width = 130;
+            Assert.True(Ui.Field<Button>(filter, "applyButton").Right <= 130 && Ui.Field<Button>(filter, "clearButton").Right <= 130);
+        }
+
+        [Fact]
+        public void CalculatorResultOverAThousandReachesTheAmountBox()
+        {
+            NumericInputBox amount = new NumericInputBox();
+            CalculatorForm calculator = Ui.Field<CalculatorForm>(amount, "calculator");
+            calculator.Show();
+            foreach (string key in new[] { "m_button1", "m_button2", "m_button5", "m_button0", "m_buttonMultiply", "m_button2", "m_buttonCalculate", "m_buttonLet" })
+                Ui.Field<Button>(calculator, key).PerformClick();
+            Assert.True(Ui.Field<SmallInputControl>(amount, "inputBox").ValidateInput());
+            Assert.Equal(2500m, amount.Value);
         }
 
         [Fact]
@@ -157,12 +240,12 @@ namespace PFO2.Tests
         }
 
         [Fact]
-        public void QifImportKeepsTheReconciledStatusAndUncategorisedSplits()
+        public void QifImportKeepsTheReconciledStatusAndUncategorisedSplitsThatOpenWithOkOn()
         {
             int[] ids;
             FinanceForm form = NewFile(out ids, "Cash");
             string path = Path.Combine(Path.GetTempPath(), "register.qif");
-            File.WriteAllText(path, "!Type:Bank\nD12/25/2020\nT-60.00\nCX\nPShop\nS\nEBread\n$60.00\n^\n!Type:Cat\nNFood\n^\n");
+            File.WriteAllText(path, "!Type:Bank\nD12/25/2020\nT-60.00\nCX\nPShop\nS\nEBread\n$-60.00\n^\n!Type:Cat\nNFood\n^\n");
             // Mono's open dialog is a plain form: type the file name and press Open.
             Timer timer = new Timer { Interval = 20 };
             timer.Tick += delegate
@@ -184,6 +267,12 @@ namespace PFO2.Tests
             Assert.Equal((byte)2, row.Cleared);
             Assert.True(Assert.Single(row.GetTransSplitRows()).IsCategoryNull());
             Assert.Equal(-60m, register.Balance);
+
+            // The split line is signed as in the file; opened for editing, it still adds up to the amount.
+            bool okEnabled = false;
+            Answer<RegisterForm>(d => okEnabled = d.OkButton.Enabled);
+            Ui.Field<ToolStripMenuItem>(register, "menuItem4").PerformClick();
+            Assert.True(okEnabled);
         }
 
         [Fact]
