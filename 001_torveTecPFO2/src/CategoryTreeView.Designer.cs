@@ -43,7 +43,7 @@ namespace torveTec.PFO2
                 CategorySelection.AccountRow row = (CategorySelection.AccountRow)view.Row;
                 if (row.ParentId == -1)
                 {
-                    listBox1.Root.Childs.AddNode(new App.Drawing.TreeNode(row.Name, row));
+                    listBox1.AddNodeCore(row.Name, row, false);
                 }
             }
             foreach (DataRowView view in m_dView)

@@ -62,7 +62,7 @@ namespace PFO2.Tests
             // A picker bound before the category was added lists it when it opens.
             var popup = Ui.Field<CategoryPopup>(picker, "popup");
             popup.Show();
-            Assert.Same(row, Ui.Field<CategoryTreeView>(popup, "catListCtrl1").arListBox.Root.Childs[0].Tag);
+            Assert.Same(row, ((App.Drawing.NodeItem)Ui.Field<CategoryTreeView>(popup, "catListCtrl1").arListBox.Items[0]).Node.Tag);
             popup.Dispose();
 
             Ui.Field<TextBox>(manager, "tbEdit").Text = "Groceries";
@@ -81,6 +81,12 @@ namespace PFO2.Tests
             tree.SelectByValue(row);
             Ui.Call(manager, "OnMakeSubClick", manager, EventArgs.Empty); // the first one has nothing above it
             Assert.Equal(-1, row.ParentId);
+
+            // Opened again, the window lists them, Bread under Groceries.
+            manager.LoadCategories(ref data);
+            App.Drawing.TreeNode groceries = ((App.Drawing.NodeItem)tree.Items.Cast<object>().Single()).Node;
+            Assert.Same(row, groceries.Tag);
+            Assert.Same(bread, groceries.Childs[0].Tag);
             host.Dispose();
         }
 
