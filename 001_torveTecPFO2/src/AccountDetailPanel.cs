@@ -151,8 +151,8 @@ namespace torveTec.PFO2
 		private void ClosePeriod()
 		{
 			// Closing a period starts the budget again from today.
-			budgetDetail.SetStartDate( DateTime.Today );
-			ledgerGrid.ClosePeriod();
+			if ( ledgerGrid.ClosePeriod() )
+				budgetDetail.SetStartDate( DateTime.Today );
 		}
 	}
 }

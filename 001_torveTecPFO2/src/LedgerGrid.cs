@@ -332,7 +332,7 @@ namespace torveTec.PFO2
 			return index;
 		}
 
-		internal void ClosePeriod()
+		internal bool ClosePeriod()
 		{
 			string msg = string.Format("{0}\\n All budget items will be removed.", Localizer.Bold(Localizer.Italic("End Period")));
 			if (((FinanceForm)TopLevelControl).AskConfirmation(msg, "") == DialogResult.OK)
@@ -357,7 +357,9 @@ namespace torveTec.PFO2
 				dr.Amount = panelselector.Indicator.Actual;
 				drv.EndEdit();
 				ReloadEntries();
+				return true;
 			}
+			return false;
 		}
 
 		internal void SetWorkspace(BudgetController controller)

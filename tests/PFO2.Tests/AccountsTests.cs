@@ -93,7 +93,7 @@ namespace PFO2.Tests
 		}
 
 		[Fact]
-		public void EndingTheBudgetPeriodStartsTheNextOneToday()
+		public void EndingTheBudgetPeriodStartsTheNextOneTodayUnlessCancelled()
 		{
 			FinanceForm form = NewLedger();
 			int id = AddAccount(form, "Food", 2, 120m);
@@ -103,17 +103,23 @@ namespace PFO2.Tests
 			Assert.NotEqual(IntPtr.Zero, Find<BudgetDetailControl>(form.BudgetPanel).Controls["dtpStart"].Handle);
 			form.SelectView(id);
 
+			DialogResult answer = DialogResult.Cancel;
 			EventHandler confirm = null;
 			confirm = delegate
 			{
 				Form dialog = Application.OpenForms.OfType<ShadowDialogs.MessageDialog>().FirstOrDefault();
 				if (dialog == null || !dialog.Visible) return;
 				Application.Idle -= confirm;
-				dialog.DialogResult = DialogResult.OK;
+				dialog.DialogResult = answer;
 			};
+			MethodInfo endPeriod = typeof(AccountDetailPanel).GetMethod("OnClosePeriodClick", BindingFlags.NonPublic | BindingFlags.Instance);
 			Application.Idle += confirm;
-			typeof(AccountDetailPanel).GetMethod("OnClosePeriodClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.BudgetPanel, new object[] { null, EventArgs.Empty });
+			endPeriod.Invoke(form.BudgetPanel, new object[] { null, EventArgs.Empty });
+			Assert.Equal(DateTime.Today.AddMonths(-2), budget.StartDate.Date);
 
+			answer = DialogResult.OK;
+			Application.Idle += confirm;
+			endPeriod.Invoke(form.BudgetPanel, new object[] { null, EventArgs.Empty });
 			Assert.Equal(DateTime.Today, budget.StartDate.Date);
 			Assert.Equal("Period Opening Balance", form.Controller.Trans.Cast<CategorySelection.SummaryRow>().Single(t => t.AccountId == id).Description);
 		}
