@@ -192,12 +192,10 @@ using TreeNode = App.Drawing.TreeNode;
             rc = Tree.CalculateColumnRectByCol(1, e.Bounds);
             if (id < 0)
                 DrawTotal(e.Graphics, rc, id, id == -2);
-            else if (node.HasChildren())
-                DrawTotal(e.Graphics, rc, id, m_pfo.Accounts.FindById(id).AccountType >= 10);
             else
             {
                 _ArySF.Alignment = StringAlignment.Far;
-                e.Graphics.DrawString(m_pfo.Accounts.FindById(id).Balance.ToString("N"), Font, _ForFontBrush, rc, _ArySF);
+                e.Graphics.DrawString((m_pfo.Accounts.FindById(id).Balance + ComputeBalance(id, m_pfo.Accounts.FindById(id).AccountType >= 10)).ToString("N"), Font, _ForFontBrush, rc, _ArySF);
             }
             if (Tree.ShowLines)
                 Tree.DrawNodeLines(e.Graphics, node, e.Index, true);

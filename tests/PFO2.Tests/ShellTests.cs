@@ -83,6 +83,31 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void TreeTotalOfAnAccountCountsItsOwnBalanceAndItsSubAccounts()
+        {
+            int id;
+            FinanceForm form = NewFile(out id);
+            int sub = AddAccount(form, "Sub", id, 1, 20m, 0);
+            form.SchedulePanel.LoadTree(); // rows: Accounts, Bank, Investments
+            Ui.Host(form.SchedulePanel); // columns have their place once shown
+            Func<Bitmap> drawBank = () =>
+            {
+                Bitmap row = new Bitmap(240, 18);
+                using (Graphics g = Graphics.FromImage(row))
+                    Ui.Call(form.SchedulePanel, "m_tree_DrawItem", form.SchedulePanel.Tree, new DrawItemEventArgs(g, form.Font, new Rectangle(0, 0, 240, 18), 1, DrawItemState.None));
+                return row;
+            };
+            Bitmap withSub = drawBank();
+            // The same 120.00 held by Bank alone draws the same row.
+            form.Controller.Accounts.FindById(id).Balance = 120m;
+            form.Controller.Accounts.FindById(sub).Balance = 0m;
+            Bitmap alone = drawBank();
+            for (int x = 0; x < 240; x++)
+                for (int y = 0; y < 18; y++)
+                    Assert.Equal(alone.GetPixel(x, y), withSub.GetPixel(x, y));
+        }
+
+        [Fact]
         public void DraggingAnAccountOntoAGroupMovesItThere()
         {
             int id;
