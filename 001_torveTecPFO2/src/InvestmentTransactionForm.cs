@@ -199,6 +199,13 @@ namespace torveTec.PFO2 {
 			OkButton.Select();
 		}
 
+		protected override void OnFormClosing(FormClosingEventArgs e){
+
+			// A transfer is stored only with the account it goes to, so OK waits for one.
+			e.Cancel = DialogResult == DialogResult.OK && GetTransactionType() == TransactionType.Transfer && cbAccount.SelectedIndex < 0;
+			base.OnFormClosing(e);
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using torveTec.PFO2;
@@ -41,6 +42,12 @@ namespace PFO2.Tests
             account.Name = name;
             data.Accounts.Rows.Add(account);
             return account;
+        }
+
+        // Text drawn in gray or black: a pixel darker than the light backgrounds and lines around it.
+        static bool HasText(Bitmap image)
+        {
+            return Enumerable.Range(0, image.Width * image.Height).Any(i => image.GetPixel(i % image.Width, i / image.Width).G < 200);
         }
 
         [Fact]
@@ -111,7 +118,7 @@ namespace PFO2.Tests
         }
 
         [Fact]
-        public void InvestmentBuy_UpdatesTheHoldingsValue()
+        public void InvestmentBuy_UpdatesTheHoldingsValue_AndADividendKeepsItsAmount()
         {
             FinanceForm program = NewFile();
             CategorySelection data = program.Controller;
@@ -129,6 +136,25 @@ namespace PFO2.Tests
 
             Assert.Equal(-10m, data.Itrans.Cast<CategorySelection.ItransRow>().Single().Qty);
             Assert.Equal(50m, shares.Balance);
+
+            // Choosing Dividend in the open dialog shows its Amount box: its text is on the screen.
+            bool amountShown = false;
+            WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty), d =>
+            {
+                d.SetTransactionType(TransactionType.Dividend);
+                Control box = Ui.Field<Control>(d, "wdGroupBoxDiv");
+                using (var screen = new Bitmap(box.Width, box.Height))
+                using (Graphics g = Graphics.FromImage(screen))
+                    for (int i = 0; i < 50 && !amountShown; i++)
+                    {
+                        Application.DoEvents();
+                        g.CopyFromScreen(d.PointToScreen(box.Location), Point.Empty, screen.Size);
+                        amountShown = HasText(screen);
+                    }
+                d.SetAmount(12.5m);
+            });
+            Assert.True(amountShown);
+            Assert.Equal(12.5m, data.Itrans.Cast<CategorySelection.ItransRow>().Single(t => t.TrType == (int)TransactionType.Dividend).TrValue);
         }
     }
 }

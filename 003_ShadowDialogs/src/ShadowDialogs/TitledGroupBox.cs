@@ -137,13 +137,14 @@ namespace ShadowDialogs
 		private SizeF captionSize=Size.Empty;
 		/// <summary>
 		/// Measured once and cached; Size.Empty marks it as needing measurement. A font change
-		/// alone does not clear it.
+		/// alone does not clear it. Measured on the screen, not on this box, so a box still hidden
+		/// gets no window before it is shown.
 		/// </summary>
 		private SizeF CaptionSize()
 		{
 			if(captionSize==Size.Empty)
 			{
-				using(Graphics g=CreateGraphics())
+				using(Graphics g=Graphics.FromHwnd(IntPtr.Zero))
 				{
 					captionSize=g.MeasureString(Caption(),Font);
 				}
