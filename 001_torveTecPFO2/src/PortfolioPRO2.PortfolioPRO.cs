@@ -269,7 +269,7 @@ namespace torveTec.PFO2
 		{
 			e.Graphics.Clear(this.Grid.List.BackColor);
 			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, this.Grid.List.Right, 0);
-			Rectangle bounds = this.GetColumnBounds(3, this.Grid.List.ClientRectangle);
+			Rectangle bounds = this.GetColumnBounds(3, this.Grid.Footer.ClientRectangle);
 			// AutoScrollPosition.X is zero or negative, so the totals move left together with the
 			// scrolled columns.
 			bounds.X += this.Grid.List.AutoScrollPosition.X;
@@ -278,17 +278,17 @@ namespace torveTec.PFO2
 			// applies to every footer figure.
 			this.TextBrush.Color = (this.TotalValue < new decimal(0)) ? Color.Red : Color.Gray;
 			e.Graphics.DrawString(Math.Abs(this.TotalValue).ToString("N"), this.Font, this.TextBrush, bounds, this.TextFormat);
-			bounds = this.GetColumnBounds(4, this.Grid.List.ClientRectangle);
+			bounds = this.GetColumnBounds(4, this.Grid.Footer.ClientRectangle);
 			bounds.X += this.Grid.List.AutoScrollPosition.X;
 			e.Graphics.DrawString(this.TotalCost.ToString("N"), this.Font, this.TextBrush, bounds, this.TextFormat);
-			bounds = this.GetColumnBounds(5, this.Grid.List.ClientRectangle);
+			bounds = this.GetColumnBounds(5, this.Grid.Footer.ClientRectangle);
 			bounds.X += this.Grid.List.AutoScrollPosition.X;
 			decimal gain = this.TotalValue - this.TotalCost;
 			e.Graphics.DrawString(gain.ToString("N"), this.Font, this.TextBrush, bounds, this.TextFormat);
-			bounds = this.GetColumnBounds(6, this.Grid.List.ClientRectangle);
+			bounds = this.GetColumnBounds(6, this.Grid.Footer.ClientRectangle);
 			bounds.X += this.Grid.List.AutoScrollPosition.X;
 			e.Graphics.DrawString(this.DayChange.ToString("N"), this.Font, this.TextBrush, bounds, this.TextFormat);
-			bounds = this.GetColumnBounds(7, this.Grid.List.ClientRectangle);
+			bounds = this.GetColumnBounds(7, this.Grid.Footer.ClientRectangle);
 			bounds.X += this.Grid.List.AutoScrollPosition.X;
 			e.Graphics.DrawString(this.ChangePercent.ToString("P"), this.Font, this.TextBrush, bounds, this.TextFormat);
 		}
@@ -402,7 +402,7 @@ namespace torveTec.PFO2
 			{
 				this.Grid.Columns.Insert(0, new App.Drawing.ColumnHeaderButton("", "Investment", false, true, false, 150, StringAlignment.Near));
 				this.Grid.FooterVisible = true;
-				this.Grid.Footer.Paint += new PaintEventHandler(this.OnPaintFooter);
+				this.Grid.CustomPaint += new PaintEventHandler(this.OnPaintFooter);
 			}
 		}
 

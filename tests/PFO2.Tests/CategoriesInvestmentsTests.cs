@@ -156,5 +156,23 @@ namespace PFO2.Tests
             Assert.True(amountShown);
             Assert.Equal(12.5m, data.Itrans.Cast<CategorySelection.ItransRow>().Single(t => t.TrType == (int)TransactionType.Dividend).TrValue);
         }
+
+        [Fact]
+        public void InvestmentsView_DrawsItsTotalsInsideTheFooter()
+        {
+            FinanceForm program = NewFile();
+            AddAccount(program.Controller, "Shares", (int)AccountKind.Investment, -2);
+            PortfolioGrid holdings = program.InvestItemsPanel.Holdings;
+            Ui.Call(holdings, "OnLoad", EventArgs.Empty); // as when the view is first shown
+            program.SelectView(-2);
+
+            App.Drawing.CanvasPanel footer = holdings.Grid.Footer;
+            using (var bitmap = new Bitmap(footer.Width, footer.Height))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                Ui.Call(footer, "OnPaint", new PaintEventArgs(g, footer.ClientRectangle));
+                Assert.True(HasText(bitmap)); // the gray totals, on the footer's white
+            }
+        }
     }
 }
