@@ -113,8 +113,8 @@ namespace torveTec.PFO2 {
 		private Totals totals = new Totals();
 
 		private void ComputeTotals() {
-			// Cost is not reset here; it is passed by ref to GetTotals, which fills it.
-			totals.Value = totals.GainPercent = totals.Gain = totals.LatestGain = totals.GainPercent = 0;
+			// Every total is reset, since SumHoldings only adds into them.
+			totals.Value = totals.Cost = totals.Gain = totals.LatestGain = totals.GainPercent = 0;
 
 			PortfolioGrid portfolio = Host.MainWindow.ExpensesPanel;
 

@@ -128,6 +128,27 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void TheInvestmentOverviewRunTwiceGivesTheSameTotals()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = new ReportHost(form.Controller, form))
+            {
+                CategorySelection db = form.Controller;
+                CategorySelection.TransactionRow shares = db.Accounts.NewAccountsRow();
+                shares.Name = "Shares"; shares.AccountType = 11; shares.ParentId = -2;
+                db.Accounts.Rows.Add(shares);
+                db.Itrans.AddItransRow(shares, Month, 0, "Buy", 5, -10, 0, -50, 0); // 10 bought at 5
+                host.Show();
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.InvOverview;
+                host.Settings.RunEnabled = true;
+                Run(host);
+                Run(host);
+                object totals = Ui.Field<object>(Ui.Field<GridReport>(host, "currentReport"), "totals");
+                Assert.Equal(50m, Ui.Field<decimal>(totals, "Cost"));
+            }
+        }
+
+        [Fact]
         public void ThePieChartFormShowsTheMonthsExpensesByCategory()
         {
             using (FinanceForm form = Ledger())
