@@ -773,8 +773,10 @@ namespace App.Drawing
       Rectangle r = pe.ClipRectangle;
       // The row rectangle is reused for each row. Only its location and size change.
       r.Height = itemHeightValue;
-      // Setup graphic info for correct drawing of scrollbars etc.
-      AutoScrollMinSize = new Size (TotalWidth(), this.TotalItemHeight());
+      // Setup graphic info for correct drawing of scrollbars etc. An empty list still gives one
+      // pixel of height: Mono shows a vertical bar when the horizontal one is taller than the list,
+      // and an empty canvas gives that bar the range -1..-1, which Mono's next layout throws on.
+      AutoScrollMinSize = new Size (TotalWidth(), Math.Max(1, this.TotalItemHeight()));
       // Ensure that we redraw correctly at runtime & in designer.
       if (!DesignMode)
         Manager().FireListRefreshed();

@@ -93,6 +93,21 @@ namespace PFO2.Tests
 		}
 
 		[Fact]
+		public void NarrowingTheBudgetViewLeavesItsEmptyListsAValidScrollRange()
+		{
+			FinanceForm form = NewLedger();
+			AddAccount(form, "Food", 2, 120m); // shown once added
+			// Shown on its own: the main window stops in OnLoad behind the licence check.
+			Form window = Ui.Host(form.BudgetPanel);
+			App.Drawing.VirtualListBox list = Ui.Field<App.Drawing.ListingControl>(form.BudgetPanel.RecurringView, "m_vtop").List;
+			list.Refresh(); // it takes its scroll size as it paints
+			window.Width = 300; // the horizontal bar now takes more than the list's 9 px
+			Assert.InRange(0, list.VerticalScroll.Minimum, list.VerticalScroll.Maximum);
+			window.Close(); // and its messages handled, or the next modal dialog returns at once
+			Application.DoEvents();
+		}
+
+		[Fact]
 		public void EndingTheBudgetPeriodStartsTheNextOneToday()
 		{
 			FinanceForm form = NewLedger();
