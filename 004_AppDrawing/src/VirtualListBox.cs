@@ -27,6 +27,12 @@ namespace App.Drawing
     //-----------------------------------------------------------------------------------------
     protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
     {
+      // An empty list has no row to move to or select, so its keys are passed on unhandled.
+      if (Items().Count == 0)
+      {
+        base.OnKeyDown (e);
+        return;
+      }
       switch(e.KeyCode)
       {
         case Keys.End:
@@ -1369,7 +1375,9 @@ namespace App.Drawing
       selectedItems.Clear();
       selectFrom = 0;
       int last = Items().Count - 1;
-      SetItems(last);
+      // An empty list has nothing to select.
+      if (last >= 0)
+        SetItems(last);
     }
     #endregion CollectionMethods
 

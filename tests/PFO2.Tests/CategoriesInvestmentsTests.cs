@@ -130,5 +130,16 @@ namespace PFO2.Tests
             Assert.Equal(-10m, data.Itrans.Cast<CategorySelection.ItransRow>().Single().Qty);
             Assert.Equal(50m, shares.Balance);
         }
+
+        [Fact]
+        public void KeysOnAnEmptyInvestmentGridSelectNothing()
+        {
+            FinanceForm program = NewFile();
+            program.SelectView(AddAccount(program.Controller, "Shares", (int)AccountKind.Investment, -2).Id);
+            App.Drawing.ListingControl grid = Ui.Field<TransactionGrid>(program.InvestPanel, "transactionGrid").Grid;
+            foreach (Keys key in new[] { Keys.End, Keys.Control | Keys.A })
+                Ui.Call(grid.List, "OnKeyDown", new KeyEventArgs(key));
+            Assert.Empty(grid.SelectedIndices);
+        }
     }
 }
