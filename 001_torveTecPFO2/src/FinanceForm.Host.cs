@@ -29,7 +29,8 @@ namespace torveTec.PFO2
 
 		/// <summary>
 		/// Refills the account tree and shows the current view again; a view whose account is gone
-		/// falls back to the home view.
+		/// (a restored backup may lack it) falls back to the home view, and the panels let go of its
+		/// rows as when a ledger is loaded.
 		/// </summary>
 		internal void RefreshView()
 		{
@@ -38,7 +39,17 @@ namespace torveTec.PFO2
 			int view = curr_selection;
 			curr_selection = -999;
 			_panel_schedule.LoadTree();
-			SelectView(view >= 0 && _Controller.Accounts.FindById(view) == null ? -255 : view);
+			if (view >= 0 && _Controller.Accounts.FindById(view) == null)
+			{
+				view = -255;
+				CashPanel.TCMgr.Bind(ref _Controller);
+				BudgetPanel.LedgerView.LoadLedger(ref _Controller);
+				InvestPanel.SubscribeLedger();
+				InvestPanel.BalanceView.Grid.ClearItems();
+				NetWorthPanel.ShowAccount(-1);
+				InvestItemsPanel.ShowSet(-2);
+			}
+			SelectView(view);
 		}
 
 		private void mnuToolsPasswords_Click(object sender, EventArgs e)

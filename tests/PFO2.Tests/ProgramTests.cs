@@ -76,6 +76,26 @@ namespace PFO2.Tests
             }
         }
 
+        /// <summary>File > Restore, picking the backup in the Open dialog; a message box (a failed read) is closed.</summary>
+        static void Restore(FinanceForm form, string path)
+        {
+            form.Config.BackupFolder = Path.GetTempPath();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms.OfType<Form>().ToArray())
+                    if (open is ShadowDialogs.MessageDialog) open.Close();
+                    else if (open.Text == "Open" && open.Visible)
+                    {
+                        open.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
+                        open.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    }
+            };
+            timer.Start();
+            Ui.Field<ToolStripMenuItem>(form, "mnuFileRestore").PerformClick();
+            timer.Dispose();
+        }
+
         [Fact]
         public void RestoringABackupPutsItsRowsBackUnderTheShownAccount()
         {
@@ -86,23 +106,32 @@ namespace PFO2.Tests
                 form.SelectView(7);
                 form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
                 form.Controller.Accounts.FindById(7).Name = "Renamed";
-                form.Config.BackupFolder = Path.GetTempPath();
-                // Picks the backup in the Open dialog; a message box (a failed read) is closed.
-                Timer timer = new Timer { Interval = 100 };
-                timer.Tick += delegate
-                {
-                    foreach (Form open in Application.OpenForms.OfType<Form>().ToArray())
-                        if (open is ShadowDialogs.MessageDialog) open.Close();
-                        else if (open.Text == "Open" && open.Visible)
-                        {
-                            open.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
-                            open.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                        }
-                };
-                timer.Start();
-                Ui.Field<ToolStripMenuItem>(form, "mnuFileRestore").PerformClick();
-                timer.Dispose();
+                Restore(form, path);
                 Assert.Equal("Bank", form.Controller.Accounts.FindById(7).Name);
+            }
+        }
+
+        [Fact]
+        public void RestoringABackupWithoutTheShownAccountShowsHomeAndEmptiesItsRegister()
+        {
+            string path = TempFile("core-backup-older.pfo");
+            using (FinanceForm form = FormWithAccount("Bank"))
+            {
+                form.Controller.Accounts.FindById(7).AccountType = (int)AccountKind.CashFlowAccount;
+                form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
+                CategorySelection.TransactionRow later = form.Controller.Accounts.NewAccountsRow();
+                later.Name = "Later";
+                later.AccountType = (int)AccountKind.CashFlowAccount;
+                form.Controller.Accounts.Rows.Add(later);
+                CategorySelection.SummaryRow entry = form.Controller.Trans.NewTransRow();
+                entry.AccountId = later.Id;
+                form.Controller.Trans.Rows.Add(entry);
+                form.SelectView(later.Id);
+                Assert.Single(form.CashPanel.TCMgr.Grid.Items);
+
+                Restore(form, path);
+                Assert.True(form.PanelTop.Enabled);
+                Assert.Empty(form.CashPanel.TCMgr.Grid.Items); // its rows are gone: painting them would fail
             }
         }
 
