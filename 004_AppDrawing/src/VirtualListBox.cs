@@ -27,6 +27,12 @@ namespace App.Drawing
     //-----------------------------------------------------------------------------------------
     protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
     {
+      // An empty list has no row to move to or select, so its keys are passed on unhandled.
+      if (Items().Count == 0)
+      {
+        base.OnKeyDown (e);
+        return;
+      }
       switch(e.KeyCode)
       {
         case Keys.End:
@@ -773,8 +779,10 @@ namespace App.Drawing
       Rectangle r = pe.ClipRectangle;
       // The row rectangle is reused for each row. Only its location and size change.
       r.Height = itemHeightValue;
-      // Setup graphic info for correct drawing of scrollbars etc.
-      AutoScrollMinSize = new Size (TotalWidth(), this.TotalItemHeight());
+      // Setup graphic info for correct drawing of scrollbars etc. An empty list still gives one
+      // pixel of height: Mono shows a vertical bar when the horizontal one is taller than the list,
+      // and an empty canvas gives that bar the range -1..-1, which Mono's next layout throws on.
+      AutoScrollMinSize = new Size (TotalWidth(), Math.Max(1, this.TotalItemHeight()));
       // Ensure that we redraw correctly at runtime & in designer.
       if (!DesignMode)
         Manager().FireListRefreshed();
@@ -1367,7 +1375,9 @@ namespace App.Drawing
       selectedItems.Clear();
       selectFrom = 0;
       int last = Items().Count - 1;
-      SetItems(last);
+      // An empty list has nothing to select.
+      if (last >= 0)
+        SetItems(last);
     }
     #endregion CollectionMethods
 
