@@ -164,6 +164,31 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void InvestmentTransfer_WaitsForItsAccountThenMovesTheAmount()
+        {
+            FinanceForm program = NewFile();
+            CategorySelection data = program.Controller;
+            var bank = AddAccount(data, "Bank", (int)AccountKind.CashFlowAccount, -1);
+            program.Config.TxFromBegin = "<From";
+            program.SelectView(AddAccount(data, "Shares", (int)AccountKind.Investment, -2).Id);
+
+            object grid = Ui.Field<object>(program.InvestPanel, "transactionGrid");
+            bool keptOpen = false;
+            WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty), d =>
+            {
+                d.SetTransactionType(TransactionType.Transfer);
+                d.SetAmount(30m);
+                d.OkButton.PerformClick(); // no account chosen yet
+                Application.DoEvents();
+                keptOpen = d.Visible && d.DialogResult == DialogResult.None;
+                d.SetAccountId(bank.Id);
+            });
+            Assert.True(keptOpen);
+            Assert.Equal(-30m, data.Itrans.Cast<CategorySelection.ItransRow>().Single().TrValue);
+            Assert.Equal(30m, bank.Balance);
+        }
+
+        [Fact]
         public void InvestmentsView_DrawsItsTotalsInsideTheFooter()
         {
             FinanceForm program = NewFile();
