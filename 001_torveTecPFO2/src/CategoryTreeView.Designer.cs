@@ -34,7 +34,7 @@ namespace torveTec.PFO2
         }
 
         // Fills the tree from the category view (sorted by parent, then name): top-level
-        // categories at the root, each with its children; every node's Tag is its category row.
+        // categories at the root, each with its children at every depth; every node's Tag is its category row.
         private void LoadData()
         {
             listBox1.ClearNodes();
@@ -46,13 +46,19 @@ namespace torveTec.PFO2
                     listBox1.AddNodeCore(row.Name, row, false);
                 }
             }
+            foreach (App.Drawing.TreeNode node in listBox1.Root.Childs)
+                AddChildren(node);
+        }
+
+        // Adds the sub categories of the node's category under it, each with its own.
+        private void AddChildren(App.Drawing.TreeNode parent)
+        {
             foreach (DataRowView view in m_dView)
             {
                 CategorySelection.AccountRow row = (CategorySelection.AccountRow)view.Row;
-                App.Drawing.TreeNode parent = row.ParentId == -1 ? null : FindItem(listBox1.Root, row.ParentId);
-                if (parent != null)
+                if (row.ParentId == ((CategorySelection.AccountRow)parent.Tag).Id)
                 {
-                    parent.Childs.AddNode(new App.Drawing.TreeNode(row.Name, row));
+                    AddChildren(parent.Childs.AddNode(new App.Drawing.TreeNode(row.Name, row)));
                 }
             }
         }

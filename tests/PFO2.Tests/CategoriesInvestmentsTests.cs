@@ -89,11 +89,20 @@ namespace PFO2.Tests
             Ui.Call(manager, "OnMakeSubClick", manager, EventArgs.Empty); // the first one has nothing above it
             Assert.Equal(-1, row.ParentId);
 
-            // Opened again, the window lists them, Bread under Groceries.
+            // Opened again, Shopping is added at the top and Groceries made its sub category, so
+            // Groceries sorts after its own Bread.
             manager.LoadCategories(ref data);
-            App.Drawing.TreeNode groceries = ((App.Drawing.NodeItem)tree.Items.Cast<object>().Single()).Node;
-            Assert.Same(row, groceries.Tag);
-            Assert.Same(bread, groceries.Childs[0].Tag);
+            WithDialog<CategoryEditForm>(() => Ui.Call(manager, "OnAddClick", manager, EventArgs.Empty), d => d.Name = "Shopping");
+            tree.SelectByValue(row);
+            tree.MoveDown();
+            Ui.Call(manager, "OnMakeSubClick", manager, EventArgs.Empty);
+
+            // Opened again, the window lists them all, nested.
+            manager.LoadCategories(ref data);
+            App.Drawing.TreeNode shopping = ((App.Drawing.NodeItem)tree.Items.Cast<object>().Single()).Node;
+            Assert.Equal("Shopping", shopping.Name);
+            Assert.Same(row, shopping.Childs[0].Tag);
+            Assert.Same(bread, shopping.Childs[0].Childs[0].Tag);
             host.Dispose();
         }
 
