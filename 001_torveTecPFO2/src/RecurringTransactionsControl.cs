@@ -487,7 +487,7 @@ namespace torveTec.PFO2
                         {
                             rmD = mvTransactions.TransSplit.NewTransSplitRow();
                             rmD.TrId = nRow;
-                            rmD.Category = rm.Category;
+                            if (!rm.IsCategoryNull()) rmD.Category = rm.Category;
                             if( rm.IsNoteNull())
                             {
                                rmD.SetNoteNull();
@@ -952,7 +952,7 @@ namespace torveTec.PFO2
                 oRem = mvTransactions.TransSplit.NewTransSplitRow();
 
                 oRem.TrId = transId;
-                oRem.Category = rend.Category;
+                if (!rend.IsCategoryNull()) oRem.Category = rend.Category;
                 if(rend.IsNoteNull())
                 {
                     oRem.SetNoteNull();

@@ -321,6 +321,25 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void ASplitMadeRecurringAndEnteredKeepsItsUncategorisedLineWithNone()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            CategorySelection.AccountRow food = form.Controller.Category.AddCategoryRow(-1, "Food");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Shop", -60m, new Split(-1, "Bread", food.Id, 40m), new Split(-1, "Misc", -2, 20m));
+            register.Grid.SelectedIndex = 0;
+            Answer<RecurringEditForm>(null);
+            Ui.Field<ToolStripMenuItem>(register, "menuItem2").PerformClick();
+            Ui.Field<App.Drawing.ListingControl>(form.CashPanel.TransShortcut, "m_vtop").SelectedIndex = 0;
+            Answer<RecurringEditForm>(null);
+            Ui.Call(form.CashPanel.TransShortcut, "btnNew_Click", form, EventArgs.Empty);
+            // The entry's, the recurring item's and the entered copy's Misc lines all stay with no category.
+            Assert.Equal(3, form.Controller.TransSplit.Select("CAT IS NULL").Length);
+            Assert.Equal(3, form.Controller.TransSplit.Select("CAT = " + food.Id).Length);
+        }
+
+        [Fact]
         public void TheOverdueReminderStaysShutOnceNothingIsOverdue()
         {
             int[] ids;
