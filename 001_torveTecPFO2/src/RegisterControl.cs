@@ -433,6 +433,7 @@ namespace torveTec.PFO2 {
 
 				// Selected indices are walked from the last to the first so RemoveAt(i) and the
 				// grid removal do not shift indices that are still to be read.
+				Grid.SelectedIndices.Sort();
 				for (int i = Grid.SelectedIndices.Count - 1; i >= 0; i--) {
 					int n = (int)Grid.SelectedIndices[i];
 

@@ -78,6 +78,28 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void DeletingRowsSelectedBottomUpDeletesThoseRows()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "A", 10m);
+            Enter(register, "B", 20m);
+            Enter(register, "C", 40m);
+            Enter(register, "D", 80m);
+            register.Grid.SelectedIndex = 3;
+            register.Grid.SelectedIndices.Add(1); // Ctrl+click on a row above: the selection keeps click order
+            int lower = ((CategoryBase)register.Grid.Items[3]).Quantity, upper = ((CategoryBase)register.Grid.Items[1]).Quantity;
+            decimal left = 150m - form.Controller.Trans.FindById(lower).Amount - form.Controller.Trans.FindById(upper).Amount;
+            Answer<MessageDialog>(null);
+            Ui.Field<ToolStripMenuItem>(register, "menuItem5").PerformClick();
+            Assert.Null(form.Controller.Trans.FindById(lower));
+            Assert.Null(form.Controller.Trans.FindById(upper));
+            Assert.Equal(2, register.Grid.Items.Count);
+            Assert.Equal(left, register.Balance);
+        }
+
+        [Fact]
         public void SplitTransactionKeepsItsLinesAndShowsAsSplit()
         {
             int[] ids;
