@@ -184,9 +184,9 @@ namespace torveTec.PFO2 {
 
 			npf.Recur.Clear();
 
-			// Both filters use one boundary, dt + 1 at midnight. The copy keeps rows on or before
-			// it and the live ledger keeps rows after it.
-			string	filter		= string.Format("TRDATE > #{0}#", nextDate.Date.ToString(format));
+			// Both filters use one boundary, dt + 1 at midnight. The copy keeps rows before it, all
+			// of the period end date, and the live ledger keeps rows from it on.
+			string	filter		= string.Format("TRDATE >= #{0}#", nextDate.Date.ToString(format));
 			DataView	vwAfter		= new DataView(npf.Trans, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
 			indx = vwAfter.Count - 1;
 			// Deletes from the end because each delete shrinks the view and shifts later indexes.
@@ -198,7 +198,7 @@ namespace torveTec.PFO2 {
 			npf.AcceptChanges();
 			this.owner.ProgressBar.PerformStep();
 
-			filter = string.Format("TRDATE <= #{0}#", nextDate.Date.ToString(format));
+			filter = string.Format("TRDATE < #{0}#", nextDate.Date.ToString(format));
 			DataView	vwBefore	= new DataView(this.mpf.Trans, filter,"TRDATE",System.Data.DataViewRowState.CurrentRows);
 			indx = vwBefore.Count - 1;
 			for(; indx >= 0; indx--){
@@ -235,6 +235,8 @@ namespace torveTec.PFO2 {
 			vwAfter.Dispose();
 			npf.Dispose();
 
+			// The shown register lets go of the moved rows and lists the brought-forward ones.
+			this.owner.RefreshView();
 			this.owner.ClearProgress();
 		}
 

@@ -139,6 +139,40 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void PeriodEndCopyKeepsTheNextDaysRowsAndTheShownRegisterListsWhatIsLeft()
+        {
+            using (FinanceForm form = FormWithAccount("Bank"))
+            {
+                form.Controller.Accounts.FindById(7).AccountType = (int)AccountKind.CashFlowAccount;
+                foreach (int day in new[] { 31, 32 }) // the period end date and the day after, at midnight as a QIF import dates them
+                {
+                    CategorySelection.SummaryRow entry = form.Controller.Trans.NewTransRow();
+                    entry.AccountId = 7;
+                    entry.TrDate = new System.DateTime(2024, 3, 1).AddDays(day - 1);
+                    entry.Description = "day " + day;
+                    entry.Amount = -day;
+                    form.Controller.Trans.Rows.Add(entry);
+                }
+                form.SelectView(7);
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    PeriodEndCopyForm copy = Application.OpenForms.OfType<PeriodEndCopyForm>().FirstOrDefault(f => f.Visible);
+                    if (copy == null) return;
+                    timer.Dispose();
+                    Ui.Field<DateTimePicker>(copy, "dateTimePicker1").Value = new System.DateTime(2024, 3, 31);
+                    copy.OkButton.PerformClick();
+                };
+                timer.Start();
+                Ui.Field<ToolStripMenuItem>(form, "mnuFilePeriodEnd").PerformClick();
+                RegisterControl register = form.CashPanel.TCMgr;
+                Assert.Equal(new[] { "Balance Brought Forward", "day 32" }, register.Grid.Items.Cast<CategoryBase>()
+                    .Select(n => form.Controller.Trans.FindById(n.Quantity)).Select(r => r == null ? "(removed row)" : r.Description));
+                Assert.Equal(-31m, form.Controller.Trans.FindById(((CategoryBase)register.Grid.Items[0]).Quantity).Amount);
+            }
+        }
+
+        [Fact]
         public void ToolsOptionsShowsAndSetsTheConfigurationAlsoWithNoDataFileOpen()
         {
             using (FinanceForm form = new FinanceForm())
