@@ -356,6 +356,8 @@ namespace torveTec.PFO2
 			starting = true;
 			
 			Document.IsModified = true;
+			// A new file has no password, whatever file was open before.
+			Document.Password = "";
 
 			ControllerStart(true);
 			

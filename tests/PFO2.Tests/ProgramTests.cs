@@ -79,6 +79,20 @@ namespace PFO2.Tests
             }
         }
 
+        [Fact]
+        public void ANewFileIsSavedWithoutThePasswordOfTheFileOpenBefore()
+        {
+            string path = TempFile("core-new-after-password.pfo");
+            using (FinanceForm form = new FinanceForm())
+            {
+                form.Config.PfoFolder = Path.GetTempPath();
+                form.Document.Password = "secret";
+                form.NewFile();
+                form.Document.SaveDataFile(form.Controller, path, form.Document.DateEntryName, "");
+                Assert.True(OpenWithPassword(form, path)); // no password asked
+            }
+        }
+
         /// <summary>File > Restore, picking the backup in the Open dialog; a message box (a failed read) is closed.</summary>
         static void Restore(FinanceForm form, string path)
         {
