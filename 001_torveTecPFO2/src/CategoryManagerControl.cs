@@ -101,7 +101,8 @@ namespace torveTec.PFO2
 	    	App.Drawing.TreeNode item = this.Tree.Outdent();
 	    	if ((object)item != null) {
 	    		CategorySelection.AccountRow row = item.Tag as CategorySelection.AccountRow;
-	    		row.ParentId = -1;
+	    		CategorySelection.AccountRow parentRow = item.Parent.Tag as CategorySelection.AccountRow;
+	    		row.ParentId = parentRow == null ? -1 : parentRow.Id;
 	    		row.EndEdit();
 	    	}
 	    }

@@ -103,6 +103,10 @@ namespace PFO2.Tests
             Assert.Equal("Shopping", shopping.Name);
             Assert.Same(row, shopping.Childs[0].Tag);
             Assert.Same(bread, shopping.Childs[0].Childs[0].Tag);
+            // Promoted from there, Bread goes up one level, to Shopping.
+            tree.SelectByValue(bread);
+            Ui.Call(manager, "OnPromoteClick", manager, EventArgs.Empty);
+            Assert.Equal(((CategorySelection.AccountRow)shopping.Tag).Id, bread.ParentId);
             host.Dispose();
         }
 
