@@ -567,6 +567,7 @@ namespace torveTec.PFO2
 			this.SumHoldings(parentId, ref this.totalCost, ref this.previousValue, ref this.dayChange, ref this.changePercent);
 			this.changePercent = this.ComputeChange(this.TotalValue, this.previousValue, this.totalCost);
 			this.Grid.List.Invalidate();
+			this.Grid.Footer.Invalidate();
 		}
 
 		/// <summary>

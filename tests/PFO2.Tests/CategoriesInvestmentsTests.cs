@@ -208,9 +208,13 @@ namespace PFO2.Tests
             AddAccount(program.Controller, "Shares", (int)AccountKind.Investment, -2);
             PortfolioGrid holdings = program.InvestItemsPanel.Holdings;
             Ui.Call(holdings, "OnLoad", EventArgs.Empty); // as when the view is first shown
-            program.SelectView(-2);
-
             App.Drawing.CanvasPanel footer = holdings.Grid.Footer;
+            int repaints = 0;
+            footer.Invalidated += delegate { repaints++; };
+            Assert.NotEqual(IntPtr.Zero, footer.Handle);
+            program.SelectView(-2);
+            Assert.NotEqual(0, repaints); // the totals of the group shown before are not left there
+
             using (var bitmap = new Bitmap(footer.Width, footer.Height))
             using (Graphics g = Graphics.FromImage(bitmap))
             {
