@@ -164,7 +164,7 @@ namespace torveTec.PFO2
 			dialog.SetTransactionType( (TransactionType)row.TrType );
 			dialog.SetQuantity( row.IsQtyNull() ? 0 : row.Qty );
 			dialog.SetUnitPrice( row.IsPriceNull() ? 0 : row.Price );
-			dialog.SetAmount( row.IsAmountNull() ? 0 : row.Amount );
+			dialog.SetAmount( row.IsAmountNull() ? 0 : Math.Abs( row.Amount ) );
 			if ( dialog.ShowDialog() == DialogResult.OK )
 			{
 				row.TrDate = dialog.GetDate();

@@ -224,6 +224,25 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void EditingAWithdrawalShowsItsAmountAndKeepsItWithdrawn()
+        {
+            FinanceForm program = NewFile();
+            CategorySelection data = program.Controller;
+            program.SelectView(AddAccount(data, "Shares", (int)AccountKind.Investment, -2).Id);
+            TransactionGrid grid = Ui.Field<TransactionGrid>(program.InvestPanel, "transactionGrid");
+            WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty), d =>
+            {
+                d.SetTransactionType(TransactionType.Withdrawal);
+                d.SetAmount(40m);
+            });
+            grid.Grid.SelectedIndex = 0;
+            decimal shown = 0;
+            WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnEditClick", grid, EventArgs.Empty), d => shown = d.GetAmount());
+            Assert.Equal(40m, shown);
+            Assert.Equal(-40m, data.Itrans.Cast<CategorySelection.ItransRow>().Single().TrValue);
+        }
+
+        [Fact]
         public void KeysOnAnEmptyInvestmentGridSelectNothing()
         {
             FinanceForm program = NewFile();
