@@ -145,6 +145,7 @@ namespace torveTec.PFO2
             {
                 // Indices are walked from highest to lowest so that RemoveAt does not shift the
                 // positions of selected items still waiting to be removed.
+                this.lbItems.SelectedIndices.Sort();
                 for (int offset = this.lbItems.SelectedIndices.Count - 1; offset >= 0; offset--)
                 {
                     int index = (int)this.lbItems.SelectedIndices[offset];

@@ -237,6 +237,7 @@ namespace torveTec.PFO2
 				
 				// Walking backwards lets RemoveAt(i) run without shifting the indices still to be
 				// processed.
+				Grid.SelectedIndices.Sort();
 				for ( int i = Grid.SelectedIndices.Count - 1 ; i >= 0 ; i-- )
 				{
 					int n = (int)Grid.SelectedIndices[ i ] ;

@@ -243,6 +243,35 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void DeletingInvestmentRowsAndQuotesSelectedBottomUpDeletesThose()
+        {
+            FinanceForm program = NewFile();
+            CategorySelection data = program.Controller;
+            var shares = AddAccount(data, "Shares", (int)AccountKind.Investment, -2);
+            program.SelectView(shares.Id);
+            TransactionGrid grid = Ui.Field<TransactionGrid>(program.InvestPanel, "transactionGrid");
+            foreach (decimal amount in new[] { 10m, 20m, 40m, 80m })
+                WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty), d =>
+                {
+                    d.SetTransactionType(TransactionType.Deposit);
+                    d.SetAmount(amount);
+                });
+            grid.Grid.SelectedIndex = 3;
+            grid.Grid.SelectedIndices.Add(0); // Ctrl+click on a row above: the selection keeps click order
+            WithDialog<ShadowDialogs.MessageDialog>(() => Ui.Call(grid, "OnDeleteClick", grid, EventArgs.Empty), d => { });
+            Assert.Equal(new[] { 20m, 40m }, data.Itrans.Select().Cast<CategorySelection.ItransRow>().Select(r => r.TrValue));
+
+            foreach (decimal price in new[] { 1m, 2m, 3m })
+                data.Iprices.AddIpricesRow(shares, DateTime.Today.AddDays((double)-price), price, 0m);
+            var prices = new TransactionEditorForm(ref data, shares.Id, program); // newest first: 1, 2, 3
+            App.Drawing.ListingControl quotes = Ui.Field<App.Drawing.ListingControl>(prices, "lbItems");
+            quotes.SelectedIndex = 2;
+            quotes.SelectedIndices.Add(0);
+            WithDialog<ShadowDialogs.MessageDialog>(() => Ui.Call(prices, "btnDelete_Click", prices, EventArgs.Empty), d => { });
+            Assert.Equal(2m, ((CategorySelection.TransactionRecord)data.Iprices.Select().Single()).Price);
+        }
+
+        [Fact]
         public void KeysOnAnEmptyInvestmentGridSelectNothing()
         {
             FinanceForm program = NewFile();
