@@ -475,6 +475,8 @@ namespace torveTec.PFO2 {
 
 					((FinanceForm)TopLevelControl).ProgressBar.PerformStep();
 				}
+				// The focus row may be among the deleted ones: no row keeps the focus.
+				Grid.SelectedIndex = -1;
 
 				// Running balances are worked out again from the rows that remain, in grid order.
 				UpdateRunningBalances();

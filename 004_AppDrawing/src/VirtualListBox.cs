@@ -88,14 +88,15 @@ namespace App.Drawing
           return;
           //--------------------
         case Keys.Space:
-          // Space toggles the focused row. Its position in selectedItems is looked up because
-          // removal goes by list position, not by row index.
+          // Space toggles the focused row, if one is left (a click below the rows focuses none).
+          // Its position in selectedItems is looked up because removal goes by list position,
+          // not by row index.
           if(selectedItems.Contains(itemfrom))
           {
             int i = selectedItems.IndexOf(itemfrom);
             SetSelectedIndex(i,false);
           }
-          else
+          else if (itemfrom != -1 && itemfrom < Items().Count)
             AddToSelection(itemfrom,false);
           // Both branches pass false, so the change event is raised once here.
           Manager().OnSelectionChanged();
@@ -1357,10 +1358,13 @@ namespace App.Drawing
      */
     private void SetItems(int newItem)
     {
-      // The range includes both ends, in either direction from the pivot. Skip rows inside it are
-      // left out by AddToSelection.
-      for (int i = Math.Min (selectFrom, newItem);
-        i < Math.Max(selectFrom, newItem)+1;
+      // The range includes both ends, in either direction from the pivot, and replaces the
+      // selection (End or Page Down with Shift has already selected the focus row). It stops at
+      // the list's ends, as the pivot or the end may name no row (a click below the rows, rows
+      // removed since). Skip rows inside it are left out by AddToSelection.
+      selectedItems.Clear();
+      for (int i = Math.Max(0, Math.Min (selectFrom, newItem));
+        i < Math.Min(Math.Max(selectFrom, newItem)+1, Items().Count);
         i++)			                           
       {
         AddToSelection(i, false);

@@ -102,6 +102,22 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void ShiftEndSelectsEachRowOnceAndAClickBelowTheRowsFocusesNone()
+        {
+            ListingControl grid = Show(new ListingControl(), 5);
+            grid.ListSelectionMode = App.Drawing.SelectionMode.Multiple;
+            Click(grid, 10, 2);
+            Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.End | Keys.Shift));
+            Assert.Equal(new object[] { 2, 3, 4 }, grid.SelectedIndices.ToArray());
+
+            Click(grid, 10, 8);
+            Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Space));
+            Assert.Empty(grid.SelectedIndices);
+            Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Home | Keys.Shift));
+            Assert.Equal(new object[] { 0 }, grid.SelectedIndices.ToArray());
+        }
+
+        [Fact]
         public void HidingAColumnPacksTheNextOneIntoItsPlace()
         {
             ListingControl grid = Show(new ListingControl(), 1);

@@ -97,6 +97,7 @@ namespace PFO2.Tests
             Assert.Null(form.Controller.Trans.FindById(upper));
             Assert.Equal(2, register.Grid.Items.Count);
             Assert.Equal(left, register.Balance);
+            Ui.Call(register.Grid.List, "OnKeyDown", new KeyEventArgs(Keys.Up)); // from the deleted focus row
         }
 
         [Fact]
