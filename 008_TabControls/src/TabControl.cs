@@ -283,8 +283,6 @@ namespace TabControls
 				LayoutTabs();
 				if (this.SelectedIndex != -1)
 				{
-					// SelectedIndex is not checked against Count; if pages were removed, a stale
-					// index throws here.
 					TabPages[this.SelectedIndex].Refresh();
 				}
 			}

@@ -4,7 +4,7 @@ namespace TabControls
 {
 	/// <summary>
 	/// Adding a tab also adds it to the host Controls and lays out all tabs. Removing a tab also
-	/// takes it out of Controls, but no layout is done.
+	/// takes it out of Controls and keeps the selection on a tab that is left; no layout is done.
 	/// </summary>
 	public class TabItemCollection : CollectionBase
 	{
@@ -82,6 +82,16 @@ namespace TabControls
 			if (parent.Controls.Contains((TabItem)value))
 			{
 				parent.Controls.Remove((TabItem)value);
+			}
+			// The selected tab keeps its selection; when it goes, the tab now in its place (or the
+			// last one) is selected.
+			if (index < parent.SelectedIndex)
+				parent.SelectedIndex--;
+			else if (index == parent.SelectedIndex)
+			{
+				parent.SelectedIndex = Math.Min(index, Count - 1);
+				if (Count > 0)
+					parent.ActivateTab(parent.SelectedIndex, false);
 			}
 		}
 	}

@@ -31,5 +31,23 @@ namespace PFO2.Tests
                 Assert.True(body.Visible);
             }
         }
+
+        [Fact]
+        public void RemovingTabsKeepsTheSelectionOnATabThatIsLeft()
+        {
+            TabHost host = new TabHost { Size = new System.Drawing.Size(300, 200) };
+            TabItem first = new TabItem { Name = "first" }, second = new TabItem { Name = "second" }, third = new TabItem { Name = "third" };
+            host.TabPages.AddRange(new[] { first, second, third });
+            using (Ui.Host(host))
+            {
+                host.SelectTab(2);
+                host.TabPages.RemoveTab(first);
+                Assert.Equal(1, host.SelectedIndex);
+                host.TabPages.RemoveTab(third);
+                Assert.Equal(0, host.SelectedIndex);
+                Assert.Equal(0, host.Controls.GetChildIndex(second));
+                host.Size = new System.Drawing.Size(320, 220); // a resize refreshes the selected tab
+            }
+        }
     }
 }
