@@ -244,7 +244,8 @@ namespace torveTec.PFO2
                         lines.Add(line);
                     }
                     this.CurrentReport.LoadGroupBy(lines);
-                    this.Settings.SetRunButtonEnabled = true;
+                    // A report on an account the open ledger lacks waits, as a new one does, until an account is picked.
+                    this.Settings.SetRunButtonEnabled = !this.Settings.Accounts.Enabled || this.Settings.Accounts.AccountId != -1;
                     this.Settings.FocusRunButton();
                 }
             }

@@ -108,6 +108,32 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void AReportSavedOnAnAccountTheLedgerLacksWaitsForAnAccountBeforeItRuns()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "other-ledger.pfoReport");
+            File.WriteAllLines(path, new[] { "1", "9" });
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms.OfType<Form>().Where(f => f.Text == "Open" && f.Visible).ToArray())
+                    {
+                        open.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
+                        open.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    }
+                };
+                timer.Start();
+                Ui.Field<ToolStripMenuItem>(host, "openMenuItem").PerformClick();
+                timer.Dispose();
+                File.Delete(path);
+                // Run would fail on the missing account; it waits until one is picked.
+                Assert.False(host.Settings.RunEnabled);
+            }
+        }
+
+        [Fact]
         public void TheCashFlowSummaryCountsOnlyTheSplitsOfItsPeriodAndPickedCategories()
         {
             using (FinanceForm form = Ledger())
