@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Drawing.Printing;
+using System.Text.RegularExpressions;
 using App.Drawing;
 using Ledger = torveTec.PFO2.CategorySelection;
 
@@ -502,9 +503,9 @@ namespace torveTec.PFO2
             bool exact = type == 1 || type == 3;
             string op = exact ? equal : like;
             // Single quotes are doubled so the text stays inside the quoted literal of the filter
-            // expression.
+            // expression; in a LIKE pattern, wildcard and bracket characters are bracketed so they match themselves.
             string text = ctl.Text.Replace("'", "''");
-            string value = exact ? text : string.Format("*{0}*", text);
+            string value = exact ? text : string.Format("*{0}*", Regex.Replace(text, @"[\[\]*%]", "[$0]"));
             string clause;
             // Empty text with an exact match means "field is empty", so it becomes IS NULL rather
             // than = ''.

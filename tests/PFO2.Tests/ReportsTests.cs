@@ -108,6 +108,22 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void TheFilterMatchesWildcardAndBracketCharactersAsTyped()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                form.Controller.Trans.FindById(71).Description = "Tea*2 [50%]";
+                Ui.Field<ComboBox>(host.Settings.Tags.Rows[0], "operatorBox").SelectedIndex = 2;
+                Ui.Field<TextBox>(host.Settings.Tags.Rows[0], "valueBox").Text = "a*2 [50%]";
+                host.Settings.GroupBy.GroupIndex = 1;
+                Run(host);
+                // The Food group: its header, the one row containing the text and its subtotal.
+                Assert.Equal(3, host.ReportList.Items.Count);
+            }
+        }
+
+        [Fact]
         public void AReportSavedOnAnAccountTheLedgerLacksWaitsForAnAccountBeforeItRuns()
         {
             string path = Path.Combine(Path.GetTempPath(), "other-ledger.pfoReport");
