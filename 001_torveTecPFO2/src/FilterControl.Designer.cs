@@ -103,8 +103,9 @@ namespace torveTec.PFO2
                 System.Windows.Forms.Control input = row == 1 ? (System.Windows.Forms.Control)categoryPicker
                     : row >= 4 ? (System.Windows.Forms.Control)new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Short } : new System.Windows.Forms.TextBox();
                 criteriaTable.AddControl(label, 0, row);
-                criteriaTable.AddControl(operatorBox, 1, row);
-                criteriaTable.AddControl(input, 2, row);
+                // Added as resizable, so a click leaves the focus in the box instead of giving it back to the table.
+                criteriaTable.AddControl(operatorBox, 1, row, CellAlignment.Fill, true, false);
+                criteriaTable.AddControl(input, 2, row, CellAlignment.Fill, true, false);
             }
         }
     }

@@ -610,7 +610,8 @@ namespace App.Drawing
       {
         foreach (ColumnHeaderButton col in Manager().Columns)
         {
-          if (col.Visible)
+          // A hidden header hides its buttons too; its columns still hold the rows' cells.
+          if (col.Visible || !Manager().HeaderVisible)
             width += col.Width;
         }
       }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using ShadowDialogs;
@@ -187,6 +188,42 @@ namespace PFO2.Tests
             Assert.Single(register.Grid.Items);
             filter.Width = 130;
             Assert.True(Ui.Field<Button>(filter, "applyButton").Right <= 130 && Ui.Field<Button>(filter, "clearButton").Right <= 130);
+        }
+
+        [Fact]
+        public void FilterTakesTheTypedDescriptionAndTheCategoryClickedInItsPopup()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            form.Controller.Category.AddCategoryRow(-1, "Car");
+            CategorySelection.AccountRow food = form.Controller.Category.AddCategoryRow(-1, "Food");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Shop A", -20m);
+            Enter(register, "Shop B", -30m);
+            Answer<RegisterForm>(d => { d.Description = "Shop C"; d.Amount = -5m; d.CategoryId = food.Id; });
+            Ui.Field<ToolStripMenuItem>(register, "menuItem1").PerformClick();
+            FilterControl filter = Ui.Field<FilterControl>(form.CashPanel, "filterBinder");
+            Form host = Ui.Host(filter);
+            App.Drawing.ListingControl table = Ui.Field<App.Drawing.ListingControl>(filter, "criteriaTable");
+            // A click in the Description box leaves the focus there for the typing.
+            Control text = table.GetControl(2, 0);
+            text.Focus();
+            Ui.Call(text, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Assert.True(text.Focused);
+            text.Text = "Shop";
+            ((ComboBox)table.GetControl(1, 0)).SelectedIndex = 2; // Contains
+            // Food, the second category of the popup's headerless tree, is clicked and accepted.
+            CategoryPicker2 picker = (CategoryPicker2)table.GetControl(2, 1);
+            CategoryPopup popup = Ui.Field<CategoryPopup>(picker, "popup");
+            popup.Show();
+            App.Drawing.VirtualListBox rows = Ui.Field<CategoryTreeView>(popup, "catListCtrl1").arListBox.List;
+            Rectangle second = rows.GetItemBounds(1);
+            Ui.Call(rows, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 30, second.Y + second.Height / 2, 0));
+            Ui.Field<Button>(popup, "btnAccept").PerformClick();
+            ((ComboBox)table.GetControl(1, 1)).SelectedIndex = 2; // Not Equal
+            Ui.Call(filter, "OnApplyClick", filter, EventArgs.Empty);
+            Assert.Equal(2, register.Grid.Items.Count);
+            host.Close();
         }
 
         [Fact]
