@@ -208,6 +208,8 @@ namespace torveTec.PFO2
 			InitializeComponent();
 			this.register = register;
 			this.register.Grid.SelectionChanged += new EventHandler(this.OnGridSelectionChanged);
+			// The pick buttons start as the register's selection stands, not enabled over no row.
+			OnGridSelectionChanged(this, EventArgs.Empty);
 		}
     		
     	#region Event Handlers

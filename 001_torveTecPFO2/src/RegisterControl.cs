@@ -476,6 +476,8 @@ namespace torveTec.PFO2 {
 					((FinanceForm)TopLevelControl).ProgressBar.PerformStep();
 				}
 
+				// The emptied selection is announced, so the find window's pick buttons follow it.
+				Grid.SelectedIndex = -1;
 				// Running balances are worked out again from the rows that remain, in grid order.
 				UpdateRunningBalances();
 

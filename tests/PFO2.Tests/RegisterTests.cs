@@ -174,6 +174,25 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void FindsPickButtonsAreOffWhileNoRowIsSelected()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            RegisterControl register = form.CashPanel.TCMgr;
+            Enter(register, "Shop", -10m);
+            register.Grid.SelectedIndex = -1;
+            Ui.Field<ToolStripMenuItem>(register, "findMenuItem").PerformClick();
+            Button pick = Ui.Field<Button>(Ui.Field<FindReplaceForm>(register, "findReplace"), "btnPickF");
+            Assert.False(pick.Enabled);
+            register.Grid.SelectedIndex = 0;
+            Assert.True(pick.Enabled);
+            // Deleting the selected row leaves nothing to pick from.
+            Answer<MessageDialog>(null);
+            Ui.Field<ToolStripMenuItem>(register, "menuItem5").PerformClick();
+            Assert.False(pick.Enabled);
+        }
+
+        [Fact]
         public void FilterToDateKeepsThatDaysEntriesAndItsButtonsFitTheSlideOut()
         {
             int[] ids;
