@@ -478,6 +478,8 @@ namespace torveTec.PFO2 {
 				// The focus row may be among the deleted ones: no row keeps the focus.
 				Grid.SelectedIndex = -1;
 
+				// The emptied selection is announced, so the find window's pick buttons follow it.
+				Grid.SelectedIndex = -1;
 				// Running balances are worked out again from the rows that remain, in grid order.
 				UpdateRunningBalances();
 
