@@ -475,11 +475,10 @@ namespace torveTec.PFO2 {
 
 					((FinanceForm)TopLevelControl).ProgressBar.PerformStep();
 				}
-				// The focus row may be among the deleted ones: no row keeps the focus.
+				// The focus row may be among the deleted ones: no row keeps the focus, and the emptied
+				// selection is announced, so the find window's pick buttons follow it.
 				Grid.SelectedIndex = -1;
 
-				// The emptied selection is announced, so the find window's pick buttons follow it.
-				Grid.SelectedIndex = -1;
 				// Running balances are worked out again from the rows that remain, in grid order.
 				UpdateRunningBalances();
 
