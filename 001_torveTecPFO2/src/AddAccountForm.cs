@@ -46,7 +46,7 @@ namespace torveTec.PFO2
 		}
 
 		/// <summary>
-		/// The opening date of an account, or the start of a budget's first period.
+		/// The start of a budget's first period (an account's opening balance is dated the day it is added).
 		/// </summary>
 		internal DateTime OpenDate
 		{
@@ -111,14 +111,14 @@ namespace torveTec.PFO2
 		}
 
 		/// <summary>
-		/// OK needs a name; the period shows only for a budget.
+		/// OK needs a name; the start date and period show only for a budget.
 		/// </summary>
 		private void OnInputChanged(object sender, EventArgs e)
 		{
 			string type = (string)this.typeBox.SelectedItem;
 			bool budget = type == "Budget";
 			this.okButton.Enabled = this.AcName.Length > 0;
-			this.periodLabel.Visible = this.periodBox.Visible = budget;
+			this.dateLabel.Visible = this.datePicker.Visible = this.periodLabel.Visible = this.periodBox.Visible = budget;
 			this.amountLabel.Text = budget ? "&Goal" : "Opening &balance";
 		}
 
