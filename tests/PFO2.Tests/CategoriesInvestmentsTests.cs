@@ -23,7 +23,7 @@ namespace PFO2.Tests
             var timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
                 if (dialog == null) return;
                 timer.Stop();
                 fill(dialog);
