@@ -135,7 +135,11 @@ namespace torveTec.PFO2
         private void this_elseForeColourChange(object sender, System.EventArgs e)
         {
             if (summaryPanel.SelectedIndex == 1)
+            {
+                // The analysis is loaded again as it is shown, so it counts rows entered since.
+                PresentDataAnalysis();
                 RefreshColour();
+            }
         }
 
         protected override void OnLoad(EventArgs e)

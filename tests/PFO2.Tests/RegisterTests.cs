@@ -445,6 +445,17 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void TheAnalysisTabCountsTransactionsEnteredSinceTheAccountWasShown()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            Enter(form.CashPanel.TCMgr, "Rent", -30m);
+            Ui.Call(Ui.Field<Control>(form.CashPanel, "analysisTab"), "OnClick", EventArgs.Empty);
+            BarCharts.BarItem month = (BarCharts.BarItem)Ui.Field<System.Collections.ArrayList>(form.CashPanel, "chartItems")[11];
+            Assert.Equal(30d, month.Value2);
+        }
+
+        [Fact]
         public void TheFirstBudgetItemIsAddedFromTheEmptyLedgersMenu()
         {
             FinanceForm form = new FinanceForm();
