@@ -186,6 +186,7 @@ namespace torveTec.PFO2
 			this.okButton.TabIndex = 14;
 			this.okButton.Text = "OK";
 			this.cancelButton.DialogResult = DialogResult.Cancel;
+			this.cancelButton.CausesValidation = false;
 			this.cancelButton.Location = new Point(215, 192);
 			this.cancelButton.Size = new Size(75, 23);
 			this.cancelButton.TabIndex = 15;

@@ -30,6 +30,7 @@ namespace torveTec.PFO2 {
             this.okButton.Text = "OK";
             this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.cancelButton.DialogResult = DialogResult.Cancel;
+            this.cancelButton.CausesValidation = false;
             this.cancelButton.Location = new Point(197, 80);
             this.cancelButton.Name = "btnCancel";
             this.cancelButton.Size = new Size(75, 23);

@@ -60,6 +60,32 @@ namespace PFO2.Tests
 		}
 
 		[Fact]
+		public void AddAccountCancelTakesTheClickWhileTheAmountIsRefused()
+		{
+			FinanceForm form = NewLedger();
+			bool cancelFocused = false;
+			EventHandler fill = null;
+			fill = delegate
+			{
+				AddAccountForm dialog = Application.OpenForms.OfType<AddAccountForm>().FirstOrDefault();
+				if (dialog == null || !dialog.Visible) return;
+				Application.Idle -= fill;
+				ShadowDialogs.NumericTextBox amount = Find<ShadowDialogs.NumericTextBox>(dialog);
+				amount.Focus();
+				amount.Text = "12abc";
+				Button cancel = (Button)dialog.CancelButton;
+				cancel.Focus(); // as the mouse press on Cancel does
+				cancelFocused = cancel.Focused;
+				cancel.PerformClick();
+			};
+			Application.Idle += fill;
+			form.SchedulePanel.AddAccount(true);
+			Application.Idle -= fill;
+			Assert.True(cancelFocused);
+			Assert.Equal(0, form.Controller.Accounts.Count);
+		}
+
+		[Fact]
 		public void EditingTheNameInTheDetailsRenamesTheAccount()
 		{
 			FinanceForm form = NewLedger();

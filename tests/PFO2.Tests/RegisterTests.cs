@@ -102,6 +102,35 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void CancelTakesTheClickWhileTheAmountIsRefused()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            bool cancelFocused = false;
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    RegisterForm d = open as RegisterForm;
+                    if (d == null || !d.Visible) continue;
+                    timer.Dispose();
+                    TextBox amount = Ui.Field<TextBox>(d, "message1");
+                    amount.Focus();
+                    amount.Text = "12abc";
+                    d.CancelButton.Focus(); // as the mouse press on Cancel does
+                    cancelFocused = d.CancelButton.Focused;
+                    d.CancelButton.PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+            Ui.Field<ToolStripMenuItem>(form.CashPanel.TCMgr, "menuItem1").PerformClick();
+            Assert.True(cancelFocused);
+            Assert.Empty(form.CashPanel.TCMgr.Grid.Items);
+        }
+
+        [Fact]
         public void SplitTransactionKeepsItsLinesAndShowsAsSplit()
         {
             int[] ids;
