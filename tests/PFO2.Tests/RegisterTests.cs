@@ -11,6 +11,15 @@ namespace PFO2.Tests
 {
     public class RegisterTests
     {
+        // Answers still waiting when a test ends are dropped, so none answers the next test's dialog.
+        static readonly System.Collections.Generic.List<Timer> waiting = new System.Collections.Generic.List<Timer>();
+
+        public RegisterTests()
+        {
+            waiting.ForEach(t => t.Dispose());
+            waiting.Clear();
+        }
+
         // The main window behind the licence check, with a new file and the given cash accounts.
         static FinanceForm NewFile(out int[] accounts, params string[] names)
         {
@@ -33,6 +42,7 @@ namespace PFO2.Tests
         static void Answer<T>(Action<T> fill) where T : Form
         {
             Timer timer = new Timer { Interval = 20 };
+            waiting.Add(timer);
             timer.Tick += delegate
             {
                 foreach (Form open in Application.OpenForms)
