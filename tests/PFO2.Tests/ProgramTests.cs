@@ -97,6 +97,7 @@ namespace PFO2.Tests
         static void Restore(FinanceForm form, string path)
         {
             form.Config.BackupFolder = Path.GetTempPath();
+            Application.DoEvents(); // windows closed before are gone, so none stands as the dialog's owner
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
