@@ -187,15 +187,27 @@ namespace PFO2.Tests
 
             object grid = Ui.Field<object>(program.InvestPanel, "transactionGrid");
             bool keptOpen = false;
-            WithDialog<InvestmentTransactionForm>(() => Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty), d =>
+            int tries = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
             {
-                d.SetTransactionType(TransactionType.Transfer);
-                d.SetAmount(30m);
-                d.OkButton.PerformClick(); // no account chosen yet
-                Application.DoEvents();
-                keptOpen = d.Visible && d.DialogResult == DialogResult.None;
+                InvestmentTransactionForm d = Application.OpenForms.OfType<InvestmentTransactionForm>().FirstOrDefault(f => f.Visible);
+                if (d == null) return;
+                if (tries++ == 0)
+                {
+                    d.SetTransactionType(TransactionType.Transfer);
+                    d.SetAmount(30m);
+                    d.OkButton.PerformClick(); // no account chosen yet
+                    return;
+                }
+                timer.Stop();
+                keptOpen = d.DialogResult == DialogResult.None;
                 d.SetAccountId(bank.Id);
-            });
+                d.OkButton.PerformClick();
+            };
+            timer.Start();
+            Ui.Call(grid, "OnAddClick", grid, EventArgs.Empty);
+            timer.Dispose();
             Assert.True(keptOpen);
             Assert.Equal(-30m, data.Itrans.Cast<CategorySelection.ItransRow>().Single().TrValue);
             Assert.Equal(30m, bank.Balance);
