@@ -34,6 +34,7 @@ namespace PFO2.Tests
 				Find<ShadowDialogs.NumericTextBox>(dialog).Value = amount;
 				((Button)dialog.AcceptButton).PerformClick();
 			};
+			Application.DoEvents(); // windows closed before are gone, so none stands as the dialog's owner
 			Application.Idle += fill;
 			form.SchedulePanel.AddAccount(true);
 			Application.Idle -= fill;
@@ -78,6 +79,7 @@ namespace PFO2.Tests
 				cancelFocused = cancel.Focused;
 				cancel.PerformClick();
 			};
+			Application.DoEvents(); // windows closed before are gone, so none stands as the dialog's owner
 			Application.Idle += fill;
 			form.SchedulePanel.AddAccount(true);
 			Application.Idle -= fill;
