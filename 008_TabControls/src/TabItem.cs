@@ -518,6 +518,10 @@ namespace TabControls
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			// A page removed from its host has nothing to draw from. Mono keeps its window and may still
+			// paint it; Windows parks it hidden.
+			if (Parent == null)
+				return;
 			base.OnPaint(e);
 			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			// Painted in full here, because OnPaintBackground is suppressed and

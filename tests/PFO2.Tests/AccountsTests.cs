@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-	public class AccountsTests
+	public class AccountsTests : UiTest
 	{
 		static T Find<T>(Control parent) where T : Control
 		{
@@ -125,14 +125,15 @@ namespace PFO2.Tests
 		{
 			FinanceForm form = NewLedger();
 			AddAccount(form, "Food", 2, 120m); // shown once added
-			// Shown on its own: the main window stops in OnLoad behind the licence check.
-			Form window = Ui.Host(form.BudgetPanel);
-			App.Drawing.VirtualListBox list = Ui.Field<App.Drawing.ListingControl>(form.BudgetPanel.RecurringView, "m_vtop").List;
+			// The budget's recurring list, shown on its own (the main window stops in OnLoad behind the
+			// licence check, and the list's view wants the main window), 9 px high as the budget view leaves it.
+			App.Drawing.ListingControl grid = Ui.Field<App.Drawing.ListingControl>(form.BudgetPanel.RecurringView, "m_vtop");
+			Ui.Host(grid);
+			grid.Height += 9 - grid.List.Height;
+			App.Drawing.VirtualListBox list = grid.List;
 			list.Refresh(); // it takes its scroll size as it paints
-			window.Width = 300; // the horizontal bar now takes more than the list's 9 px
+			grid.Width = 200; // the horizontal bar now takes more than the list's 9 px
 			Assert.InRange(0, list.VerticalScroll.Minimum, list.VerticalScroll.Maximum);
-			window.Close(); // and its messages handled, or the next modal dialog returns at once
-			Application.DoEvents();
 		}
 
 		[Fact]

@@ -7,7 +7,7 @@ using TabPage = App.Controls.TabPage;
 
 namespace PFO2.Tests
 {
-    public class AppControlsTests
+    public class AppControlsTests : UiTest
     {
         static TabPage Page(TabStrip strip, string title)
         {

@@ -9,7 +9,7 @@ using TreeNode = App.Drawing.TreeNode;
 
 namespace PFO2.Tests
 {
-    public class AppDrawingTests
+    public class AppDrawingTests : UiTest
     {
         /// <summary>Shows the control in a form, 300x200, with a Name (120) and an Amount (80) column.</summary>
         static T Show<T>(T grid, int rows) where T : ListingControl
@@ -226,7 +226,7 @@ namespace PFO2.Tests
             typeof(ListingControl).GetMethod("FireColumnDragEnd", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, null);
             Func<int, DragEventArgs> over = row =>
             {
-                Point screen = tree.List.PointToScreen(new Point(30, row * tree.ListItemHeight + 5));
+                Point screen = tree.List.PointToScreen(new Point(30, row * tree.ListItemHeight + 9)); // below the edge that scrolls
                 Cursor.Position = screen;
                 return new DragEventArgs(new DataObject(7), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
             };

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class BarChartsTests
+    public class BarChartsTests : UiTest
     {
         const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 

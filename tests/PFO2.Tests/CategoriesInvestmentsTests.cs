@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class CategoriesInvestmentsTests
+    public class CategoriesInvestmentsTests : UiTest
     {
         // The program as it starts (its licence check fails quietly) with a new, empty file.
         static FinanceForm NewFile()

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class ChartsTests
+    public class ChartsTests : UiTest
     {
         // A 200 px canvas leaves a pie of 188 px centred at (100, 100). Slices start at 3 o'clock
         // and run clockwise: with 50, 30, 20 the first covers the bottom half.

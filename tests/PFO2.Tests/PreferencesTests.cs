@@ -4,7 +4,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class PreferencesTests
+    public class PreferencesTests : UiTest
     {
         /// <summary>A page whose text box carries help text, as the program's preference pages do.</summary>
         class HelpPage : GradientPanel

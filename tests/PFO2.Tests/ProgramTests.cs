@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class ProgramTests
+    public class ProgramTests : UiTest
     {
         static string TempFile(string name)
         {
@@ -143,6 +143,7 @@ namespace PFO2.Tests
                 form.Controller.Accounts.Rows.Add(later);
                 CategorySelection.SummaryRow entry = form.Controller.Trans.NewTransRow();
                 entry.AccountId = later.Id;
+                entry.TrDate = System.DateTime.Today;
                 form.Controller.Trans.Rows.Add(entry);
                 form.SelectView(later.Id);
                 Assert.Single(form.CashPanel.TCMgr.Grid.Items);

@@ -9,15 +9,16 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class RegisterTests
+    public class RegisterTests : UiTest
     {
         // Answers still waiting when a test ends are dropped, so none answers the next test's dialog.
         static readonly System.Collections.Generic.List<Timer> waiting = new System.Collections.Generic.List<Timer>();
 
-        public RegisterTests()
+        public override void Dispose()
         {
             waiting.ForEach(t => t.Dispose());
             waiting.Clear();
+            base.Dispose();
         }
 
         // The main window behind the licence check, with a new file and the given cash accounts.

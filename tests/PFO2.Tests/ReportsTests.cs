@@ -9,7 +9,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class ReportsTests
+    public class ReportsTests : UiTest
     {
         static readonly DateTime Month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
 

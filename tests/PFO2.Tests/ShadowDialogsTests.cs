@@ -39,7 +39,38 @@ namespace PFO2.Tests
         }
     }
 
-    public class ShadowDialogsTests
+    /// <summary>
+    /// A test leaves nothing to the next: the windows it opened are closed and their messages handled. An
+    /// exception that reaches the message loop ends PFO2 under Mono; here it fails the test it came in.
+    /// </summary>
+    public abstract class UiTest : IDisposable
+    {
+        static readonly System.Collections.Generic.List<Exception> crashes = new System.Collections.Generic.List<Exception>();
+
+        static UiTest()
+        {
+            Application.ThreadException += (s, e) =>
+            {
+                crashes.Add(e.Exception);
+                // The open dialogs return, so that the test ends (and fails) instead of waiting for ever.
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    dialog.DialogResult = DialogResult.Cancel;
+            };
+        }
+
+        public virtual void Dispose()
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                open.Dispose();
+            Application.DoEvents();
+            Exception[] seen = crashes.ToArray();
+            crashes.Clear();
+            if (seen.Length > 0)
+                throw new AggregateException("An exception reached the message loop", seen);
+        }
+    }
+
+    public class ShadowDialogsTests : UiTest
     {
         [Fact]
         public void TipsFormShowsATipFromTipsRtfAndNextMovesOn()

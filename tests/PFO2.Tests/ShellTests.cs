@@ -8,7 +8,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class ShellTests
+    public class ShellTests : UiTest
     {
         /// <summary>A main window behind the licence check, with a new file holding one account.</summary>
         static FinanceForm NewFile(out int accountId)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PFO2.Tests
 {
-    public class TabControlsTests
+    public class TabControlsTests : UiTest
     {
         [Fact]
         public void TabHostSelectsTheClickedTabAndArrowsWrap()
