@@ -134,10 +134,10 @@ namespace PFO2.Tests
                 Application.DoEvents();
                 dock.SelectTabAt(0);
                 Until(() => dock.POut.Left == dock.Bar.Width);
+                Assert.True(Ui.Field<Timer>(dock, "collapseTimer").Enabled);
             }
-            // The collapse timer (one second) would otherwise tick on the disposed strip.
-            for (DateTime end = DateTime.Now.AddSeconds(1.3); DateTime.Now < end; System.Threading.Thread.Sleep(10))
-                Application.DoEvents();
+            // The collapse timer would otherwise tick on the disposed strip.
+            Assert.False(Ui.Field<Timer>(dock, "collapseTimer").Enabled);
         }
 
         [Fact]
