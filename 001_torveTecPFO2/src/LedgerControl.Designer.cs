@@ -69,9 +69,11 @@ namespace torveTec.PFO2
             // summaryPanel: the register and the analysis of the account
             // 
             this.registerTab.Caption = "Transactions";
+            this.registerTab.Name = "registerTab"; // a square tab takes its header outline only when named
             this.registerTab.Controls.Add(this.registerControl);
             this.registerControl.Dock = DockStyle.Fill;
             this.analysisTab.Caption = "Analysis";
+            this.analysisTab.Name = "analysisTab";
             this.analysisTab.Controls.Add(this.bottomPanel);
             this.analysisTab.Controls.Add(this.topPanel);
             this.summaryPanel.TabPages.AddRange(new TabControls.TabItem[] { this.registerTab, this.analysisTab });

@@ -570,6 +570,28 @@ namespace TabControls
 				rect.Inflate(-3, -3);
 				ControlPaint.DrawFocusRectangle(e.Graphics, rect);
 			}
+			// Mono does not cut a page to its Region, so the front page would hide the headers of the
+			// pages behind it: it draws them, back to front. On Windows its own Region clips them away.
+			if (Parent.Controls.GetChildIndex(this) == 0)
+			{
+				for (int i = Parent.Controls.Count - 1; i > 0; i--)
+				{
+					PaintBehind((TabItem)Parent.Controls[i], e);
+				}
+			}
+		}
+
+		// Draws a page behind this one where it shows: its header, outside this page's Region.
+		private void PaintBehind(TabItem page, PaintEventArgs e)
+		{
+			using (Region clip = page.Region.Clone())
+			{
+				clip.Intersect(new Rectangle(0, 0, Width, height));
+				clip.Exclude(Region);
+				e.Graphics.Clip = clip;
+				page.OnPaint(e);
+				e.Graphics.ResetClip();
+			}
 		}
 
 
@@ -588,7 +610,16 @@ namespace TabControls
 		protected override void OnClick(EventArgs e)
 		{
 			base.OnClick(e);
-			((TabHost)Parent).SelectTabItem(this);
+			// Mono gives the front page the clicks on the headers of the pages behind it (see OnPaint):
+			// the page whose header lies under the pointer is selected.
+			Point point = PointToClient(MousePosition);
+			TabItem clicked = this;
+			foreach (TabItem page in ((TabHost)Parent).TabPages)
+			{
+				if (page.rect_Tab.Contains(point) && !rect_Tab.Contains(point))
+					clicked = page;
+			}
+			((TabHost)Parent).SelectTabItem(clicked);
 		}
 
 		/// <summary>

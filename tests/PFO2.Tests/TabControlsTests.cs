@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using TabControls;
 using Xunit;
@@ -20,7 +22,16 @@ namespace PFO2.Tests
             using (Ui.Host(host))
             {
                 Assert.Equal(0, host.SelectedIndex);
-                Ui.Call(second, "OnClick", EventArgs.Empty);
+                // The pages lie one on another; Mono does not cut the front one to its Region, so it shows
+                // the header behind it and a click there comes to the front page.
+                Rectangle header = Ui.Field<Rectangle>(second, "rect_Tab");
+                using (Bitmap front = new Bitmap(host.Width, host.Height))
+                {
+                    first.DrawToBitmap(front, new Rectangle(Point.Empty, front.Size));
+                    Assert.Contains(Enumerable.Range(header.Left, header.Width), x => front.GetPixel(x, header.Height / 2).GetBrightness() < 0.3f);
+                }
+                Cursor.Position = second.PointToScreen(new Point(header.X + 5, 5));
+                Ui.Call(host.GetChildAtPoint(host.PointToClient(Cursor.Position)), "OnClick", EventArgs.Empty);
                 Assert.Equal(1, host.SelectedIndex);
                 Assert.Equal(0, host.Controls.GetChildIndex(second));
                 Assert.False(body.Visible);
