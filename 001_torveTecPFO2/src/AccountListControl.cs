@@ -431,7 +431,7 @@ namespace torveTec.PFO2
                 Rectangle r = GetCellBounds(1, AccountGrid.Footer.ClientRectangle);
 				// The footer follows the grid's horizontal scroll, so the total lines up with the
 				// balance column.
-				r.X += AccountGrid.Footer.AutoScrollPosition.X;
+				r.X += AccountGrid.List.AutoScrollPosition.X;
 				TextFormat.Alignment = StringAlignment.Far;
 				SolidBrush.Color = Total < 0 ? Color.Red : Color.Gray;
 				e.Graphics.DrawString(Math.Abs(Total).ToString("N"), Font, SolidBrush, r, TextFormat);

@@ -198,7 +198,7 @@ namespace torveTec.PFO2 {
 			Rectangle bounds = ReportList.Footer.ClientRectangle;
 			// Shifting by the scroll offset keeps the totals under their columns when the list is
 			// scrolled sideways.
-			bounds.X += ReportList.Footer.AutoScrollPosition.X;
+			bounds.X += ReportList.List.AutoScrollPosition.X;
 
 			DrawTotals(e.Graphics, bounds);
 

@@ -227,7 +227,11 @@ namespace torveTec.PFO2
 		protected override void PaintGrid(PaintEventArgs e)
 		{
 			e.Graphics.Clear(base.ReportList.Footer.BackColor);
-			this.DrawTotal(e.Graphics, base.ReportList.Footer.ClientRectangle);
+			Rectangle bounds = base.ReportList.Footer.ClientRectangle;
+			// AutoScrollPosition.X is zero or negative, so adding it keeps the total under the
+			// Balance column when the grid is scrolled.
+			bounds.X += base.ReportList.List.AutoScrollPosition.X;
+			this.DrawTotal(e.Graphics, bounds);
 			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, base.ReportList.Width, 0);
 		}
 
@@ -236,9 +240,6 @@ namespace torveTec.PFO2
 			base.CellFormat.Alignment = StringAlignment.Far;
 			base.TextBrush.Color = base.ReportList.ForeColor;
 			Rectangle layoutRectangle = base.ReportList.CalculateColumnRect(base.ReportList.Columns.FindIndexByText("Balance"), bounds);
-			// AutoScrollPosition.X is zero or negative, so adding it keeps the total under the
-			// Balance column when the grid is scrolled.
-			layoutRectangle.X += base.ReportList.Footer.AutoScrollPosition.X;
 			// The total is printed as an absolute value, so a negative total worth has no sign and
 			// is not red.
 			decimal value = Math.Abs(this.totalWorth);

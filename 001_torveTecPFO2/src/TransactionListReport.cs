@@ -376,7 +376,10 @@ namespace torveTec.PFO2
 		{
 			e.Graphics.Clear(ReportList.Footer.BackColor);
 
-			DrawTotals(e.Graphics, ReportList.Footer.ClientRectangle);
+			// The totals follow the rows sideways (printed, they stand where the page puts the columns).
+			Rectangle bounds = ReportList.Footer.ClientRectangle;
+			bounds.X += ReportList.List.AutoScrollPosition.X;
+			DrawTotals(e.Graphics, bounds);
 
 			e.Graphics.DrawLine(Pens.WhiteSmoke, 0, 0, ReportList.Width, 0);
 
@@ -386,7 +389,6 @@ namespace torveTec.PFO2
 		{
 			CellFormat.Alignment = StringAlignment.Far;
 			Rectangle cell = ReportList.CalculateColumnRect(ReportList.Columns.FindIndexByText("Spend"), bounds);
-			cell.X += ReportList.Footer.AutoScrollPosition.X;
 
 			decimal total;
 			total = Math.Abs(TotalSpend);
@@ -395,7 +397,6 @@ namespace torveTec.PFO2
 			graphics.DrawString(text, ReportList.Font, TextBrush, cell, CellFormat);
 
 			cell = ReportList.CalculateColumnRect(ReportList.Columns.FindIndexByText("Receive"), bounds);
-			cell.X += ReportList.Footer.AutoScrollPosition.X;
 
 			total = Math.Abs(TotalReceive);
 			text = total != 0 ? total.ToString("F") : "";

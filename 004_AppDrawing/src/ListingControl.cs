@@ -1279,6 +1279,26 @@ namespace App.Drawing
 				}
 			}
 		}
+		/// <summary>
+		/// Places the column buttons where the list's rows start, so they follow a sideways scroll;
+		/// the footer is drawn again when they move.
+		/// </summary>
+		internal void ScrollHeader()
+		{
+			int x = this.ctrlHeader.DisplayRectangle.X + this.ctrlList.AutoScrollPosition.X;
+			bool moved = false;
+			foreach (ColumnHeaderButton col in this.Columns)
+			{
+				if (col.Visible)
+				{
+					moved |= col.Left != x;
+					col.Left = x;
+					x += col.Width;
+				}
+			}
+			if (moved)
+				this.ctrlFooter.Invalidate();
+		}
 		ColumnHeaderButton GetHeaderColumn (Point at) 
 		{
 			foreach (ColumnHeaderButton col in this.Columns) 

@@ -345,9 +345,10 @@ namespace App.Drawing
         case ScrollEventType.SmallIncrement:
           // SmallIncrement shifts the pixel position without a clamp, but the row offset stops at
           // the last full page.
-          ovl += itemHeightValue;
           if (offset<itemlist.Count-PageSize())
               offset++;
+          // The position stops with the row offset, at the last full page.
+          ovl = offset*itemHeightValue;
 
           // Scroll the list
           SetScrollPosition(ovl);
@@ -395,6 +396,8 @@ namespace App.Drawing
           offset = val/itemHeightValue;
           if (val+itemHeightValue>=AutoScrollMinSize.Height-PageHeight())
             offset++;
+          // Never past the last full page.
+          offset = Math.Max(0, Math.Min(offset, itemlist.Count-PageSize()));
           // Snaps the scroll bar to a whole-row boundary.
           SetScrollPosition(offset*itemHeightValue);	
           break;
@@ -423,9 +426,6 @@ namespace App.Drawing
       // default of 3 that is 3*18 = 54 pixels.
       int scrollwheeltick = (e.Delta * LinesPerNotch()) / 120;
       int ofs = scrollwheeltick * itemHeightValue;
-      // AutoScrollPosition.Y is zero or negative, so val is the new position negated. It is passed
-      // back as -val below.
-      int val = AutoScrollPosition.Y + ((int) ofs);
 
       // Wheel up (positive delta) lowers the offset. The result is clamped to the range 0 to
       // Count-PageSize.
@@ -435,7 +435,7 @@ namespace App.Drawing
       else
         offset = Math.Min(Items().Count-PageSize(),offset);
         
-      SetScrollPosition(-val);
+      SetScrollPosition(offset*itemHeightValue);
     }
     //-----------------------------------------------------------------------------------------
     #endregion Events
@@ -474,12 +474,33 @@ namespace App.Drawing
       // the drawn rows and the thumb would disagree.
       NativeMethods.SetScrollInfo (this.Handle, SB_VERT, ref si, true);
 
-      // Set the controls pos
-      this.SetDisplayRectLocation (this.DisplayRectangle.X, -newPos);
+      // Set the controls pos. Mono's SetDisplayRectLocation moves by the old position plus the new
+      // one; its AutoScrollPosition moves to the position given.
+      if (MonoScrollBars)
+        this.AutoScrollPosition = new Point(-this.DisplayRectangle.X, newPos);
+      else
+        this.SetDisplayRectLocation (this.DisplayRectangle.X, -newPos);
       // Mono draws its own scroll bar, which the native call does not reach: its thumb follows here.
       if (VerticalScroll.Visible)
-        VerticalScroll.Value = Math.Max(VerticalScroll.Minimum, Math.Min(newPos, VerticalScroll.Maximum));
+        VerticalScroll.Value = BarValue(newPos);
       this.Invalidate();
+    }
+
+    // Where the vertical bar stands for a position: its thumb stops one page before its maximum.
+    int BarValue(int position)
+    {
+      return Math.Max(VerticalScroll.Minimum, Math.Min(position, VerticalScroll.Maximum - VerticalScroll.LargeChange + 1));
+    }
+
+    /// <summary>
+    /// Mono's vertical bar, once it stands elsewhere than the rows (a thumb drag, a click on its
+    /// track or arrows), takes the rows there. On Windows the bar always stands where the rows are.
+    /// </summary>
+    protected override void OnScroll(ScrollEventArgs se)
+    {
+      base.OnScroll(se);
+      if (VerticalScroll.Visible && VerticalScroll.Value != BarValue(ScrollPosition()))
+        OffsetSelectedItem(ScrollEventType.ThumbTrack, VerticalScroll.Value);
     }
     #region Scroll Stuff
 
@@ -558,6 +579,11 @@ namespace App.Drawing
     /// </summary>
     Timer topscroller=new Timer();
     Timer bottomscroller=new Timer();
+    /// <summary>
+    /// Mono draws the scroll bars itself, as child controls over the client area. A bar moves before
+    /// it tells the list (its WM_VSCROLL carries no position), then raises Scroll where it stands.
+    /// </summary>
+    static readonly bool MonoScrollBars = Type.GetType("Mono.Runtime") != null;
     private int dragScrollInterval = 250;
     private ImageList itemImages = new ImageList();
     private const int ScrollMoveMargin = 6;
@@ -598,7 +624,11 @@ namespace App.Drawing
     {
       // Counts whole rows only. A partly visible bottom row is not counted. Throws if the item
       // height is 0.
-      return this.ClientSize.Height / itemHeightValue;
+      // Mono's horizontal bar lies over the bottom of the client area.
+      int height = this.ClientSize.Height;
+      if (MonoScrollBars && HorizontalScroll.Visible)
+        height -= SystemInformation.HorizontalScrollBarHeight;
+      return height / itemHeightValue;
     }
     private int PageHeight()
     {
@@ -778,6 +808,8 @@ namespace App.Drawing
       // Embedded editor controls are placed before rows are drawn, so they line up with the
       // current offset.
       SetupLayout();
+      // The header's columns (and the footer) follow the rows sideways.
+      Manager().ScrollHeader();
       Rectangle r = pe.ClipRectangle;
       // The row rectangle is reused for each row. Only its location and size change.
       r.Height = itemHeightValue;
@@ -928,6 +960,9 @@ namespace App.Drawing
         // offset and focus move together with the pixel position.
         case 0x0115: 
           {
+            // Mono's bar says where it stands in Scroll (OnScroll), after it has moved.
+            if (MonoScrollBars)
+              break;
             uint x = (uint)m.WParam.ToInt32();
             // The low word of wParam is the scroll request. It maps onto ScrollEventType values.
             ScrollEventType x1= (ScrollEventType)LowWord ((int)x);

@@ -102,6 +102,43 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void TheRowsFollowTheScrollBarToTheLastRowAndTheHeaderFollowsThemSideways()
+        {
+            ListingControl grid = Show(new ListingControl(), 30);
+            grid.Width = 150; // narrower than its columns: both bars show
+            VirtualListBox list = grid.List;
+            grid.Height += 8 * grid.ListItemHeight - list.ClientSize.Height; // 8 rows high, the horizontal bar over the last
+            list.Refresh();
+            // As Mono's bar ends a thumb drag: it stands at its value, raises Scroll, then sends WM_VSCROLL (no position).
+            Action<int> drag = value =>
+            {
+                list.VerticalScroll.Value = value;
+                Ui.Call(list, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbTrack, value));
+                typeof(VirtualListBox).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { Message.Create(list.Handle, 0x0115, (IntPtr)5, IntPtr.Zero) });
+            };
+            drag(5 * grid.ListItemHeight);
+            Assert.Equal(5, grid.GetItemIndexAt(10, 1));
+            // At the bar's end the last row shows whole above the horizontal bar, and a row further is refused.
+            int rows = (list.ClientSize.Height - SystemInformation.HorizontalScrollBarHeight) / grid.ListItemHeight;
+            for (int i = 0; i < 2; i++)
+            {
+                drag(list.VerticalScroll.Maximum - list.VerticalScroll.LargeChange + 1);
+                Assert.Equal(30 - rows, grid.GetItemIndexAt(10, 1));
+                Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Down));
+            }
+
+            list.HorizontalScroll.Value = 30;
+            Ui.Call(list, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbTrack, 30));
+            list.Refresh();
+            Assert.Equal(-30, list.AutoScrollPosition.X);
+            Rectangle amount = grid.CalculateColumnRect(1, new Rectangle(list.AutoScrollPosition.X, 0, 0, 0));
+            Assert.Equal(list.PointToScreen(amount.Location).X, grid.Columns[1].PointToScreen(Point.Empty).X);
+            Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Home)); // scrolled to the top, they stay where they are sideways
+            Assert.Equal(-30, list.AutoScrollPosition.X);
+        }
+
+        [Fact]
         public void ShiftEndSelectsEachRowOnceAndAClickBelowTheRowsFocusesNone()
         {
             ListingControl grid = Show(new ListingControl(), 5);
