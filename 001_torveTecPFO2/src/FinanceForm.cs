@@ -290,6 +290,8 @@ namespace torveTec.PFO2
 			}
 
 			Controller = new Ledger();
+			// The view shown next is shown from the new ledger, even the one shown now (Home's lists).
+			curr_selection = -999;
 			// IsLoaded stays true while panels are rebound and is reset at the end of
 			// ControllerStart; SaveCurrent raises the data-changed event only when it is false.
 			IsLoaded = true;

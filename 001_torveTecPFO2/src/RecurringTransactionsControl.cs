@@ -409,6 +409,8 @@ namespace torveTec.PFO2
         {
             mvTransactions = oData;
             m_bFilterByAccount = bMultiCompany;
+            // The rows listed were the previous ledger's.
+            List.ClearItems();
         }
         internal void RebuildView()
         {

@@ -83,6 +83,29 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void FileNewWithHomeListingARecurringItemDropsTheOldLedgersRows()
+        {
+            int id;
+            FinanceForm form = NewFile(out id);
+            form.Controller.Recur.AddRecurRow(form.Controller.Accounts.FindById(id), DateTime.Today.AddDays(10), "", "Phone", -2, 0, -20m, -1, 0, "", 0, (int)RecurrenceInterval.Monthly, -1, false);
+            form.SelectView(id);
+            form.SelectView(-255);
+            ListingControl home = Ui.Field<ListingControl>(Ui.Field<RecurringTransactionsControl>(form.PanelTop, "recurringList"), "m_vtop");
+            Assert.Single(home.Items);
+            // File > New; the save dialog for the unnamed file is cancelled.
+            Timer cancel = new Timer { Interval = 20 };
+            cancel.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open.Visible && open.GetType().Name == "DialogForm") { cancel.Dispose(); open.Close(); return; }
+            };
+            cancel.Start();
+            Ui.Field<ToolStripMenuItem>(form, "mnuFileNew").PerformClick();
+            cancel.Dispose();
+            Assert.Empty(home.Items); // the old ledger's row, painted, ended the program
+        }
+
+        [Fact]
         public void TreeTotalOfAnAccountCountsItsOwnBalanceAndItsSubAccounts()
         {
             int id;
