@@ -245,9 +245,8 @@ namespace torveTec.PFO2
             get
             {
                 // OK is enabled only when the split total equals the absolute amount, or when
-                // every split is cleared. With no splits, OK keeps whatever state it had before.
-                if (this.Splits.Count > 0)
-                    OkButton.Enabled = m_fSplitTotal == Math.Abs(this.Amount) || this.SortOrder == this.Splits.Count;
+                // every split is cleared. With no splits it is a plain entry, and OK is on.
+                OkButton.Enabled = this.Splits.Count == 0 || m_fSplitTotal == Math.Abs(this.Amount) || this.SortOrder == this.Splits.Count;
                 // This button applies the split total to the amount, so it is shown only while the
                 // totals disagree.
                 btn_Clear.Visible = !OkButton.Enabled;

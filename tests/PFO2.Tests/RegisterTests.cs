@@ -196,6 +196,27 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void ClearSplitsOfLinesThatDisagreeLeavesAPlainEntryThatOkSaves()
+        {
+            int[] ids;
+            FinanceForm form = NewFile(out ids, "Cash");
+            bool okEnabled = false, useTotalShown = true;
+            Answer<RegisterForm>(d =>
+            {
+                d.Amount = -100m;
+                AddLine(d, 30m); // the line disagrees with the amount: OK is off
+                Ui.Field<Button>(d, "btnReset").PerformClick();
+                okEnabled = d.OkButton.Enabled;
+                useTotalShown = Ui.Field<Button>(d, "btn_Clear").Visible;
+            });
+            Ui.Field<ToolStripMenuItem>(form.CashPanel.TCMgr, "menuItem1").PerformClick();
+            Assert.True(okEnabled);
+            Assert.False(useTotalShown);
+            Assert.Equal(-100m, form.CashPanel.TCMgr.Balance);
+            Assert.Empty(form.Controller.TransSplit.Rows);
+        }
+
+        [Fact]
         public void ReplaceChangesTheMatchFindNextHighlighted()
         {
             int[] ids;
