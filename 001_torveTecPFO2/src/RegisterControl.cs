@@ -931,7 +931,8 @@ namespace torveTec.PFO2 {
 				}
 				sr.TrId = splitData.TransactionId;
 				sr.Note = splitData.Memo;
-				sr.Amount = splitData.Amount;
+				// Unsigned, as the split dialog stores a line: the parent's sign says spent or received.
+				sr.Amount = Math.Abs(splitData.Amount);
 
 				sr.EndEdit();
 

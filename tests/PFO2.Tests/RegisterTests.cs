@@ -408,11 +408,21 @@ namespace PFO2.Tests
             Assert.True(Assert.Single(row.GetTransSplitRows()).IsCategoryNull());
             Assert.Equal(-60m, register.Balance);
 
-            // The split line is signed as in the file; opened for editing, it still adds up to the amount.
+            // The split line is stored unsigned, as the split dialog stores a line: opened for editing, the
+            // entry adds up, and its line shows its amount in the line dialog, whose amount box takes no sign.
             bool okEnabled = false;
-            Answer<RegisterForm>(d => okEnabled = d.OkButton.Enabled);
+            decimal shown = 0;
+            Answer<RegisterForm>(d =>
+            {
+                okEnabled = d.OkButton.Enabled;
+                Ui.Field<App.Drawing.ListingControl>(d, "splitList1").SelectedIndex = 0;
+                Answer<SplitTransactionForm>(line => shown = line.Amount);
+                Ui.Field<ToolStripMenuItem>(d, "mnu_Edit").PerformClick();
+            });
             Ui.Field<ToolStripMenuItem>(register, "menuItem4").PerformClick();
             Assert.True(okEnabled);
+            Assert.Equal(60m, shown);
+            Assert.Equal(60m, Assert.Single(row.GetTransSplitRows()).Amount);
         }
 
         [Fact]
