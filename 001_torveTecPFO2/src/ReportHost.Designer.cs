@@ -163,6 +163,9 @@ namespace torveTec.PFO2
         private void OnOpenAnotherClick(object sender, EventArgs e)
         {
             ReportPreviewForm preview = new ReportPreviewForm();
+            // Mono's preview leaves its print controller on the document, which would take the next
+            // preview's pages; Windows puts the document's own back.
+            this.CurrentReport.PrintDocument.PrintController = null;
             preview.Document = this.CurrentReport.PrintDocument;
             preview.ShowDialog();
         }

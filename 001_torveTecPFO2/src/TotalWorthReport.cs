@@ -143,7 +143,8 @@ namespace torveTec.PFO2
 				{
 					AccountNode node = new AccountNode(row.Id, row.Name);
 					node.Amount = row.Balance;
-					Measurement point = new Measurement(row.Name, (double)row.Balance);
+					// A slice is the size of the balance, overdrawn or not.
+					Measurement point = new Measurement(row.Name, Math.Abs((double)row.Balance));
 					this.chartPoints.Add(point);
 					this.totalWorth += row.Balance;
 					total += row.Balance;

@@ -408,6 +408,13 @@ namespace torveTec.PFO2
 			DrawTotals(graphics, bounds);
 		}
 
+		protected override int PrintDetailPage(System.Drawing.Printing.PrintPageEventArgs e) {
+			// Grouped, the report prints its chart 500 units high at the top margin, as the other
+			// grouped reports do.
+			Host.Progress.Chart.PrintChart(e, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, 500);
+			return 500;
+		}
+
 		protected override string GetReportTitle() {
 			string title = string.Format("Transaction List for {0}", selectedName);
 			// The title adds the date range on a second line unless the range is All.

@@ -123,6 +123,61 @@ namespace PFO2.Tests
             }
         }
 
+        /// <summary>File > Print Preview, drawn once shown: how many of its pixels are white (paper) and coloured (a chart).</summary>
+        static int[] Preview(ReportHost host)
+        {
+            int[] drawn = null;
+            Timer timer = new Timer { Interval = 20 };
+            timer.Tick += delegate
+            {
+                PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault(f => f.Visible);
+                if (preview == null) return;
+                timer.Dispose();
+                PrintPreviewControl pages = preview.PrintPreviewControl;
+                using (System.Drawing.Bitmap shown = new System.Drawing.Bitmap(pages.Width, pages.Height))
+                {
+                    pages.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, shown.Width, shown.Height));
+                    System.Drawing.Color[] pixels = Enumerable.Range(0, shown.Width * shown.Height).Select(i => shown.GetPixel(i % shown.Width, i / shown.Width)).ToArray();
+                    drawn = new[] { pixels.Count(c => c.GetBrightness() > 0.95f), pixels.Count(c => c.GetSaturation() > 0.4f) };
+                }
+                preview.Close();
+            };
+            timer.Start();
+            Ui.Field<ToolStripMenuItem>(host, "newWindowMenuItem").PerformClick();
+            return drawn;
+        }
+
+        [Fact]
+        public void EachPrintPreviewShowsTheReportsPagesAndAGroupedListPrintsItsChart()
+        {
+            // Under Mono a preview needs an installed printer: .ci/run sets up a PDF queue (README, Reports).
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                Run(host);
+                Assert.NotEqual(0, Preview(host)[0]);
+                host.Settings.GroupBy.GroupIndex = 1;
+                Run(host);
+                Assert.NotEqual(0, Preview(host)[1]); // the second preview shows a page, with the categories' pie
+            }
+        }
+
+        [Fact]
+        public void TheTotalWorthPieTakesTheSizeOfEachBalance()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                CategorySelection.TransactionRow card = form.Controller.Accounts.NewAccountsRow();
+                card.Name = "Card"; card.AccountType = 1; card.Flags = 0; card.Balance = -230;
+                form.Controller.Accounts.Rows.Add(card);
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.TotalWorth;
+                host.Settings.RunEnabled = true;
+                Run(host);
+                Assert.Equal(new[] { 50d, 230d }, host.Progress.Chart.Slices.Cast<PieSlice>().Select(slice => slice.Value).OrderBy(v => v));
+            }
+        }
+
         [Fact]
         public void AReportSavedOnAnAccountTheLedgerLacksWaitsForAnAccountBeforeItRuns()
         {
