@@ -1017,6 +1017,14 @@ namespace App.Drawing
     protected override void OnResize(EventArgs e)
     {
       base.OnResize (e);
+      // Mono sends no WM_SIZE (see WndProc): when the list grows past its last row, the rows come
+      // down so that the last one stays at the bottom.
+      int last = Math.Max(0, itemlist.Count - PageSize());
+      if (MonoScrollBars && offset > last)
+      {
+        offset = last;
+        SetScrollPosition(offset*itemHeightValue);
+      }
     }
     //-----------------------------------------------------------------------------------------
     #region EventHandling

@@ -127,6 +127,8 @@ namespace PFO2.Tests
                 Assert.Equal(30 - rows, grid.GetItemIndexAt(10, 1));
                 Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Down));
             }
+            grid.Height += 2 * grid.ListItemHeight; // taller, it shows two more of the last rows, none left blank
+            Assert.Equal(28 - rows, grid.GetItemIndexAt(10, 1));
 
             list.HorizontalScroll.Value = 30;
             Ui.Call(list, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbTrack, 30));
