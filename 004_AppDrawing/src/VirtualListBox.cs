@@ -343,11 +343,10 @@ namespace App.Drawing
           break;
           //--------------------
         case ScrollEventType.SmallIncrement:
-          // SmallIncrement shifts the pixel position without a clamp, but the row offset stops at
+          // SmallIncrement moves one row; the row offset, and the pixel position with it, stop at
           // the last full page.
           if (offset<itemlist.Count-PageSize())
               offset++;
-          // The position stops with the row offset, at the last full page.
           ovl = offset*itemHeightValue;
 
           // Scroll the list

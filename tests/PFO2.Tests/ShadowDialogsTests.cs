@@ -63,6 +63,10 @@ namespace PFO2.Tests
             foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
                 open.Dispose();
             Application.DoEvents();
+            // What the test dropped is finalized now, while nothing draws: libgdiplus frees a font on
+            // Mono's finalizer thread unsafely against one in use on this thread (a double free aborts).
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Exception[] seen = crashes.ToArray();
             crashes.Clear();
             if (seen.Length > 0)
