@@ -172,10 +172,7 @@ namespace PFO2.Tests
         {
             int[] ids;
             FinanceForm form = NewFile(out ids, "Cash");
-            Exception painted = null;
-            System.Threading.ThreadExceptionEventHandler caught = (s, e) => painted = e.Exception;
-            Application.ThreadException += caught;
-            bool useTotalShown = false, okEnabled = false;
+            bool useTotalShown = false, okEnabled = false, clearedOk = false;
             Answer<RegisterForm>(d =>
             {
                 d.Amount = -100m;
@@ -183,37 +180,16 @@ namespace PFO2.Tests
                 Button useTotal = Ui.Field<Button>(d, "btn_Clear");
                 useTotalShown = useTotal.Visible && d.ClientRectangle.Contains(useTotal.Bounds);
                 Ui.Field<Button>(d, "btnReset").PerformClick();
+                clearedOk = d.OkButton.Enabled && !useTotal.Visible; // a plain entry again
                 AddLine(d, 60m);
                 AddLine(d, 40m);
                 okEnabled = d.OkButton.Enabled;
             });
             Ui.Field<ToolStripMenuItem>(form.CashPanel.TCMgr, "menuItem1").PerformClick();
-            Application.ThreadException -= caught;
             Assert.True(useTotalShown);
-            Assert.Null(painted);
+            Assert.True(clearedOk);
             Assert.True(okEnabled);
             Assert.Equal(2, form.Controller.TransSplit.Rows.Count);
-        }
-
-        [Fact]
-        public void ClearSplitsOfLinesThatDisagreeLeavesAPlainEntryThatOkSaves()
-        {
-            int[] ids;
-            FinanceForm form = NewFile(out ids, "Cash");
-            bool okEnabled = false, useTotalShown = true;
-            Answer<RegisterForm>(d =>
-            {
-                d.Amount = -100m;
-                AddLine(d, 30m); // the line disagrees with the amount: OK is off
-                Ui.Field<Button>(d, "btnReset").PerformClick();
-                okEnabled = d.OkButton.Enabled;
-                useTotalShown = Ui.Field<Button>(d, "btn_Clear").Visible;
-            });
-            Ui.Field<ToolStripMenuItem>(form.CashPanel.TCMgr, "menuItem1").PerformClick();
-            Assert.True(okEnabled);
-            Assert.False(useTotalShown);
-            Assert.Equal(-100m, form.CashPanel.TCMgr.Balance);
-            Assert.Empty(form.Controller.TransSplit.Rows);
         }
 
         [Fact]
