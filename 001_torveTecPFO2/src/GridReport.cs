@@ -335,11 +335,6 @@ namespace torveTec.PFO2
 
             // Initialize header and footer info
             header = this.GetReportTitle();                  // Header
-            PageSettings q = this.PrintDocument.DefaultPageSettings;
-            // Footer strip sits just above the bottom margin, spans the printable width and is 20
-            // units tall; e.g. a 850 wide page with 100 margins gives a 650 wide strip whose top
-            // is 100 above the page bottom.
-            footerBounds = new RectangleF(q.Margins.Left, q.Bounds.Height - q.Margins.Bottom, q.Bounds.Width - q.Margins.Right - q.Margins.Left, 20);
         }
         /// <summary>
         /// Printing updates
@@ -348,6 +343,10 @@ namespace torveTec.PFO2
         /// <param name="e">Printing status of each page</param>
         private void PrintDocument_PrintPage(object mc, PrintPageEventArgs e)
         {
+            // Footer strip sits just below the rows' area (the margin bounds), spans its width and
+            // is 20 units tall; e.g. a 850 wide page with 100 margins gives a 650 wide strip whose
+            // top is 100 above the page bottom.
+            footerBounds = new RectangleF(e.MarginBounds.Left, e.MarginBounds.Bottom, e.MarginBounds.Width, 20);
             this.PrintPage(e);                      // Print page
         }
         /// <summary>
@@ -841,13 +840,13 @@ namespace torveTec.PFO2
         /// </returns>
         protected virtual int PrintHeader(Graphics dc)
         {
-            PageSettings ps = this.PrintDocument.DefaultPageSettings;
+            Rectangle margins = this.PrintDocument.MarginBounds;
             // Report title
             SizeF textSize = dc.MeasureString(header, this.Host.Font);
             textSize.Height += (float)40;          // Extra space
 
             // Text bounding for header
-            RectangleF area = new RectangleF(ps.Margins.Left, ps.Margins.Top - textSize.Height, ps.Bounds.Width - ps.Margins.Right - ps.Margins.Left, textSize.Height);
+            RectangleF area = new RectangleF(margins.Left, margins.Top - textSize.Height, margins.Width, textSize.Height);
             this.CellFormat.Alignment = StringAlignment.Center;      // Center-align
             dc.DrawString(header, this.Host.Font, this.TextBrush, area, this.CellFormat);
             // Returning 0 leaves the rows starting at the margin top, because the title was drawn

@@ -84,7 +84,7 @@ namespace torveTec.PFO2
             this.topPanel.Height = 200;
             this.upperBar.Dock = DockStyle.Top;
             this.upperBar.HeaderHeight = 22;
-            this.upperBar.Height = 22;
+            this.upperBar.Height = 32; // the header is drawn TopMargin (10) below the top
             this.upperBar.ShowDropButton = false;
             this.upperBar.Title = "Income and Expenditure";
             this.pieChart.Dock = DockStyle.Fill;
@@ -94,7 +94,7 @@ namespace torveTec.PFO2
             this.bottomPanel.Dock = DockStyle.Fill;
             this.lowerBar.Dock = DockStyle.Top;
             this.lowerBar.HeaderHeight = 22;
-            this.lowerBar.Height = 22;
+            this.lowerBar.Height = 32; // the header is drawn TopMargin (10) below the top
             this.lowerBar.ShowDropButton = false;
             this.lowerBar.Title = "Categories";
             this.accountTree.Dock = DockStyle.Fill;

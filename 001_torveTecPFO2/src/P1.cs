@@ -207,7 +207,12 @@ namespace torveTec.PFO2
         }
         private void btn_Clear_Click(object sender, System.EventArgs e)
         {
-            this.Splits.Clear();
+            // A saved line is marked cleared, so saving deletes it as the Cleared item does.
+            for (int i = this.Splits.Count - 1; i >= 0; i--)
+                if (((Split)this.Splits[i]).LineId == -1)
+                    this.Splits.RemoveAt(i);
+                else
+                    ((Split)this.Splits[i]).Cleared = true;
             SelectSplit(-1);
             CheckNew();
         }

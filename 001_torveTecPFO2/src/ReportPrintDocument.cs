@@ -26,13 +26,22 @@ namespace torveTec.PFO2
         }
 
         /// <summary>
+        /// Area inside the margins of the page being printed, which the rows fill
+        /// </summary>
+        internal Rectangle MarginBounds { get; private set; }
+
+        protected override void OnPrintPage(PrintPageEventArgs e)
+        {
+            this.MarginBounds = e.MarginBounds;
+            base.OnPrintPage(e);
+        }
+
+        /// <summary>
         /// Pages needed for the report's rows, with one and a half lines kept for the column headers on each page
         /// </summary>
         internal int TotalPages()
         {
-            PageSettings page = this.DefaultPageSettings;
-            int height = page.Bounds.Height - page.Margins.Top - page.Margins.Bottom;
-            int linesPerPage = Math.Max(1, (height - (int)(this.PrintHeight * 1.5)) / this.PrintHeight);
+            int linesPerPage = Math.Max(1, (this.MarginBounds.Height - (int)(this.PrintHeight * 1.5)) / this.PrintHeight);
             int rows = this.report.ReportList.Items.Count;
             return Math.Max(1, (rows + linesPerPage - 1) / linesPerPage);
         }

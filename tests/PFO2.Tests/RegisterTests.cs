@@ -165,6 +165,21 @@ namespace PFO2.Tests
             Answer<RegisterForm>(d => okEnabled = d.OkButton.Enabled);
             Ui.Field<ToolStripMenuItem>(register, "menuItem4").PerformClick();
             Assert.True(okEnabled);
+
+            // Clear Splits on the saved entry deletes its lines, so the Cash Flow Summary runs.
+            Answer<RegisterForm>(d => Ui.Field<Button>(d, "btnReset").PerformClick());
+            Ui.Field<ToolStripMenuItem>(register, "menuItem4").PerformClick();
+            Assert.Empty(row.GetTransSplitRows());
+            Assert.True(row.IsCategoryNull());
+            using (ReportHost host = new ReportHost(form.Controller, form))
+            {
+                host.Show();
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.IESummary;
+                host.Settings.Accounts.AccountId = ids[0];
+                host.Settings.RunEnabled = true;
+                Ui.Field<Button>(host.Settings, "btnRun").PerformClick();
+                Assert.NotEmpty(host.ReportList.Items);
+            }
         }
 
         [Fact]

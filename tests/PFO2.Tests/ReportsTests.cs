@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -159,6 +161,42 @@ namespace PFO2.Tests
                 host.Settings.GroupBy.GroupIndex = 1;
                 Run(host);
                 Assert.NotEqual(0, Preview(host)[1]); // the second preview shows a page, with the categories' pie
+            }
+        }
+
+        [Fact]
+        public void APrintedPageCountsItsPagesAsItPrintsAndHasItsFooterBelowItsRows()
+        {
+            using (FinanceForm form = Ledger())
+            using (ReportHost host = TransactionList(form))
+            {
+                for (int i = 0; i < 40; i++) // 43 rows: one page of 46 lines
+                {
+                    CategorySelection.SummaryRow row = form.Controller.Trans.NewTransRow();
+                    row.AccountId = 7; row.TrDate = Month; row.Description = "R" + i; row.Amount = -1;
+                    form.Controller.Trans.Rows.Add(row);
+                }
+                Run(host);
+                GridReport report = Ui.Field<GridReport>(host, "currentReport");
+                PreviewPrintController pages = new PreviewPrintController();
+                report.PrintDocument.PrintController = pages;
+                report.PrintDocument.Print();
+                PreviewPageInfo page = Assert.Single(pages.GetPreviewPageInfo());
+                Assert.Equal(1, report.PrintDocument.TotalPages());
+
+                // Between the footer's date and page number its strip holds no ink: no row prints there.
+                RectangleF footer = Ui.Field<RectangleF>(report, "footerBounds");
+                using (Bitmap paper = new Bitmap(page.PhysicalSize.Width, page.PhysicalSize.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(paper))
+                    {
+                        g.Clear(Color.White);
+                        g.DrawImage(page.Image, 0, 0, paper.Width, paper.Height);
+                    }
+                    for (int y = (int)footer.Top; y < footer.Bottom; y++)
+                        for (int x = (int)footer.Left + 150; x < footer.Right - 50; x++)
+                            Assert.True(paper.GetPixel(x, y).GetBrightness() > 0.5f, "ink at " + x + "," + y);
+                }
             }
         }
 
