@@ -611,12 +611,13 @@ namespace TabControls
 		{
 			base.OnClick(e);
 			// Mono gives the front page the clicks on the headers of the pages behind it (see OnPaint):
-			// the page whose header lies under the pointer is selected.
-			Point point = PointToClient(MousePosition);
+			// the page shown where the click was, outside this page's Region, is selected.
+			Point point = ((MouseEventArgs)e).Location;
 			TabItem clicked = this;
-			foreach (TabItem page in ((TabHost)Parent).TabPages)
+			for (int i = Parent.Controls.Count - 1; i > 0; i--)
 			{
-				if (page.rect_Tab.Contains(point) && !rect_Tab.Contains(point))
+				TabItem page = (TabItem)Parent.Controls[i];
+				if (page.Region.IsVisible(point) && !Region.IsVisible(point))
 					clicked = page;
 			}
 			((TabHost)Parent).SelectTabItem(clicked);

@@ -512,7 +512,9 @@ namespace PFO2.Tests
             int[] ids;
             FinanceForm form = NewFile(out ids, "Cash");
             Enter(form.CashPanel.TCMgr, "Rent", -30m);
-            Ui.Call(Ui.Field<Control>(form.CashPanel, "analysisTab"), "OnClick", EventArgs.Empty);
+            Control analysis = Ui.Field<Control>(form.CashPanel, "analysisTab");
+            Rectangle header = Ui.Field<Rectangle>(analysis, "rect_Tab");
+            Ui.Call(analysis, "OnClick", new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, 5, 0));
             BarCharts.BarItem month = (BarCharts.BarItem)Ui.Field<System.Collections.ArrayList>(form.CashPanel, "chartItems")[11];
             Assert.Equal(30d, month.Value2);
         }

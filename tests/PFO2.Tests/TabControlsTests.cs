@@ -12,7 +12,7 @@ namespace PFO2.Tests
         [Fact]
         public void TabHostSelectsTheClickedTabAndArrowsWrap()
         {
-            TabHost host = new TabHost { Size = new System.Drawing.Size(300, 200) };
+            TabHost host = new TabHost { Size = new System.Drawing.Size(300, 200), SlopeStyle = TabSlopeStyle.SlopeRight };
             TabItem first = new TabItem { Name = "first", Caption = "Accounts" }, second = new TabItem { Name = "second", Caption = "Reports" };
             Label body = new Label();
             first.Controls.Add(body);
@@ -30,8 +30,11 @@ namespace PFO2.Tests
                     first.DrawToBitmap(front, new Rectangle(Point.Empty, front.Size));
                     Assert.Contains(Enumerable.Range(header.Left, header.Width), x => front.GetPixel(x, header.Height / 2).GetBrightness() < 0.3f);
                 }
-                Cursor.Position = second.PointToScreen(new Point(header.X + 5, 5));
-                Ui.Call(host.GetChildAtPoint(host.PointToClient(Cursor.Position)), "OnClick", EventArgs.Empty);
+                // The click lands just right of the front tab's slope, where the header behind shows, and the
+                // pointer has moved on before the click is handled.
+                Point click = new Point(Ui.Field<Rectangle>(first, "rect_Tab").Right - 2, 2);
+                Cursor.Position = first.PointToScreen(new Point(5, 100));
+                Ui.Call(host.GetChildAtPoint(host.PointToClient(second.PointToScreen(click))), "OnClick", new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0));
                 Assert.Equal(1, host.SelectedIndex);
                 Assert.Equal(0, host.Controls.GetChildIndex(second));
                 Assert.False(body.Visible);
