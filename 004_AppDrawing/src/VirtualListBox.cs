@@ -321,7 +321,7 @@ namespace App.Drawing
             Invalidate(GetItemBounds(itemfrom));
             offset = Math.Max(0,offset-this.PageSize()+1);
             itemfrom = offset;
-            ovl = Math.Max(0,ovl-PageHeight());
+            ovl = offset*itemHeightValue;
             SetScrollPosition(ovl);	
           }
           // Skip rows are stepped over, moving forward at the list start because nothing lies
@@ -371,7 +371,7 @@ namespace App.Drawing
             // 10, the offset is at most 40.
             offset = Math.Min(itemfrom,itemlist.Count-PageSize());
             itemfrom = Math.Min(itemfrom+PageSize()-1, Items().Count-1);
-            ovl = Math.Min(ovl+PageHeight() - ItemHeight(), AutoScrollMinSize.Height);
+            ovl = offset*itemHeightValue;
             SetScrollPosition(ovl);	
           }
           if ( (Manager().Items[itemfrom].Kind & 
@@ -493,14 +493,27 @@ namespace App.Drawing
 
     /// <summary>
     /// Mono's vertical bar, once it stands elsewhere than the rows (a thumb drag, a click on its
-    /// track or arrows), takes the rows there. On Windows the bar always stands where the rows are.
+    /// track), takes the rows there. Its arrows step it by its own small change, and its events say
+    /// no orientation: once the vertical bar has so moved, the list takes its own one-row step that
+    /// way, and the bar stands where the rows are. On Windows the bar always stands where the rows are.
     /// </summary>
     protected override void OnScroll(ScrollEventArgs se)
     {
       base.OnScroll(se);
-      if (VerticalScroll.Visible && VerticalScroll.Value != BarValue(ScrollPosition()))
+      if (se.Type == ScrollEventType.SmallIncrement || se.Type == ScrollEventType.SmallDecrement)
+        stepFrom = VerticalScroll.Value;
+      else if (stepFrom >= 0 && VerticalScroll.Value != stepFrom)
+      {
+        OffsetSelectedItem(VerticalScroll.Value > stepFrom ? ScrollEventType.SmallIncrement : ScrollEventType.SmallDecrement, 0);
+        se.NewValue = VerticalScroll.Value;
+      }
+      else if (VerticalScroll.Visible && VerticalScroll.Value != BarValue(ScrollPosition()))
         OffsetSelectedItem(ScrollEventType.ThumbTrack, VerticalScroll.Value);
+      if (se.Type == ScrollEventType.EndScroll)
+        stepFrom = -1;
     }
+    // Where the vertical bar stood when an arrow was clicked, until the bar's step ends; -1 otherwise.
+    int stepFrom = -1;
     #region Scroll Stuff
 
     // Set offset so that the item is visible

@@ -141,6 +141,49 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void PagesAndArrowClicksKeepTheBarWithTheRows()
+        {
+            ListingControl grid = Show(new ListingControl(), 40);
+            VirtualListBox list = grid.List;
+            int height = grid.ListItemHeight;
+            list.Refresh(); // painted, the list gives the bar its range
+            // As Mono's bar takes an arrow click: it raises Scroll, stands at the value the handler leaves, ends.
+            Action<ScrollEventType, int> bar = (type, value) =>
+            {
+                ScrollEventArgs e = new ScrollEventArgs(type, value);
+                Ui.Call(list, "OnScroll", e);
+                list.VerticalScroll.Value = e.NewValue;
+            };
+            Action<int> arrow = step =>
+            {
+                bar(step > 0 ? ScrollEventType.SmallIncrement : ScrollEventType.SmallDecrement, list.VerticalScroll.Value + 5 * step);
+                bar(ScrollEventType.EndScroll, list.VerticalScroll.Value);
+            };
+            grid.SelectedIndex = 0;
+            arrow(1);
+            Assert.Equal(1, grid.GetItemIndexAt(10, 1));
+            Assert.Equal(height, list.VerticalScroll.Value);
+
+            // Page Down to the end, then Up past the top row: the bar moves with the rows.
+            for (int i = 0; i < 10; i++)
+                Raise(list, "OnKeyDown", new KeyEventArgs(Keys.PageDown));
+            int top = grid.GetItemIndexAt(10, 1);
+            while (grid.GetItemIndexAt(10, 1) == top)
+                Raise(list, "OnKeyDown", new KeyEventArgs(Keys.Up));
+            Assert.Equal((top - 1) * height, list.ScrollPosition());
+            arrow(-1);
+            Assert.Equal(top - 2, grid.GetItemIndexAt(10, 1));
+
+            // Page Up moves the bar as far as the rows, so the next arrow click steps one row from there.
+            Raise(list, "OnKeyDown", new KeyEventArgs(Keys.PageUp));
+            Raise(list, "OnKeyDown", new KeyEventArgs(Keys.PageUp));
+            top = grid.GetItemIndexAt(10, 1);
+            Assert.Equal(top * height, list.ScrollPosition());
+            arrow(1);
+            Assert.Equal(top + 1, grid.GetItemIndexAt(10, 1));
+        }
+
+        [Fact]
         public void ShiftEndSelectsEachRowOnceAndAClickBelowTheRowsFocusesNone()
         {
             ListingControl grid = Show(new ListingControl(), 5);
