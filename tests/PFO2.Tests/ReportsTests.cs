@@ -164,8 +164,16 @@ namespace PFO2.Tests
             }
         }
 
+        static PreviewPageInfo[] Print(GridReport report)
+        {
+            PreviewPrintController pages = new PreviewPrintController();
+            report.PrintDocument.PrintController = pages;
+            report.PrintDocument.Print();
+            return pages.GetPreviewPageInfo();
+        }
+
         [Fact]
-        public void APrintedPageCountsItsPagesAsItPrintsAndHasItsFooterBelowItsRows()
+        public void APrintedReportCountsThePagesItPrintsAndHasItsFooterBelowItsRows()
         {
             using (FinanceForm form = Ledger())
             using (ReportHost host = TransactionList(form))
@@ -178,10 +186,7 @@ namespace PFO2.Tests
                 }
                 Run(host);
                 GridReport report = Ui.Field<GridReport>(host, "currentReport");
-                PreviewPrintController pages = new PreviewPrintController();
-                report.PrintDocument.PrintController = pages;
-                report.PrintDocument.Print();
-                PreviewPageInfo page = Assert.Single(pages.GetPreviewPageInfo());
+                PreviewPageInfo page = Assert.Single(Print(report));
                 Assert.Equal(1, report.PrintDocument.TotalPages());
 
                 // Between the footer's date and page number its strip holds no ink: no row prints there.
@@ -197,6 +202,34 @@ namespace PFO2.Tests
                         for (int x = (int)footer.Left + 150; x < footer.Right - 50; x++)
                             Assert.True(paper.GetPixel(x, y).GetBrightness() > 0.5f, "ink at " + x + "," + y);
                 }
+
+                // Grouped, its 47 list rows print as one chart page; the Monthly Cash Flow with expenditure on a
+                // new page prints two landscape pages.
+                host.Settings.GroupBy.GroupIndex = 1;
+                Run(host);
+                Assert.Single(Print(report));
+                Assert.Equal(1, report.PrintDocument.TotalPages());
+                host.Settings.ReportList.SelectedIndex = (int)ReportType.MonthlyIE;
+                host.Settings.Accounts.AccountId = 7;
+                Timer timer = new Timer { Interval = 20 };
+                timer.Tick += delegate
+                {
+                    foreach (ReportOptionsPanel dialog in Application.OpenForms.OfType<ReportOptionsPanel>().Where(d => d.Visible).ToArray())
+                    {
+                        dialog.ShowTotals = true;
+                        dialog.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                Ui.Call(host.Settings.Options, "OnPickClicked");
+                timer.Dispose();
+                host.Settings.RunEnabled = true;
+                Run(host);
+                report = Ui.Field<GridReport>(host, "currentReport");
+                PreviewPageInfo[] landscape = Print(report);
+                Assert.Equal(2, landscape.Length);
+                Assert.Equal(2, report.PrintDocument.TotalPages());
+                Assert.True(landscape[1].Image.Width > landscape[1].Image.Height);
             }
         }
 
