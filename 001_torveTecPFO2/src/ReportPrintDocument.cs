@@ -10,13 +10,11 @@ namespace torveTec.PFO2
     /// </summary>
     public class ReportPrintDocument : PrintDocument
     {
-        private GridReport report;
         private int pageCount;
         private static readonly bool Mono = Type.GetType("Mono.Runtime") != null;
 
         public ReportPrintDocument(GridReport report)
         {
-            this.report = report;
             this.DocumentName = "Report";
         }
 
