@@ -506,8 +506,8 @@ namespace torveTec.PFO2
 			((System.Windows.Forms.Control)this.groupPeriod).SuspendLayout();
 			((System.Windows.Forms.Control)this.groupDates).SuspendLayout();
 			base.SuspendLayout();
-			this.OkButton.Location = new System.Drawing.Point(14, 110);
-			this.CancelButton.Location = new System.Drawing.Point(95, 110);
+			this.OkButton.Location = new System.Drawing.Point(14, 133);
+			this.CancelButton.Location = new System.Drawing.Point(95, 133);
 			((System.Windows.Forms.Control)this.groupPeriod).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this.groupPeriod.SetImageAlignment(System.Drawing.ContentAlignment.MiddleCenter);
 			this.groupPeriod.SetBorderColor(System.Drawing.SystemColors.ActiveBorder);
@@ -580,7 +580,7 @@ namespace torveTec.PFO2
 			this.startPicker.Size = new System.Drawing.Size(85, 21);
 			this.startPicker.TabIndex = 3;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-			base.ClientSize = new System.Drawing.Size(182, 138);
+			base.ClientSize = new System.Drawing.Size(182, 161);
 			this.ControlBox = false;
 			base.Controls.Add(this.groupDates);
 			base.Controls.Add(this.groupPeriod);

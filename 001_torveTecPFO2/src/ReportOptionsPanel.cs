@@ -41,13 +41,13 @@ namespace torveTec.PFO2
             startPicker.CustomFormat = "MMM yyyy";
             Controls.Add(startPicker);
             y += 32;
-            ClientSize = new Size(210, y + 32);
-            OkButton.Location = new Point(40, y);
-            CancelButton.Location = new Point(121, y);
             ControlBox = false;
             FormBorderStyle = FormBorderStyle.FixedSingle;
             StartPosition = FormStartPosition.Manual;
             Text = "Report Options";
+            ClientSize = new Size(210, y + 32);
+            OkButton.Location = new Point(40, y);
+            CancelButton.Location = new Point(121, y);
         }
 
         private void AddCheck(CheckBox box, string text, ref int y)

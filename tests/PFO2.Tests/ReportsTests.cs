@@ -47,6 +47,13 @@ namespace PFO2.Tests
             return host;
         }
 
+        /// <summary>Whether a dialog's button lies inside its client area with no other control over its middle.</summary>
+        static bool ShowsWhole(Form dialog, Button button)
+        {
+            return dialog.ClientRectangle.Contains(button.Bounds)
+                && dialog.GetChildAtPoint(new Point(button.Left + button.Width / 2, button.Top + button.Height / 2)) == button;
+        }
+
         static void Run(ReportHost host)
         {
             Ui.Field<Button>(host.Settings, "btnRun").PerformClick();
@@ -293,9 +300,29 @@ namespace PFO2.Tests
                 }
                 host.Settings.ReportList.SelectedIndex = (int)ReportType.IESummary;
                 host.Settings.Accounts.AccountId = 7;
-                host.Settings.Period.Period = PeriodPreset.CurrentMonth;
-                host.Settings.Period.StartDate = Month;
-                host.Settings.Period.EndDate = Month.AddMonths(1).AddDays(-1);
+                // The period is picked in its popup, whose OK and Cancel show whole: OK keeps this month, Cancel keeps
+                // it against last month.
+                bool buttonsShow = true;
+                foreach (PeriodPreset preset in new[] { PeriodPreset.Custom, PeriodPreset.LastMonth })
+                {
+                    Timer timer = new Timer { Interval = 20 };
+                    timer.Tick += delegate
+                    {
+                        foreach (ReportPeriodPopup popup in Application.OpenForms.OfType<ReportPeriodPopup>().Where(d => d.Visible).ToArray())
+                        {
+                            buttonsShow &= ShowsWhole(popup, popup.OkButton) && ShowsWhole(popup, popup.CancelButton);
+                            popup.SelectedPeriod = preset;
+                            popup.StartDate = Month;
+                            popup.EndDate = Month.AddMonths(1).AddDays(-1);
+                            (preset == PeriodPreset.Custom ? popup.OkButton : popup.CancelButton).PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    Ui.Call(host.Settings.Period, "OnPickClicked");
+                    timer.Dispose();
+                }
+                Assert.True(buttonsShow);
+                Assert.Equal(PeriodPreset.Custom, host.Settings.Period.Period);
                 host.Settings.Categories.Categories.Add(5);
                 host.Settings.RunEnabled = true;
                 Run(host);
@@ -331,13 +358,14 @@ namespace PFO2.Tests
             {
                 host.Settings.ReportList.SelectedIndex = (int)ReportType.InvPerformance;
                 host.Settings.ReportList.SelectedIndex = (int)ReportType.MonthlyIE;
-                bool performanceOptions = false;
+                bool performanceOptions = false, buttonsShow = true;
                 Timer timer = new Timer { Interval = 20 };
                 timer.Tick += delegate
                 {
                     foreach (OptionsFormBase dialog in Application.OpenForms.OfType<OptionsFormBase>().Where(d => d.Visible).ToArray())
                     {
                         performanceOptions |= dialog is PerformanceOptionsForm;
+                        buttonsShow &= ShowsWhole(dialog, dialog.OkButton) && ShowsWhole(dialog, dialog.CancelButton);
                         dialog.DialogResult = DialogResult.Cancel;
                     }
                 };
@@ -345,6 +373,7 @@ namespace PFO2.Tests
                 Ui.Call(host.Settings.Options, "OnPickClicked");
                 timer.Dispose();
                 Assert.False(performanceOptions);
+                Assert.True(buttonsShow);
 
                 // The summary's totals are drawn in the grid's footer after the run.
                 host.Settings.ReportList.SelectedIndex = (int)ReportType.IESummary;
