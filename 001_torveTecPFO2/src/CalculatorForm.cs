@@ -192,7 +192,8 @@ namespace torveTec.PFO2 {
             // The first operator after Clear or "=" only stores the left operand and the operator.
             // Later ones apply the pending operator first, e.g. 12 + 3 * shows 15 with * pending.
             if ( m_toggleCommand ) {
-                m_num1 = m_num2;
+                // A display still showing the formatted result stands for the unrounded m_result.
+                m_num1 = m_tbDisplay.Text == string.Format( "{0:N}", m_result ) ? m_result : m_num2;
                 m_buttonCalculate.Enabled = true;
 
                 m_toggleCommand = false;
