@@ -107,10 +107,10 @@ namespace torveTec.PFO2
 	    	}
 	    }
 	    private void OnIndentRequested(object sender, EventArgs e) {
-	    	this.Tree.Indent();
+	    	OnMakeSubClick(sender, e);
 	    }
 	    private void OnOutdentRequested(object sender, EventArgs e) {
-	    	this.Tree.Outdent();
+	    	OnPromoteClick(sender, e);
 	    }
 	    #endregion	    
 	    #region Methods
