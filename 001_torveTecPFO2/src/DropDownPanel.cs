@@ -497,8 +497,10 @@ public partial class DropDownPanel : Panel {
         /// is shrunk, or the later expand would restore only the header height.
         /// </summary>
         public void CollapseImmediately() {
+            if (expanded) {
+                expandedHeight = Height;
+            }
             expanded = false;
-            expandedHeight = Height;
             Height = topMargin + headerHeight;
             ChildrenVisible = false;
         }
