@@ -544,7 +544,7 @@ namespace torveTec.PFO2
             // number actually used, e.g. "abc" becomes "0".
             double.TryParse(ctl.Text, NumberStyles.Float, null, out value);
             ctl.Text = string.Format("{0:G}", value);
-            return string.Format("{0} {1} {2}", field, op, value);
+            return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", field, op, value);
         }
 
         internal void SaveAs(string fileName)
