@@ -90,7 +90,7 @@ namespace torveTec.PFO2
             // A count beyond the list, or -1 parsed from a saved value, must still be a valid
             // SelectedIndex or the setter throws.
             int.TryParse(index, out count);     // Zero when the text is not a number
-            this.GroupIndex = count;
+            this.GroupIndex = Math.Min(count, this.cbGroup.Items.Count - 1);
         }
 
         /// <summary>
