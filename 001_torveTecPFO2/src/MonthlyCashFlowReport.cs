@@ -510,7 +510,8 @@ namespace torveTec.PFO2
                 int mon;
                 // An unreadable month count leaves the current value in place.
                 if (int.TryParse(sg[5], out mon)) monthCount = mon;
-                DateTime.TryParse(sg[6], out startMonth);
+                DateTime start;
+                if (DateTime.TryParse(sg[6], out start)) startMonth = start;
                 includeSplits = sg[7].StartsWith("T");
             }
         }
