@@ -269,9 +269,9 @@ namespace torveTec.PFO2 {
             else catFilter = string.Format("CAT = {0}", catID);
 
             // calcaulate dataview filter to used
-            string df = String.Format("AC_ID = {0} AND (TRDATE >= #{1}# AND TRDATE < #{2}#) AND {3} AND AMOUNT {4} 0",
+            string df = String.Format("AC_ID = {0} AND (TRDATE >= #{1}# AND TRDATE < #{2}#) AND {3} AND AMOUNT {4} 0 {5}",
                 AccountFilterID, MonthStart.Date.ToString(memberformatter), MonthEnd.Date.ToString(memberformatter),
-                catFilter, (ShowPartBalance) ? ">" : "<"
+                catFilter, (ShowPartBalance) ? ">" : "<", m_owner.CashPanel.FilterKey
                 );
 
             // build Dataview signifying transaction level
