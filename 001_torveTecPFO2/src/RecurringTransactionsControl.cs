@@ -474,7 +474,7 @@ namespace torveTec.PFO2
             if (frm.ShowDialog() == DialogResult.OK) 
             {
                 CategorySelection.RecurRow row = mvTransactions.Recur.NewRecurRow();
-                AssignValues(nAcounts, row, frm);
+                AssignValues(nAcounts == -1 ? frm.SelectedAccountId : nAcounts, row, frm);
                 // The row must be added before its Id is read below, so each copied split is
                 // linked to the new recurring item through RecurId.
                 mvTransactions.Recur.Rows.Add(row);
