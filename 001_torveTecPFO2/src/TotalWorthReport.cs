@@ -239,11 +239,10 @@ namespace torveTec.PFO2
 		private void DrawTotal(Graphics graphics, Rectangle bounds)
 		{
 			base.CellFormat.Alignment = StringAlignment.Far;
-			base.TextBrush.Color = base.ReportList.ForeColor;
 			Rectangle layoutRectangle = base.ReportList.CalculateColumnRect(base.ReportList.Columns.FindIndexByText("Balance"), bounds);
-			// The total is printed as an absolute value, so a negative total worth has no sign and
-			// is not red.
-			decimal value = Math.Abs(this.totalWorth);
+			// The total is printed with its sign, and a negative total worth is red.
+			decimal value = this.totalWorth;
+			base.TextBrush.Color = ((value < new decimal(0)) ? Color.Red : base.ReportList.ForeColor);
 			string s = (value != new decimal(0)) ? value.ToString("N") : "";
 			graphics.DrawString(s, base.ReportList.Font, base.TextBrush, layoutRectangle, base.CellFormat);
 		}
