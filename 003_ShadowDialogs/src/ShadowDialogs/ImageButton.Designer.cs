@@ -23,6 +23,8 @@ namespace ShadowDialogs
         private System.Drawing.SolidBrush fillBrush;
         private System.Drawing.StringFormat textFormat;
         private System.Drawing.Image currentImage;
+        private ImageList cachedImageList;
+        private int cachedImageIndex = -1;
         private Rectangle imageBounds;
         private Rectangle textBounds;
         private bool useGrayscale;
@@ -227,15 +229,37 @@ namespace ShadowDialogs
             {
                 if (this.Image != null)
                 {
+                    ReleaseCachedListImage();
                     currentImage = this.Image;
                 }
                 else if (this.ImageList != null && this.ImageIndex != -1)
                 {
-                    currentImage = this.ImageList.Images[this.ImageIndex];
+                    if (cachedImageList != this.ImageList || cachedImageIndex != this.ImageIndex)
+                    {
+                        ReleaseCachedListImage();
+                        currentImage = this.ImageList.Images[this.ImageIndex];
+                        cachedImageList = this.ImageList;
+                        cachedImageIndex = this.ImageIndex;
+                    }
+                }
+                else
+                {
+                    ReleaseCachedListImage();
                 }
 
                 return currentImage;
             }
+        }
+
+        private void ReleaseCachedListImage()
+        {
+            if (cachedImageList != null && currentImage != null)
+            {
+                currentImage.Dispose();
+            }
+            currentImage = null;
+            cachedImageList = null;
+            cachedImageIndex = -1;
         }
 
         protected override void OnMouseEnter(EventArgs e)
@@ -475,6 +499,10 @@ namespace ShadowDialogs
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ReleaseCachedListImage();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
