@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace ShadowDialogs
@@ -58,7 +59,7 @@ namespace ShadowDialogs
             {
                 decimal v;
                 // Unparsable or empty text yields zero because TryParse leaves v at its default.
-                decimal.TryParse(this.Text, out v);
+                decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out v);
                 return v;
             }
 
@@ -66,7 +67,7 @@ namespace ShadowDialogs
             {
                 // Always shows at least two decimals and at most six, so 5 becomes "5.00" and
                 // 1.2345678 becomes "1.234568".
-                this.Text = string.Format("{0:0.00####}", value);
+                this.Text = string.Format(CultureInfo.InvariantCulture, "{0:0.00####}", value);
             }
         }
 
@@ -129,7 +130,7 @@ namespace ShadowDialogs
             }
             else
             {
-                decimal.TryParse(this.Text, out value);
+                decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out value);
             }
 
             // A non-zero entry resets the paired box to zero, so only one of the pair holds an
@@ -144,7 +145,7 @@ namespace ShadowDialogs
 
             // Rewrites the text in the same format as the Value setter, turning an empty box into
             // "0.00".
-            this.Text = string.Format("{0:0.00####}", value);
+            this.Text = string.Format(CultureInfo.InvariantCulture, "{0:0.00####}", value);
             base.OnValidated(e);
         }
 
