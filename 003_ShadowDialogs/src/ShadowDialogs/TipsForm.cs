@@ -73,7 +73,8 @@ namespace ShadowDialogs
         private void btnPrev_Click(object sender, EventArgs e)
         {
             // Moves back one tip and wraps from the first tip to the last. When the list is empty,
-            // the index becomes -1 and ShowTip fails.
+            // nothing happens.
+            if (_colTips.Count == 0) return;
             _tipIndex = (_tipIndex == 0) ? _colTips.Count - 1 : _tipIndex - 1;
             ShowTip(false);
         }
@@ -81,6 +82,7 @@ namespace ShadowDialogs
         private void btnNext_Click(object sender, EventArgs e)
         {
             // Moves forward one tip and wraps from the last tip to the first.
+            if (_colTips.Count == 0) return;
             _tipIndex = (_tipIndex < _colTips.Count - 1) ? _tipIndex + 1 : 0;
             ShowTip(false);
         }
