@@ -509,9 +509,7 @@ namespace ShadowDialogs
 			switch(ImageAlignment())
 			{
 				case ContentAlignment.BottomCenter:
-					// Centring uses Area.Width only, leaving out Area.Left, so the image shifts
-					// left by the display rectangle's left offset.
-					imageArea.X = ((Area.Width - BackgroundImage.Width) / 2);
+					imageArea.X = Area.Left + ((Area.Width - BackgroundImage.Width) / 2);
 					imageArea.Y = Area.Bottom - BackgroundImage.Height;
 					break;
 				case ContentAlignment.BottomLeft:
@@ -523,19 +521,19 @@ namespace ShadowDialogs
 					imageArea.Y = Area.Bottom - BackgroundImage.Height;
 					break;
 				case ContentAlignment.MiddleCenter:
-					imageArea.X = ((Area.Width - BackgroundImage.Width) / 2);
-					imageArea.Y = ((Area.Height - BackgroundImage.Height) / 2);
+					imageArea.X = Area.Left + ((Area.Width - BackgroundImage.Width) / 2);
+					imageArea.Y = Area.Top + ((Area.Height - BackgroundImage.Height) / 2);
 					break;
 				case ContentAlignment.MiddleLeft:
 					imageArea.X = Area.Left;
-					imageArea.Y = ((Area.Height - BackgroundImage.Height) / 2);
+					imageArea.Y = Area.Top + ((Area.Height - BackgroundImage.Height) / 2);
 					break;
 				case ContentAlignment.MiddleRight:
 					imageArea.X = Area.Right - BackgroundImage.Width;
-					imageArea.Y = ((Area.Height - BackgroundImage.Height) / 2);
+					imageArea.Y = Area.Top + ((Area.Height - BackgroundImage.Height) / 2);
 					break;
 				case ContentAlignment.TopCenter:
-					imageArea.X = ((Area.Width - BackgroundImage.Width) / 2);
+					imageArea.X = Area.Left + ((Area.Width - BackgroundImage.Width) / 2);
 					imageArea.Y = Area.Top;
 					break;
 				case ContentAlignment.TopLeft:
