@@ -1333,6 +1333,7 @@ namespace App.Drawing
 			// width.
 			this.ctrlList.ResetSelection ();
 			RemoveAllControls ();	// Remove any added controls from the list.
+			this.Items.Clear();	// Erase all list items
 			this.Columns.Clear();	// Erase all headers columns
 			this.ctrlHeader.Refresh();// Refresh to update the redraw
 			PackHeaderControls ();	// Resize the control.		
