@@ -9,7 +9,7 @@ enum { SIF_RANGE = 1, SIF_PAGE = 2, SIF_POS = 4, SIF_DISABLENOSCROLL = 8, SIF_TR
 
 #define SLOTS 1024
 static struct { void *hwnd; int bar; int used; int ranged; SCROLLINFO info; } bars[SLOTS];
-static struct { void *hwnd; int index; int used; int64_t value; } longs[SLOTS];
+static struct { void *hwnd; int index; int used; int32_t value; } longs[SLOTS];
 
 static int bar_slot(void *hwnd, int bar, int create)
 {
@@ -60,7 +60,7 @@ int GetScrollInfo(void *hwnd, int bar, SCROLLINFO *out)
     return 1;
 }
 
-static int64_t *long_of(void *hwnd, int index)
+static int32_t *long_of(void *hwnd, int index)
 {
     int i, free_slot = -1;
     for (i = 0; i < SLOTS; i++) {
@@ -73,16 +73,16 @@ static int64_t *long_of(void *hwnd, int index)
     return &longs[free_slot].value;
 }
 
-int64_t GetWindowLong(void *hwnd, int index) { return *long_of(hwnd, index); }
-int64_t GetWindowLongW(void *hwnd, int index) { return GetWindowLong(hwnd, index); }
+int32_t GetWindowLong(void *hwnd, int index) { return *long_of(hwnd, index); }
+int32_t GetWindowLongW(void *hwnd, int index) { return GetWindowLong(hwnd, index); }
 
-int64_t SetWindowLong(void *hwnd, int index, int64_t value)
+int32_t SetWindowLong(void *hwnd, int index, int32_t value)
 {
-    int64_t *slot = long_of(hwnd, index), old = *slot;
+    int32_t *slot = long_of(hwnd, index), old = *slot;
     *slot = value;
     return old;
 }
-int64_t SetWindowLongW(void *hwnd, int index, int64_t value) { return SetWindowLong(hwnd, index, value); }
+int32_t SetWindowLongW(void *hwnd, int index, int32_t value) { return SetWindowLong(hwnd, index, value); }
 
 /* No screen to read from: a device context is a token that names its window. */
 void *GetDC(void *hwnd) { return hwnd ? hwnd : (void *)(uintptr_t)1; }

@@ -73,10 +73,18 @@ namespace App.Drawing
 		public static extern int BitBlt(IntPtr hdcDest, int nXDest, int nYDest,
 			int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
 
-		[DllImport("User32.dll",CharSet=CharSet.Auto)]
-		public static extern long GetWindowLong(IntPtr hWnd,int nIndex);
-		[DllImport("User32.dll",CharSet=CharSet.Auto)]
-		public static extern long SetWindowLong(IntPtr hWnd,int nIndex,long dwNewLong);
+		[DllImport("User32.dll",CharSet=CharSet.Auto,EntryPoint="GetWindowLong")]
+		private static extern int GetWindowLong32(IntPtr hWnd,int nIndex);
+		[DllImport("User32.dll",CharSet=CharSet.Auto,EntryPoint="SetWindowLong")]
+		private static extern int SetWindowLong32(IntPtr hWnd,int nIndex,int dwNewLong);
+		public static long GetWindowLong(IntPtr hWnd,int nIndex)
+		{
+			return GetWindowLong32(hWnd,nIndex);
+		}
+		public static long SetWindowLong(IntPtr hWnd,int nIndex,long dwNewLong)
+		{
+			return SetWindowLong32(hWnd,nIndex,unchecked((int)dwNewLong));
+		}
 
 		/// <summary>
 		/// Layout of the Win32 RECT, which holds edges rather than a width and height.
