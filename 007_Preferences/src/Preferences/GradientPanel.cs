@@ -379,9 +379,9 @@ namespace Preferences
                 int tag = (int)c.Tag;
                 if (tag == -1)
                 {//this get the parent;
-                    tag = (int)c.Parent.Tag;
+                    tag = c.Parent.Tag != null ? (int)c.Parent.Tag : -1;
                 }
-                if (tag < this.HelpTexts.Count)
+                if (tag >= 0 && tag < this.HelpTexts.Count)
                 {
                     txt = HelpTexts[tag] as string;
                 }
