@@ -110,8 +110,8 @@ namespace Interop
             IntPtr pMessage = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(System.Runtime.InteropServices.Marshal.SizeOf(message));
             System.Runtime.InteropServices.Marshal.StructureToPtr(message, pMessage, false);
 
-            // Stays 0 if the call throws, for example when mapi32.dll cannot be loaded, because
-            // the exception is discarded.
+            // If the call throws, for example when mapi32.dll cannot be loaded, the exception's
+            // failure code is returned instead.
             int Err = 0;
             try
             {
@@ -120,7 +120,7 @@ namespace Interop
                 // needed (1).
                 Err = MAPISendMail(IntPtr.Zero, IntPtr.Zero, pMessage, 8 | 1, 0);
             }
-            catch { }
+            catch (Exception ex) { Err = System.Runtime.InteropServices.Marshal.GetHRForException(ex); }
             // Freed only after the call returns, because MAPISendMail reads all three blocks
             // during the call.
             System.Runtime.InteropServices.Marshal.FreeCoTaskMem(pFile);
