@@ -101,9 +101,10 @@ namespace MapiMail
                 // session handle asks for a new session.
                 iReturnCode = MAPISendMail(IntPtr.Zero, IntPtr.Zero, lpMsg, MapiLogonUi | MapiDialog, 0);
             }
-            catch
+            catch (Exception ex)
             {
                 //just in case user has no default mail client setup
+                iReturnCode = Marshal.GetHRForException(ex);
             }
 
             // The three blocks are freed only after the call returns. StructureToPtr also
@@ -114,7 +115,7 @@ namespace MapiMail
             Marshal.FreeCoTaskMem(lpMsg);
 
             // When the call throws, for example when no mail client is registered, the method
-            // returns 0, the value it started with.
+            // returns the exception's failure code.
             return iReturnCode;
         }
         #endregion
