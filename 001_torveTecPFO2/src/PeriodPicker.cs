@@ -144,9 +144,10 @@ namespace torveTec.PFO2
 				{
 					this.period = (PeriodPreset)num;
 				}
-				// A date that fails to parse leaves the field at DateTime.MinValue.
-				DateTime.TryParse(array[1], out this.startDate);
-				DateTime.TryParse(array[2], out this.endDate);
+				// A date that fails to parse leaves the current date in place.
+				DateTime date;
+				if (DateTime.TryParse(array[1], out date)) this.startDate = date;
+				if (DateTime.TryParse(array[2], out date)) this.endDate = date;
 				this.UpdateDisplayText();
 			}
 		}
