@@ -308,6 +308,10 @@ namespace PFO2.Tests
                 Ui.Field<Button>(calculator, key).PerformClick();
             Assert.True(Ui.Field<SmallInputControl>(amount, "inputBox").ValidateInput());
             Assert.Equal(2500m, amount.Value);
+            // A shown result goes on into the next sum unrounded: 1 / 3 = then * 3 = gives 1.
+            foreach (string key in new[] { "m_buttonClear", "m_button1", "m_buttonDivide", "m_button3", "m_buttonCalculate", "m_buttonMultiply", "m_button3", "m_buttonCalculate", "m_buttonLet" })
+                Ui.Field<Button>(calculator, key).PerformClick();
+            Assert.Equal(1m, amount.Value);
         }
 
         [Fact]

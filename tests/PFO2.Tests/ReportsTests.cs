@@ -253,6 +253,13 @@ namespace PFO2.Tests
                 host.Settings.RunEnabled = true;
                 Run(host);
                 Assert.Equal(new[] { 50d, 230d }, host.Progress.Chart.Slices.Cast<PieSlice>().Select(slice => slice.Value).OrderBy(v => v));
+                // The total worth of -180 is drawn red, as a negative balance is.
+                using (Bitmap footer = new Bitmap(host.ReportList.Width, 40))
+                using (Graphics g = Graphics.FromImage(footer))
+                {
+                    Ui.Call(Ui.Field<GridReport>(host, "currentReport"), "PrintFooterNote", g, new Rectangle(0, 0, footer.Width, footer.Height));
+                    Assert.Contains(Enumerable.Range(0, footer.Width * footer.Height).Select(i => footer.GetPixel(i % footer.Width, i / footer.Width)), c => c.A > 0 && c.R > 128 && c.G < 64 && c.B < 64);
+                }
             }
         }
 
@@ -421,6 +428,13 @@ namespace PFO2.Tests
                 PieSlice slice = (PieSlice)Assert.Single(chart.Slices);
                 Assert.Equal("Food", slice.Label);
                 Assert.Equal(50, slice.Value);
+
+                // Under the register's filter, the category's total and its transactions agree.
+                form.CashPanel.FilterKey = "AND DESCRIPTION = 'T1'";
+                pie.LoadData(ref db, 7, form, Month, false);
+                Assert.Equal(30, ((PieSlice)Assert.Single(chart.Slices)).Value);
+                Ui.Call(pie, "DrillDownData", 5);
+                Assert.Equal(30, ((PieSlice)Assert.Single(chart.Slices)).Value);
             }
         }
     }

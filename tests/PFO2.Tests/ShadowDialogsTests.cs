@@ -133,6 +133,19 @@ namespace PFO2.Tests
             Assert.Equal("12.50", debit.Text);
             Assert.Equal(12.5m, debit.Value);
             Assert.Equal("0.00", credit.Text);
+
+            // The box takes a point as its decimal separator under a comma culture too.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                debit.Text = "1.5";
+                Ui.Call(debit, "OnValidated", EventArgs.Empty);
+                Assert.Equal("1.50", debit.Text);
+                Assert.Equal(1.5m, debit.Value);
+                Assert.True(debit.ValidateInput());
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         [Fact]
