@@ -117,16 +117,16 @@ namespace torveTec.PFO2
 		public BankGroupControl()
 		{
 			InitializeComponent();
-			accountBar.Expanded += new EventHandler(this.AccountBar_wdXPInline1Event);
-			accountBar.Collapsed += new EventHandler(this.AccountBar_wdXPInline3Event);
+			accountBar.Expanded += new EventHandler(this.AccountBar_Expanded);
+			accountBar.Collapsed += new EventHandler(this.AccountBar_Collapsed);
 		}
 
-		private void AccountBar_wdXPInline3Event(object sender, EventArgs e)
+		private void AccountBar_Collapsed(object sender, EventArgs e)
 		{
 			this.LayoutChildren();
 		}
 
-		private void AccountBar_wdXPInline1Event(object sender, EventArgs e)
+		private void AccountBar_Expanded(object sender, EventArgs e)
 		{
 			this.LayoutChildren();
 		}
