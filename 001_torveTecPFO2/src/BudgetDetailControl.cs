@@ -379,11 +379,11 @@ namespace torveTec.PFO2
 				// boxes keep their previous state.
 				if (accountRow.AccountType == 2)
 				{
-					int num = accountRow.Flags;
+					int flags = accountRow.Flags;
 					// Bit 1 marks exclusion from totals and bit 2 exclusion from reports; the two
 					// click handlers set or clear the same bits.
-					this.ckReports.Checked = ((num & 2) == 2);
-					this.ckTotals.Checked = ((num & 1) == 1);
+					this.ckReports.Checked = ((flags & 2) == 2);
+					this.ckTotals.Checked = ((flags & 1) == 1);
 				}
 			}
 		}
@@ -391,34 +391,34 @@ namespace torveTec.PFO2
 		private void ckTotals_Click(object sender, EventArgs e)
 		{
 			CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
-			int num = accountRow.Flags;
+			int flags = accountRow.Flags;
 			if (this.ckTotals.Checked)
 			{
-				num |= 1;
+				flags |= 1;
 			}
 			else
 			{
 				// -2 is every bit except bit 1, so only the totals flag is cleared; -3 does the
 				// same for the reports bit.
-				num &= -2;
+				flags &= -2;
 			}
-			accountRow.Flags = num;
+			accountRow.Flags = flags;
 			((FinanceForm)base.TopLevelControl).SchedulePanel.Refresh();
 		}
 
 		private void ckReports_Click(object sender, EventArgs e)
 		{
 			CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
-			int num = accountRow.Flags;
+			int flags = accountRow.Flags;
 			if (this.ckReports.Checked)
 			{
-				num |= 2;
+				flags |= 2;
 			}
 			else
 			{
-				num &= -3;
+				flags &= -3;
 			}
-			accountRow.Flags = num;
+			accountRow.Flags = flags;
 		}
 
 		protected override bool ProcessDialogKey(Keys keyData)
@@ -715,7 +715,7 @@ namespace torveTec.PFO2
 		protected override void PrintPage(PrintPageEventArgs e)
 		{
 			this.AllowSort = true;
-			float num = 0f;
+			float bodyTop = 0f;
 			this.pageNumber++;
 			if (this.printBoth)
 			{
@@ -748,48 +748,48 @@ namespace torveTec.PFO2
 					this.HeaderHeight = this.PrintDetailPage(e);
 					// Shifts the rows down by the detail height plus one row height so they start
 					// below the detail.
-					num = this.HeaderHeight + (float)this.ReportList.ListItemHeight;
+					bodyTop = this.HeaderHeight + (float)this.ReportList.ListItemHeight;
 					if (!this.printBoth)
 					{
 						return;
 					}
 				}
 			}
-			int num2 = 30;
+			int columnGap = 30;
 			// Splits the printable width into equal columns with a 30-unit gap between neighbours,
 			// e.g. width 650 with 3 columns gives (650 - 60) / 3 = 196 per column; integer
 			// division drops the remainder.
-			float width = (float)(((e.MarginBounds.Width - num2 * (this.columns - 1)) / this.columns));
-			float num3 = (float)e.MarginBounds.Top + num;
-			int num4 = e.MarginBounds.Left;
-			int num5 = 0;
+			float width = (float)(((e.MarginBounds.Width - columnGap * (this.columns - 1)) / this.columns));
+			float y = (float)e.MarginBounds.Top + bodyTop;
+			int x = e.MarginBounds.Left;
+			int printedOnPage = 0;
 			this.PrintHeader(e.Graphics);
-			RectangleF layoutRectangle = new RectangleF((float)num4, num3, (float)e.MarginBounds.Width, (float)this.ReportList.ListItemHeight);
+			RectangleF layoutRectangle = new RectangleF((float)x, y, (float)e.MarginBounds.Width, (float)this.ReportList.ListItemHeight);
 			layoutRectangle.Width = width;
 			// Rows that fit in one column below the header offset; columns times this is the page
 			// capacity. A column count above the usable width, or a row height larger than the
 			// page, makes these values zero or negative and nothing prints.
-			int num6 = (int)((float)(e.MarginBounds.Height - num) / (float)this.ReportList.ListItemHeight);
-			int num7 = num6 * this.columns;
-			while (num5 < num7 && this.printedRowCount < this.ReportList.Items.Count)
+			int rowsPerColumn = (int)((float)(e.MarginBounds.Height - bodyTop) / (float)this.ReportList.ListItemHeight);
+			int rowsPerPage = rowsPerColumn * this.columns;
+			while (printedOnPage < rowsPerPage && this.printedRowCount < this.ReportList.Items.Count)
 			{
 				// Each time a column fills, move right by one column plus the gap and restart at
 				// the top of the body.
-				if (num5 % num6 == 0 && num5 > 0)
+				if (printedOnPage % rowsPerColumn == 0 && printedOnPage > 0)
 				{
-					num4 += (int)(width + (float)num2);
-					num3 = (float)e.MarginBounds.Top + num;
+					x += (int)(width + (float)columnGap);
+					y = (float)e.MarginBounds.Top + bodyTop;
 				}
-				layoutRectangle.X = (float)num4;
-				layoutRectangle.Y = num3;
+				layoutRectangle.X = (float)x;
+				layoutRectangle.Y = y;
 				AmountCategory item = this.ReportList.Items[this.printedRowCount] as AmountCategory;
 				CategorySelection.TransactionRecord row = this.Grid.Iprices.FindById(item.Id);
 				this.CellFormat.Alignment = StringAlignment.Near;
 				e.Graphics.DrawString(row.TrDate.ToShortDateString(), this.ReportList.Font, this.TextBrush, layoutRectangle, this.CellFormat);
 				this.CellFormat.Alignment = StringAlignment.Far;
 				e.Graphics.DrawString(row.Price.ToString("#,0.00####"), this.ReportList.Font, this.TextBrush, layoutRectangle, this.CellFormat);
-				num3 += (float)this.ReportList.ListItemHeight;
-				num5++;
+				y += (float)this.ReportList.ListItemHeight;
+				printedOnPage++;
 				this.printedRowCount++;
 			}
 			this.PrintPageFooter(e.Graphics);
