@@ -108,8 +108,7 @@ namespace torveTec.PFO2
 					str = string.Format("CAT = {0} AND {1}", c.Order, base.Criteria);
 				}
 				base.View.RowFilter = str;
-				decimal num = 0M;
-				earned = spent = num;
+				earned = spent = 0M;
 				this.SumSplits(c.Order, out splitSpent, out splitEarned);
 				// A category gets a line when it has matching transactions or split amounts. One
 				// whose transactions sum to zero still appears.
@@ -128,8 +127,8 @@ namespace torveTec.PFO2
 					if (c.Order != -1)
 					{
 						this.Host.Progress.AdvanceProgress(c.Order);
-						string str2 = (c.Order == -2) ? Localizer.UncategorisedLabel : ((c.Order == -1) ? Localizer.SplitLabel : c.Text);
-						AmountCategory b = new AmountCategory(-2, str2, spent, earned);
+						string label = (c.Order == -2) ? Localizer.UncategorisedLabel : ((c.Order == -1) ? Localizer.SplitLabel : c.Text);
+						AmountCategory b = new AmountCategory(-2, label, spent, earned);
 						this.ReportList.Items.Add(b);
 					}
 				}
@@ -167,26 +166,26 @@ namespace torveTec.PFO2
 
 		private void SumViewRows(out decimal spent, out decimal earned)
 		{
-			decimal num = 0M;
-			decimal num2 = 0M;
+			decimal spentSum = 0M;
+			decimal earnedSum = 0M;
 			foreach (DataRowView view in base.View)
 			{
 				CategorySelection.SummaryRow row = (CategorySelection.SummaryRow) view.Row;
 				if (row.Amount > 0M)
 				{
 					this.totalIncome += row.Amount;
-					num2 += row.Amount;
+					earnedSum += row.Amount;
 				}
 				else
 				{
 					// Non-positive amounts count as expenditure in absolute form, so -25.50 adds
 					// 25.50. Zero amounts land here but add nothing.
 					this.totalExpenditure += Math.Abs(row.Amount);
-					num += Math.Abs(row.Amount);
+					spentSum += Math.Abs(row.Amount);
 				}
 			}
-			spent = num;
-			earned = num2;
+			spent = spentSum;
+			earned = earnedSum;
 		}
 
 		protected override void SaveToFile(string path)
@@ -238,13 +237,13 @@ namespace torveTec.PFO2
 			e.Graphics.DrawString(item.Text.ToUpper(), this.Host.Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
 			base.CellFormat.Alignment = StringAlignment.Far;
 			empty = this.ReportList.CalculateColumnRect(this.ReportList.Columns.FindIndexByText("Expenditure"), e.Bounds);
-			decimal num = ((CategoryBase)item).Amount;
+			decimal amount = ((CategoryBase)item).Amount;
 			// Zero amounts are drawn as an empty cell rather than 0.00.
-			string s = string.Format("{0}", (num != 0M) ? num.ToString("F") : "");
+			string s = string.Format("{0}", (amount != 0M) ? amount.ToString("F") : "");
 			e.Graphics.DrawString(s, this.Host.Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
 			empty = this.ReportList.CalculateColumnRect(this.ReportList.Columns.FindIndexByText("Income"), e.Bounds);
-			num = item.Amount;
-			s = string.Format("{0}", (num != 0M) ? num.ToString("F") : "");
+			amount = item.Amount;
+			s = string.Format("{0}", (amount != 0M) ? amount.ToString("F") : "");
 			e.Graphics.DrawString(s, this.Host.Font, base.TextBrush, (RectangleF) empty, base.CellFormat);
 		}
 
