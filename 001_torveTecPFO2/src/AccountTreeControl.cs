@@ -281,7 +281,7 @@ using torveTec;
             {
                 // Types 0 and 10 are groups and carry no balance of their own; accounts with OPEN
                 // bit 1 set are left out.
-                if (acRow.AccountType != 0 && acRow.AccountType != 10 && (acRow.Flags & 1) != 1) m_netWorth += acRow.Balance;
+                if (acRow.AccountType != (int)AccountKind.CashFlowGroup && acRow.AccountType != (int)AccountKind.InvestmentGroup && (acRow.Flags & 1) != 1) m_netWorth += acRow.Balance;
             }
         }
 

@@ -151,7 +151,7 @@ namespace torveTec.PFO2
 				return;
 
 			// Only rows with AccountType 0 reload the view, and only when the control is enabled.
-			if (e.Row.AccountType != 0)
+			if (e.Row.AccountType != (int)AccountKind.CashFlowGroup)
 				return;
 
 			if (e.Action == DataRowAction.Add || e.Action == DataRowAction.Delete)

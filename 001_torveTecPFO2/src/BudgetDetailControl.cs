@@ -375,9 +375,9 @@ namespace torveTec.PFO2
 			if (this.accountsManager != null && this.accountsManager.Position != -1)
 			{
 				CategorySelection.TransactionRow accountRow = ((DataRowView)this.accountsManager.Current).Row as CategorySelection.TransactionRow;
-				// Only accounts of kind 2 update the exclusion checkboxes; for other accounts the
+				// Only budget accounts update the exclusion checkboxes; for other accounts the
 				// boxes keep their previous state.
-				if (accountRow.AccountType == 2)
+				if (accountRow.AccountType == (int)AccountKind.Budget)
 				{
 					int flags = accountRow.Flags;
 					// Bit 1 marks exclusion from totals and bit 2 exclusion from reports; the two

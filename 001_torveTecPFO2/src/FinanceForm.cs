@@ -614,7 +614,7 @@ namespace torveTec.PFO2
 				item.Bank = aRow["BANK"].ToString();
 				item.Description = aRow["DESCRIPTION"].ToString();
 				item.Web = aRow["WEB"].ToString();
-				item.AccountType = 1;
+				item.AccountType = (int)AccountKind.CashFlowAccount;
 
 				// A null date in the old file becomes today for the last transaction and is
 				// cleared for the last reconciliation.
@@ -824,7 +824,7 @@ namespace torveTec.PFO2
 				item.Description = aRow["DESCRIPTION"].ToString();
 				item.Bank = aRow["FIN_INST"].ToString();
 				item.Web = aRow["WEB"].ToString();
-				item.AccountType = 11;
+				item.AccountType = (int)AccountKind.Investment;
 
 				if (aRow["LAST_TRANS"].GetType() != System.Type.GetType("System.DBNull"))
 					item.LastTrans = (DateTime)aRow["LAST_TRANS"];

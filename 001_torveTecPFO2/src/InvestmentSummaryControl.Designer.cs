@@ -177,7 +177,7 @@ namespace torveTec.PFO2
                 CategorySelection.TransactionRow row = rowView.Row as CategorySelection.TransactionRow;
                 Charts.Measurement slice;
                 decimal value;
-                if (row.AccountType == 10)
+                if (row.AccountType == (int)AccountKind.InvestmentGroup)
                 {
                     value = (this.TopLevelControl as FinanceForm).SchedulePanel.ComputeBalance(row.Id, true);
                     slice = new Charts.Measurement(row.Name, (double)value);

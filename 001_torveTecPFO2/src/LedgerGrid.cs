@@ -620,7 +620,7 @@ namespace torveTec.PFO2
             CategorySelection.TransactionRow ac = budgetdb.Accounts.FindById(Id);
             // Income and expense accounts do not keep a stored balance here; their parent node is
             // updated instead and the method returns early.
-            if (ac.AccountType == 1)
+            if (ac.AccountType == (int)AccountKind.CashFlowAccount)
 			{
 				((FinanceForm)TopLevelControl).CashPanel.TCMgr.UpdateBalance(Id);
 				return;

@@ -160,7 +160,7 @@ namespace torveTec.PFO2
 				e.Graphics.DrawString(account.Name, this.Font, this.TextBrush, nameBounds, this.TextFormat);
 				// Accounts of type 10 are drawn with aggregated folder totals instead of
 				// per-holding figures.
-				if (account.AccountType == 10)
+				if (account.AccountType == (int)AccountKind.InvestmentGroup)
 				{
 					this.DrawFolderTotals(e.Graphics, account.Id, column, e.Bounds);
 					return;

@@ -92,7 +92,7 @@ namespace torveTec.PFO2
 			{
 				this.SelectedAccountName = initialRow.Name;
 				// Accounts of type 2 take no category, so the picker is disabled for them.
-				catPickerCtrl1.Enabled = (initialRow.AccountType != 2);
+				catPickerCtrl1.Enabled = (initialRow.AccountType != (int)AccountKind.Budget);
 			}
 
 			// Populate General Combos

@@ -224,7 +224,7 @@ namespace torveTec.PFO2 {
 			CategorySelection.TransactionRow account = ledger.Accounts.FindById(id);
 
 			// Accounts of type 2 are recounted by the main form, not from the transaction rows.
-			if (account.AccountType == 2) {
+			if (account.AccountType == (int)AccountKind.Budget) {
 				((FinanceForm)TopLevelControl).BudgetPanel.SelectRow(id);
 				return;
 			}

@@ -139,7 +139,7 @@ namespace torveTec.PFO2
 			foreach (DataRowView dataRowView in base.View)
 			{
 				CategorySelection.TransactionRow row = dataRowView.Row as CategorySelection.TransactionRow;
-				if ((row.Flags & 2) != 2 && row.AccountType != 0 && row.AccountType != 10)
+				if ((row.Flags & 2) != 2 && row.AccountType != (int)AccountKind.CashFlowGroup && row.AccountType != (int)AccountKind.InvestmentGroup)
 				{
 					AccountNode node = new AccountNode(row.Id, row.Name);
 					node.Amount = row.Balance;
