@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
-using ZipWriter = ICSharpCode.SharpZipLib.Zip.ZipOutputStream;
-using ZipEntry = ICSharpCode.SharpZipLib.Zip.ZipEntry;
-using ConfigArchive = ICSharpCode.SharpZipLib.Zip.ZipFile;
-using IZipFinishable = ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace torveTec.PFO2
 {
@@ -25,7 +22,7 @@ namespace torveTec.PFO2
 		internal FinanceForm Host {
 			get { return this.host; }
 		}
-		private ConfigArchive Archive {
+		private ZipFile Archive {
 			get { return this.archive; }
 			set { this.archive = value; }
 		}
@@ -72,24 +69,24 @@ namespace torveTec.PFO2
 		}
 		
 		#region Methods
-		private void WriteEntry (ZipWriter zip, StreamWriter writer, string entryName, string content) {
+		private void WriteEntry (ZipOutputStream zip, StreamWriter writer, string entryName, string content) {
 			ZipEntry entry = new ZipEntry (entryName);
 			zip.PutNextEntry (entry);
 			writer.Write (content);
 			writer.Flush();		
 		}	
-		private void WritePasswordEntry (ZipWriter zip, StreamWriter writer) {
+		private void WritePasswordEntry (ZipOutputStream zip, StreamWriter writer) {
 			string hash = (IsModified ? HashPassword (Password) : this.PasswordHash);
 			this.WriteEntry (zip, writer, this.PasswordEntryName, hash);
 		}
-		private void WriteDateEntry (ZipWriter zip, StreamWriter writer) {
+		private void WriteDateEntry (ZipOutputStream zip, StreamWriter writer) {
 			this.WriteEntry (zip, writer, this.DateEntryName, this.FileDate.ToString ("s"));
 		}
 
 		internal void SaveDataFile(CategorySelection dt, string fileName, string entryName, string content) {
 			string path = System.IO.Path.Combine(host.Config.PfoFolder, fileName);
 			path = System.IO.Path.ChangeExtension (path, ".pfo");			
-			ZipWriter zip = new ZipWriter (System.IO.File.Create (path));
+			ZipOutputStream zip = new ZipOutputStream (System.IO.File.Create (path));
 			zip.SetLevel (9);
 			ZipEntry dataEntry = new ZipEntry (this.GetDataEntryName());
 			zip.PutNextEntry (dataEntry);			
@@ -97,7 +94,7 @@ namespace torveTec.PFO2
 			StreamWriter writer = new StreamWriter (zip);
 			this.WritePasswordEntry (zip, writer);
 			this.WriteEntry (zip, writer, entryName, content);
-			((IZipFinishable)zip).Finish();
+			zip.Finish();
 			zip.Close();
 		}
 		
@@ -121,9 +118,9 @@ namespace torveTec.PFO2
 		/// Opens the data file and checks the password stored there
 		/// </summary>
 		internal bool LoadDataFile(string fileName) {
-			ConfigArchive file;
+			ZipFile file;
 			try {
-				file = new ConfigArchive (System.IO.File.Open (fileName, System.IO.FileMode.Open));
+				file = new ZipFile (System.IO.File.Open (fileName, System.IO.FileMode.Open));
 			}
 			catch (Exception ex) {
 				string message = string.Format ("{0}", ex.Message);
