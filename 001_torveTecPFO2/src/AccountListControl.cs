@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Collections;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using AccountBar = BarCharts.LineChart;
 using Ledger = torveTec.PFO2.CategorySelection;
 
 namespace torveTec.PFO2
@@ -38,7 +37,7 @@ namespace torveTec.PFO2
 		private App.Drawing.ColumnHeaderButton wdColumnDef1;
 		private App.Drawing.ColumnHeaderButton wdColumnDef4;
 		private App.Drawing.ColumnHeaderButton wdColumnDef5;
-		private AccountBar wdBarControl1;
+		private BarCharts.LineChart wdBarControl1;
 		private StringFormat instringFormat = null;
 		private SolidBrush textBrush = null;
 		private SolidBrush backBrush = null;

@@ -1,12 +1,11 @@
 using System.Windows.Forms;
-using BaseForm = Charts.Measurement;
 
 namespace torveTec.PFO2
 {
 	/// <summary>
 	/// Holds one int, which starts at 0 until it is set.
 	/// </summary>
-	internal class IntegerSetting : BaseForm
+	internal class IntegerSetting : Charts.Measurement
 	{
 		private int storedValue;
 

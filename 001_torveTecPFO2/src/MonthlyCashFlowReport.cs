@@ -11,7 +11,6 @@ using App.Controls;
 using System.Globalization;
 using System.Collections;
 using CategoryGroup = torveTec.PFO2.SortItem;
-using J = torveTec.PFO2.DetailedRecord;
 using Ledger = torveTec.PFO2.CategorySelection;
 using System.Security;
 using System.ComponentModel;
@@ -168,7 +167,7 @@ namespace torveTec.PFO2
         private void AddDivider()
         {
             //Add divider
-            J r = new J(-1, "");
+            DetailedRecord r = new DetailedRecord(-1, "");
             r.Kind = RowFlags.Total;
             ReportList.Items.Add(r);
         }
@@ -198,12 +197,12 @@ namespace torveTec.PFO2
                                     ((includeIncome && includeExpenses) ? 2 : 1) *
                                         monthCount;
 
-            J r;
+            DetailedRecord r;
             //Generate the income report
             if (includeIncome)
             {
                 //Add Header
-                r = new J(-1, "Income");
+                r = new DetailedRecord(-1, "Income");
                 r.Kind = RowFlags.Total | RowFlags.Title;
                 ReportList.Items.Add(r);
                 AddDivider();
@@ -225,13 +224,13 @@ namespace torveTec.PFO2
                 if (includeIncome)
                 {
                     //Add spacer
-                    r = new J(-1, "");
+                    r = new DetailedRecord(-1, "");
                     r.Kind = RowFlags.Total | RowFlags.PageBreak;
                     ReportList.Items.Add(r);
                 }
 
                 //Add Header
-                r = new J(-1, "Expenditure");
+                r = new DetailedRecord(-1, "Expenditure");
                 r.Kind = RowFlags.Total | RowFlags.Title;
                 ReportList.Items.Add(r);
                 AddDivider();
@@ -351,7 +350,7 @@ namespace torveTec.PFO2
                 //Add row
                 if (!hideEmptyRows || catTotal != new decimal(0))
                 {
-                    J o = new J(b.Order, header, true);
+                    DetailedRecord o = new DetailedRecord(b.Order, header, true);
                     o.Amount = catTotal;
                     o.Items = cats;
                     ReportList.Items.Add(o);
@@ -409,7 +408,7 @@ namespace torveTec.PFO2
             //Sum the rows in the range
             for (int i = start; i < ReportList.Items.Count; i++)
             {
-                J r = ReportList.Items[i] as J;
+                DetailedRecord r = ReportList.Items[i] as DetailedRecord;
                 if (r.Items == null)
                     continue;
 
@@ -429,7 +428,7 @@ namespace torveTec.PFO2
             AddDivider();
 
             //Add the totals row
-            J total = new J(-1, "Total");
+            DetailedRecord total = new DetailedRecord(-1, "Total");
             total.Kind = RowFlags.Total;
             total.Amount = gTotal;
             total.Items = cats;
@@ -534,7 +533,7 @@ namespace torveTec.PFO2
                 e.Graphics.FillRectangle(Brushes.White, e.Bounds);
             }
 
-            J row = ReportList.Items[e.Index] as J;
+            DetailedRecord row = ReportList.Items[e.Index] as DetailedRecord;
 
             // When printing with totals shown, reaching a spacer row throws, which ends the draw.
             if (IsPrinting && showTotals && ((int)row.Kind & (int)RowFlags.PageBreak) ==

@@ -11,7 +11,6 @@ using App.Drawing;
 using Ledger = torveTec.PFO2.CategorySelection;
 using AmountBox = ShadowDialogs.NumericTextBox;
 using ColumnDefinition = App.Drawing.ColumnHeaderButton;
-using AccountBar = App.Drawing.ListingControl;
 using EntryDialog = torveTec.PFO2.SplitTransactionForm;
 using EntryKind = torveTec.PFO2.FlowKind;
 using CheckItemEventArgs = App.Drawing.PositionEventArgs;
@@ -49,7 +48,7 @@ namespace torveTec.PFO2
         private ToolStripMenuItem mnu_Add;
         private ToolStripMenuItem mnu_Edit;
         private ToolStripMenuItem mnu_CTog;
-        private AccountBar splitList1;
+        private ListingControl splitList1;
         private ComboBox cbo_Type;
         private Label label9;
         private Button btn_Clear;
