@@ -5,7 +5,6 @@ using Support;
 using Borders;
 using IGridRow = App.Drawing.ItemBase;
 using AmountBox = ShadowDialogs.NumericTextBox;
-using AccountTree = Preferences.GradientPanel;
 using GroupPanel = ShadowDialogs.TitledGroupBox;
 namespace torveTec.PFO2
 {
@@ -193,7 +192,7 @@ namespace torveTec.PFO2
 			}
 		}
 	}
-	public partial class StartupPreferencesPage : AccountTree
+	public partial class StartupPreferencesPage : Preferences.GradientPanel
 	{
 		protected override void Dispose(bool disposing)
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Borders;
-using AccountTree = Preferences.GradientPanel;
 using GroupPanel = ShadowDialogs.TitledGroupBox;
 
 namespace torveTec.PFO2
@@ -10,7 +9,7 @@ namespace torveTec.PFO2
     /// Three folder rows are built the same way: a read-only box that the user changes only through
     /// the "..." button and its folder browser.
     /// </summary>
-    public class PrefsFoldersPage : AccountTree
+    public class PrefsFoldersPage : Preferences.GradientPanel
     {
         #region Fields (10)
 

@@ -16,7 +16,6 @@ using EntryKind = torveTec.PFO2.FlowKind;
 using CheckItemEventArgs = App.Drawing.PositionEventArgs;
 using ActivationEventArgs = App.Drawing.IndexEventArgs;
 using GridEventArgs = App.Drawing.TargetMouseEventArgs;
-using AccountTree = App.Drawing.TreeListView;
 using TreeItem = App.Drawing.TreeNode;
 
 namespace torveTec.PFO2
@@ -661,7 +660,7 @@ namespace torveTec.PFO2
 
 
 		#region [ Vars, Props ]
-		internal  AccountTree arListBox
+		internal  TreeListView arListBox
 		{
 			get{ return listBox1;}
 		}
