@@ -1338,7 +1338,8 @@ namespace App.Drawing
             // Remove from collection
             SetSelectedIndex(i, false);
           }
-          else
+          // A click below the last row (-1) toggles no row.
+          else if (item != -1)
             AddToSelection(item,false);
           Manager().OnSelectionChanged();
           return;

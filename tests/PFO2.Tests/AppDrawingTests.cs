@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using App.Drawing;
 using Xunit;
@@ -183,6 +184,25 @@ namespace PFO2.Tests
             Assert.Equal(top + 1, grid.GetItemIndexAt(10, 1));
         }
 
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, IntPtr delay);
+
+        /// <summary>Presses or releases Ctrl on the display, with the pointer over the list, as the user's keyboard does.</summary>
+        static void HoldCtrl(ListingControl grid, bool press)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            Point over = grid.List.PointToScreen(new Point(10, 5));
+            XTestFakeMotionEvent(display, -1, over.X, over.Y, IntPtr.Zero);
+            XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)0xffe3), press, IntPtr.Zero);
+            XCloseDisplay(display);
+            for (var wait = System.Diagnostics.Stopwatch.StartNew(); ((Control.ModifierKeys & Keys.Control) != 0) != press && wait.ElapsedMilliseconds < 10000; )
+                Application.DoEvents();
+            Assert.Equal(press, (Control.ModifierKeys & Keys.Control) != 0);
+        }
+
         [Fact]
         public void ShiftEndSelectsEachRowOnceAndAClickBelowTheRowsFocusesNone()
         {
@@ -196,6 +216,12 @@ namespace PFO2.Tests
             Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Space));
             Assert.Empty(grid.SelectedIndices);
             Raise(grid.List, "OnKeyDown", new KeyEventArgs(Keys.Home | Keys.Shift));
+            Assert.Equal(new object[] { 0 }, grid.SelectedIndices.ToArray());
+
+            // Ctrl-click below the rows toggles no row.
+            HoldCtrl(grid, true);
+            try { Click(grid, 10, 8); }
+            finally { HoldCtrl(grid, false); }
             Assert.Equal(new object[] { 0 }, grid.SelectedIndices.ToArray());
         }
 
