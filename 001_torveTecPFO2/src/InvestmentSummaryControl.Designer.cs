@@ -189,8 +189,8 @@ namespace torveTec.PFO2
                 slices.Add(slice);
             }
             view.Dispose();
-            if (slices.Count == 0)
-                pieChart.SetLegendCollapsed = true;
+            // The legend is collapsed while there are no slices and shown again when there are.
+            pieChart.SetLegendCollapsed = slices.Count == 0;
             pieChart.LoadSlices(slices);
         }
     }

@@ -218,6 +218,10 @@ namespace PFO2.Tests
         {
             FinanceForm program = NewFile();
             AddAccount(program.Controller, "Shares", (int)AccountKind.Investment, -2);
+            // A group with no accounts collapses the pie's legend; the next group with accounts shows it again.
+            Control pie = Ui.Field<Control>(Ui.Field<object>(program.InvestItemsPanel, "summaryControl"), "pieChart");
+            program.SelectView(AddAccount(program.Controller, "Empty", (int)AccountKind.InvestmentGroup, -2).Id);
+            int collapsed = pie.Width;
             PortfolioGrid holdings = program.InvestItemsPanel.Holdings;
             Ui.Call(holdings, "OnLoad", EventArgs.Empty); // as when the view is first shown
             App.Drawing.CanvasPanel footer = holdings.Grid.Footer;
@@ -226,6 +230,7 @@ namespace PFO2.Tests
             Assert.NotEqual(IntPtr.Zero, footer.Handle);
             program.SelectView(-2);
             Assert.NotEqual(0, repaints); // the totals of the group shown before are not left there
+            Assert.True(pie.Width > collapsed);
 
             using (var bitmap = new Bitmap(footer.Width, footer.Height))
             using (Graphics g = Graphics.FromImage(bitmap))
