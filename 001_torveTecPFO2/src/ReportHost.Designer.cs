@@ -96,8 +96,13 @@ namespace torveTec.PFO2
         protected override void OnClosing(CancelEventArgs e)
         {
             PfoConfig config = mainWindow.Config;
-            config.ReportMgrPosition = string.Format("{0},{1},{2},{3},{4}",
-                this.Left, this.Top, this.Width, this.Height, (int)WindowState);
+            // A minimized window saves an empty layout, as the main window does, so the next open
+            // falls back to the default centred window instead of a minimized one off the screen.
+            if (WindowState == FormWindowState.Minimized)
+                config.ReportMgrPosition = "";
+            else
+                config.ReportMgrPosition = string.Format("{0},{1},{2},{3},{4}",
+                    this.Left, this.Top, this.Width, this.Height, (int)WindowState);
             LeftDockPanel splitter = reportSplitter;
             mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.BarWidth, !splitter.Vertical);
             base.OnClosing(e);
