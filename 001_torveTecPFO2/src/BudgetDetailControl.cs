@@ -740,7 +740,7 @@ namespace torveTec.PFO2
 			}
 			// On the first page the detail section is printed when the picker value is 1 or both
 			// parts are requested; without printBoth that page holds only the detail and the rows
-			// start on page 2.
+			// start on page 2, so more pages are asked for.
 			if (this.pageNumber == 1)
 			{
 				if (this.Host.Settings.GroupBy.GroupIndex == 1 || this.printBoth)
@@ -751,6 +751,7 @@ namespace torveTec.PFO2
 					bodyTop = this.HeaderHeight + (float)this.ReportList.ListItemHeight;
 					if (!this.printBoth)
 					{
+						e.HasMorePages = true;
 						return;
 					}
 				}
