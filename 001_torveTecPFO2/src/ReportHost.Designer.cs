@@ -102,7 +102,7 @@ namespace torveTec.PFO2
                 config.ReportMgrPosition = "";
             else
                 config.ReportMgrPosition = string.Format("{0},{1},{2},{3},{4}",
-                    this.Left, this.Top, this.Width, this.Height, (int)WindowState);
+                this.Left, this.Top, this.Width, this.Height, (int)WindowState);
             LeftDockPanel splitter = reportSplitter;
             mainWindow.Config.RptMgrPoutState = string.Format("{0},{1}", splitter.BarWidth, !splitter.Vertical);
             base.OnClosing(e);
