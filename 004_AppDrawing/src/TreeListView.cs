@@ -938,9 +938,9 @@ namespace App.Drawing
                     returnValue = node;
                     break;
                 }
-                // Only nodes with a non-null Tag are searched into, so the descendants of a node
-                // with a null Tag are never found.
-                if (node.Tag != null)
+                // Every node with children is searched into, tagged or not (AddNode makes nodes
+                // with no Tag).
+                if (node.HasChildren())
                 {
                     returnValue = FindNodeByValue(node, ObjectToSearch);
                 }
@@ -974,9 +974,8 @@ namespace App.Drawing
                     returnValue = node;
                     break;
                 }
-                // As with the value search, only subtrees whose node has a non-null Tag are
-                // searched.
-                if (node.Tag != null)
+                // As with the value search, every subtree is searched.
+                if (node.HasChildren())
                 {
                     returnValue = FindNodeByText(node, TextToSearch);
                 }
@@ -1094,10 +1093,15 @@ namespace App.Drawing
 			int insertIndex = -1;
 			int newIndex = -1;
 			// The node and its row are taken out before the name changes, and they are reinserted
-			// at the sorted position. The rows of the node's own expanded children stay where they
-			// were.
+			// at the sorted position. The rows shown below the node move with it.
 			node.Parent.Childs.RemoveNode(node);
 			NodeItem element = (Items[index] as NodeItem);
+			ArrayList shownRows = new ArrayList();
+			for (int i = CountShownRows(node); i > 0; i--)
+			{
+				shownRows.Add(Items[index + 1]);
+				Items.RemoveAt(index + 1);
+			}
 			// The list row is removed by position, so index must be the node's current row.
 			Items.RemoveAt(index);
 			
@@ -1118,7 +1122,7 @@ namespace App.Drawing
 					break;
 				}
                 if (servNode.IsExpanded)
-					offsetInnerIndex += servNode.Childs.Count;
+					offsetInnerIndex += CountShownRows(servNode);
 			}
 			
             // When the parent is Root it has no row and this gives -1, which makes the +1 in the
@@ -1144,9 +1148,23 @@ namespace App.Drawing
 
                 Items.Insert(newIndex,element);
             }
+			for (int i = 0; i < shownRows.Count; i++)
+				Items.Insert(newIndex + 1 + i, (ItemBase)shownRows[i]);
 			SelectedIndex = newIndex;
 			List.Refresh();
 			
+		}
+		/// <summary>
+		/// Counts the rows shown below an expanded node: its children and, below each expanded
+		/// child, that child's rows.
+		/// </summary>
+		private int CountShownRows(TreeNode node)
+		{
+			int count = 0;
+			if (node.IsExpanded)
+				foreach (TreeNode child in node.Childs)
+					count += 1 + CountShownRows(child);
+			return count;
 		}
 		/// <summary>
 		/// Elimina el nodo seleccionado y los nodos que cuelgan de él

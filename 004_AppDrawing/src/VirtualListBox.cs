@@ -1119,10 +1119,11 @@ namespace App.Drawing
           this.Manager().GetHeaderColumnImageList();
           this.Manager().FireColumnDragEnd();
           this.canDrag = true;
-          if (this.ItemImages().Images.Count > 0)
+          if (this.ItemImages().Images.Count > 0 && SelectedIndices().Count > 0)
           {
             Point point1 = e.Location;
             // The drag image is anchored by the cursor's position within the first selected row.
+            // With no row selected (a Ctrl-click took the last one off) the drag goes without it.
             Rectangle rectangle1 = this.GetItemBounds((int) SelectedIndices()[0]);
             if (ImageListInterop.BeginDrag(this.ItemImages().Handle, 0, point1.X - rectangle1.X, point1.Y - rectangle1.Y) == true)
             {

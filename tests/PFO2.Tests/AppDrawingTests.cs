@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -322,6 +323,36 @@ namespace PFO2.Tests
             Assert.Equal("Income/Salary", tree.GetNodePath("/"));
             Assert.Equal(-1, tree.SelectByValue(3));
             Assert.Null(tree.GetNodePath("/"));
+
+            // A node made with no value is searched into as well.
+            tree.AddNodeByText("Other");
+            tree.AddNodeCore("Gifts", 3, true);
+            tree.SelectByValue(1);
+            Assert.Equal(3, tree.SelectByValue(3));
+            Assert.Equal("Other/Gifts", tree.GetNodePath("/"));
+            tree.SelectByValue(1);
+            Assert.Equal(3, tree.SelectByText("Gif"));
+        }
+
+        [Fact]
+        public void TreeRenameMovesTheNodeWithItsRowsToItsSortedPlace()
+        {
+            TreeNode income, salary;
+            TreeListView tree = Tree(out income, out salary);
+            tree.Indent();
+            tree.AddNodeCore("Bonus", 3, true);
+            tree.SelectByValue(1);
+            tree.AddNodeCore("Wages", 4, true);
+            tree.SelectedIndex = -1;
+            TreeNode other = tree.AddNodeCore("Other", 5, true);
+            tree.SelectByValue(3);
+            // Income, Salary, Bonus, Wages, Other
+            tree.RenameNode(income, 0, "Pay", true);
+            string[] rows = { "Other", "Pay", "Salary", "Bonus", "Wages" };
+            Assert.Equal(rows, tree.Items.Cast<NodeItem>().Select(i => i.Node.Name).ToArray());
+            // Placed after Pay and all the rows shown below it.
+            tree.RenameNode(other, 0, "Tips", true);
+            Assert.Equal("Tips", ((NodeItem)tree.Items[4]).Node.Name);
         }
 
         [Fact]
