@@ -427,12 +427,14 @@ namespace App.Controls
 
             if (!_isOnControl)
             {
-                // This assumes at least one page exists and that selectedIndex is valid. With no
-                // pages the indexer is reached with index 0.
-                TabPage thItem = this.PinHandler[this.selectedIndex];
-                // A header's Location is relative to the Bar, so the Bar converts it to screen
-                // coordinates.
-                pOutRect = new Rectangle(this.Bar.PointToScreen(thItem.Header.Location), thItem.Header.Size);
+                // With no pages there is no header to test, and the strip collapses.
+                if (this.PinHandler.Count > 0)
+                {
+                    TabPage thItem = this.PinHandler[this.selectedIndex];
+                    // A header's Location is relative to the Bar, so the Bar converts it to screen
+                    // coordinates.
+                    pOutRect = new Rectangle(this.Bar.PointToScreen(thItem.Header.Location), thItem.Header.Size);
+                }
 
                 if (pOutRect.Contains(mouse))
                 {

@@ -141,6 +141,23 @@ namespace PFO2.Tests
         }
 
         [Fact]
+        public void AStripLeftWithNoPagesStillCollapsesWhenThePointerIsAway()
+        {
+            LeftDockPanel dock = Left();
+            TabPage accounts = Page(dock, "Accounts");
+            using (Ui.Host(dock))
+            {
+                Application.DoEvents();
+                dock.SelectTabAt(0);
+                Until(() => dock.POut.Left == dock.Bar.Width);
+                dock.PinHandler.Remove(accounts);
+                Cursor.Position = dock.PointToScreen(new Point(dock.Width + 20, dock.Height + 20));
+                typeof(TabStrip).GetMethod("OnTimerTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dock, new object[] { null, EventArgs.Empty });
+                Assert.True(Ui.Field<Timer>(dock, "slideInTimer").Enabled);
+            }
+        }
+
+        [Fact]
         public void BottomDockPanelSlidesItsPageUpAboveTheTabRow()
         {
             BottomDockPanel dock = new BottomDockPanel { Size = new Size(400, 240) };
