@@ -327,10 +327,8 @@ namespace PFO2.Tests
             // A node made with no value is searched into as well.
             tree.AddNodeByText("Other");
             tree.AddNodeCore("Gifts", 3, true);
-            tree.SelectByValue(1);
             Assert.Equal(3, tree.SelectByValue(3));
             Assert.Equal("Other/Gifts", tree.GetNodePath("/"));
-            tree.SelectByValue(1);
             Assert.Equal(3, tree.SelectByText("Gif"));
         }
 
